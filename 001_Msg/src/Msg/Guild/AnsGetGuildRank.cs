@@ -1,0 +1,252 @@
+namespace Msg.Guild
+{
+    using System;
+    using UnityEngine;
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+
+    /// <summary>
+    /// AnsGetGuildRank class for readonly of protocol
+    /// </summary>
+    [Serializable]
+    public class AnsGetGuildRank : NullCheck, IJsonClass
+    {
+        public const string ClassName = "AnsGetGuildRank";
+
+        public int msgCode;
+        public string msgStr;
+        public Data.GuildRankMap grDataMap;
+        public int rank;
+
+        /// <summary>
+        /// Every field starts at its cleared value: msgCode and rank 0, and msgStr and grDataMap
+        /// null.
+        /// </summary>
+        public AnsGetGuildRank()
+        {
+            Clear();
+        }
+
+        /// <summary>
+        /// The map is stored by reference, not copied.
+        /// </summary>
+        public AnsGetGuildRank(int msgCode, string msgStr, Data.GuildRankMap grDataMap, int rank)
+        {
+            this.msgCode = msgCode;
+            this.msgStr = msgStr;
+            this.grDataMap = grDataMap;
+            this.rank = rank;
+        }
+
+        public string GetClassName()
+        {
+            return ClassName;
+        }
+
+        #region " function of numeric "
+
+        #endregion
+
+        #region " operators "
+
+        /// <summary>
+        /// These static getters accept a null message and return 0 or null for it, so callers can
+        /// read a field without a null check of their own.
+        /// </summary>
+        public static int Get_msgCode(AnsGetGuildRank value)
+        {
+            return value != null ? value.msgCode : 0;
+        }
+
+        public static string Get_msgStr(AnsGetGuildRank value)
+        {
+            return value != null ? value.msgStr : null;
+        }
+
+        public static Data.GuildRankMap Get_grDataMap(AnsGetGuildRank value)
+        {
+            return value != null ? value.grDataMap : null;
+        }
+
+        public static int Get_rank(AnsGetGuildRank value)
+        {
+            return value != null ? value.rank : 0;
+        }
+        #endregion
+
+        #region " static functions "
+
+        /// <summary>
+        /// Returns null only for empty text or the literal "null". Any other text returns an
+        /// instance, even when the JSON is malformed; check msgCode for that case.
+        /// </summary>
+        public static AnsGetGuildRank Parse(string jsonText)
+        {
+            if (string.IsNullOrEmpty(jsonText) || jsonText == "null") return null;
+            AnsGetGuildRank instance = new AnsGetGuildRank();
+            instance.Load(jsonText);
+            return instance;
+        }
+
+        public static AnsGetGuildRank Parse(JObject json)
+        {
+            if (json == null) return null;
+            AnsGetGuildRank instance = new AnsGetGuildRank();
+            instance.Load(json);
+            return instance;
+        }
+
+        #endregion
+
+        #region " function of IJsonClass "
+
+        public void Clear()
+        {
+            msgCode = 0;
+            msgStr = null;
+            grDataMap = null;
+            rank = 0;
+        }
+
+        /// <summary>
+        /// Fields that are not in the JSON keep their current values, because nothing is cleared
+        /// before loading. A reused instance can therefore keep an old rank.
+        /// </summary>
+        public bool Load(string jsonText)
+        {
+            if (string.IsNullOrEmpty(jsonText) || jsonText == "null") return false;
+
+            JObject _json = null;
+            try
+            {
+                _json = JObject.Parse(jsonText);
+            }
+            catch (Exception e)
+            {
+                // The parse error is recorded in the message fields, so a caller that ignores the
+                // false result still sees an error code.
+                msgCode = -7296;
+                msgStr = JsonClassUtil.FormatScript("COMMON_ERROR_MSG", msgCode);
+                Debug.LogWarning(e.ToString());
+            }
+
+            // After a parse failure _json is null, so this call logs a warning and returns false.
+            return Load(_json);
+        }
+
+        public bool Load(JObject json)
+        {
+            if (json == null)
+            {
+                Debug.LogWarning("AnsGetGuildRank.Load : Cannot load JObject(null)!");
+                return false;
+            }
+
+            // Keys are applied in document order. Unknown keys are ignored, and if a key appears
+            // twice, the later value wins.
+            for (JToken dataToken = json.First; dataToken != null; dataToken = dataToken.Next)
+            {
+                if(dataToken is JProperty)
+                {
+                    JProperty property = dataToken as JProperty;
+                    string strKey = property.Name;
+                    JToken value = property.Value;
+
+                    switch (strKey)
+                    {
+                    case "msgCode":
+                        msgCode = JsonClassUtil.ToInteger(value);
+                        break;
+                    case "msgStr":
+                        msgStr = JsonClassUtil.ToString(value);
+                        break;
+                    case "grDataMap":
+					    // An existing map is loaded into rather than replaced. A value that is
+					    // neither an object nor an array leaves the map in place but unchanged.
+					    if(grDataMap == null) grDataMap = new Data.GuildRankMap();
+                        if(value is JObject) grDataMap.Load(value as JObject);
+                        else if(value is JArray) grDataMap.Load(value as JArray);
+                        break;
+                    case "rank":
+                        rank = JsonClassUtil.ToInteger(value);
+                        break;
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        public string Store()
+        {
+            return Store(Formatting.None);
+        }
+
+        public string Store(Formatting formatting)
+        {
+            string strJson = null;
+
+            JObject json = ToJObject();
+            if (json != null) strJson = json.ToString(formatting);
+
+            return strJson;
+        }
+
+        public JObject ToJObject()
+        {
+            JObject json = null;
+            try
+            {
+                json = new JObject();
+                json.Add("msgCode", msgCode);
+                json.Add("msgStr", msgStr);
+                // If grDataMap is null, Store throws here and the catch returns null for the whole
+                // object, rank included.
+                json.Add("grDataMap", grDataMap.Store());
+                json.Add("rank", rank);
+            }
+            catch
+            {
+                // Any failure drops the whole message rather than producing partial JSON, so Store
+                // then returns null.
+                return null;
+            }
+
+            return json;
+        }
+
+        /// <summary>
+        /// Returns false for null or for an object of another type, and leaves this instance
+        /// unchanged.
+        /// </summary>
+        public bool CopyFrom(object value)
+        {
+            if (value is AnsGetGuildRank)
+            {
+                return CopyFrom((AnsGetGuildRank)value);
+            }
+
+            return false;
+        }
+
+        public bool CopyFrom(AnsGetGuildRank value)
+        {
+            if (value == null) return false;
+
+            this.msgCode = value.msgCode;
+            this.msgStr = value.msgStr;
+            // A null field fails the is-test, so the else branch takes the source's map reference
+            // instead of copying into a new map.
+            if(grDataMap is IJsonClass)
+            {
+                if(grDataMap == null) grDataMap = new Data.GuildRankMap();
+				(grDataMap as IJsonClass).CopyFrom(value.grDataMap);
+            }
+            else grDataMap = value.grDataMap;
+            this.rank = value.rank;
+
+            return true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,196 @@
+using UnityEngine;
+using System;
+using System.Runtime.Serialization.Json;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Msg.Guild
+{
+	/// <summary>
+	/// Request to cancel a pending join to the guild with serial gsn.
+	/// </summary>
+	[Serializable]
+	public class ReqCancelJoinGuild : NullCheck, IJsonClass
+	{
+		//------------------------------------------------------------------------------------------
+		// 멤버 변수
+		public int gsn;
+
+		// 상수
+		public const string ClassName = "ReqCancelJoinGuild";
+
+		//------------------------------------------------------------------------------------------
+		// 생성 & 파괴
+		public ReqCancelJoinGuild()
+		{
+			// Sets gsn to 0, so JSON without gsn loads as 0.
+			Clear();
+		}
+
+		public ReqCancelJoinGuild(int gsn)
+		{
+			this.gsn = gsn;
+		}
+
+		// 멤버 참조
+		public string GetClassName()
+		{
+			return ClassName;
+		}
+
+		public static int Get_gsn(ReqCancelJoinGuild value)
+		{
+			// A null request reads as gsn 0.
+			return (value != null) ? value.gsn : 0;
+		}
+
+		// 파싱
+		public static ReqCancelJoinGuild Parse(string jsonText)
+		{
+			// Empty text or the literal null gives a null request.
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
+			{
+				return null;
+			}
+			ReqCancelJoinGuild retError = new ReqCancelJoinGuild();
+			// Load's result is not checked, so bad text yields an object with gsn 0.
+			retError.Load(jsonText);
+			return retError;
+		}
+
+		public static ReqCancelJoinGuild Parse(JObject json)
+		{
+			if (json == null)
+			{
+				return null;
+			}
+			ReqCancelJoinGuild retError = new ReqCancelJoinGuild();
+			retError.Load(json);
+			return retError;
+		}
+
+		// 초기화
+		public void Clear()
+		{
+			gsn = default(int);
+		}
+
+		// 문자열로부터 로딩
+		public bool Load(string jsonText)
+		{
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
+			{
+				return false;
+			}
+
+			JObject json = null;
+			try
+			{
+				json = JObject.Parse(jsonText);
+			}
+			catch (Exception ex)
+			{
+				// Parse errors are only logged; Load(null) then returns false.
+				Debug.LogWarning(ex.ToString());
+			}
+
+			return Load(json);
+		}
+
+		// JObject로부터 로딩
+		public bool Load(JObject json)
+		{
+			if (json == null)
+			{
+				Debug.LogWarning("ReqCancelJoinGuild.Load : Cannot load JObject(null)!");
+				return false;
+			}
+
+			// Properties other than gsn are ignored.
+			for (JToken token = json.First; token != null; token = token.Next)
+			{
+				if (token is JProperty)
+				{
+					var jp = token as JProperty;
+					string name = jp.Name;
+					JToken jv = jp.Value;
+					switch (name)
+					{
+						case "gsn":
+						{
+							gsn = JsonClassUtil.ToInteger(jv);
+						}
+						break;
+						default:
+						{
+						}
+						break;
+					}
+				}
+			}
+
+			return true;
+		}
+
+		// 문자열로 변환
+		public string Store()
+		{
+			return Store(Newtonsoft.Json.Formatting.None);
+		}
+
+		// 문자열로 변환
+		public string Store(Newtonsoft.Json.Formatting formatting)
+		{
+			string retStr = null;
+			JObject json = ToJObject();
+			if (json != null)
+			{
+				retStr = json.ToString(formatting);
+			}
+			return retStr;
+		}
+
+		// JObject로 변환
+		public JObject ToJObject()
+		{
+			JObject json = null;
+
+			try
+			{
+				json = new JObject();
+				json.Add("gsn", gsn);
+			}
+			catch
+			{
+				// Any exception while building the object makes Store return null.
+				return null;
+			}
+
+			return json;
+		}
+
+		// 객체 복사
+		public bool CopyFrom(System.Object value)
+		{
+			// Objects of any other type, or null, return false and leave gsn unchanged.
+			if(value is ReqCancelJoinGuild)
+			{
+				return CopyFrom((ReqCancelJoinGuild)value);
+			}
+			return false;
+		}
+
+		// 객체 복사
+		public bool CopyFrom(ReqCancelJoinGuild value)
+		{
+			if (value == null)
+			{
+				return false;
+			}
+
+			gsn = value.gsn;
+
+			return true;
+		}
+	}
+}

@@ -1,0 +1,230 @@
+using UnityEngine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Msg.Guild
+{
+	/// <summary>
+	/// Request naming the player (usn) and guild (guildSN) for a guardian battle join.
+	/// </summary>
+	[System.Serializable]
+	public class ReqJoinGuardianBattle : NullCheck, IJsonClass
+	{
+		// 클래스 이름
+		public const string ClassName = "ReqJoinGuardianBattle";
+
+		// 멤버 변수 목록
+		public int usn;
+		public int guildSN;
+
+		/**
+		 * 생성자
+		 */
+		public ReqJoinGuardianBattle()
+		{
+			Clear();
+		}
+
+		/// <summary>
+		/// Skips Clear; both ints are taken straight from the arguments.
+		/// </summary>
+		public ReqJoinGuardianBattle(int usn, int guildSN)
+		{
+			this.usn = usn;
+			this.guildSN = guildSN;
+		}
+
+		/**
+		 * 클래스 이름을 반환한다
+		 */
+		public string GetClassName()
+		{
+			return ClassName;
+		}
+
+		/**
+		 * Getter
+		 */
+
+		public static int Get_usn(ReqJoinGuardianBattle value)
+		{
+			// A null message reads as 0, so callers cannot tell a missing message from a zero id.
+			return (value != null) ? value.usn : 0;
+		}
+		public static int Get_guildSN(ReqJoinGuardianBattle value)
+		{
+			return (value != null) ? value.guildSN : 0;
+		}
+
+		/**
+		 * Parser
+		 */
+		public static ReqJoinGuardianBattle Parse(string jsonText)
+		{
+			// 내용 검사
+			if(true == string.IsNullOrEmpty(jsonText) || "null" == jsonText)
+			{
+				// 객체가 없으므로 null을 반환
+				// 주의 : new 객체를 만들어 return 하면 안된다!
+				return null;
+			}
+
+			// Returned even if the text could not be parsed, in which case both ids stay 0 from
+			// Clear.
+			ReqJoinGuardianBattle newObject = new ReqJoinGuardianBattle();
+			newObject.Load(jsonText);
+
+			return newObject;
+		}
+
+		public static ReqJoinGuardianBattle Parse(JObject json)
+		{
+			if(null == json) {	return null; }
+
+			ReqJoinGuardianBattle newObject = new ReqJoinGuardianBattle();
+			newObject.Load(json);
+
+			return newObject;
+		}
+
+		/**
+		 * Clear the class
+		 */
+		public void Clear()
+		{
+			usn = 0;
+			guildSN = 0;
+
+		}
+
+		/*
+		 * Load The Class object from the string made by Store function
+		 */
+		public bool Load(string jsonText)
+		{
+			// 내용 검사
+			if(true == string.IsNullOrEmpty(jsonText) || "null" == jsonText)
+			{
+				return false;
+			}
+
+			// A parse failure is only logged; the null json then makes Load(JObject) warn again
+			// and return false.
+			JObject json = null;
+			try
+			{
+				// 1. Object로 변환한다
+				// 그런데 가끔씩 Code 4004 에러가 나는 경우가 있다.
+				// 4004번은 입력된 Text가 파싱 불가능하다는 에러이다.
+				// http://forum.unity3d.com/threads/error-4004-it-must-not-happen-a-bug-report-please.90447/
+				json = JObject.Parse(jsonText);
+			}
+			catch(System.Exception e)
+			{
+				Debug.LogWarning(e.ToString());
+			}
+
+			return Load(json);
+		}
+
+		public bool Load(JObject json)
+		{
+			// 내용 검사
+			if(true == ReferenceEquals(json, null))
+			{
+				Debug.LogWarning(ClassName + ".Load : Cannot load JObject(null)!");
+				return false;
+			}
+
+			// 2. 멤버 변수 각각에 대한 처리
+			for(JToken jt = json.First; jt != null; jt = jt.Next)
+			{
+				// Unknown keys are ignored and absent keys leave the current field values
+				// unchanged, so loading onto an existing object merges rather than resets.
+				if(true == (jt is JProperty))
+				{
+					JProperty jp = jt as JProperty;
+					string name = jp.Name;
+					JToken val = jp.Value;
+
+					switch(name)
+					{
+						case "usn":
+							// 일반 값(문자열->정수)
+							usn = JsonClassUtil.ToInteger(val);
+							break;
+						case "guildSN":
+							// 일반 값(문자열->정수)
+							guildSN = JsonClassUtil.ToInteger(val);
+							break;
+					}
+				}
+			}
+
+			return true;
+		}
+
+		/**
+		 * Store The Class object to the string
+		 */
+		public string Store()
+		{
+			return Store(Formatting.None);
+		}
+
+		public string Store(Formatting formatting)
+		{
+			string jsonText = null;
+
+			JObject json = ToJObject();
+			if(null != json)
+			{
+				jsonText = json.ToString(formatting);
+			}
+
+			return jsonText;
+		}
+
+		public JObject ToJObject()
+		{
+			JObject json = null;
+			try
+			{
+				json = new JObject();
+
+				// 구조체나 배열류가 아닌 일반형 변수는 바로 대입하면 된다
+				json.Add("usn", usn);
+				json.Add("guildSN", guildSN);
+			}
+			catch
+			{
+				// Any failure while building the object returns null, and Store then returns null.
+				return null;
+			}
+
+			return json;
+		}
+
+		public bool CopyFrom(object value)
+		{
+			// A null or differently typed argument returns false and leaves the fields as they
+			// were.
+			if(value is ReqJoinGuardianBattle)
+			{
+				return CopyFrom((ReqJoinGuardianBattle)value);
+			}
+			return false;
+		}
+
+		public bool CopyFrom(ReqJoinGuardianBattle value)
+		{
+			if(null == value) { return false; }
+
+			usn = value.usn;
+			guildSN = value.guildSN;
+
+			return true;
+
+		}
+	} // end of class ReqJoinGuardianBattle
+} // end of namespace Msg.Guild

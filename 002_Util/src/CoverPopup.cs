@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Popup with no behavior of its own beyond the PopupObject base.
+/// </summary>
+public class CoverPopup : PopupObject
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; uses the base behaviour as is.
+/// </summary>
+public class MovieTexturePlayer : MovieTexturePlayerBase
+{
+}

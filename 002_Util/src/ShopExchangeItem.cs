@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it has no behaviour of its own.
+/// </summary>
+public class ShopExchangeItem : MonoBehaviour
+{
+	void Start()
+	{
+	
+	}
+
+	void Update()
+	{
+	
+	}
+}

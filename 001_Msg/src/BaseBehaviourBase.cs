@@ -1480,7 +1480,7 @@ public class BaseBehaviourBase : MonoBehaviour
         {
             return default(T);
         }
-        var values = (T[])Enum.GetValues(type);
+        var values = (T[])System.Enum.GetValues(type);
         // The int overload of Random.Range excludes its upper bound, so the index is always from 0
         // to Length - 1.
         var t = values[UnityEngine.Random.Range(0, values.Length)];
@@ -1614,7 +1614,7 @@ public class BaseBehaviourBase : MonoBehaviour
         {
             return null;
         }
-        return Enum.GetName(type, t);
+        return System.Enum.GetName(type, t);
     }
     #endregion
 }

@@ -1,7 +1,7 @@
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
-public class JsonClassUtil {
+public static class JsonClassUtil {
 	#region json keywords
 	public const string Namespace        = "Namespace";
 	public const string Name             = "Name";
@@ -261,7 +261,7 @@ public class JsonClassUtil {
 	/// <summary>
 	/// A value that fails to parse gives 0, for example "3.5" or "abc".
 	/// </summary>
-	public static int ToInteger(JToken token) {
+	public static int ToInteger(this JToken token) {
 		if(token == null) {
 			return 0;
 		}
@@ -273,7 +273,7 @@ public class JsonClassUtil {
 		return result;
 	}
 
-	public static int ToTimestamp(JToken token) {
+	public static int ToTimestamp(this JToken token) {
 		if(token == null) {
 			return 0;
 		}

@@ -34,6 +34,12 @@ namespace C2SModule
 		Promotion_Show,
 
 		Inapp_Updated,
+
+		Social_Cross,
+		Sns_ChangeUser,
+		Sns_ChangeIdentify,
+		Inapp_CheckSubscription,
+		Inapp_ShowProductListDialog,
 	}
 
 	/// <summary>

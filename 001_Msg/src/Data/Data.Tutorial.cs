@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using Json = Newtonsoft.Json.JsonConvert;
 using Formatting = Newtonsoft.Json.Formatting;
 
-using Protocol;
 
 namespace Data {
 	/// <summary>

@@ -426,40 +426,40 @@ namespace Data
 			// this branch never creates a new Character. A null slot therefore takes the other
 			// branch and shares the source's Character by reference, while a filled slot copies
 			// field values into its own instance.
-			if (this.chData1 as global::Data.IJsonClass != null)
+			if (this.chData1 as global::IJsonClass != null)
 			{
 				// Only reached when chData1 is already non-null, so this line does not run. Note
 				// that CopyFrom(value.chData1) with a null source leaves the existing Character
 				// unchanged, because a null argument never matches the type test.
 				if (this.chData1 == null) this.chData1 = new global::Data.Character();
-				((global::Data.IJsonClass)this.chData1).CopyFrom(value.chData1);
+				((global::IJsonClass)this.chData1).CopyFrom(value.chData1);
 			}
 			else
 			{
 				this.chData1 = value.chData1;
 			}
-			if (this.chData2 as global::Data.IJsonClass != null)
+			if (this.chData2 as global::IJsonClass != null)
 			{
 				if (this.chData2 == null) this.chData2 = new global::Data.Character();
-				((global::Data.IJsonClass)this.chData2).CopyFrom(value.chData2);
+				((global::IJsonClass)this.chData2).CopyFrom(value.chData2);
 			}
 			else
 			{
 				this.chData2 = value.chData2;
 			}
-			if (this.chData3 as global::Data.IJsonClass != null)
+			if (this.chData3 as global::IJsonClass != null)
 			{
 				if (this.chData3 == null) this.chData3 = new global::Data.Character();
-				((global::Data.IJsonClass)this.chData3).CopyFrom(value.chData3);
+				((global::IJsonClass)this.chData3).CopyFrom(value.chData3);
 			}
 			else
 			{
 				this.chData3 = value.chData3;
 			}
-			if (this.chData4 as global::Data.IJsonClass != null)
+			if (this.chData4 as global::IJsonClass != null)
 			{
 				if (this.chData4 == null) this.chData4 = new global::Data.Character();
-				((global::Data.IJsonClass)this.chData4).CopyFrom(value.chData4);
+				((global::IJsonClass)this.chData4).CopyFrom(value.chData4);
 			}
 			else
 			{
@@ -629,7 +629,7 @@ namespace Data
 		
 		#region IJsonClassMap<MissionPhaseMon>
 		
-		global::Data.MissionPhaseMon[] global::Data.IJsonClassMap<global::Data.MissionPhaseMon>.ToValueArray()
+		global::Data.MissionPhaseMon[] global::IJsonClassMap<global::Data.MissionPhaseMon>.ToValueArray()
 		{
 			return this.ToValueArray();
 		}
@@ -997,7 +997,7 @@ namespace Data
 		
 		#region IJsonClassMap<MissionQuest>
 		
-		global::Data.MissionQuest[] global::Data.IJsonClassMap<global::Data.MissionQuest>.ToValueArray()
+		global::Data.MissionQuest[] global::IJsonClassMap<global::Data.MissionQuest>.ToValueArray()
 		{
 			return this.ToValueArray();
 		}

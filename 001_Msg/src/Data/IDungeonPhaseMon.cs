@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using System.Collections.Generic;
 using Data;
-using Data.Json;
 
 
 namespace Data

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using DataHashCode = Data.DataType.StringHashCode;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -7,8 +7,6 @@ using Enum;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 
-using P31RestKit;
-using P31RestKit.Connection;
 
 namespace Info
 {

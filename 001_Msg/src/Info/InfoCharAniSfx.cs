@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SupportClass;
 
 namespace Info
 {

@@ -156,7 +156,7 @@ namespace Info
             }
 
             // Unknown property names are ignored, and if a name repeats, the last value wins.
-            foreach (JToken first in json)
+            foreach (JToken first in json.Children())
             {
                 if (first is JProperty)
                 {

@@ -50,7 +50,7 @@ namespace Info {
         
 		/// <summary>
 		/// Goes through Clear() so a default record matches what Load starts from when a key is
-		/// absent from the JSON: zeros, RewardCategory.Rank and a null title.
+		/// absent from the JSON: zeros, RewardCategory.TotalRanking and a null title.
 		/// </summary>
 		public InfoInfiniteDungeonRanking() {
 			Clear();
@@ -98,7 +98,7 @@ namespace Info {
 		/// sets, so callers can chain lookups without checking first.
 		/// </summary>
 		public static int Get_iidrsn(InfoInfiniteDungeonRanking value) 															{ return (value != null) ? value.iidrsn			: 0; 						}
-		public static RewardCategory Get_category(InfoInfiniteDungeonRanking value)												{ return (value != null) ? value.category		: RewardCategory.Rank;		}
+		public static RewardCategory Get_category(InfoInfiniteDungeonRanking value)												{ return (value != null) ? value.category		: RewardCategory.TotalRanking;		}
 		public static string Get_title(InfoInfiniteDungeonRanking value) 														{ return (value != null) ? value.title			: null; 					}
 		/// <summary>
 		/// Builds a lookup path such as "InfoInfiniteDungeonRanking.title.iidrsn=12" for a record
@@ -157,7 +157,7 @@ namespace Info {
 		
 		public void Clear() { 
 			iidrsn					= 0;
-			category				= RewardCategory.Rank;
+			category				= RewardCategory.TotalRanking;
 			title					= null;
 			rank_min				= 0;
 			rank_max				= 0;

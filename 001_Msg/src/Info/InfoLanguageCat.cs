@@ -195,7 +195,7 @@ namespace Info {
 			return json;
 		}
 
-		public bool CopyFrom(Object value) {
+		public bool CopyFrom(System.Object value) {
 			if(value is InfoLanguageCat) {
 				return CopyFrom((InfoLanguageCat)value);
 			}

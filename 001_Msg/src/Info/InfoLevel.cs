@@ -132,7 +132,7 @@ namespace Info {
 			return json;
 		}
 
-		public bool CopyFrom(Object value) {
+		public bool CopyFrom(System.Object value) {
 			if(value is InfoLevel) {
 				return CopyFrom((InfoLevel)value);
 			}

@@ -330,7 +330,7 @@ namespace Info {
 			return json;
 		}
 
-		public bool CopyFrom(Object value) {
+		public bool CopyFrom(System.Object value) {
 			if(value is InfoLoading) {
 				return CopyFrom((InfoLoading)value);
 			}

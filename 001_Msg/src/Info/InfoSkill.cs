@@ -111,7 +111,7 @@ namespace Info
 
 		public Battle.SkillType skillType
 		{
-			get { return (Battle.SkillType)m_skillType; }
+			get { return (Battle.SkillType)(int)m_skillType; }
 			set { m_skillType = (int)value; }
 		}
 
@@ -123,7 +123,7 @@ namespace Info
 
 		public Battle.SkillTargetType skillTarget
 		{
-			get { return (Battle.SkillTargetType)m_skillTarget; }
+			get { return (Battle.SkillTargetType)(int)m_skillTarget; }
 			set { m_skillTarget = (int)value; }
 		}
 
@@ -177,7 +177,7 @@ namespace Info
 
 		public Battle.SkillActiveCondition active_condition
 		{
-			get { return (Battle.SkillActiveCondition)m_active_condition; }
+			get { return (Battle.SkillActiveCondition)(int)m_active_condition; }
 			set { m_active_condition = (int)value; }
 		}
 
@@ -195,7 +195,7 @@ namespace Info
 
 		public Enum.CardSkillCategory skillCat
 		{
-			get { return (Enum.CardSkillCategory)m_skillCat; }
+			get { return (Enum.CardSkillCategory)(int)m_skillCat; }
 			set { m_skillCat = (int)value; }
 		}
 

@@ -43,7 +43,7 @@ namespace Info
 
 		public Battle.SkillActiveCondition condition
 		{
-			get { return (Battle.SkillActiveCondition)m_condition; }
+			get { return (Battle.SkillActiveCondition)(int)m_condition; }
 			set { m_condition = (int)value; }
 		}
 

@@ -1,9 +1,7 @@
 using System.Security.Cryptography;
 using UnityEngine;
-using Shared;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Resources.Table;
 
 namespace Info
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Security.Cryptography;
 using UnityEngine;
-using Shared;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Resources.Table;
 
 namespace Info
 {

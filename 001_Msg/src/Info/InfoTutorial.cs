@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json.Linq;
-using Extensions;
 using Newtonsoft.Json;
 
 #pragma warning disable 0219

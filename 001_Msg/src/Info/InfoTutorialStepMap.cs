@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Extensions;
 using Newtonsoft.Json.Linq;
 
 namespace Info

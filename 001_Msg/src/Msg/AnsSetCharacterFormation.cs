@@ -2,11 +2,9 @@ using UnityEngine;
 using System;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using P31RestKit; // G31JsonUtil
 
 using Util; // for IHAUtil
 using Data; // for Store()
-using Net; // for CheckJsonLoad()
 using Msg; // for CheckJsonLoad()
 
 namespace Msg {

@@ -1,8 +1,5 @@
 using Data;
-using Data.Discovery;
-using Data.Enum;
 using Newtonsoft.Json.Linq;
-using P31RestKit;
 using System;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using Data;
 using Data.Arena;
-using Data.Enum;
 using Newtonsoft.Json.Linq;
-using P31RestKit;
 using System;
 using UnityEngine;
 

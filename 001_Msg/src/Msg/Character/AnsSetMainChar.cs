@@ -1,5 +1,4 @@
 using System;
-using P31RestKit;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;

@@ -127,7 +127,7 @@ namespace Msg.Character
 
 			// Keys not listed below are ignored, and missing keys keep their current values,
 			// because the object is not cleared before loading.
-			foreach (JToken jToken in json)
+			foreach (JToken jToken in json.Children())
 			{
 				if (jToken is JProperty)
 				{

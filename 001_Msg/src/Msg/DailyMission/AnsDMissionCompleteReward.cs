@@ -180,7 +180,7 @@ namespace Msg.DailyMission
 
 			// Keys not listed below are ignored, and missing keys keep their current values,
 			// because nothing is cleared before loading.
-			foreach (JToken jToken in json)
+			foreach (JToken jToken in json.Children())
 			{
 				if (jToken is JProperty)
 				{

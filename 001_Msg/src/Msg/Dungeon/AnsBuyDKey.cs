@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Msg.Data;
 
 namespace Msg.Dungeon
 {
@@ -24,15 +23,15 @@ namespace Msg.Dungeon
         public int c_cash;
         public int c_cnt;
         public int dkey_buycnt;
-        public Msg.Data.AchieveDataMap aDataMap;
-        public Msg.Data.Mail2Map mDataMap;
+        public Data.AchieveDataMap aDataMap;
+        public Data.Mail2Map mDataMap;
 
         public AnsBuyDKey() 
         {
             Clear();
         }
 
-        public AnsBuyDKey(int msgCode, string msgStr, int d_gold, int c_gold, int d_cash, int c_cash, int c_cnt, int dkey_buycnt, Msg.Data.AchieveDataMap aDataMap, Msg.Data.Mail2Map mDataMap)
+        public AnsBuyDKey(int msgCode, string msgStr, int d_gold, int c_gold, int d_cash, int c_cash, int c_cnt, int dkey_buycnt, Data.AchieveDataMap aDataMap, Data.Mail2Map mDataMap)
         {
             this.msgCode = msgCode;
             this.msgStr = msgStr;
@@ -63,8 +62,8 @@ namespace Msg.Dungeon
         public static int Get_c_cash(AnsBuyDKey value) { return (value != null ? value.c_cash : 0); }
         public static int Get_c_cnt(AnsBuyDKey value) { return (value != null ? value.c_cnt : 0); }
         public static int Get_dkey_buycnt(AnsBuyDKey value) { return (value != null ? value.dkey_buycnt : 0); }
-        public static Msg.Data.AchieveDataMap Get_aDataMap(AnsBuyDKey value) { return (value != null ? value.aDataMap : null); }
-        public static Msg.Data.Mail2Map Get_mDataMap(AnsBuyDKey value) { return (value != null ? value.mDataMap : null); }
+        public static Data.AchieveDataMap Get_aDataMap(AnsBuyDKey value) { return (value != null ? value.aDataMap : null); }
+        public static Data.Mail2Map Get_mDataMap(AnsBuyDKey value) { return (value != null ? value.mDataMap : null); }
 
         /// <summary>
         /// Returns null only for empty text or the literal "null". Any other text always yields an
@@ -201,7 +200,7 @@ namespace Msg.Dungeon
                         // JSON null still leaves an empty map here.
                         if (aDataMap == null)
                         {
-                            aDataMap = new Msg.Data.AchieveDataMap();
+                            aDataMap = new Data.AchieveDataMap();
                         }
 
                         // The server may send the map either as a keyed object or as an array.
@@ -218,7 +217,7 @@ namespace Msg.Dungeon
                     case "mDataMap":
                         if (mDataMap == null)
                         {
-                            mDataMap = new Msg.Data.Mail2Map();
+                            mDataMap = new Data.Mail2Map();
                         }
 
                         if ((jValue is JObject) == true)
@@ -328,7 +327,7 @@ namespace Msg.Dungeon
             {
                 if (aDataMap == null)
                 {
-                    aDataMap = new Msg.Data.AchieveDataMap();
+                    aDataMap = new Data.AchieveDataMap();
                 }
                 (aDataMap as IJsonClass).CopyFrom(value.aDataMap);
             }
@@ -341,7 +340,7 @@ namespace Msg.Dungeon
             {
                 if (mDataMap == null)
                 {
-                    mDataMap = new Msg.Data.Mail2Map();
+                    mDataMap = new Data.Mail2Map();
                 }
                 (mDataMap as IJsonClass).CopyFrom(value.mDataMap);
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Msg.Data;
 
 namespace Msg.Dungeon
 {
@@ -17,9 +16,9 @@ namespace Msg.Dungeon
         private static Dictionary<string, int> MemberWidths = null;
 
         public int msgCode;
-        public Msg.Data.User user;
-        public Msg.Data.CardMap rewardCardList;
-        public Msg.Data.ItemMap rewardItemList;
+        public Data.User user;
+        public Data.CardMap rewardCardList;
+        public Data.ItemMap rewardItemList;
         public int getKey;
 
         public AnsDungeonOpenChest() 
@@ -27,7 +26,7 @@ namespace Msg.Dungeon
             Clear();
         }
 
-        public AnsDungeonOpenChest(int msgCode, Msg.Data.User user, Msg.Data.CardMap rewardCardList, Msg.Data.ItemMap rewardItemList, int getKey)
+        public AnsDungeonOpenChest(int msgCode, Data.User user, Data.CardMap rewardCardList, Data.ItemMap rewardItemList, int getKey)
         {
             this.msgCode = msgCode;
             this.user = user;
@@ -42,9 +41,9 @@ namespace Msg.Dungeon
         }
 
         public static int Get_msgCode(AnsDungeonOpenChest value) { return (value != null ? value.msgCode : 0); }
-        public static Msg.Data.User Get_user(AnsDungeonOpenChest value) { return (value != null ? value.user : null); }
-        public static Msg.Data.CardMap Get_rewardCardList(AnsDungeonOpenChest value) { return (value != null ? value.rewardCardList : null); }
-        public static Msg.Data.ItemMap Get_rewardItemList(AnsDungeonOpenChest value) { return (value != null ? value.rewardItemList : null); }
+        public static Data.User Get_user(AnsDungeonOpenChest value) { return (value != null ? value.user : null); }
+        public static Data.CardMap Get_rewardCardList(AnsDungeonOpenChest value) { return (value != null ? value.rewardCardList : null); }
+        public static Data.ItemMap Get_rewardItemList(AnsDungeonOpenChest value) { return (value != null ? value.rewardItemList : null); }
         public static int Get_getKey(AnsDungeonOpenChest value) { return (value != null ? value.getKey : 0); }
 
         /// <summary>
@@ -140,7 +139,7 @@ namespace Msg.Dungeon
                     case "user":
                         // user is rebuilt from the value each time instead of being loaded in
                         // place, so an earlier user object is replaced rather than updated.
-                        user = Msg.Data.User.Parse(jValue as JObject);
+                        user = Data.User.Parse(jValue as JObject);
                         break;
                     case "rewardCardList":
                         // The reward lists are created on first sight and then loaded in place.
@@ -148,7 +147,7 @@ namespace Msg.Dungeon
                         // leaves an empty list.
                         if (rewardCardList == null)
                         {
-                            rewardCardList = new Msg.Data.CardMap();
+                            rewardCardList = new Data.CardMap();
                         }
 
                         if ((jValue is JObject) == true)
@@ -163,7 +162,7 @@ namespace Msg.Dungeon
                     case "rewardItemList":
                         if (rewardItemList == null)
                         {
-                            rewardItemList = new Msg.Data.ItemMap();
+                            rewardItemList = new Data.ItemMap();
                         }
 
                         if ((jValue is JObject) == true)
@@ -253,7 +252,7 @@ namespace Msg.Dungeon
             {
                 if (user == null)
                 {
-                    user = new Msg.Data.User();
+                    user = new Data.User();
                 }
                 (user as IJsonClass).CopyFrom(value.user);
             }
@@ -266,7 +265,7 @@ namespace Msg.Dungeon
             {
                 if (rewardCardList == null)
                 {
-                    rewardCardList = new Msg.Data.CardMap();
+                    rewardCardList = new Data.CardMap();
                 }
                 (rewardCardList as IJsonClass).CopyFrom(value.rewardCardList);
             }
@@ -279,7 +278,7 @@ namespace Msg.Dungeon
             {
                 if (rewardItemList == null)
                 {
-                    rewardItemList = new Msg.Data.ItemMap();
+                    rewardItemList = new Data.ItemMap();
                 }
                 (rewardItemList as IJsonClass).CopyFrom(value.rewardItemList);
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Msg.Data;
 
 namespace Msg.Dungeon
 {
@@ -22,14 +21,14 @@ namespace Msg.Dungeon
         public int d_cnt;
         public int d_item_cnt;
         public int c_item_cnt;
-        public Msg.Data.UserDungeon udData;
+        public Data.UserDungeon udData;
 
         public AnsDungeonOpenDoor() 
         {
             Clear();
         }
 
-        public AnsDungeonOpenDoor(int msgCode, string msgStr, int c_cnt, int d_cnt, int d_item_cnt, int c_item_cnt, Msg.Data.UserDungeon udData)
+        public AnsDungeonOpenDoor(int msgCode, string msgStr, int c_cnt, int d_cnt, int d_item_cnt, int c_item_cnt, Data.UserDungeon udData)
         {
             this.msgCode = msgCode;
             this.msgStr = msgStr;
@@ -51,7 +50,7 @@ namespace Msg.Dungeon
         public static int Get_d_cnt(AnsDungeonOpenDoor value) { return (value != null ? value.d_cnt : 0); }
         public static int Get_d_item_cnt(AnsDungeonOpenDoor value) { return (value != null ? value.d_item_cnt : 0); }
         public static int Get_c_item_cnt(AnsDungeonOpenDoor value) { return (value != null ? value.c_item_cnt : 0); }
-        public static Msg.Data.UserDungeon Get_udData(AnsDungeonOpenDoor value) { return (value != null ? value.udData : null); }
+        public static Data.UserDungeon Get_udData(AnsDungeonOpenDoor value) { return (value != null ? value.udData : null); }
 
         /// <summary>
         /// Returns null only for empty text or the literal "null". Malformed text yields an object
@@ -163,7 +162,7 @@ namespace Msg.Dungeon
                         break;
                     case "udData":
                         // udData is replaced by a freshly parsed instance, not loaded in place.
-                        udData = Msg.Data.UserDungeon.Parse(jValue as JObject);
+                        udData = Data.UserDungeon.Parse(jValue as JObject);
                         break;
                     default:
                         break;
@@ -248,7 +247,7 @@ namespace Msg.Dungeon
             {
                 if (udData == null)
                 {
-                    udData = new Msg.Data.UserDungeon();
+                    udData = new Data.UserDungeon();
                 }
                 (udData as IJsonClass).CopyFrom(value.udData);
             }

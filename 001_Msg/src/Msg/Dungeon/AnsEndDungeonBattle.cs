@@ -19,9 +19,9 @@ namespace Msg.Dungeon
 
         public int next_idsn;
         public int next_room_no;
-        public Data.CharacterMap chDataMap;                            // ::Msg.Data.CharacterMap
-        public Data.CardMap cDataMap;                                  // ::Msg.Data.CardMap
-        public Data.ItemMap iDataMap;                                  // ::Msg.Data.ItemMap
+        public Data.CharacterMap chDataMap;                            // ::Data.CharacterMap
+        public Data.CardMap cDataMap;                                  // ::Data.CardMap
+        public Data.ItemMap iDataMap;                                  // ::Data.ItemMap
         public int d_cash;                                             // int
         public int c_cash;                                             // int
         public int d_gold;                                             // int
@@ -51,18 +51,18 @@ namespace Msg.Dungeon
         public int d_fp3;                                              // int
         public int d_fp4;                                              // int
         public int d_fp5;                                              // int
-        public Data.CharGainExpMap chExpDataMap;                       // ::Msg.Data.CharGainExpMap
+        public Data.CharGainExpMap chExpDataMap;                       // ::Data.CharGainExpMap
 
         /// <summary>
         /// Raw string like is_win, and stored the same way.
         /// </summary>
         public string is_chest_open;                                   // string
 
-        public Data.Mail2Map mDataMap;                                 // ::Msg.Data.Mail2Map
-        public Data.AchieveDataMap aDataMap;                           // ::Msg.Data.AchieveDataMap
+        public Data.Mail2Map mDataMap;                                 // ::Data.Mail2Map
+        public Data.AchieveDataMap aDataMap;                           // ::Data.AchieveDataMap
         public int d_stamina;                                          // int
         public int c_stamina;                                          // int
-        public Data.DMissionDataMap dmDataMap;                         // ::Msg.Data.DMissionDataMap
+        public Data.DMissionDataMap dmDataMap;                         // ::Data.DMissionDataMap
 
         /// <summary>
         /// Starts every field at 0 or null through Clear, so a reply built here and then loaded has

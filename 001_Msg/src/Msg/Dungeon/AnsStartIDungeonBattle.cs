@@ -1,4 +1,3 @@
-using P31RestKit;
 using System;
 using Data;
 using Newtonsoft.Json;

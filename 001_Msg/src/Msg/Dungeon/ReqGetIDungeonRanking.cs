@@ -130,7 +130,7 @@ namespace Msg.Dungeon
 			
 			// Keys not matched below are skipped, and fields whose keys are absent keep their
 			// current values. Load therefore merges into the object and does not reset it first.
-			foreach( var pair in json )
+			foreach( var pair in json.Children() )
 			{
 				if( !(pair is JProperty) )
 					continue;

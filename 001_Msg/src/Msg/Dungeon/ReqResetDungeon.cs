@@ -114,7 +114,7 @@ namespace Msg.Dungeon
 			
 			// Only keys that are present overwrite fields, so calling Load on a used instance
 			// keeps any stale values the JSON does not mention.
-			foreach( var pair in json )
+			foreach( var pair in json.Children() )
 			{
 				if( !(pair is JProperty) )
 					continue;

@@ -102,7 +102,7 @@ namespace Msg.Dungeon
 			
 			// Unknown keys are skipped. When the "usn" key is missing, usn keeps its previous
 			// value.
-			foreach( var pair in json )
+			foreach( var pair in json.Children() )
 			{
 				if( !(pair is JProperty) )
 					continue;

@@ -177,7 +177,7 @@ namespace Msg.Dungeon
 			
 			// Loading merges into the current state. Slots absent from the JSON, for example a
 			// missing uhsn_hp4, keep whatever value the object already held.
-			foreach( var pair in json )
+			foreach( var pair in json.Children() )
 			{
 				if( !(pair is JProperty) )
 					continue;

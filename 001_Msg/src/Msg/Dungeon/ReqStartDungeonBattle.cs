@@ -180,7 +180,7 @@ namespace Msg.Dungeon
 			
 			// Fields are overwritten only for keys that are present, and any slot not sent keeps
 			// its earlier value.
-			foreach( var pair in json )
+			foreach( var pair in json.Children() )
 			{
 				if( !(pair is JProperty) )
 					continue;

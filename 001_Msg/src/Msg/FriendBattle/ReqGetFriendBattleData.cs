@@ -8,8 +8,6 @@ using System;
 using System.Diagnostics;
 
 using Data;
-using Common;
-using Common.Info;
 
 
 /// <summary>

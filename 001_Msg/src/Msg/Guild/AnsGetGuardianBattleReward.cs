@@ -133,7 +133,7 @@ namespace Msg.Guild
                 return false;
             }
        
-            foreach (JToken token in json)
+            foreach (JToken token in json.Children())
             {
                 if (token is JProperty)
                 {

@@ -119,7 +119,7 @@ namespace Msg.ItemShop
 				return false;
 			}
 			
-			foreach (JToken jt1 in json)
+			foreach (JToken jt1 in json.Children())
 			{
 			    if (jt1 is JProperty)
 			    {

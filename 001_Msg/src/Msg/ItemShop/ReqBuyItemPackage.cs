@@ -16,7 +16,7 @@ namespace Msg.ItemShop
 	{		
 		public const string ClassName = "ReqBuyItemPackage";
 		public int issn;
-		public Msg.Enum.MoneyType imsn;
+		public Enum.MoneyType imsn;
 		public int cnt;
 		
 		static Dictionary<string, int> m_FieldTable = null;
@@ -30,7 +30,7 @@ namespace Msg.ItemShop
 		/// Unlike the default constructor this one skips Clear, so every field takes exactly the
 		/// value passed in.
 		/// </summary>
-		public ReqBuyItemPackage(int issn, Msg.Enum.MoneyType imsn, int cnt)
+		public ReqBuyItemPackage(int issn, Enum.MoneyType imsn, int cnt)
 		{
 			this.issn = issn;
 			this.imsn = imsn;
@@ -46,7 +46,7 @@ namespace Msg.ItemShop
 		/// <summary>
 		/// A null message yields MoneyType 0, the same value Clear assigns.
 		/// </summary>
-		public static Msg.Enum.MoneyType Get_imsn(ReqBuyItemPackage value) { return (value == null) ? 0 : value.imsn; }
+		public static Enum.MoneyType Get_imsn(ReqBuyItemPackage value) { return (value == null) ? 0 : value.imsn; }
 		public static int Get_cnt(ReqBuyItemPackage value) { return (value == null) ? 0 : value.cnt; }
 		public static ReqBuyItemPackage Parse(string jsonText)
 		{
@@ -121,7 +121,7 @@ namespace Msg.ItemShop
                     case       "issn" : issn            = JsonClassUtil.ToInteger( value )       ; break;
                     // The enum is carried as its integer value, matching the int cast in
                     // ToJObject.
-                    case       "imsn" : imsn            = (Msg.Enum.MoneyType)JsonClassUtil.ToInteger( value ); break;
+                    case       "imsn" : imsn            = (Enum.MoneyType)JsonClassUtil.ToInteger( value ); break;
                     case        "cnt" : cnt             = JsonClassUtil.ToInteger( value )       ; break;
                 }
             }

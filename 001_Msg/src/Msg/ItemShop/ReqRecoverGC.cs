@@ -94,7 +94,7 @@ namespace Msg.ItemShop
         public bool Load(JObject json)
         {
             if( json == null ) { Debug.LogWarning("ReqRecoverGC.Load : Cannot load JObject(null)!"); return false; } 
-            foreach (JToken token in json)
+            foreach (JToken token in json.Children())
             {
                 if (token is JProperty)
                 {

@@ -105,7 +105,7 @@ namespace Msg.ItemShop
         public bool Load(JObject json)
         {
             if( json == null ) { Debug.LogWarning("ReqRecoverStamina.Load : Cannot load JObject(null)!"); return false; } 
-            foreach (JToken token in json)
+            foreach (JToken token in json.Children())
             {
                 if (token is JProperty)
                 {

@@ -92,7 +92,7 @@ namespace Msg.ItemShop
         public bool Load(JObject json)
         {
             if( json == null ) { Debug.LogWarning("ReqUseItem.Load : Cannot load JObject(null)!"); return false; } 
-            foreach (JToken token in json)
+            foreach (JToken token in json.Children())
             {
                 if (token is JProperty)
                 {

@@ -220,7 +220,7 @@ namespace Msg.Mail
         public bool Load(JObject json)
         {
             if( json == null ) { Debug.LogWarning("AnsAcceptMail.Load : Cannot load JObject(null)!"); return false; } 
-            foreach (JToken token in json)
+            foreach (JToken token in json.Children())
             {
                 if (token is JProperty)
                 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Data;
-using P31RestKit;
 
 namespace Msg.Mission
 {

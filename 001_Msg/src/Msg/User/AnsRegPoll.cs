@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Newtonsoft.Json.Linq;
 
-using Msg.Data;
+using Data;
 
 namespace Msg.User {
 	/// <summary>

@@ -2,11 +2,9 @@ using System;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
-using SecureTypeForUnityDll;
 
 using Msg;
 using Data;
-using Utility;
 using Data.Arena;
 
 namespace Msg.User
@@ -387,7 +385,7 @@ namespace Msg.User
 			
 			// Non-property tokens and unknown keys are skipped, so new server fields do not break
 			// older clients.
-			foreach (JToken token in json)
+			foreach (JToken token in json.Children())
 			{
 				if (token is JProperty)
 				{

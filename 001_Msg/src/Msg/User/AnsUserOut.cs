@@ -2,11 +2,9 @@ using System;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
-using SecureTypeForUnityDll;
 
 using Msg;
 using Data;
-using Utility;
 using Data.Arena;
 
 namespace Msg.User
@@ -156,7 +154,7 @@ namespace Msg.User
 			
 			// Merges into the current values. Absent keys are left unchanged and unknown keys are
 			// ignored.
-			foreach (JToken token in json)
+			foreach (JToken token in json.Children())
 			{
 				if (token is JProperty)
 				{

@@ -2,11 +2,9 @@ using System;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
-using SecureTypeForUnityDll;
 
 using Msg;
 using Data;
-using Utility;
 using Data.Arena;
 
 namespace Msg.User
@@ -223,7 +221,7 @@ namespace Msg.User
 			
 			// Keys missing from the JSON keep their previous values, so reusing an instance can
 			// mix data from two replies unless Clear is called first.
-			foreach (JToken token in json)
+			foreach (JToken token in json.Children())
 			{
 				if (token is JProperty)
 				{

@@ -1,0 +1,138 @@
+// Stand-in for Unity's UnityEngine.Application: paths are real folders under one data directory
+// ($UNITY_STANDIN_DATA, else <temp>/unity-standin), created on demand; Quit stops the FrameLoop.
+using System;
+using System.Globalization;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		internal static LogCallback s_LogCallback;
+		internal static bool s_QuitRequested;
+		static string s_LoadedLevelName = "";
+
+		public static void RegisterLogCallback(LogCallback handler) { s_LogCallback = handler; }
+		public static void RegisterLogCallbackThreaded(LogCallback handler) { s_LogCallback = handler; }
+
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsPlayer;
+				if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXPlayer;
+				return RuntimePlatform.LinuxPlayer;
+			}
+		}
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool runInBackground { get; set; }
+		public static string version { get { return "1.0"; } }
+		public static string bundleIdentifier { get { return ""; } }
+		public static string loadedLevelName { get { return s_LoadedLevelName; } }
+
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				CultureInfo c = CultureInfo.CurrentUICulture;
+				while (c != null && !string.IsNullOrEmpty(c.Parent.Name)) c = c.Parent;
+				switch (c == null ? "" : c.Name)
+				{
+					case "ko": return SystemLanguage.Korean;
+					case "ja": return SystemLanguage.Japanese;
+					case "zh": case "zh-Hans": case "zh-Hant": return SystemLanguage.Chinese;
+					case "fr": return SystemLanguage.French;
+					case "de": return SystemLanguage.German;
+					case "es": return SystemLanguage.Spanish;
+					case "pt": return SystemLanguage.Portuguese;
+					case "ru": return SystemLanguage.Russian;
+					case "th": return SystemLanguage.Thai;
+					case "vi": return SystemLanguage.Vietnamese;
+					case "id": return SystemLanguage.Indonesian;
+					case "it": return SystemLanguage.Italian;
+					default: return SystemLanguage.English;
+				}
+			}
+		}
+
+		public static NetworkReachability internetReachability
+		{
+			get
+			{
+				try { return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
+				catch (Exception) { return NetworkReachability.NotReachable; }
+			}
+		}
+
+		static string Root
+		{
+			get
+			{
+				string root = Environment.GetEnvironmentVariable("UNITY_STANDIN_DATA");
+				if (string.IsNullOrEmpty(root)) root = Path.Combine(Path.GetTempPath(), "unity-standin");
+				return root;
+			}
+		}
+
+		static string Folder(string relative)
+		{
+			string path = Path.Combine(Root, relative);
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		public static string persistentDataPath { get { return Folder("persistent"); } }
+		public static string temporaryCachePath { get { return Folder("cache"); } }
+		public static string dataPath { get { return Folder("data"); } }
+		public static string streamingAssetsPath { get { return Folder(Path.Combine("data", "StreamingAssets")); } }
+
+		// No browser here: the address is logged.
+		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+
+		public static void Quit()
+		{
+			s_QuitRequested = true;
+			PlayerPrefs.Save();
+		}
+
+		public static void LoadLevel(string name)
+		{
+			SceneRegistry.UnloadScene();
+			s_LoadedLevelName = name;
+			Time.LevelLoaded();
+		}
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork = 1,
+		ReachableViaLocalAreaNetwork = 2
+	}
+
+	public enum SystemLanguage
+	{
+		Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7,
+		Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15,
+		Greek = 16, Hebrew = 17, Hugarian = 18, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22,
+		Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29,
+		Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36,
+		Turkish = 37, Ukrainian = 38, Vietnamese = 39, Unknown = 40
+	}
+}

@@ -1,0 +1,66 @@
+// Stand-in only (Unity has no such class): drives the engine's frames for the start program and tests.
+// Each frame: Start for new scripts, FixedUpdate, Update, invokes, coroutines, animations, LateUpdate,
+// end-of-frame coroutines, then the Destroy calls of the frame take effect.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class FrameLoop
+	{
+		// Simulated seconds per frame.
+		public const float FrameTime = 1f / 30f;
+
+		public static int Run(int maxFrames, Func<bool> until = null)
+		{
+			int frames = 0;
+			while (frames < maxFrames && !Application.s_QuitRequested)
+			{
+				if (until != null && until()) break;
+				Step();
+				frames++;
+			}
+			return frames;
+		}
+
+		public static void Step()
+		{
+			// While a download is running, let real time keep pace with simulated time so time-outs hold.
+			WWW.WaitForPending(TimeSpan.FromSeconds(FrameTime));
+
+			Time.Advance(FrameTime);
+			SceneRegistry.RunStarts();
+			SceneRegistry.Broadcast("FixedUpdate");
+			CoroutineScheduler.ResumePhase(Coroutine.Phase.Fixed);
+			SceneRegistry.Broadcast("Update");
+			InvokeScheduler.Run();
+			CoroutineScheduler.ResumePhase(Coroutine.Phase.Update);
+			Animation.AdvanceAll(Time.deltaTime);
+			SceneRegistry.Broadcast("LateUpdate");
+			CoroutineScheduler.ResumePhase(Coroutine.Phase.EndOfFrame);
+			SceneRegistry.ProcessDestroys();
+		}
+
+		// Destroys every object and clears time, coroutines, invokes and loaded placeholders.
+		public static void Reset()
+		{
+			SceneRegistry.Reset();
+			Animation.ResetAll();
+			Resources.Reset();
+			Time.Reset();
+			Application.s_QuitRequested = false;
+		}
+
+		// A scene object as the start program would have it from a scene file: the components' serialized
+		// fields of engine object types hold blank objects (art is not here), then the object wakes up.
+		public static GameObject CreateSceneObject(string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			go.m_ActiveSelf = false;
+			foreach (Type t in components) go.AddComponent(t);
+			SceneRegistry.FillBlanks(go, 0);
+			go.SetActive(true);
+			return go;
+		}
+	}
+}

@@ -1,0 +1,75 @@
+// Stand-in for Unity's UnityEngine.Material and UnityEngine.Shader: named property values kept in memory;
+// nothing is rendered.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+		Dictionary<string, object> m_Properties = new Dictionary<string, object>();
+
+		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+		public Material(Material source)
+		{
+			shader = source.shader;
+			name = source.name;
+			m_Properties = new Dictionary<string, object>(source.m_Properties);
+			renderQueue = source.renderQueue;
+		}
+		public Material(string contents) { }
+		internal Material() { }
+
+		internal override Object CloneAsset()
+		{
+			Material copy = (Material)base.CloneAsset();
+			copy.m_Properties = new Dictionary<string, object>(m_Properties);
+			return copy;
+		}
+
+		public Shader shader { get; set; }
+		public int renderQueue { get; set; } = -1;
+
+		T Get<T>(string name, T defaultValue) { object v; return m_Properties.TryGetValue(name, out v) && v is T ? (T)v : defaultValue; }
+
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+
+		public bool HasProperty(string propertyName) { return m_Properties.ContainsKey(propertyName); }
+		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
+		public void SetColor(string propertyName, Color color) { m_Properties[propertyName] = color; }
+		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
+		public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
+		public int GetInt(string propertyName) { return (int)GetFloat(propertyName); }
+		public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
+		public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
+		public void SetVector(string propertyName, Vector4 vector) { m_Properties[propertyName] = vector; }
+		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
+		public void SetTexture(string propertyName, Texture texture) { m_Properties[propertyName] = texture; }
+		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST_offset", Vector2.zero); }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { m_Properties[propertyName + "_ST_offset"] = offset; }
+		public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_ST_scale", Vector2.one); }
+		public void SetTextureScale(string propertyName, Vector2 scale) { m_Properties[propertyName + "_ST_scale"] = scale; }
+		public void CopyPropertiesFromMaterial(Material mat) { m_Properties = new Dictionary<string, object>(mat.m_Properties); }
+	}
+
+	public sealed class Shader : Object
+	{
+		static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
+
+		internal Shader() { }
+
+		// Shaders are not compiled here: every name gives the same named shader object.
+		public static Shader Find(string name)
+		{
+			if (name == null) return null;
+			Shader s;
+			if (!s_Shaders.TryGetValue(name, out s) || !s) s_Shaders[name] = s = new Shader { name = name };
+			return s;
+		}
+
+		public bool isSupported { get { return true; } }
+		public int renderQueue { get { return 2000; } }
+	}
+}

@@ -1,0 +1,95 @@
+// Stand-in for Unity's renderer components (Renderer, MeshRenderer, SkinnedMeshRenderer, MeshFilter) and Mesh:
+// materials and bounds are kept; nothing is drawn.
+using System;
+
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		Material[] m_Materials = new Material[0];
+		bool m_Enabled = true;
+
+		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
+		public bool castShadows { get; set; }
+		public bool receiveShadows { get; set; }
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; } = "Default";
+		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+		public Material sharedMaterial
+		{
+			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
+		}
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])m_Materials.Clone(); }
+			set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; }
+		}
+		// Reading material/materials gives this renderer its own copies, as the engine does.
+		public Material material
+		{
+			get { Material[] m = materials; return m.Length > 0 ? m[0] : null; }
+			set { sharedMaterial = value; }
+		}
+		public Material[] materials
+		{
+			get
+			{
+				for (int i = 0; i < m_Materials.Length; i++)
+					if (m_Materials[i] != null && !m_Materials[i].name.EndsWith(" (Instance)"))
+					{
+						Material copy = new Material(m_Materials[i]);
+						copy.name = m_Materials[i].name + " (Instance)";
+						m_Materials[i] = copy;
+					}
+				return (Material[])m_Materials.Clone();
+			}
+			set { sharedMaterials = value; }
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Mesh sharedMesh { get; set; }
+		public Transform[] bones { get; set; } = new Transform[0];
+		public Transform rootBone { get; set; }
+	}
+
+	public sealed class MeshFilter : Component
+	{
+		Mesh m_Mesh;
+		public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
+		public Mesh mesh { get { if (m_Mesh == null) m_Mesh = new Mesh(); return m_Mesh; } set { m_Mesh = value; } }
+	}
+
+	public sealed class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+		public Vector2[] uv { get; set; } = new Vector2[0];
+		public Color[] colors { get; set; } = new Color[0];
+		public Color32[] colors32 { get; set; } = new Color32[0];
+		public Vector3[] normals { get; set; } = new Vector3[0];
+		public Vector4[] tangents { get; set; } = new Vector4[0];
+		public int[] triangles { get; set; } = new int[0];
+		public int vertexCount { get { return vertices.Length; } }
+		public int subMeshCount { get; set; } = 1;
+		public Bounds bounds { get; set; }
+
+		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; normals = new Vector3[0]; tangents = new Vector4[0]; triangles = new int[0]; }
+		public void RecalculateBounds()
+		{
+			if (vertices.Length == 0) { bounds = new Bounds(); return; }
+			Bounds b = new Bounds(vertices[0], Vector3.zero);
+			foreach (Vector3 v in vertices) b.Encapsulate(v);
+			bounds = b;
+		}
+		public void RecalculateNormals() { }
+		public void MarkDynamic() { }
+	}
+}

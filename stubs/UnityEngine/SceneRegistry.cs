@@ -1,0 +1,622 @@
+// Stand-in for Unity's native scene bookkeeping: the one registry of live GameObjects and scripts, the script
+// life cycle (Awake/OnEnable/Start/OnDisable/OnDestroy by name), Destroy, Instantiate (deep copy) and messages.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class SceneRegistry
+	{
+		static readonly List<GameObject> s_GameObjects = new List<GameObject>();
+		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+		static readonly HashSet<Object> s_Destroying = new HashSet<Object>();
+
+		struct PendingDestroy { public Object obj; public float time; }
+		static readonly List<PendingDestroy> s_PendingDestroy = new List<PendingDestroy>();
+
+		const BindingFlags kInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		// ---------------------------------------------------------------- registry
+
+		internal static void Register(GameObject go) { s_GameObjects.Add(go); }
+
+		internal static IEnumerable<GameObject> LiveGameObjects() { return s_GameObjects.ToArray(); }
+
+		internal static List<Transform> Subtree(Transform root)
+		{
+			List<Transform> list = new List<Transform>();
+			AddSubtree(root, list);
+			return list;
+		}
+		static void AddSubtree(Transform t, List<Transform> list)
+		{
+			list.Add(t);
+			foreach (Transform c in t.m_Children) AddSubtree(c, list);
+		}
+
+		internal static void Reset()
+		{
+			foreach (GameObject go in s_GameObjects.ToArray())
+				if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null) DestroyNow(go);
+			s_GameObjects.Clear();
+			s_Behaviours.Clear();
+			s_Destroying.Clear();
+			s_PendingDestroy.Clear();
+			CoroutineScheduler.Reset();
+			InvokeScheduler.Reset();
+		}
+
+		// ---------------------------------------------------------------- types by name
+
+		static readonly Dictionary<string, Type> s_TypeCache = new Dictionary<string, Type>();
+
+		internal static Type FindTypeByName(string name, Type baseType)
+		{
+			string key = baseType.FullName + ":" + name;
+			Type found;
+			if (s_TypeCache.TryGetValue(key, out found)) return found;
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try { types = asm.GetTypes(); }
+				catch (ReflectionTypeLoadException e) { types = e.Types; }
+				foreach (Type t in types)
+				{
+					if (t == null || t.Name != name || t.IsAbstract || t.IsGenericTypeDefinition) continue;
+					if (!baseType.IsAssignableFrom(t)) continue;
+					found = t;
+					break;
+				}
+				if (found != null) break;
+			}
+			s_TypeCache[key] = found;
+			return found;
+		}
+
+		internal static Type FindComponentType(string name) { return FindTypeByName(name, typeof(Component)); }
+
+		// ---------------------------------------------------------------- messages
+
+		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> s_Methods = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
+
+		// Methods of that name, most derived first (private ones of base classes included).
+		static MethodInfo[] Methods(Type type, string name)
+		{
+			Dictionary<string, MethodInfo[]> byName;
+			if (!s_Methods.TryGetValue(type, out byName)) s_Methods[type] = byName = new Dictionary<string, MethodInfo[]>();
+			MethodInfo[] found;
+			if (byName.TryGetValue(name, out found)) return found;
+			List<MethodInfo> list = new List<MethodInfo>();
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(kInstance))
+					if (m.Name == name && !m.IsGenericMethodDefinition) list.Add(m);
+			byName[name] = found = list.ToArray();
+			return found;
+		}
+
+		static MethodInfo Method(Type type, string name, int paramCount)
+		{
+			foreach (MethodInfo m in Methods(type, name)) if (m.GetParameters().Length == paramCount) return m;
+			return null;
+		}
+
+		internal static bool HasMessage(object target, string name) { return Method(target.GetType(), name, 0) != null; }
+
+		static object Invoke(MethodInfo m, object target, object[] args)
+		{
+			try
+			{
+				return m.Invoke(target, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException ?? e);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+			return null;
+		}
+
+		// Calls a parameterless method by name; false if there is none.
+		internal static bool CallMessage(object target, string name)
+		{
+			MethodInfo m = Method(target.GetType(), name, 0);
+			if (m == null) return false;
+			Invoke(m, target, null);
+			return true;
+		}
+
+		static bool CallWithValue(object target, string name, object value)
+		{
+			MethodInfo one = null;
+			foreach (MethodInfo m in Methods(target.GetType(), name))
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				if (ps.Length != 1) continue;
+				Type pt = ps[0].ParameterType;
+				if (value == null ? !pt.IsValueType : pt.IsInstanceOfType(value)) { one = m; break; }
+			}
+			MethodInfo zero = Method(target.GetType(), name, 0);
+			if (value == null && zero != null) { Invoke(zero, target, null); return true; }
+			if (one != null) { Invoke(one, target, new object[] { value }); return true; }
+			if (zero != null) { Invoke(zero, target, null); return true; }
+			return false;
+		}
+
+		internal static bool SendMessageTo(GameObject go, string name, object value)
+		{
+			bool received = false;
+			foreach (Component c in go.m_Components.ToArray())
+			{
+				if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
+				received |= CallWithValue(c, name, value);
+			}
+			return received;
+		}
+
+		internal static IEnumerator CallForEnumerator(MonoBehaviour mb, string name, object value)
+		{
+			foreach (MethodInfo m in Methods(mb.GetType(), name))
+			{
+				if (!typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				if (ps.Length == 0) return Invoke(m, mb, null) as IEnumerator;
+				if (ps.Length == 1) return Invoke(m, mb, new object[] { value }) as IEnumerator;
+			}
+			return null;
+		}
+
+		// ---------------------------------------------------------------- life cycle
+
+		internal static Component AddComponent(GameObject go, Type type)
+		{
+			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
+			{
+				Debug.LogError("AddComponent: cannot add " + (type != null ? type.Name : "null") + " to " + go.name);
+				return null;
+			}
+			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				foreach (Type rt in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+				{
+					if (rt == null || rt == type || rt.IsAbstract || go.GetComponent(rt) != null) continue;
+					AddComponent(go, rt);
+				}
+			}
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.m_GameObject = go;
+			go.m_Components.Add(c);
+			if (!go.m_IsAsset)
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if ((object)mb != null)
+				{
+					s_Behaviours.Add(mb);
+					RefreshBehaviour(mb);
+				}
+			}
+			return c;
+		}
+
+		// Sends Awake / OnEnable / OnDisable to every script under go whose state changed.
+		internal static void RefreshActivation(GameObject go)
+		{
+			if ((object)go == null || go.m_IsAsset || go.m_Destroyed) return;
+			foreach (Transform t in Subtree(go.m_Transform))
+				foreach (Component c in t.m_GameObject.m_Components.ToArray())
+					if (c is MonoBehaviour) RefreshBehaviour((MonoBehaviour)c);
+		}
+
+		internal static void RefreshBehaviour(Behaviour b)
+		{
+			MonoBehaviour mb = b as MonoBehaviour;
+			if ((object)mb == null || mb.m_Destroyed || s_Destroying.Contains(mb)) return;
+			GameObject go = mb.m_GameObject;
+			if ((object)go == null || go.m_IsAsset || go.m_Destroyed) return;
+			bool live = go.activeInHierarchy;
+			if (live && !mb.m_Awoken)
+			{
+				mb.m_Awoken = true;
+				CallMessage(mb, "Awake");
+				if (mb.m_Destroyed) return;
+				live = go.activeInHierarchy;
+			}
+			bool shouldEnable = live && mb.m_Enabled;
+			if (shouldEnable && !mb.m_OnEnableSent)
+			{
+				mb.m_OnEnableSent = true;
+				CallMessage(mb, "OnEnable");
+			}
+			else if (!shouldEnable && mb.m_OnEnableSent)
+			{
+				mb.m_OnEnableSent = false;
+				CallMessage(mb, "OnDisable");
+			}
+			if (!live) CoroutineScheduler.StopAll(mb);
+		}
+
+		static bool Runs(MonoBehaviour mb)
+		{
+			return !mb.m_Destroyed && mb.m_Enabled && mb.m_Awoken && mb.m_GameObject.activeInHierarchy;
+		}
+
+		internal static void RunStarts()
+		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+			{
+				if (mb.m_Started || !Runs(mb)) continue;
+				mb.m_Started = true;
+				MethodInfo m = Method(mb.GetType(), "Start", 0);
+				if (m == null) continue;
+				IEnumerator routine = Invoke(m, mb, null) as IEnumerator;
+				if (routine != null && Runs(mb)) CoroutineScheduler.Start(mb, routine, "Start");
+			}
+		}
+
+		// Update, LateUpdate, FixedUpdate: to every started, enabled script on an active object.
+		internal static void Broadcast(string message)
+		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+			{
+				if (!mb.m_Started || !Runs(mb)) continue;
+				MethodInfo m = Method(mb.GetType(), message, 0);
+				if (m != null) Invoke(m, mb, null);
+			}
+		}
+
+		// ---------------------------------------------------------------- destroy
+
+		internal static void ScheduleDestroy(Object obj, float delay)
+		{
+			s_PendingDestroy.Add(new PendingDestroy { obj = obj, time = Time.time + Mathf.Max(0f, delay) });
+		}
+
+		internal static void ProcessDestroys()
+		{
+			PendingDestroy[] due = s_PendingDestroy.ToArray();
+			foreach (PendingDestroy p in due)
+			{
+				if (p.time > Time.time) continue;
+				s_PendingDestroy.Remove(p);
+				if (!p.obj.m_Destroyed) DestroyNow(p.obj);
+			}
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (obj.m_Destroyed || s_Destroying.Contains(obj)) return;
+			GameObject go = obj as GameObject;
+			if ((object)go != null) { DestroyGameObject(go); return; }
+			if (obj is Transform)
+			{
+				Debug.LogError("Destroying the transform component is not allowed; destroy the GameObject instead.");
+				return;
+			}
+			Component c = obj as Component;
+			if ((object)c != null) { DestroyComponent(c); return; }
+			obj.m_Destroyed = true;
+		}
+
+		static void DestroyGameObject(GameObject go)
+		{
+			List<Transform> nodes = Subtree(go.m_Transform);
+			foreach (Transform t in nodes) { s_Destroying.Add(t.m_GameObject); foreach (Component c in t.m_GameObject.m_Components) s_Destroying.Add(c); }
+			try
+			{
+				foreach (Transform t in nodes)
+					foreach (Component c in t.m_GameObject.m_Components.ToArray())
+					{
+						MonoBehaviour mb = c as MonoBehaviour;
+						if ((object)mb != null && mb.m_OnEnableSent) { mb.m_OnEnableSent = false; CallMessage(mb, "OnDisable"); }
+					}
+				foreach (Transform t in nodes)
+					foreach (Component c in t.m_GameObject.m_Components.ToArray())
+					{
+						MonoBehaviour mb = c as MonoBehaviour;
+						if ((object)mb != null && mb.m_Awoken) CallMessage(mb, "OnDestroy");
+					}
+				Transform parent = go.m_Transform.m_Parent;
+				if ((object)parent != null) parent.m_Children.Remove(go.m_Transform);
+				foreach (Transform t in nodes)
+				{
+					GameObject g = t.m_GameObject;
+					foreach (Component c in g.m_Components)
+					{
+						c.m_Destroyed = true;
+						MonoBehaviour mb = c as MonoBehaviour;
+						if ((object)mb != null) ForgetBehaviour(mb);
+					}
+					g.m_Destroyed = true;
+					s_GameObjects.Remove(g);
+				}
+			}
+			finally
+			{
+				foreach (Transform t in nodes) { s_Destroying.Remove(t.m_GameObject); foreach (Component c in t.m_GameObject.m_Components) s_Destroying.Remove(c); }
+			}
+		}
+
+		static void DestroyComponent(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			s_Destroying.Add(c);
+			try
+			{
+				if ((object)mb != null)
+				{
+					if (mb.m_OnEnableSent) { mb.m_OnEnableSent = false; CallMessage(mb, "OnDisable"); }
+					if (mb.m_Awoken) CallMessage(mb, "OnDestroy");
+					ForgetBehaviour(mb);
+				}
+				if ((object)c.m_GameObject != null) c.m_GameObject.m_Components.Remove(c);
+				c.m_Destroyed = true;
+			}
+			finally
+			{
+				s_Destroying.Remove(c);
+			}
+		}
+
+		static void ForgetBehaviour(MonoBehaviour mb)
+		{
+			s_Behaviours.Remove(mb);
+			CoroutineScheduler.StopAll(mb);
+			InvokeScheduler.Cancel(mb, null);
+		}
+
+		// Scene change: every object not kept by DontDestroyOnLoad goes.
+		internal static void UnloadScene()
+		{
+			foreach (GameObject go in s_GameObjects.ToArray())
+				if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_DontDestroyOnLoad) DestroyNow(go);
+		}
+
+		// ---------------------------------------------------------------- find
+
+		internal static Object[] FindObjectsOfType(Type type, bool firstOnly)
+		{
+			List<Object> result = new List<Object>();
+			bool wantGo = type.IsAssignableFrom(typeof(GameObject));
+			bool wantComponent = typeof(Component).IsAssignableFrom(type) || type.IsInterface || type == typeof(Object);
+			foreach (GameObject go in s_GameObjects.ToArray())
+			{
+				if (go.m_Destroyed || !go.activeInHierarchy) continue;
+				if (wantGo && type != typeof(Object)) { result.Add(go); if (firstOnly) break; continue; }
+				if (!wantComponent) continue;
+				foreach (Component c in go.m_Components)
+					if (!c.m_Destroyed && type.IsInstanceOfType(c)) { result.Add(c); if (firstOnly) break; }
+				if (firstOnly && result.Count > 0) break;
+			}
+			return result.ToArray();
+		}
+
+		internal static GameObject FindGameObject(string name)
+		{
+			if (name == null) return null;
+			if (name.IndexOf('/') >= 0)
+			{
+				string path = name.TrimStart('/');
+				int slash = path.IndexOf('/');
+				string rootName = slash >= 0 ? path.Substring(0, slash) : path;
+				string rest = slash >= 0 ? path.Substring(slash + 1) : "";
+				foreach (GameObject go in s_GameObjects.ToArray())
+				{
+					if (go.m_Destroyed || (object)go.m_Transform.m_Parent != null || go.name != rootName) continue;
+					Transform t = rest.Length > 0 ? go.m_Transform.Find(rest) : go.m_Transform;
+					if ((object)t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
+				}
+				return null;
+			}
+			foreach (GameObject go in s_GameObjects.ToArray())
+				if (!go.m_Destroyed && go.name == name && go.activeInHierarchy) return go;
+			return null;
+		}
+
+		// ---------------------------------------------------------------- instantiate
+
+		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
+		{
+			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject srcGo = original as GameObject;
+			Component srcComp = original as Component;
+			if ((object)srcComp != null) srcGo = srcComp.m_GameObject;
+			if ((object)srcGo == null)
+			{
+				Object copy = original.CloneAsset();
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+
+			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			List<GameObject> created = new List<GameObject>();
+			GameObject root = CopyTree(srcGo, map, created);
+			foreach (KeyValuePair<object, object> kv in new List<KeyValuePair<object, object>>(map))
+				if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
+
+			root.name = srcGo.name + "(Clone)";
+			if (place)
+			{
+				root.m_Transform.localPosition = position;
+				root.m_Transform.localRotation = rotation;
+			}
+			foreach (GameObject g in created)
+			{
+				g.m_IsAsset = false;
+				Register(g);
+				foreach (Component c in g.m_Components) if (c is MonoBehaviour) s_Behaviours.Add((MonoBehaviour)c);
+			}
+			RefreshActivation(root);
+			return (Object)map[original];
+		}
+
+		static GameObject CopyTree(GameObject src, Dictionary<object, object> map, List<GameObject> created)
+		{
+			GameObject dst = new GameObject(src.name, true);
+			created.Add(dst);
+			dst.layer = src.layer;
+			dst.tag = src.tag;
+			dst.m_ActiveSelf = src.m_ActiveSelf;
+			dst.m_Transform.CopyLocalFrom(src.m_Transform);
+			map[src] = dst;
+			map[src.m_Transform] = dst.m_Transform;
+			foreach (Component c in src.m_Components)
+			{
+				if (c is Transform || c.m_Destroyed) continue;
+				Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+				copy.m_GameObject = dst;
+				Behaviour b = c as Behaviour;
+				if ((object)b != null) ((Behaviour)copy).m_Enabled = b.m_Enabled;
+				dst.m_Components.Add(copy);
+				map[c] = copy;
+			}
+			foreach (Transform child in src.m_Transform.m_Children)
+			{
+				GameObject childCopy = CopyTree(child.m_GameObject, map, created);
+				childCopy.m_Transform.m_Parent = dst.m_Transform;
+				dst.m_Transform.m_Children.Add(childCopy.m_Transform);
+			}
+			return dst;
+		}
+
+		static bool IsEngineType(Type t) { return t.Assembly == typeof(Object).Assembly; }
+
+		// Engine base classes whose own fields are bookkeeping, not serialized data.
+		static bool IsBookkeeping(Type t)
+		{
+			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform) || t == typeof(object);
+		}
+
+		// Fields the engine would serialize: public or [SerializeField], not static/readonly/[NonSerialized],
+		// of a serializable type. For the stand-in's own component types every field is engine state.
+		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != null && !IsBookkeeping(t); t = t.BaseType)
+			{
+				bool engine = IsEngineType(t);
+				foreach (FieldInfo f in t.GetFields(kInstance))
+				{
+					if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+					if (engine) { yield return f; continue; }
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+					if (!IsSerializableType(f.FieldType)) continue;
+					yield return f;
+				}
+			}
+		}
+
+		static bool IsSerializableType(Type t)
+		{
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string)) return true;
+			if (typeof(Object).IsAssignableFrom(t)) return true;
+			if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableElement(t.GetElementType());
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableElement(t.GetGenericArguments()[0]);
+			if (t.IsValueType) return IsEngineType(t) || t.IsDefined(typeof(SerializableAttribute), false);
+			if (t.IsAbstract || t.IsInterface || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t)) return false;
+			return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
+		}
+
+		static bool IsSerializableElement(Type t)
+		{
+			if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))) return false;
+			return IsSerializableType(t);
+		}
+
+		static void CopyFields(object src, object dst, Dictionary<object, object> map, bool component)
+		{
+			foreach (FieldInfo f in SerializedFields(src.GetType()))
+				f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
+		}
+
+		static object CopyValue(object value, Dictionary<object, object> map, int depth)
+		{
+			if (value == null) return null;
+			Object o = value as Object;
+			if ((object)o != null)
+			{
+				object mapped;
+				return map.TryGetValue(o, out mapped) ? mapped : o;
+			}
+			Type t = value.GetType();
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType) return value;
+			if (t.IsArray)
+			{
+				Array a = (Array)value;
+				Array copy = Array.CreateInstance(t.GetElementType(), a.Length);
+				for (int i = 0; i < a.Length; i++) copy.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
+				return copy;
+			}
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList list = (IList)value;
+				IList copy = (IList)Activator.CreateInstance(t, list.Count);
+				foreach (object item in list) copy.Add(CopyValue(item, map, depth + 1));
+				return copy;
+			}
+			if (!IsSerializableType(t) || depth > 7) return IsEngineType(t) ? value : null;
+			object obj;
+			try { obj = Activator.CreateInstance(t, true); }
+			catch (MissingMethodException) { obj = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
+			foreach (FieldInfo f in SerializedFields(t)) f.SetValue(obj, CopyValue(f.GetValue(value), map, depth + 1));
+			return obj;
+		}
+
+		// ---------------------------------------------------------------- blank objects for missing art
+
+		const int kMaxBlankDepth = 2;
+
+		// Gives every component under go (not the stand-in's own) blank objects in its empty serialized
+		// fields of engine object types, and empty arrays/lists/strings where the engine would.
+		internal static void FillBlanks(GameObject go, int depth)
+		{
+			foreach (Component c in go.m_Components.ToArray())
+			{
+				if (c is Transform || IsEngineType(c.GetType())) continue;
+				foreach (FieldInfo f in SerializedFields(c.GetType()))
+				{
+					Type ft = f.FieldType;
+					object value = f.GetValue(c);
+					if (typeof(Object).IsAssignableFrom(ft))
+					{
+						if ((Object)value) continue;
+						Object blank = MakeBlank(ft, go, f.Name, depth);
+						if ((object)blank != null) f.SetValue(c, blank);
+					}
+					else if (value != null) continue;
+					else if (ft == typeof(string)) f.SetValue(c, "");
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				}
+			}
+		}
+
+		static GameObject NewChild(GameObject parent, string name)
+		{
+			GameObject child = new GameObject(name, parent.m_IsAsset);
+			child.m_Transform.m_Parent = parent.m_Transform;
+			parent.m_Transform.m_Children.Add(child.m_Transform);
+			return child;
+		}
+
+		static Object MakeBlank(Type type, GameObject owner, string fieldName, int depth)
+		{
+			if (type == typeof(GameObject)) return NewChild(owner, fieldName);
+			if (type == typeof(Transform)) return NewChild(owner, fieldName).m_Transform;
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				if (type.IsAbstract || type == typeof(Component)) return null;
+				GameObject child = NewChild(owner, fieldName);
+				Component c = AddComponent(child, type);
+				if (depth + 1 < kMaxBlankDepth) FillBlanks(child, depth + 1);
+				return c;
+			}
+			if (type.IsAbstract || type == typeof(Object)) return null;
+			Object blank = (Object)Activator.CreateInstance(type, true);
+			blank.name = fieldName;
+			return blank;
+		}
+	}
+}

@@ -65,7 +65,7 @@ public class AchievementBannerUI : BaseBehaviour
             // These per-user PlayerPrefs keys are set here so the later mission screen starts at
             // order 1 on Hard difficulty.
             PlayerPrefs.SetInt("LPMW_ORDER_" + dataManager.GetUSN(), 1);
-            PlayerPrefs.SetInt("LPMW_DIFFICULTY_" + dataManager.GetUSN(), (int)Defines.MissionDifficulty.Hard);
+            PlayerPrefs.SetInt("LPMW_DIFFICULTY_" + dataManager.GetUSN(), (int)Util.MissionUtil.Difficulty.Hard);
         }
         else
         {

@@ -344,6 +344,6 @@ public class AchievementListItem : ListPanelItem
         uiManager.ClearHistory();
         uiManager.AddHistory(UIManager.State.Main);
 
-        Util.StoryUtil.ShowStoryScript(m_is, (int)Util.MissionUtil.Party.Story);
+        Util.StoryUtil.ShowStoryScript(m_is, 4, (int)Util.StoryUtil.ViewType.Before, null, null);
     }
 }

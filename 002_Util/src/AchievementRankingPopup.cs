@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Data;
 using Msg.Achievement;
-using TownStatus;
 
 /// <summary>
 /// Popup ranking achievement points, with a friends tab and an all-players tab; each tab fetches

@@ -35,7 +35,7 @@ public class ArenaBattleLogItem : BaseBehaviour
 	{
 		get
 		{
-			if (this.m_logArenaBattle.usn == base.dataManager.GetUSN())
+			if (this.m_logArenaBattle.usn == dataManager.GetUSN())
 			{
 				return this.m_logArenaBattle.enemy_usn;
 			}
@@ -97,7 +97,7 @@ public class ArenaBattleLogItem : BaseBehaviour
 		}
 		// True when the local player attacked; then the enemy fields describe the opponent,
 		// otherwise the attacker's own fields do.
-		bool flag = this.m_logArenaBattle.usn == base.dataManager.GetUSN();
+		bool flag = this.m_logArenaBattle.usn == dataManager.GetUSN();
 		BaseBehaviour.SetActive(this.m_atkIcon, flag);
 		BaseBehaviour.SetActive(this.m_defIcon, !flag);
 		int usn;
@@ -190,7 +190,7 @@ public class ArenaBattleLogItem : BaseBehaviour
 		{
 			return;
 		}
-		bool flag = this.m_logArenaBattle.usn == base.dataManager.GetUSN();
+		bool flag = this.m_logArenaBattle.usn == dataManager.GetUSN();
 		int enemyUserSN = flag ? this.m_logArenaBattle.enemy_usn : this.m_logArenaBattle.usn;
 		this.RefreshRequestFriendButton(enemyUserSN);
 	}
@@ -200,8 +200,8 @@ public class ArenaBattleLogItem : BaseBehaviour
 		// Ids below 1000 are hidden from friend requests, as are existing friends (fDataMap); ids
 		// in frDataMap keep the button visible but disabled.
 		bool flag = enemyUserSN < 1000;
-		bool flag2 = base.dataManager.fDataMap.ContainsKey(enemyUserSN);
-		bool flag3 = base.dataManager.frDataMap.ContainsKey(enemyUserSN);
+		bool flag2 = dataManager.fDataMap.ContainsKey(enemyUserSN);
+		bool flag3 = dataManager.frDataMap.ContainsKey(enemyUserSN);
 		BaseBehaviour.SetActive(this.m_requestFriendButton, !flag && !flag2);
 		this.m_requestFriendButton.isEnabled = !flag3;
 	}
@@ -210,9 +210,9 @@ public class ArenaBattleLogItem : BaseBehaviour
 	{
 		// Disabled at once so repeated clicks send no second request while the answer is pending.
 		this.m_requestFriendButton.isEnabled = false;
-		bool flag = this.m_logArenaBattle.usn == base.dataManager.GetUSN();
+		bool flag = this.m_logArenaBattle.usn == dataManager.GetUSN();
 		int enemyUserSN = flag ? this.m_logArenaBattle.enemy_usn : this.m_logArenaBattle.usn;
-		base.dataManager.RequestFriend(enemyUserSN, new DataManager.OnAnsRequestFriend(this.OnAns_RequestFriend));
+		dataManager.RequestFriend(enemyUserSN, new DataManager.OnAnsRequestFriend(this.OnAns_RequestFriend));
 	}
 
 	private void OnAns_RequestFriend(int fusn, int msgCode)

@@ -45,7 +45,7 @@ public class ArenaBattleLogPopup : PopupObject
 		this.SetScrollBar();
 		// Storing the open time and clearing the arena tab badge marks the log as seen.
 		LocalCache.SetInt("LastArenaBattleTime", Util.TimeUtil.now);
-		PvPMainUIArenaTab componentInChildren = base.uiManager.uiPanel.GetComponentInChildren<PvPMainUIArenaTab>();
+		PvPMainUIArenaTab componentInChildren = uiManager.uiPanel.GetComponentInChildren<PvPMainUIArenaTab>();
 		if (componentInChildren != null)
 		{
 			componentInChildren.ForceLogBadge(false);
@@ -65,7 +65,7 @@ public class ArenaBattleLogPopup : PopupObject
 	{
 		// Rows with enemy_usn of 1000 or less are left out; the newest battles come first by
 		// descending ahsn.
-		IOrderedEnumerable<LogArenaBattle> orderedEnumerable = from logArenaBattle in base.dataManager.myLogArenaBattleMap.Values
+		IOrderedEnumerable<LogArenaBattle> orderedEnumerable = from logArenaBattle in dataManager.myLogArenaBattleMap.Values
 		where logArenaBattle.enemy_usn > 1000
 		orderby logArenaBattle.ahsn descending
 		select logArenaBattle;
@@ -96,7 +96,7 @@ public class ArenaBattleLogPopup : PopupObject
 
 	private void OnClick_closeButton(GameObject go)
 	{
-		base.popupManager.DestroyPopup(base.gameObject);
+		popupManager.DestroyPopup(base.gameObject);
 	}
 
 	private void GetLogArenaBattle()
@@ -104,7 +104,7 @@ public class ArenaBattleLogPopup : PopupObject
 		Msg.Arena.ReqGetLogArenaBattle reqGetLogArenaBattle = new Msg.Arena.ReqGetLogArenaBattle();
 		reqGetLogArenaBattle.season = Util.ArenaUtil.GetCurrentSeason();
 		reqGetLogArenaBattle.maxCount = this.m_maxLogCount;
-		base.dataManager.Request<Msg.Arena.ReqGetLogArenaBattle>(reqGetLogArenaBattle, new NetworkManager<DataManager>.OnAnswer<Msg.Arena.ReqGetLogArenaBattle>(this.OnAns_GetLogArenaBattle));
+		dataManager.Request<Msg.Arena.ReqGetLogArenaBattle>(reqGetLogArenaBattle, new NetworkManager<DataManager>.OnAnswer<Msg.Arena.ReqGetLogArenaBattle>(this.OnAns_GetLogArenaBattle));
 	}
 
 	private void OnAns_GetLogArenaBattle(string serverFile, Msg.Arena.ReqGetLogArenaBattle requestData, string answerData, string error)
@@ -114,8 +114,8 @@ public class ArenaBattleLogPopup : PopupObject
 		// cached rows if the request failed.
 		if (ansGetLogArenaBattle.msgCode > 0)
 		{
-			base.dataManager.myLogArenaBattleMap.Clear();
-			base.dataManager.myLogArenaBattleMap.CopyFrom(ansGetLogArenaBattle.logArenaBattleMap);
+			dataManager.myLogArenaBattleMap.Clear();
+			dataManager.myLogArenaBattleMap.CopyFrom(ansGetLogArenaBattle.logArenaBattleMap);
 			this.Refresh();
 		}
 		this.ShowPopup();

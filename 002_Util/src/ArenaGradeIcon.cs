@@ -17,7 +17,7 @@ public class ArenaGradeIcon : BaseBehaviour
 		// badge is hidden.
 		if (iag == null)
 		{
-			iag = base.infoManager.infoArenaGradeMap[13];
+			iag = infoManager.infoArenaGradeMap[13];
 		}
 		if (iag == null)
 		{

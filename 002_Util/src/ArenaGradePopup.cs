@@ -80,17 +80,17 @@ public class ArenaGradePopup : PopupObject
 
 	private void OnClick_closeButton(GameObject go)
 	{
-		base.popupManager.DestroyPopup(base.gameObject);
+		popupManager.DestroyPopup(base.gameObject);
 	}
 
 	private void Set()
 	{
 		// With no info manager the labels keep their prefab text.
-		if (!base.infoManager)
+		if (!infoManager)
 		{
 			return;
 		}
-		InfoArenaGrade[] array = base.infoManager.infoArenaGradeMap.ToValueArray();
+		InfoArenaGrade[] array = infoManager.infoArenaGradeMap.ToValueArray();
 		// Grades are grouped by matching the sprite on each icon, so the icons must use the same
 		// sprite names as the grade table.
 		var enumerable = from info in array

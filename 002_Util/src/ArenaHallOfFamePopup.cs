@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Linq;
-using NetworkNS;
 using Msg.Arena;
 using Data.Arena;
 using Info;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Data.Arena;
 using Enum;
-using NetworkNS;
 using Info;
 using Util;
 

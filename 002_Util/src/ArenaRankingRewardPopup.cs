@@ -110,7 +110,7 @@ public class ArenaRankingRewardPopup : PopupObject
         int myValue = ArenaUtil.myTotalRanking;
         float myValueRate = ArenaUtil.myTotalRankingRate;
 
-        SetGrid( m_totalTabGrid, RewardCategory.ARENA_TOTAL, myValue, myValueRate );
+        SetGrid( m_totalTabGrid, RewardCategory.TotalRanking, myValue, myValueRate );
     }
 
     private void SetFriendTab()
@@ -120,7 +120,7 @@ public class ArenaRankingRewardPopup : PopupObject
         int myValue = ArenaUtil.myFriendRanking;
         float myValueRate = ArenaUtil.myFriendRankingRate;
 
-        SetGrid( m_friendTabGrid, RewardCategory.ARENA_FRIEND, myValue, myValueRate );
+        SetGrid( m_friendTabGrid, RewardCategory.FriendRanking, myValue, myValueRate );
     }
     private void SetJoinTab()
     {
@@ -132,7 +132,7 @@ public class ArenaRankingRewardPopup : PopupObject
         SetLabelText_new( m_joinTabLabel, FormatScript( "ARENA_ATTACK_COUNT", myValue ), "ARENA_ATTACK_COUNT" );
 
         // The participation tiers are matched by count only, so the rate passed here is 0.
-        SetGrid( m_joinTabGrid, RewardCategory.ARENA_PARTICIPATE, myValue, 0.0f );
+        SetGrid( m_joinTabGrid, RewardCategory.Join, myValue, 0.0f );
     }
 
     private void SetGrid(UIGrid grid, RewardCategory category, int myValue, float myValueRate)

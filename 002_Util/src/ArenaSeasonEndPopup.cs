@@ -116,14 +116,14 @@ public class ArenaSeasonEndPopup : PopupObject
     private void SetReward()
     {
         RankRewardItem total = PrefabManager.LoadPrefab(m_totalReward, PrefabManager.Prefab.Common_RankRewardItem).GetComponent<RankRewardItem>();
-        total.ShowArenaRankingResult(m_totalIarr, Enum.RewardCategory.ARENA_TOTAL, m_arenaSeasonResult.total_rank);
+        total.ShowArenaRankingResult(m_totalIarr, Enum.RewardCategory.TotalRanking, m_arenaSeasonResult.total_rank);
 
         RankRewardItem friend = PrefabManager.LoadPrefab(m_friendReward, PrefabManager.Prefab.Common_RankRewardItem).GetComponent<RankRewardItem>();
-        friend.ShowArenaRankingResult(m_friendIarr, Enum.RewardCategory.ARENA_FRIEND, m_arenaSeasonResult.friend_rank);
+        friend.ShowArenaRankingResult(m_friendIarr, Enum.RewardCategory.FriendRanking, m_arenaSeasonResult.friend_rank);
 
         RankRewardItem participate = PrefabManager.LoadPrefab(m_participateReward, PrefabManager.Prefab.Common_RankRewardItem).GetComponent<RankRewardItem>();
         // The participation reward is matched by the number of matches joined rather than a rank.
-        participate.ShowArenaRankingResult(m_participateIarr, Enum.RewardCategory.ARENA_PARTICIPATE, m_arenaSeasonResult.join_cnt);
+        participate.ShowArenaRankingResult(m_participateIarr, Enum.RewardCategory.Join, m_arenaSeasonResult.join_cnt);
     }
     #endregion System Method
 }

@@ -669,7 +669,7 @@ public class AudioManager : ManagerBase<AudioManager>
 
 	private bool IsBGM(string key)
 	{
-		BGM_SOUND[] list = (BGM_SOUND[])Enum.GetValues(typeof(BGM_SOUND));
+		BGM_SOUND[] list = (BGM_SOUND[])System.Enum.GetValues(typeof(BGM_SOUND));
 
 		foreach (BGM_SOUND item in list)
 		{

@@ -138,19 +138,19 @@ public class AwakeInfoPopup : PopupObject {
 		if(skillInfo != null)
 		{
 			// A category not listed here keeps the previous sprite name.
-			if(skillInfo.skillCat == Enum.CardSkillCategory.ATK)
+			if(skillInfo.skillCat == Enum.CardSkillCategory.Offense)
 			{
 				m_skillSprite[index].spriteName = "card_thumb_skill_atk";
 			}
-			else if(skillInfo.skillCat == Enum.CardSkillCategory.DEF)
+			else if(skillInfo.skillCat == Enum.CardSkillCategory.Defence)
 			{
 				m_skillSprite[index].spriteName = "card_thumb_skill_def";
 			}
-			else if(skillInfo.skillCat == Enum.CardSkillCategory.HEAL)
+			else if(skillInfo.skillCat == Enum.CardSkillCategory.Heal)
 			{
 				m_skillSprite[index].spriteName = "card_thumb_skill_heal";
 			}
-			else if(skillInfo.skillCat == Enum.CardSkillCategory.SUP)
+			else if(skillInfo.skillCat == Enum.CardSkillCategory.Support)
 			{
 				m_skillSprite[index].spriteName = "card_thumb_skill_sup";
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 using Enum;
 using Util;
 using Data;
@@ -86,7 +85,7 @@ public class AwakeResultUI : CardResultUIObj
 			m_noSkillObj.SetActive(false);
 
 			// A skill type outside these four leaves the sprite name as it was.
-			if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Attack)         m_skillIconSprite.spriteName = "card_thumb_skill_atk";
+			if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Offense)         m_skillIconSprite.spriteName = "card_thumb_skill_atk";
 			else if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Defence)   m_skillIconSprite.spriteName = "card_thumb_skill_def";
 			else if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Heal)      m_skillIconSprite.spriteName = "card_thumb_skill_heal";
 			else if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Support)   m_skillIconSprite.spriteName = "card_thumb_skill_sup";

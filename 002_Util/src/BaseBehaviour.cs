@@ -587,7 +587,7 @@ public class BaseBehaviour : BaseBehaviourBase
     /// Shifts the object so the center of its widget bounds, measured in the parent's space, lands
     /// on the parent's origin along each chosen axis.
     /// </summary>
-    static public void CenterPosition(GameObject gameObject, bool repositionX, bool repositionY)
+    static public void CenterPosition(GameObject gameObject, bool repositionX = true, bool repositionY = false)
     {
         Vector3 pos = gameObject.transform.localPosition;
         Bounds b = NGUIMath.CalculateRelativeWidgetBounds(gameObject.transform.parent, gameObject.transform, true);

@@ -83,7 +83,7 @@ public class BattleContinuePopup : PopupObject {
 	}
 
 	private void OnShowChargeCashPopup(PopupManager.Popup popup, GameObject popupGO) {
-		ShopMainPopup.Show(Enum.ShopCategory.CASH);
+		ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
 	}
 
 	/** @brief はい(チャージする)ボタンを押した時 */
@@ -94,7 +94,7 @@ public class BattleContinuePopup : PopupObject {
 				// When the shop closes, the labels are refreshed, so the player can retry with the
 				// new balance.
 				LifeCycleEventListener.Get(go).onDestroy += OnCloseShop;
-				ShopMainPopup.Show(Enum.ShopCategory.CASH);
+				ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Store;
 using Util;
 using Data;
 using Info;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Data;
-using Scene;
-using Network;
 
 /// <summary>
 /// Result panel for a dungeon room: either reveals a newly dropped chest or an upgrade of the
@@ -150,7 +148,7 @@ public class BattleResultDungeonKey : BaseBehaviour
 		
 		if(m_title.activeSelf)
 		{
-			TweenAlphaChildren(m_title, 0.3f, 0, UITweener.Method.Linear);
+			TweenAlphaChildren(m_title, 0.3f, 0, UITweener.Method.Linear, false);
 		}
 		
 		string topName		= chestName + "_t";

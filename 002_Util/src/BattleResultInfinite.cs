@@ -1,9 +1,7 @@
 using UnityEngine;
 using Data;
-using Network;
 using System.Collections;
 using System.Collections.Generic;
-using Scene;
 
 /// <summary>
 /// Endless-dungeon result: grade change, score, best-score badge, gold with booster flag, then the
@@ -159,7 +157,7 @@ public class BattleResultInfinite : BaseBehaviour
 		
 		NumberIncreaseCtrl.GO(m_goldLabel, 0, m_parent.m_gold, delay);
 		
-		var chanceTIme = Util.ItemShopUtil.GetItem(Enum.ItemSubType.CHANCE_GOLD);
+		var chanceTIme = Util.ItemShopUtil.GetItem(Enum.ItemSubType.GoldBooster);
 		if(chanceTIme != null)
 		{
 			// The booster badge shows only while the gold chance item has time left.

@@ -622,7 +622,7 @@ public class BattleResultPopup : PopupObject
 		}
 	}
 
-	public void GoBack(bool showBeStrongPopup)
+	public void GoBack(bool showBeStrongPopup = false)
 	{
 		BaseBehaviour.uiManager.OpenPrevUI(UIManager.Effect.FadeBlack, delegate(GameObject go) {
 			WorldMapUI wmui = go.GetComponent<WorldMapUI>();
@@ -693,7 +693,7 @@ public class BattleResultPopup : PopupObject
 			WorldMapUI wui = go.GetComponent<WorldMapUI>();
 			if (wui != null)
 			{
-				if (isLastMissionInDifficulty && m_imd.difficulty == (int)MissionUtil.Difficulty.Hell)
+				if (isLastMissionInDifficulty && m_imd.difficulty == (int)MissionUtil.Difficulty.Hard)
 					wui.ShowWorld();
 				else
 					wui.ShowWorldWithAni();

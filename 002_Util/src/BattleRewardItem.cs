@@ -48,8 +48,8 @@ public class BattleRewardItem : BaseBehaviour {
 
 
 				// The gold boost badge plays only for the gold1 item while a UNITE item is in use.
-				if ( m_itemThumbnail.ii.iisn == (int)(Enum.ItemSN.gold1) &&
-				   Util.ItemShopUtil.IsUsingItem (Enum.ItemSubType.UNITE)) {
+				if ( m_itemThumbnail.ii.iisn == Util.ItemShopUtil.IISN_GOLD &&
+				   Util.ItemShopUtil.IsUsingItem (Enum.ItemSubType.GoldBooster)) {
 					
 					m_goldBoostBadge.GetComponent<TweenAlpha>().Play(true);
 					m_goldBoostBadge.GetComponent<TweenScale>().Play(true);

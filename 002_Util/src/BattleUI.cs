@@ -606,7 +606,7 @@ public class BattleUI : BaseBehaviour
 		UITweener component = t.GetComponent<UITweener>();
 		if ((bool)component)
 		{
-			component.Play(playForward: false);
+			component.Play(forward: false);
 		}
 	}
 
@@ -678,7 +678,7 @@ public class BattleUI : BaseBehaviour
 				text = BaseBehaviour.GetScript(Script.BATTLE_UI_ACCELERATOR_GUARDIAN);
 				BaseBehaviour.SetLabelText_new(m_fastModeDescriptionLabel, text, "BATTLE_UI_ACCELERATOR_GUARDIAN");
 			}
-			else if (!ItemShopUtil.GetUsingItem(Enum.ItemSubType.BattleSpeedUp))
+			else if (!ItemShopUtil.GetUsingItem(Enum.ItemSubType.BattleAccelerator))
 			{
 				text = BaseBehaviour.GetScript(Script.BATTLE_UI_NO_BATTLE_ACCELERATOR);
 				BaseBehaviour.SetLabelText_new(m_fastModeDescriptionLabel, text, "BATTLE_UI_NO_BATTLE_ACCELERATOR");
@@ -741,7 +741,7 @@ public class BattleUI : BaseBehaviour
 		}
 		// The description panel stays open for 0.5 seconds after release. A new press within that
 		// time stops this timer and keeps the panel shown.
-		m_turnOffCommandDescriptionTimerID = SetTimer(0.5f, isRepetative: false, OnTimer_turnOffCommandDescription);
+		m_turnOffCommandDescriptionTimerID = SetTimer(0.5f, runImmediate: false, OnTimer_turnOffCommandDescription);
 	}
 
 	private void OnTimer_turnOffCommandDescription()
@@ -1147,22 +1147,22 @@ public class BattleUI : BaseBehaviour
 
 	public void ShowMissLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtMissEffect, EffectDummyType.UI_DamageLabel);
+		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtMissEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowDodgeLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtDodgeEffect, EffectDummyType.UI_DamageLabel);
+		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtDodgeEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowResistLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtResistEffect, EffectDummyType.UI_ResistLabel);
+		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtResistEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowImmuneLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtImmuneEffect, EffectDummyType.UI_ResistLabel);
+		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtImmuneEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowDamageLabel(List<BattleCharCtrl> targets, float damagedRatio)
@@ -1183,8 +1183,8 @@ public class BattleUI : BaseBehaviour
 		if (!(damagedRatio <= 0f))
 		{
 			int number = (int)(damagedRatio * (float)target.status.damagedAmount);
-			PrefabManager.UIEffect uiEffect = ((!target.status.isCriticalHit) ? PrefabManager.UIEffect.Battle_UI_TxtDamageEffect : PrefabManager.UIEffect.Battle_UI_TxtDamageCriticalEffect);
-			GameObject gameObject = ShowLabel(target, uiEffect, EffectDummyType.UI_DamageLabel, number);
+			PrefabManager.UIEffect uiEffect = ((!target.status.isCriticalHit) ? PrefabManager.UIEffect.Battle_UI_TxtDamageEffect : PrefabManager.UIEffect.Battle_UI_TxtCriticalEffect);
+			GameObject gameObject = ShowLabel(target, uiEffect, EffectDummyType.d_ui, number);
 		}
 	}
 
@@ -1211,7 +1211,7 @@ public class BattleUI : BaseBehaviour
 
 	public void ShowHealLabel(BattleCharCtrl target, float ratio)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtHealEffect, EffectDummyType.UI_DamageLabel, (int)(ratio * (float)target.status.healedAmount));
+		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtHealEffect, EffectDummyType.d_ui, (int)(ratio * (float)target.status.healedAmount));
 	}
 
 	public float ShowSkillLabel(Info.InfoSkill infoSkill, int skillLevel)

@@ -156,10 +156,10 @@ public class BattleUI_Buff : BaseBehaviour
                 var turn = skillEffectData.ttl;
                 // Turn counts are shown only for turn-based effects. Other effects keep the slot
                 // but hide the label.
-                var isShowTurn = infoSkillEffect.effectTimeType == SkillEffectTimeType.Turn;
+                var isShowTurn = infoSkillEffect.effectTimeType == SkillEffectTimeType.Duration;
                 if (isShowTurn)
                 {
-                    SetLabelText_new(buffTurn, turn);
+                    SetLabelText_new(buffTurn, turn, null);
                 }
                 SetActive(buffTurn, isShowTurn);
             }

@@ -78,7 +78,7 @@ public abstract class BattleUI_CommandButton : BaseBehaviour
     public virtual void Set(BattleSkillData battleSkillData)
     {
         m_command = battleSkillData.command;
-        if (Command.NONE == m_command)
+        if (Command.None == m_command)
         {
             SetActive(false);
             return;
@@ -306,7 +306,7 @@ public abstract class BattleUI_CommandButton : BaseBehaviour
         SetActive(m_nameLabel, false);
 
         SetActive(m_levelLabel, false);
-        SetLabelText_new(m_countLabel, battleSkillData.currentCooldown);
+        SetLabelText_new(m_countLabel, battleSkillData.currentCooldown, null);
         SetActive(m_countLabel, true);
 
         SetActive(m_lockIcon, false);

@@ -98,19 +98,19 @@ public class BattleUI_CommandDescription : BaseBehaviour
                 // Only the unequipped case counts as a failure. Item and the three card slots get
                 // a "nothing equipped" text, and the label's colour tween is enabled.
                 isFail = true;
-                if (skillData.command == Battle.Command.ITEM)
+                if (skillData.command == Battle.Command.Item)
                 {
                     communDescriptionScriptKey = Script.BATTLE_UI_NO_ITEM_EQUIPED.ToString();
                 }
-                else if (skillData.command == Battle.Command.CARD_LEFT)
+                else if (skillData.command == Battle.Command.Card1)
                 {
                     communDescriptionScriptKey = Script.BATTLE_UI_NO_CARD_EQUIPED.ToString();
                 }
-                else if (skillData.command == Battle.Command.CARD_RIGHT)
+                else if (skillData.command == Battle.Command.Card3)
                 {
                     communDescriptionScriptKey = Script.BATTLE_UI_NO_CARD_EQUIPED.ToString();
                 }
-                else if (skillData.command == Battle.Command.CARD_MIDDLE)
+                else if (skillData.command == Battle.Command.Card2)
                 {
                     communDescriptionScriptKey = Script.BATTLE_UI_NO_CARD_EQUIPED.ToString();
                 }

@@ -64,7 +64,7 @@ public class BattleUI_DropsAddon : BaseBehaviour
         SetTimeout(1.0f, ShowDropLabel, infoCard.attrtype, battleCharCtrl);
         audioManager.PlaySE(AudioManager.SE_SOUND.sfx_getsoul);
         
-        Vector3 fromPosition = battleUI.GetPosition(battleCharCtrl.GetEffectDummy(EffectDummyType.Head));
+        Vector3 fromPosition = battleUI.GetPosition(battleCharCtrl.GetEffectDummy(EffectDummyType.d_head));
         
         GameObject dropHolder = new GameObject("DropHolder");
         dropHolder.transform.parent = battleUI.effectPanel.transform;
@@ -156,7 +156,7 @@ public class BattleUI_DropsAddon : BaseBehaviour
         {
             effect = PrefabManager.UIEffect.Battle_UI_GetFireSoulEffect;
         }
-        else if (attrtype == AttrType.Wind)
+        else if (attrtype == AttrType.Air)
         {
             effect = PrefabManager.UIEffect.Battle_UI_GetAirSoulEffect;
         }
@@ -168,7 +168,7 @@ public class BattleUI_DropsAddon : BaseBehaviour
 
         if (!!renderingObj)
         {
-            renderingObj.transform.position = battleUI.GetPosition(parent.GetEffectDummy(EffectDummyType.PhysicsBody));
+            renderingObj.transform.position = battleUI.GetPosition(parent.GetEffectDummy(EffectDummyType.d_body_c));
         }
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Battle;
+using Util;
 
 /// <summary>
 /// Rolling two-digit turn counter: two number sets swap each step, one sliding in as the other
@@ -223,7 +224,7 @@ public class BattleUI_InfiniteAddon : BaseBehaviour
     {
         audioManager.PlaySE(AudioManager.SE_SOUND.sfx_getsoul);
 
-        Vector3 fromPosition = battleUI.GetPosition(battleCharCtrl.GetEffectDummy(EffectDummyType.Head));
+        Vector3 fromPosition = battleUI.GetPosition(battleCharCtrl.GetEffectDummy(EffectDummyType.d_head));
 
         GameObject dropHolder = new GameObject("DropHolder");
         dropHolder.transform.parent = battleUI.effectPanel.transform;
@@ -253,7 +254,7 @@ public class BattleUI_InfiniteAddon : BaseBehaviour
     private void ShowDropLabel(AttrType attrtype, BattleCharCtrl parent, int addTurn)
     {
         m_turnEffObj.SetActive(true);
-        m_turnEffObj.transform.position = battleUI.GetPosition(parent.GetEffectDummy(EffectDummyType.PhysicsBody));
+        m_turnEffObj.transform.position = battleUI.GetPosition(parent.GetEffectDummy(EffectDummyType.d_body_c));
         m_effLabel.text = "+" + addTurn.ToString();
         SetTimeout(1.0f, ()=>
         {

@@ -81,10 +81,10 @@ public class BattleUI_StatusUI_HpBar : BaseBehaviour {
 
 	private void SetIcon(AttrType attribution) {
 		// 속성 별 아이콘 처리
-		SetActive(m_detail_icon_earth, attribution == AttrType.EARTH);
-		SetActive(m_detail_icon_fire,  attribution == AttrType.FIRE);
-		SetActive(m_detail_icon_air,   attribution == AttrType.AIR);
-		SetActive(m_detail_icon_water, attribution == AttrType.WATER);
+		SetActive(m_detail_icon_earth, attribution == AttrType.Earth);
+		SetActive(m_detail_icon_fire,  attribution == AttrType.Fire);
+		SetActive(m_detail_icon_air,   attribution == AttrType.Air);
+		SetActive(m_detail_icon_water, attribution == AttrType.Water);
 	}
 
 	/// <summary>

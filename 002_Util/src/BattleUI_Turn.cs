@@ -15,6 +15,7 @@ public class BattleUI_Turn : BaseBehaviour {
 	private bool m_inited;
 
 	private static readonly Vector3 CurrentTurnScale = new Vector3(1.22f, 1.22f, 1f);
+	private const float RepositionDuration = 0.3f;
 
 	[SerializeField]
 	private BattleUI_TurnItem[] m_items = new BattleUI_TurnItem[9];
@@ -85,6 +86,75 @@ public class BattleUI_Turn : BaseBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Lays the bar out again after the queue changed. A slot already showing a turn that is still
+	/// in the bar (same fighter and turn count) slides to that turn's new place; slots whose turn
+	/// left the bar take the new turns and drop in from above.
+	/// </summary>
+	public void Reposition(Battle.BattleTurnCtrl turnCtrl, bool animate) {
+		if (!m_inited) Awake();
+
+		float tweenDuration = animate ? RepositionDuration : 0f;
+
+		m_inListIndexMap.Clear();
+		m_inItemList.Clear();
+		m_outItemList.Clear();
+		m_tempItemList.Clear();
+
+		// Slots that keep their turn.
+		for (int index = 0; index < m_items.Length; ++index) {
+			var turnData = turnCtrl.GetTurnDataAt(index);
+			if (!turnData) {
+				break;
+			}
+			var item = Find(turnData.battleCharCtrl, turnData.charTurnCount);
+			if (!item || m_tempItemList.Contains(item)) {
+				continue;
+			}
+			m_tempItemList.Add(item);
+			m_inListIndexMap[index] = true;
+
+			item.Set(turnData, index > 0);
+			item.turnIndex = index;
+			m_inItemList.Push(item);
+		}
+
+		// The other slots are free for the turns that are new to the bar.
+		foreach (var item in m_items) {
+			if (!m_tempItemList.Contains(item)) {
+				m_outItemList.Push(item);
+			}
+		}
+
+		for (int index = 0; index < m_items.Length; ++index) {
+			if (m_inListIndexMap[index]) {
+				continue;
+			}
+			var turnData = turnCtrl.GetTurnDataAt(index);
+			if (!turnData || m_outItemList.Count <= 0) {
+				break;
+			}
+			var item = m_outItemList.Pop();
+			MoveOutToIn(item, turnData, tweenDuration);
+			// With an extra turn in front, the queue index is one behind the slot.
+			if (item.turnIndex != index) {
+				item.turnIndex = index;
+				item.transform.localPosition = m_itemPositions[index] + Vector3.up * 100f;
+				TweenPosition.Begin(item.gameObject, tweenDuration, m_itemPositions[index]);
+			}
+			item.ShowTTT(index > 0);
+			item.SetCurrentTurn(index == 0, tweenDuration);
+		}
+
+		while (m_inItemList.Count > 0) {
+			var item = m_inItemList.Pop();
+			var tween = TweenPosition.Begin(item.gameObject, tweenDuration, m_itemPositions[item.turnIndex]);
+			tween.ignoreTimeScale = false;
+			item.ShowTTT(item.turnIndex > 0);
+			item.SetCurrentTurn(item.turnIndex == 0, tweenDuration);
+		}
+	}
+
 	void MoveOutToIn(BattleUI_TurnItem item, Battle.TurnData turnData, float tweenDuration) {
 		item.Set(turnData, false);
 		// turnIndex must be within m_items, or the lookup throws.
@@ -112,7 +182,7 @@ public class BattleUI_Turn : BaseBehaviour {
 
 		if (m_targetMark_modeling) {
 			if (pressed) {
-				m_targetMark_modeling.target = item.battleCharCtrl.GetEffectDummy(Battle.EffectDummyType.BossPoint);
+				m_targetMark_modeling.target = item.battleCharCtrl.GetEffectDummy(Battle.EffectDummyType.d_ui);
 				m_targetMark_turnbar.target = item.transform;
 			}
 			TurnOnTargetMark(m_targetMark_modeling, pressed);

@@ -138,7 +138,7 @@ public class  BattleUI_TurnItem : BaseBehaviour {
 		SetActive(m_frame_enemy, !isParty);
 
 		// サムネイル
-		SetCharThumb(m_thumbnail, info);
+		SetCharThumb(m_thumbnail, info, null);
 		// Coroutines can only start on an active object, so an inactive item keeps its old
 		// countdown text until it is refreshed again.
 		if(m_timeLabel && gameObject.activeInHierarchy) {

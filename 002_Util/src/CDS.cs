@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Xml;
 using UnityEngine;
-using Global;
-using Global.SystemSys;
 
 // [desc:아래와 같은 구조를 파싱한다.]
 //	<mcc_result>

@@ -135,7 +135,7 @@ public class CardAwakenUI : BaseBehaviour
 	{
 		// The third argument is true only on the first call after ShowUI; the refreshList
 		// parameter is not read.
-		m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_BASE"), CSP_MODE.AWAKEN, !m_initBList, (m_bCard==null)?(0):(m_bCard.ucsn), new List<Card>(), OnClickBCard);
+		m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_BASE"), CSP_MODE.CSP_BASECARD_AWAKE, !m_initBList, (m_bCard==null)?(0):(m_bCard.ucsn), new List<Card>(), OnClickBCard);
 		m_initBList = true;
 	}
 	
@@ -164,7 +164,7 @@ public class CardAwakenUI : BaseBehaviour
 			if( i < infoMaterialList.Count )
 			{
 				Card mCard = CardUtil.CreateCardByInfoSN(infoMaterialList[i].need_icsn);
-                m_mCardList[i].SetData(mCard, CSP_MODE.NONE, infoMaterialList[i].need_icsn_cnt);
+                m_mCardList[i].SetData(mCard, CSP_MODE.CSP_NONE, infoMaterialList[i].need_icsn_cnt);
 			}
 			else
 			{
@@ -227,13 +227,13 @@ public class CardAwakenUI : BaseBehaviour
 		
 		// Awakening needs the card at maximum level and maximum strengthening.
 		if (m_bCard.level < m_bCard.level_max || !CardUtil.IsMaxStrengthen(m_bCard)) {
-			m_cardList.ShowDisable (DISABLE_REASON.INSUFFICIENT_STRENGTHEN);
+			m_cardList.ShowDisable (DISABLE_REASON.DISABLE_WRONG_CONDITION_A);
 			return;
 		}
 
 		if( m_bCard.is_lock == "Y" )
 		{
-			m_cardList.ShowDisable(DISABLE_REASON.LOCKED);
+			m_cardList.ShowDisable(DISABLE_REASON.DISABLE_LOCKED_A);
 			return;
 		}
 		
@@ -253,7 +253,7 @@ public class CardAwakenUI : BaseBehaviour
 			                      delegate()
 			{
 				popupManager.Show(PopupManager.Popup.Shop_ShopMain);
-				ShopMainPopup.Show(Enum.ShopCategory.GOLD);
+				ShopMainPopup.Show(Enum.ShopCategory.ChargeGold);
 			}, null );
 			
 			return;
@@ -364,7 +364,7 @@ public class CardAwakenUI : BaseBehaviour
 		}
 		else if( UserUtil.isMsgCodeCashNotEnough(answerData01.msgCode) )
 		{
-			ItemShopUtil.OpenMoneyCharageConfirmPopup(MoneyType.Crystal);
+			ItemShopUtil.OpenMoneyCharageConfirmPopup(MoneyType.Cash);
 		}
 		else if( UserUtil.isMsgCodeGoldNotEnough(answerData01.msgCode) )
 		{

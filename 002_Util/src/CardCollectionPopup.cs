@@ -148,7 +148,7 @@ public class CardCollectionPopup : PopupObject {
 		List<ListPanelItemDetail> cardRowList = new List<ListPanelItemDetail>();
 		
 		int cardCnt = 0;
-		AttrType type = AttrType.FIRE;
+		AttrType type = AttrType.Fire;
 
 		List<Data.Card> rowList = new List<Data.Card> ();
 

@@ -71,7 +71,7 @@ public class CardCollectionThumbnailUI : CardThumbnailUI {
 	}
 
 	public void SetData (Data.Card card) {
-		SetData (card, Enum.CSP_MODE.type1, 0);
+		SetData (card, Enum.CSP_MODE.CSP_NONE, 0);
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class CardCollectionThumbnailUI : CardThumbnailUI {
 
 	protected override void SetFrame() {
 		if (m_cardData && m_infoCardData && m_frameSprite && !m_showCardColor) {
-			if (m_infoCardData.cardtype == Enum.CardType.General) {
+			if (m_infoCardData.cardtype == Enum.CardType.Normal) {
 				m_frameSprite.spriteName = "card_thumb_frame_all";
 			}
 			else {
@@ -134,7 +134,7 @@ public class CardCollectionThumbnailUI : CardThumbnailUI {
 	}
 
 	protected override void SetCardType () {
-		if (m_infoCardData.cardtype != Enum.CardType.General && !m_showCardColor) {
+		if (m_infoCardData.cardtype != Enum.CardType.Normal && !m_showCardColor) {
 			m_matObj.SetActive (true);
 			
 			if (m_infoCardData.cardtype == Enum.CardType.Growth) {// growth card
@@ -153,7 +153,7 @@ public class CardCollectionThumbnailUI : CardThumbnailUI {
 	}
 
 	protected override void SetLevel () {
-		if (m_infoCardData.cardtype == Enum.CardType.General) {
+		if (m_infoCardData.cardtype == Enum.CardType.Normal) {
 			m_levelObj.SetActive (true);
 			m_lvLabel.text = m_cardData.level.ToString ();
 		}

@@ -166,7 +166,7 @@ public class CardCompositionUI : BaseBehaviour {
             if (listIcsn.Contains(infoCard.icsn)) {
                 continue;
             }    
-            if (infoCard.cardtype != Enum.CardType.Base) {
+            if (infoCard.cardtype != Enum.CardType.Normal) {
                 continue;
             }
             

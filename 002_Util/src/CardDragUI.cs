@@ -396,25 +396,25 @@ public class CardDragUI : BaseBehaviour
 		
 		Color col = Color.white;
 		float power = 1f;
-		if(m_infoCard.attrtype == AttrType.EARTH)
+		if(m_infoCard.attrtype == AttrType.Earth)
 		{
 			m_attrIcon.spriteName = "ico_card_earth";
 			col = new Color(1f, (207f / 255f), (8 / 255f), 1f);
 			power = 1.4f;
 		}
-		else if(m_infoCard.attrtype == AttrType.FIRE)
+		else if(m_infoCard.attrtype == AttrType.Fire)
 		{
 			m_attrIcon.spriteName = "ico_card_fire";
 			col = new Color(1f, (44f / 255f), (44 / 255f), 1f);
 			power = 1.3f;
 		}
-		else if(m_infoCard.attrtype == AttrType.AIR)
+		else if(m_infoCard.attrtype == AttrType.Air)
 		{
 			m_attrIcon.spriteName = "ico_card_air";
 			col = new Color((11f / 255f), (196f / 255f), (49 / 255f), 1f);
 			power = 1.3f;
 		}
-		else if(m_infoCard.attrtype == AttrType.WATER)
+		else if(m_infoCard.attrtype == AttrType.Water)
 		{
 			m_attrIcon.spriteName = "ico_card_water";
 			col = new Color((37f / 255f), (174f / 255f), (1f), 1f);
@@ -430,7 +430,7 @@ public class CardDragUI : BaseBehaviour
 		string frameTextureName = string.Empty;
 		if(!isRare)
 		{
-			if(m_infoCard.cardtype == Enum.CardType.NORMAL)
+			if(m_infoCard.cardtype == Enum.CardType.Normal)
 			{
 				frameTextureName = "card_frame_normal";
 			}
@@ -441,7 +441,7 @@ public class CardDragUI : BaseBehaviour
 		}
 		else
 		{
-			if(m_infoCard.cardtype == Enum.CardType.NORMAL)
+			if(m_infoCard.cardtype == Enum.CardType.Normal)
 			{
 				frameTextureName = "card_frame_rare";
 			}
@@ -493,19 +493,19 @@ public class CardDragUI : BaseBehaviour
 		{
 			m_skillObj.SetActive(true);
 			
-			if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.ATK)
+			if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Offense)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_atk";
 			}
-			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.DEF)
+			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Defence)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_def";
 			}
-			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.HEAL)
+			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Heal)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_heal";
 			}
-			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.SUP)
+			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Support)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_sup";
 			}
@@ -560,19 +560,19 @@ public class CardDragUI : BaseBehaviour
 		{
 			m_cardThumbSkillSprite.gameObject.SetActive(true);
 			
-			if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.ATK)
+			if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Offense)
 			{
 				m_cardThumbSkillSprite.spriteName = "card_thumb_skill_atk";
 			}
-			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.DEF)
+			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Defence)
 			{
 				m_cardThumbSkillSprite.spriteName = "card_thumb_skill_def";
 			}
-			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.HEAL)
+			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Heal)
 			{
 				m_cardThumbSkillSprite.spriteName = "card_thumb_skill_heal";
 			}
-			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.SUP)
+			else if(Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Support)
 			{
 				m_cardThumbSkillSprite.spriteName = "card_thumb_skill_sup";
 			}

@@ -137,11 +137,11 @@ public class CardEvolutionUI : BaseBehaviour {
 
         if ( m_bCard == null ) {
             // m_bCard is always null on this branch, so 0 is always sent as the base ucsn.
-            m_cardList.SetCardList( GetScript( "COMPOSITION_SELECT_BASE" ), Enum.CSP_MODE.EVOLUTION, !m_initBList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickBCard );
+            m_cardList.SetCardList( GetScript( "COMPOSITION_SELECT_BASE" ), Enum.CSP_MODE.CSP_BASECARD_EVOL, !m_initBList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickBCard );
             m_initBList = true;
         }
         else {
-            m_cardList.SetCardList( GetScript( "COMPOSITION_SELECT_M" ), Enum.CSP_MODE.EVOL_M, !m_initMList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickMCard );
+            m_cardList.SetCardList( GetScript( "COMPOSITION_SELECT_M" ), Enum.CSP_MODE.CSP_MCARD_EVOL, !m_initMList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickMCard );
             m_initMList = true;
         }
     }
@@ -205,7 +205,7 @@ public class CardEvolutionUI : BaseBehaviour {
         if ( dataManager.myUser.gold < m_evolPrice ) {
             CommonYesNoPopup.Show( string.Empty, GetScript( "COMMON_GOLD_NOT_ENOUGH" ), GetScript( "COMMON_MOVETO" ), delegate ( ) {
                 popupManager.Show( PopupManager.Popup.Shop_ShopMain );
-                ShopMainPopup.Show( Enum.ShopCategory.GOLD );
+                ShopMainPopup.Show( Enum.ShopCategory.ChargeGold );
             } );
             return;
         }
@@ -300,13 +300,13 @@ public class CardEvolutionUI : BaseBehaviour {
                 // text "5 <title>"; a card with rarity 4 posts nothing.
                 if ( infoCard != null && infoCard.rarity >= 5 ) {
                     string strDesc = string.Format( "{0} {1}", infoCard.rarity.ToString( ), infoCard.title );
-                    this.uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>( ).SubmitSystemMessage( ( int )Enum.SystemMessageType.USER_CARD_EVOLUTION, true, 1, dataManager.myUser.usn.ToString( ), dataManager.myUser.nick, infoCard.icsn.ToString( ), strDesc );
+                    uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>( ).SubmitSystemMessage( ( int )Enum.SystemMessageType.USER_CARD_EVOLUTION, true, 1, dataManager.myUser.usn.ToString( ), dataManager.myUser.nick, infoCard.icsn.ToString( ), strDesc );
                 }
             } );
 
             // The evolution result is set on the popup right after Show returns. This line runs
             // before the ready callback above.
-            cardResultPopup.GetComponent<CardResultPopup>( ).SetEvolutionResult( msgAns.cData, gameObject );
+            cardResultPopup.GetComponent<CardResultPopup>( ).SetEvolutionResult( msgAns.cData, gameObject, isFirst );
         }
         else if ( Util.UserUtil.isMsgCodeCashNotEnough( msgAns.msgCode ) ) {
             Util.ItemShopUtil.OpenMoneyCharageConfirmPopup( Enum.MoneyType.Cash );

@@ -170,10 +170,10 @@ public class CardGrowthUI : BaseBehaviour
                 // across time zones. Only Monday to Thursday have a bonus attribute. && binds
                 // tighter than ||, so each line is one day/attribute pair.
                 var dayOfWeek = Util.TimeUtil.GetServerNowDateTime().DayOfWeek;
-                if (dayOfWeek == DayOfWeek.Monday && m_infoBCard.attrtype == AttrType.LEAF ||
-                    dayOfWeek == DayOfWeek.Tuesday && m_infoBCard.attrtype == AttrType.WIND ||
-                    dayOfWeek == DayOfWeek.Wednesday && m_infoBCard.attrtype == AttrType.WATER ||
-                    dayOfWeek == DayOfWeek.Thursday && m_infoBCard.attrtype == AttrType.FIRE)
+                if (dayOfWeek == DayOfWeek.Monday && m_infoBCard.attrtype == AttrType.Earth ||
+                    dayOfWeek == DayOfWeek.Tuesday && m_infoBCard.attrtype == AttrType.Fire ||
+                    dayOfWeek == DayOfWeek.Wednesday && m_infoBCard.attrtype == AttrType.Water ||
+                    dayOfWeek == DayOfWeek.Thursday && m_infoBCard.attrtype == AttrType.Air)
                 {
                     // Applied once to the summed exp, after the per-material floors, e.g. 111
                     // becomes floor(166.5) = 166.
@@ -253,13 +253,13 @@ public class CardGrowthUI : BaseBehaviour
     {
         if (m_bCard == null)
         {            
-            m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_BASE"), Enum.CSP_MODE.GROWTH_BASE, !m_initBList, (m_bCard == null ? 0 : m_bCard.ucsn), m_mCardList, OnClickBCard);
+            m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_BASE"), Enum.CSP_MODE.CSP_BASECARD_GROWTH, !m_initBList, (m_bCard == null ? 0 : m_bCard.ucsn), m_mCardList, OnClickBCard);
 
             m_initBList = true;
         }
         else
         {
-            m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_M"), Enum.CSP_MODE.GROWTH_MATERIAL, !m_initMList, (m_bCard == null ? 0 : m_bCard.ucsn), m_mCardList, OnClickMCard);
+            m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_M"), Enum.CSP_MODE.CSP_MCARD_GROWTH, !m_initMList, (m_bCard == null ? 0 : m_bCard.ucsn), m_mCardList, OnClickMCard);
 
             m_initMList = true;
         }
@@ -320,7 +320,7 @@ public class CardGrowthUI : BaseBehaviour
             // The cap is checked only when adding; removing is always allowed.
             if (m_mCardList.Count >= Util.CompositionUtil.MAX_GROWTH_MCARD_CNT)
             {
-                m_cardList.ShowDisable(Enum.DISABLE_REASON.MAXCNT);
+                m_cardList.ShowDisable(Enum.DISABLE_REASON.DISABLE_MAX_GROWTH_MCARD);
                 return;
             }
 
@@ -412,7 +412,7 @@ public class CardGrowthUI : BaseBehaviour
         {
             // Only NORMAL cards above rarity 2 trigger the extra confirmation before they are
             // consumed.
-            if ( infoManager.infoCardMap[card.icsn].rarity > 2 && infoManager.infoCardMap[card.icsn].cardtype == Enum.CardType.NORMAL )
+            if ( infoManager.infoCardMap[card.icsn].rarity > 2 && infoManager.infoCardMap[card.icsn].cardtype == Enum.CardType.Normal )
             {
                 return true;
             }
@@ -434,7 +434,7 @@ public class CardGrowthUI : BaseBehaviour
         {
             CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_GOLD_NOT_ENOUGH"), GetScript("COMMON_MOVETO"), delegate
             {
-                ShopMainPopup.Show(Enum.ShopCategory.GOLD);
+                ShopMainPopup.Show(Enum.ShopCategory.ChargeGold);
             }, null);
 
             return;
@@ -568,11 +568,11 @@ public class CardGrowthUI : BaseBehaviour
         }
         else if (Util.UserUtil.isMsgCodeCashNotEnough(msgAns.msgCode))
         {
-            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.CASH);
+            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Cash);
         }
         else if (Util.UserUtil.isMsgCodeGoldNotEnough(msgAns.msgCode))
         {
-            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.GOLD);
+            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Gold);
         }
         else
         {

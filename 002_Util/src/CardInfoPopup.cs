@@ -156,7 +156,7 @@ public class CardInfoPopup : PopupObject
     #region Click Events
     private void OnClickClose (GameObject go)
     {
-        base.popupManager.DestroyPopup(gameObject);
+        popupManager.DestroyPopup(gameObject);
     }
 
     private void OnClickAwakeInfo (GameObject go)
@@ -194,7 +194,7 @@ public class CardInfoPopup : PopupObject
         // any UI is touched.
         m_infoCard = infoManager.infoCardMap[m_cardData.icsn];
         m_onEquipCard = onEquipCard;
-        m_isNormalCard = (m_infoCard.cardtype == Enum.CardType.NORMAL);
+        m_isNormalCard = (m_infoCard.cardtype == Enum.CardType.Normal);
         // A user serial of 0 means a card the user does not own, such as a collection entry. Owned
         // cards carry a nonzero serial.
         m_isCardCollection = (m_cardData.ucsn == 0);
@@ -238,22 +238,22 @@ public class CardInfoPopup : PopupObject
 
     private void SetAttr()
     {
-        if (m_infoCard.attrtype == AttrType.EARTH)
+        if (m_infoCard.attrtype == AttrType.Earth)
         {
             m_attrLabel.text = GetScript("COMMON_ATTR_EARTH_SHORT");
             m_attrSprite.spriteName = "ico_atk_earth";
         }
-        else if (m_infoCard.attrtype == AttrType.FIRE)
+        else if (m_infoCard.attrtype == AttrType.Fire)
         {
             m_attrLabel.text = GetScript("COMMON_ATTR_FIRE_SHORT");
             m_attrSprite.spriteName = "ico_atk_fire";
         }
-        else if (m_infoCard.attrtype == AttrType.AIR)
+        else if (m_infoCard.attrtype == AttrType.Air)
         {
             m_attrLabel.text = GetScript("COMMON_ATTR_AIR_SHORT");
             m_attrSprite.spriteName = "ico_atk_air";
         }
-        else if (m_infoCard.attrtype == AttrType.WATER)
+        else if (m_infoCard.attrtype == AttrType.Water)
         {
             m_attrLabel.text = GetScript("COMMON_ATTR_WATER_SHORT");
             m_attrSprite.spriteName = "ico_atk_water";
@@ -317,22 +317,22 @@ public class CardInfoPopup : PopupObject
         {
             return;
         }
-        if (infoSkill.skillCat == CardSkillCategory.ATTACK)
+        if (infoSkill.skillCat == CardSkillCategory.Offense)
         {
             m_skillTypeSprite.spriteName = "card_thumb_skill_atk";
             m_skillTypeLabel.text = GetScript("COMMON_CARD_SKILL_OFF");
         }
-        else if (infoSkill.skillCat == CardSkillCategory.DEFENSE)
+        else if (infoSkill.skillCat == CardSkillCategory.Defence)
         {
             m_skillTypeSprite.spriteName = "card_thumb_skill_def";
             m_skillTypeLabel.text = GetScript("COMMON_CARD_SKILL_DEF");
         }
-        else if (infoSkill.skillCat == CardSkillCategory.HEAL)
+        else if (infoSkill.skillCat == CardSkillCategory.Heal)
         {
             m_skillTypeSprite.spriteName = "card_thumb_skill_heal";
             m_skillTypeLabel.text = GetScript("COMMON_CARD_SKILL_HEAL");
         }
-        else if (infoSkill.skillCat == CardSkillCategory.SUPPORT)
+        else if (infoSkill.skillCat == CardSkillCategory.Support)
         {
             m_skillTypeSprite.spriteName = "card_thumb_skill_sup";
             m_skillTypeLabel.text = GetScript("COMMON_CARD_SKILL_SUP");
@@ -401,7 +401,7 @@ public class CardInfoPopup : PopupObject
 
     private void OnClickStrengthen (GameObject go)
     {
-        if (MenuUtil.IsMenuOpen((int)Menu.MenuId.CARD_COMPOSITION_STRENGTHEN, true))
+        if (MenuUtil.IsMenuOpen(MenuUtil.IMSN_CARDCOMPOSITION_STRENG, true))
         {
             GoComposition(CardCompositionUI.COMP_MODE.CM_STRENGTHEN);
         }
@@ -409,7 +409,7 @@ public class CardInfoPopup : PopupObject
 
     private void OnClickEvol (GameObject go)
     {
-        if (MenuUtil.IsMenuOpen((int)Menu.MenuId.CARD_COMPOSITION_EVOLUTION, true))
+        if (MenuUtil.IsMenuOpen(MenuUtil.IMSN_CARDCOMPOSITION_EVOL, true))
         {
             GoComposition(CardCompositionUI.COMP_MODE.CM_EVOLUTION);
         }
@@ -417,7 +417,7 @@ public class CardInfoPopup : PopupObject
 
     private void OnClickAwake (GameObject go)
     {
-        if (MenuUtil.IsMenuOpen((int)Menu.MenuId.CARD_COMPOSITION_AWAKEN, true))
+        if (MenuUtil.IsMenuOpen(MenuUtil.IMSN_CARDCOMPOSITION_AWAKE, true))
         {
             GoComposition(CardCompositionUI.COMP_MODE.CM_AWAKEN);
         }
@@ -581,15 +581,15 @@ public class CardInfoPopup : PopupObject
 
     private void SetInfo()
     {
-        if (m_infoCard.cardtype == CardType.GROWTH_MATERIAL)
+        if (m_infoCard.cardtype == CardType.Growth)
         {
             m_cardTypeLabel.text = GetScript("CARDUI_GROWTH");
         }
-        else if (m_infoCard.cardtype == CardType.STRENGTHEN_MATERIAL)
+        else if (m_infoCard.cardtype == CardType.Strengthen)
         {
             m_cardTypeLabel.text = GetScript("CARDUI_STRENGTHEN");
         }
-        else if (m_infoCard.cardtype == CardType.MATERIAL)
+        else if (m_infoCard.cardtype == CardType.Material)
         {
             m_cardTypeLabel.text = GetScript("CARDUI_MATERIAL");
         }
@@ -618,12 +618,12 @@ public class CardInfoPopup : PopupObject
         bool canPlay = false;
         if (info.dungeontype == 0)
         {
-            menuId = (int)Menu.MenuId.DUNGEON_LIST_DAILY;
+            menuId = MenuUtil.IMSN_DUNGEON_NORMAL;
             canPlay = DungeonUtil.CanPlay(info);
         }
         else
         {
-            menuId = (int)Menu.MenuId.DUNGEON_LIST_EVENT;
+            menuId = MenuUtil.IMSN_DUNGEON_EVENT;
             canPlay = DungeonUtil.IsDungeonOpen(info);
         }
         

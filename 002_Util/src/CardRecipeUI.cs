@@ -202,7 +202,7 @@ public class CardRecipeUI : BaseBehaviour
         if (0 < m_icr.icsn1)
         {
             m_mCardPosition[0].SetActive(true);
-            m_mCardPosition[0].GetComponentInChildren<CardCollectionThumbnailUI>().SetData(CardUtil.CreateCardByInfoSN(m_icr.icsn1), CSP_MODE.None, m_icr.icsn_cnt1);
+            m_mCardPosition[0].GetComponentInChildren<CardCollectionThumbnailUI>().SetData(CardUtil.CreateCardByInfoSN(m_icr.icsn1), CSP_MODE.CSP_NONE, m_icr.icsn_cnt1);
             count++;
         }
         else
@@ -213,7 +213,7 @@ public class CardRecipeUI : BaseBehaviour
         if (0 < m_icr.icsn2)
         {
             m_mCardPosition[1].SetActive(true);
-            m_mCardPosition[1].GetComponentInChildren<CardCollectionThumbnailUI>().SetData(CardUtil.CreateCardByInfoSN(m_icr.icsn2), CSP_MODE.None, m_icr.icsn_cnt2);
+            m_mCardPosition[1].GetComponentInChildren<CardCollectionThumbnailUI>().SetData(CardUtil.CreateCardByInfoSN(m_icr.icsn2), CSP_MODE.CSP_NONE, m_icr.icsn_cnt2);
             count++;
         }
         else
@@ -224,7 +224,7 @@ public class CardRecipeUI : BaseBehaviour
         if (0 < m_icr.icsn3)
         {
             m_mCardPosition[2].SetActive(true);
-            m_mCardPosition[2].GetComponentInChildren<CardCollectionThumbnailUI>().SetData(CardUtil.CreateCardByInfoSN(m_icr.icsn3), CSP_MODE.None, m_icr.icsn_cnt3);
+            m_mCardPosition[2].GetComponentInChildren<CardCollectionThumbnailUI>().SetData(CardUtil.CreateCardByInfoSN(m_icr.icsn3), CSP_MODE.CSP_NONE, m_icr.icsn_cnt3);
             count++;
         }
         else
@@ -249,7 +249,7 @@ public class CardRecipeUI : BaseBehaviour
         if (dataManager.myUser.gold < m_recipePrice)
         {
             CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_GOLD_NOT_ENOUGH"), GetScript("COMMON_MOVETO"),
-                () => ShopMainPopup.Show(ShopCategory.Gold),
+                () => ShopMainPopup.Show(ShopCategory.ChargeGold),
                 null);
 
             return;

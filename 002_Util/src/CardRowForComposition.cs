@@ -26,7 +26,7 @@ public class CardRowForComposition : CardThumbnailRow {
 					// In recipe-sell selection any card with the same info serial counts as
 					// selected, so every copy of a kind is marked together; other modes match the
 					// single user card.
-					if(m_parent.GetComponent<CompositionCardList>().mode == Enum.CSP_MODE.SELL_RECIPE_SELECT && card.icsn == m_cardThumbnail[i].cardData.icsn) {
+					if(m_parent.GetComponent<CompositionCardList>().mode == Enum.CSP_MODE.CSP_SELECT_RECIPE && card.icsn == m_cardThumbnail[i].cardData.icsn) {
 						isSelect[i] = true;
 						break;
 					} else {
@@ -78,7 +78,7 @@ public class CardRowForComposition : CardThumbnailRow {
 		int slotNum = 0;
 		foreach(Data.Card card in m_cardRow.cardList) {
 			// In recipe-sell selection cards are shown even with no user serial.
-			if(card.ucsn > 0 || m_parent.GetComponent<CompositionCardList>().mode == Enum.CSP_MODE.SELL_RECIPE_SELECT) {
+			if(card.ucsn > 0 || m_parent.GetComponent<CompositionCardList>().mode == Enum.CSP_MODE.CSP_SELECT_RECIPE) {
 				m_emptySlot[slotNum].SetActive(false);
 				
 				m_cardThumbnail[slotNum].SetData(card, m_parent.GetComponent<CompositionCardList>().mode);
@@ -146,82 +146,82 @@ public class CardRowForComposition : CardThumbnailRow {
 
 		// Only the first failing check per mode sets the disable reason, in the order listed.
 		bool bClickable = false;
-		if(cCardList.mode == Enum.CSP_MODE.TRAINING) {
+		if(cCardList.mode == Enum.CSP_MODE.CSP_MCARD_GROWTH) {
 			bClickable = bGrowth && bLevelMax;
 			if(!bGrowth) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.TRAINING_CANNT_DEVOTE);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_GROWTHABLE);
 			} else if(!bLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_ALREADY_MAX_LEVEL);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAXLEVEL);
 			}
 			
-		} else if(cCardList.mode == Enum.CSP_MODE.SELL) {
+		} else if(cCardList.mode == Enum.CSP_MODE.CSP_SELL) {
 			bClickable = bOtherCard && bEquip && bLock;
 			if(!bOtherCard) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_BASE_CARD);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_BASECARD_G);
 			} else if(!bEquip) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_EQUIPED);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP);
 			} else if(!bLock) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_LOCKED);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_LOCKED);
 			}
 			
-		} else if(cCardList.mode == Enum.CSP_MODE.STRENGTHEN) {
+		} else if(cCardList.mode == Enum.CSP_MODE.CSP_MCARD_STRENG) {
 			bClickable = bStrengthen && bStrengLevelMax;
 			if(!bStrengthen) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.STRENGTHEN_CANNT_DEVOTE);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_STRENGTHN_M);
 			} else if(!bStrengLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_ALREADY_MAX_STRENGTHEN);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAX_STRENGTHEN);
 			}
 			
-		} else if(cCardList.mode == Enum.CSP_MODE.SELL_RECIPE_SELECT) {
+		} else if(cCardList.mode == Enum.CSP_MODE.CSP_SELECT_RECIPE) {
 			bClickable = bRateMoreThanEvolRate && bHaveCard;
 			if(!bHaveCard) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_NOT_HAVE);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NO_CARD);
 			} 
 			
-		} else if(cCardList.mode == Enum.CSP_MODE.EVOLUTION) {
+		} else if(cCardList.mode == Enum.CSP_MODE.CSP_BASECARD_EVOL) {
 			// Evolution needs the card at max level and max strengthen, hence the negated flags.
 			bClickable = bEvol && bRateOver && !bLevelMax && !bStrengLevelMax && bEquip && bLock;
 			if(!bEvol) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_CANNT_EVOLUTION);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_EVOLUTABLE);
 			} else if(!bRateOver) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_RATE_NOT_OVER);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAX_RARITY);
 			} else if(bLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_LEVEL_NOT_MAX);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_MAX_LEVEL);
 			} else if(bStrengLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_STRENGTHEN_NOT_MAX);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_MAX_STRENGTHEN);
 			} else if(!bEquip) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_EQUIPED_EVOLUTING);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP_E);
 			} else if(!bLock) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_LOCKED);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_LOCKED);
 			}
 			
-		} else if(cCardList.mode == Enum.CSP_MODE.COMPOSITION) {
+		} else if(cCardList.mode == Enum.CSP_MODE.CSP_MCARD_EVOL) {
 			// Composition also needs rarity equal to the base card and a card other than the base.
 			bClickable = bEvol && bRateOver && bOtherCard && bEquip && !bLevelMax && !bStrengLevelMax && bRateSameToEvolRate && bLock;
 			if(!bEvol) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_CANNT_EVOLUTION);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_EVOLUTABLE);
 			} else if(!bRateOver) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_RATE_NOT_OVER);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAX_RARITY);
 			} else if(bLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_LEVEL_NOT_MAX);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_MAX_LEVEL);
 			} else if(bStrengLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_STRENGTHEN_NOT_MAX);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_MAX_STRENGTHEN);
 			} else if(!bEquip) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_EQUIPED_EVOLUTING);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP_E);
 			} else if(!bRateSameToEvolRate) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_RATE_SAME_OR_LOW_EVOLUTING);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_SAME_RARITY_E);
 			} else if(!bOtherCard) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_BASE_CARD_EVOLUTING);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_BASECARD_E);
 			} else if(!bLock) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_IS_LOCKED);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_LOCKED);
 			}
 			
-		} else if(cCardList.mode == Enum.CSP_MODE.AWAKEN) {
+		} else if(cCardList.mode == Enum.CSP_MODE.CSP_BASECARD_AWAKE) {
 			bClickable = bAwkSkill && bAwkLevelMax;
 			if(!bAwkSkill) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_NO_AWK_SKILL);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_AWAKEABLE);
 			} else if(!bAwkLevelMax) {
-				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.CARD_ALREADY_MAX_AWK_SKILL_LVL);
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAX_AWAKE);
 			}
 		}
 		

@@ -56,7 +56,7 @@ public class CardSellUI : SelectCardCtrl
     public void InitUI(GameObject parent)
     {
         m_parent = parent;
-        m_mode = Enum.CSP_MODE.Sell;
+        m_mode = Enum.CSP_MODE.CSP_SELL;
         m_noCardMsgLabel.text = GetScript("CARDLIST_SELL_NO_CARD");
         m_subNoCardMsgLael.text = string.Empty;
 
@@ -71,7 +71,7 @@ public class CardSellUI : SelectCardCtrl
         // through.
         if (m_selectedCardList.Count >= MAX_SELL_CNT && go.GetComponent<CardThumbnailUI>().isSelected == false)
         {
-            ShowDisable(Enum.DISABLE_REASON.Mostercard_cnt_limit_sell);
+            ShowDisable(Enum.DISABLE_REASON.DISABLE_SELL_MAX);
             return;
         }
         

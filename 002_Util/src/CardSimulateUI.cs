@@ -53,7 +53,7 @@ public class CardSimulateUI : SelectCardCtrl
 		m_parent = parent;
 		// SIMULATE mode, unlike the slot screen, starts with nothing selected even when the slot
 		// already holds a card.
-		m_mode = Enum.CSP_MODE.SIMULATE;
+		m_mode = Enum.CSP_MODE.CSP_SIMULATE;
 
 		m_charSN = charSN;
 		m_characterData = dataManager.myCharacterMap[m_charSN];
@@ -110,28 +110,28 @@ public class CardSimulateUI : SelectCardCtrl
 
 	void SetCardSlotData()
 	{
-		if (m_infoCharCardSlot.attrtype == AttrType.EARTH)
+		if (m_infoCharCardSlot.attrtype == AttrType.Earth)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_y";
 			m_attrIconSprite.spriteName = "ico_atk_earth";
 			m_attrLabel.text = GetScript("COMMON_ATTR_EARTH");
 			m_attrLabel.color = new Color(255 / 255f, 178 / 255f, 8 / 255f);
 		}
-		else if (m_infoCharCardSlot.attrtype == AttrType.FIRE)
+		else if (m_infoCharCardSlot.attrtype == AttrType.Fire)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_r";
 			m_attrIconSprite.spriteName = "ico_atk_fire";
 			m_attrLabel.text = GetScript("COMMON_ATTR_FIRE");
 			m_attrLabel.color = new Color(255 / 255f, 54 / 255f, 54 / 255f);
 		}
-		else if (m_infoCharCardSlot.attrtype == AttrType.AIR)
+		else if (m_infoCharCardSlot.attrtype == AttrType.Air)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_g";
 			m_attrIconSprite.spriteName = "ico_atk_air";
 			m_attrLabel.text = GetScript("COMMON_ATTR_AIR");
 			m_attrLabel.color = new Color(154 / 255f, 232 / 255f, 46 / 255f);
 		}
-		else if (m_infoCharCardSlot.attrtype == AttrType.WATER)
+		else if (m_infoCharCardSlot.attrtype == AttrType.Water)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_b";
 			m_attrIconSprite.spriteName = "ico_atk_water";
@@ -155,13 +155,13 @@ public class CardSimulateUI : SelectCardCtrl
 		{
 			// A positive skill type that is neither PHY nor MAG keeps the widgets visible with
 			// whatever sprite and text they last had.
-			if (m_infoCharCardSlot.skilltype == Battle.SkillType.PHY)
+			if (m_infoCharCardSlot.skilltype == Battle.SkillType.Smash)
 			{
 				m_buffIconSprite.spriteName = "ico_skill_a";
 				m_buffLabel.text = "Smash";
 				m_buffLabel.color = new Color(255 / 255f, 132 / 255f, 0);
 			}
-			else if (m_infoCharCardSlot.skilltype == Battle.SkillType.MAG)
+			else if (m_infoCharCardSlot.skilltype == Battle.SkillType.Spell)
 			{
 				m_buffIconSprite.spriteName = "ico_skill_p";
 				m_buffLabel.text = "Spell";

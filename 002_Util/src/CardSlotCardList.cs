@@ -211,14 +211,14 @@ public class CardSlotCardList : BaseBehaviour
 			m_ccs = Util.CharacterUtil.GetMyCardSlot(m_ihcs.ihsn);
 			m_oldCardSN = Util.CharacterUtil.GetSlotCardSN(m_ccs, m_ihcs.slot_num);
 
-			m_attribution = AttrType.Undefined;
-			m_skillType = Battle.SkillType.Undefined;
+			m_attribution = AttrType.None;
+			m_skillType = Battle.SkillType.None;
 		}
 		else
 		{
 			m_oldCardSN = 0;
-			m_attribution = AttrType.Undefined;
-			m_skillType = Battle.SkillType.Undefined;
+			m_attribution = AttrType.None;
+			m_skillType = Battle.SkillType.None;
 		}
 
 		m_cardRowList = new System.Collections.Generic.List<ListPanelItemDetail>();
@@ -239,7 +239,7 @@ public class CardSlotCardList : BaseBehaviour
 	{
 		// The sort mode also picks the header: star sort shows an icon, others a text label.
 		int sortMode = Util.CardUtil.GetSort();
-		if(sortMode == (int)Util.CardUtil.CARD_SORT.STAR)
+		if(sortMode == (int)Util.CardUtil.CARD_SORT.CS_RARITYHIGH)
 		{
 			m_sortLabel.gameObject.SetActive(false);
 			m_sortStarObj.SetActive(true);
@@ -255,7 +255,7 @@ public class CardSlotCardList : BaseBehaviour
 		foreach (Data.Card card in dataManager.myCardMap.Values)
 		{
 			// Only NORMAL card types are listed here.
-			if (infoManager.infoCardMap[card.icsn].cardtype == Enum.CardType.NORMAL)
+			if (infoManager.infoCardMap[card.icsn].cardtype == Enum.CardType.Normal)
 			{
 				cardList.Add(card);
 			}
@@ -263,7 +263,7 @@ public class CardSlotCardList : BaseBehaviour
 
 		cardList = Util.CardUtil.sortCard(cardList
 			, (Util.CardUtil.CARD_SORT)sortMode
-			, Enum.CSP_MODE.NONE
+			, Enum.CSP_MODE.CSP_NONE
 			, null
 			);
 
@@ -461,7 +461,7 @@ public class CardSlotCardList : BaseBehaviour
 			return;
 		}
 
-		if (disableReason == Enum.DISABLE_REASON.None) return;
+		if (disableReason == Enum.DISABLE_REASON.DISABLE_NONE) return;
 
 		// The message key is built from the enum name, so each DISABLE_REASON other than None
 		// needs a matching "CARDLIST_" script entry.

@@ -168,19 +168,19 @@ public class CardSlotItem : BaseBehaviour
   {
     if (m_ihcs == null) return;
 
-    if (m_ihcs.attrtype == AttrType.EARTH)
+    if (m_ihcs.attrtype == AttrType.Earth)
     {
       m_frameColor = new Color(255 / 255f, 206 / 255f, 0 / 255f, 1f);
     }
-    else if (m_ihcs.attrtype == AttrType.FIRE)
+    else if (m_ihcs.attrtype == AttrType.Fire)
     {
       m_frameColor = new Color(255 / 255f, 45 / 255f, 45 / 255f, 1f);
     }
-    else if (m_ihcs.attrtype == AttrType.WIND)
+    else if (m_ihcs.attrtype == AttrType.Air)
     {
       m_frameColor = new Color(53 / 255f, 225 / 255f, 30 / 255f, 1f);
     }
-    else if (m_ihcs.attrtype == AttrType.WATER)
+    else if (m_ihcs.attrtype == AttrType.Water)
     {
       m_frameColor = new Color(45 / 255f, 133 / 255f, 255 / 255f, 1f);
     }
@@ -222,12 +222,12 @@ public class CardSlotItem : BaseBehaviour
   {
     if (m_ihcs == null) return;
 
-    m_skillFrame.gameObject.SetActive(m_ihcs.skilltype != SkillType.NONE);
-    m_skillAttrFrame.gameObject.SetActive(m_ihcs.skilltype != SkillType.NONE);
+    m_skillFrame.gameObject.SetActive(m_ihcs.skilltype != SkillType.None);
+    m_skillAttrFrame.gameObject.SetActive(m_ihcs.skilltype != SkillType.None);
     // A slot without a skill is drawn smaller. For example, at 0.9 slot scale and 0.75 thumb scale
     // the card shows at 0.675 of its size.
-    SetSize(m_ihcs.skilltype != SkillType.NONE ? 1f : 0.9f);
-    m_cardThumbPosition.transform.localScale = Vector3.one * (m_ihcs.skilltype != SkillType.NONE ? 0.82f : 0.75f);
+    SetSize(m_ihcs.skilltype != SkillType.None ? 1f : 0.9f);
+    m_cardThumbPosition.transform.localScale = Vector3.one * (m_ihcs.skilltype != SkillType.None ? 0.82f : 0.75f);
   }
 
   public void InsertCard(int cardSN)

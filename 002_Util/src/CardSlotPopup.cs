@@ -882,19 +882,19 @@ public class CardSlotPopup : PopupObject
             {
                 Info.InfoHeroCardSlot ihcs = BaseBehaviour.infoManager.infoHeroCardSlotMap[m_ihsn][slotNumber + 1];
 
-                if( grade == 0 && ihcs.skilltype != Battle.SkillType.NONE && ihcs.attrtype != AttrType.NONE ) // 만능 : 능숙 + 집약
+                if( grade == 0 && ihcs.skilltype != Battle.SkillType.None && ihcs.attrtype != AttrType.None ) // 만능 : 능숙 + 집약
                 {
                     equipOrder.Add( slotNumber );
                 }
-                else if( grade == 1 && ihcs.skilltype != Battle.SkillType.NONE && ihcs.attrtype == AttrType.NONE ) // 능숙 : 만능 + 무속성
+                else if( grade == 1 && ihcs.skilltype != Battle.SkillType.None && ihcs.attrtype == AttrType.None ) // 능숙 : 만능 + 무속성
                 {
                     equipOrder.Add( slotNumber );
                 }
-                else if( grade == 2 && ihcs.skilltype == Battle.SkillType.NONE && ihcs.attrtype != AttrType.NONE ) // 집약 : 만능 + 전사
+                else if( grade == 2 && ihcs.skilltype == Battle.SkillType.None && ihcs.attrtype != AttrType.None ) // 집약 : 만능 + 전사
                 {
                     equipOrder.Add( slotNumber );
                 }
-                else if( grade == 3 && ihcs.skilltype == Battle.SkillType.NONE && ihcs.attrtype == AttrType.NONE ) // 평범 : 전사 + 무속성
+                else if( grade == 3 && ihcs.skilltype == Battle.SkillType.None && ihcs.attrtype == AttrType.None ) // 평범 : 전사 + 무속성
                 {
                     equipOrder.Add( slotNumber );
                 }
@@ -1029,7 +1029,7 @@ public class CardSlotPopup : PopupObject
                 continue;
             }
             
-            if( infoCard.cardtype != Enum.CardType.ATTACKABLE )
+            if( infoCard.cardtype != Enum.CardType.Normal )
             {
                 continue;
             }
@@ -1041,7 +1041,7 @@ public class CardSlotPopup : PopupObject
             }
             
             // 슬롯에 맞는 카드
-            bool isCheckMatchAttrType = attType != AttrType.NONE && infoCard.attrtype == attType;
+            bool isCheckMatchAttrType = attType != AttrType.None && infoCard.attrtype == attType;
             float isHPMatch = isCheckMatchAttrType ? 1f + ( (float)ihcs.slot_attr_addhp_ratio / 100 ) : 1f;
             float isAtkMatch = isCheckMatchAttrType ? 1f + ( (float)ihcs.slot_attr_addatk_ratio / 100 ) : 1f;
             

@@ -36,10 +36,10 @@ public class CardSlotPreviewItem : BaseBehaviour {
 		// With no slot info the previous colour is kept, so the frames keep the last tint.
 		if (m_ihcs == null) return;
 
-		if (m_ihcs.attrtype == AttrType.Melee) 			m_frameColor = new Color(255/255f, 206/255f, 000/255f, 255/255f);	// Melee 	(FFCE00)
-		else if (m_ihcs.attrtype == AttrType.Chemical)	m_frameColor = new Color(255/255f, 045/255f, 045/255f, 255/255f);	// Chemical (FF2D2D)
-		else if (m_ihcs.attrtype == AttrType.Accuracy)	m_frameColor = new Color(053/255f, 225/255f, 030/255f, 255/255f);	// Accuracy (35E11E)
-		else if (m_ihcs.attrtype == AttrType.Nuclear)	m_frameColor = new Color(045/255f, 133/255f, 255/255f, 255/255f);	// Nuclear	(2D85FF)
+		if (m_ihcs.attrtype == AttrType.Earth) 			m_frameColor = new Color(255/255f, 206/255f, 000/255f, 255/255f);	// Earth 	(FFCE00)
+		else if (m_ihcs.attrtype == AttrType.Fire)	m_frameColor = new Color(255/255f, 045/255f, 045/255f, 255/255f);	// Fire (FF2D2D)
+		else if (m_ihcs.attrtype == AttrType.Air)	m_frameColor = new Color(053/255f, 225/255f, 030/255f, 255/255f);	// Air (35E11E)
+		else if (m_ihcs.attrtype == AttrType.Water)	m_frameColor = new Color(045/255f, 133/255f, 255/255f, 255/255f);	// Water	(2D85FF)
 		else 											m_frameColor = Color.white;
 	}
 
@@ -51,8 +51,8 @@ public class CardSlotPreviewItem : BaseBehaviour {
 	void SetSkill () {
 		if (m_ihcs == null) return;
 
-		m_skillFrame.gameObject.SetActive(m_ihcs.skilltype != Battle.SkillType.NONE);
-		m_skillAttrFrame.gameObject.SetActive(m_ihcs.skilltype != Battle.SkillType.NONE);
+		m_skillFrame.gameObject.SetActive(m_ihcs.skilltype != Battle.SkillType.None);
+		m_skillAttrFrame.gameObject.SetActive(m_ihcs.skilltype != Battle.SkillType.None);
 	}
 
 	void SetSlotBuff () {

@@ -53,7 +53,7 @@ public class CardSlotUI : SelectCardCtrl
 	public void InitUI (int charSN, Info.InfoHeroCardSlot iCharCardSlot, CardListPopup.OnSelectCardList func, GameObject parent)
 	{
 		m_parent = parent;
-		m_mode = Enum.CSP_MODE.SELECT;
+		m_mode = Enum.CSP_MODE.CSP_EQUIP;
 
 		m_charSN = charSN;
 		m_characterData = dataManager.myCharacterMap[m_charSN];
@@ -116,28 +116,28 @@ public class CardSlotUI : SelectCardCtrl
 
 	void SetCardSlotData()
 	{
-		if (m_infoCharCardSlot.attrtype == AttrType.EARTH)
+		if (m_infoCharCardSlot.attrtype == AttrType.Earth)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_y";
 			m_attrIconSprite.spriteName = "ico_atk_earth";
 			m_attrLabel.text = GetScript("COMMON_ATTR_EARTH");
 			m_attrLabel.color = new Color(255 / 255f, 178 / 255f, 8 / 255f);
 		}
-		else if (m_infoCharCardSlot.attrtype == AttrType.FIRE)
+		else if (m_infoCharCardSlot.attrtype == AttrType.Fire)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_r";
 			m_attrIconSprite.spriteName = "ico_atk_fire";
 			m_attrLabel.text = GetScript("COMMON_ATTR_FIRE");
 			m_attrLabel.color = new Color(255 / 255f, 54 / 255f, 54 / 255f);
 		}
-		else if (m_infoCharCardSlot.attrtype == AttrType.AIR)
+		else if (m_infoCharCardSlot.attrtype == AttrType.Air)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_g";
 			m_attrIconSprite.spriteName = "ico_atk_air";
 			m_attrLabel.text = GetScript("COMMON_ATTR_AIR");
 			m_attrLabel.color = new Color(154 / 255f, 232 / 255f, 46 / 255f);
 		}
-		else if (m_infoCharCardSlot.attrtype == AttrType.WATER)
+		else if (m_infoCharCardSlot.attrtype == AttrType.Water)
 		{
 			m_frameSprite.spriteName = "bg_slot_frame_b";
 			m_attrIconSprite.spriteName = "ico_atk_water";
@@ -158,13 +158,13 @@ public class CardSlotUI : SelectCardCtrl
 
 		if (m_infoCharCardSlot.skilltype > 0)	// 2: smash (physical), 3: spell (magic)
 		{
-			if (m_infoCharCardSlot.skilltype == Battle.SkillType.PHY)
+			if (m_infoCharCardSlot.skilltype == Battle.SkillType.Smash)
 			{
 				m_buffIconSprite.spriteName = "ico_skill_a";
 				m_buffLabel.text = GetScript("CARDSLOT_SMASH");
 				m_buffLabel.color = new Color(255 / 255f, 132 / 255f, 0);
 			}
-			else if (m_infoCharCardSlot.skilltype == Battle.SkillType.MAG)
+			else if (m_infoCharCardSlot.skilltype == Battle.SkillType.Spell)
 			{
 				m_buffIconSprite.spriteName = "ico_skill_p";
 				m_buffLabel.text = GetScript("CARDSLOT_SPELL");

@@ -7,7 +7,6 @@ using Msg.Card;
 using Info;
 using Data;
 using Util;
-using Util.UI;
 
 /// <summary>
 /// Screen for strengthening one base card with one material monster card. The base card is always
@@ -217,12 +216,12 @@ public class CardStrengthenUI : BaseBehaviour
 		{
 			// The third argument is true only the first time each list is shown since ShowUI,
 			// which scrolls it to the top.
-			m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_BASE"), Enum.CSP_MODE.COMPOSITION_BASE, !m_initBList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickBCard);
+			m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_BASE"), Enum.CSP_MODE.CSP_BASECARD_STRENG, !m_initBList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickBCard);
 			m_initBList = true;
 		}
 		else
 		{
-			m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_M"), Enum.CSP_MODE.COMPOSITION_SELECT_MONSTER, !m_initMList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickMCard);
+			m_cardList.SetCardList(GetScript("COMPOSITION_SELECT_M"), Enum.CSP_MODE.CSP_MCARD_STRENG, !m_initMList, m_bCard == null ? 0 : m_bCard.ucsn, cList, OnClickMCard);
 			m_initMList = true;
 		}
 	}
@@ -301,7 +300,7 @@ public class CardStrengthenUI : BaseBehaviour
 				{
 					popupManager.Show(PopupManager.Popup.Shop_ShopMain);
                     
-                    ShopMainPopup.Show(ShopCategory.SmartPhone);
+                    ShopMainPopup.Show(ShopCategory.ChargeGold);
 				}, null);
 			
 			return;
@@ -377,11 +376,11 @@ public class CardStrengthenUI : BaseBehaviour
 		}
 		else if(Util.UserUtil.isMsgCodeCashNotEnough(ansCardStrengthen.msgCode))
 		{
-			ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.CASH);
+			ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Cash);
 		}
 		else if(Util.UserUtil.isMsgCodeGoldNotEnough(ansCardStrengthen.msgCode))
 		{
-			ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.GOLD);
+			ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Gold);
 		}else
 		{
 			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansCardStrengthen.msgStr);

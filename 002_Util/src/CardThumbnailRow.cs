@@ -147,8 +147,8 @@ public class CardThumbnailRow : ListPanelItem
         SelectCardCtrl cardListCtrl = m_parent.GetComponent<SelectCardCtrl>();
 
         bool checkValidCard = cData != null && iData != null;
-        // True means the card is not equipped, meaning its equipment type is NONE.
-        bool isEquipableCard = checkValidCard && Util.CardUtil.GetEquipmentCardChar(cData.ucsn) == Enum.EquipType.NONE;
+        // True means the card is not equipped, meaning no hero holds it (0).
+        bool isEquipableCard = checkValidCard && Util.CardUtil.GetEquipmentCardChar(cData.ucsn) == 0;
         bool isUnlockedCard = checkValidCard && cData.is_lock != "Y";
         bool isLevelNotMaxCard = checkValidCard && cData.level < cData.level_max;
         bool isExistMaxOrAwakenSkillCard = checkValidCard && !Util.CardUtil.IsSkillLvMax(cData);
@@ -161,10 +161,10 @@ public class CardThumbnailRow : ListPanelItem
 
         // Only these four attributes count as a chosen slot attribute; any other value places no
         // attribute limit.
-        bool isAttrSelected = cardListCtrl.slotAttr == AttrType.FIRE || cardListCtrl.slotAttr == AttrType.WATER ||
-                       cardListCtrl.slotAttr == AttrType.LIGHT || cardListCtrl.slotAttr == AttrType.DARK;
+        bool isAttrSelected = cardListCtrl.slotAttr == AttrType.Earth || cardListCtrl.slotAttr == AttrType.Fire ||
+                       cardListCtrl.slotAttr == AttrType.Air || cardListCtrl.slotAttr == AttrType.Water;
         bool isAttrSameAsSelected = isAttrSelected == false || cardListCtrl.slotAttr == iData.attrtype;
-        bool isSkillTypeSelected = cardListCtrl.slotSkillType != Battle.SkillType.NONE;
+        bool isSkillTypeSelected = cardListCtrl.slotSkillType != Battle.SkillType.None;
         bool isSkillTypeSameAsSelected = isSkillTypeSelected == false || cardListCtrl.slotSkillType == iSkillData.skillType;
         bool isAddMCardSelectable = checkValidCard && isAttrSameAsSelected && isSkillTypeSameAsSelected;
 
@@ -182,65 +182,65 @@ public class CardThumbnailRow : ListPanelItem
         bool isSelectable = false;
         switch (m_parent.GetComponent<SelectCardCtrl>().mode)
         {
-            case Enum.CSP_MODE.SELECT_MCARD: // 재료 카드 선택
+            case Enum.CSP_MODE.CSP_MCARD_GROWTH: // 재료 카드 선택
                 isSelectable = isEquipableCard && isUnlockedCard; // 장착하지 않은 카드이며 잠금 해제된 카드
                 // When more than one check fails, only the first reason in this chain is shown.
                 if (isEquipableCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_M_NOT_EQUIPPABLE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP);
                 else if (isUnlockedCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_M_LOCKED);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_LOCKED);
                 break;
-            case Enum.CSP_MODE.SELECT_EM_CARD: // 진화재료 카드 선택
+            case Enum.CSP_MODE.CSP_MCARD_EVOL: // 진화재료 카드 선택
                 isSelectable = isEquipableCard && isAddMCardSelectable; // 장착하지 않은 카드이며 진화 재료로 쓸 수 있는 카드(속성 스킬 일치)
                 if (isEquipableCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_NOT_EQUIPPABLE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP_E);
                 // Not an else-if, so a mismatch overrides the not-equippable reason set just
                 // above.
                 if (isAddMCardSelectable == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_MCARD_ATTR_SKILL_MISMATCH);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_MATCH_CONDITION);
                 break;
-            case Enum.CSP_MODE.SELECT_BASE_GROWTH: // 성장 베이스 카드 선택
+            case Enum.CSP_MODE.CSP_BASECARD_GROWTH: // 성장 베이스 카드 선택
                 isSelectable = isLevelNotMaxCard || isExistMaxOrAwakenSkillCard; // 레벨 또는 스킬 레벨이 최대가 아닌 카드
                 if (isLevelNotMaxCard == false && isExistMaxOrAwakenSkillCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_B_LIMITED);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAXLEVEL);
                 break;
-            case Enum.CSP_MODE.SELECT_BASE_STRENGTHEN: // 강화 베이스 카드 선택
+            case Enum.CSP_MODE.CSP_BASECARD_STRENG: // 강화 베이스 카드 선택
                 // Example: a card at max strengthen is selectable only when it is also at max
                 // level and not equipped; below max strengthen, being evolvable is enough.
                 isSelectable = isEvoCard && ((isMaxStrenCard == false) || (isMaxStrenCard && isLevelNotMaxCard == false && isEquipableCard)); // 강화 가능한 카드이며, 최대 강화 카드는 레벨이 최대이고 장착되지 않은 카드
                 if (isEvoCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_B_NOT_EVOLVEABLE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_STRENGTHENABLE);
                 else if (isMaxStrenCard && isLevelNotMaxCard)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_B_MAX);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_MAX_STRENGTHEN);
                 else if (isMaxStrenCard && isLevelNotMaxCard == false && isEquipableCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_B_NOT_EQUIPPABLE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP_S);
                 break;
-            case Enum.CSP_MODE.SELECT_MATERIAL: // 재료카드 이외의 빌드업을 위한 카드 선택
+            case Enum.CSP_MODE.CSP_MCARD_STRENG: // 재료카드 이외의 빌드업을 위한 카드 선택
                 isSelectable = isDiffFromBaseCard && isEquipableCard; // 기본카드와 다른 카드이면서 장착되지 않은 카드
                 if (isDiffFromBaseCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_B_SAME);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_BASECARD_S);
                 else if (isEquipableCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_NOT_EQUIPPABLE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP_S);
                 break;
             case Enum.CSP_MODE.SELECT_GACHA_TICKET_STOCK:
                 isSelectable = isStrenableAttr && isStrenableRarity && isStockExist; // 강화재료로 사용할수 있는 카드에 관하여 보유수가 0 이상
                 if (isStrenableAttr == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_G_INVALID_ATTRIBUTE); // 기본카드와 속성이 같아야함.
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_SAME_ATTR); // 기본카드와 속성이 같아야함.
                 else if (isStrenableRarity == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_G_INVALID_RARITY); // 카드 레어도가 기본카드보다 낮거나 같을 것
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_SAME_RARITY); // 카드 레어도가 기본카드보다 낮거나 같을 것
                 else if (isStockExist == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_G_NO_STOCK); // 보유중인 카드장만 출력
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NO_CARD); // 보유중인 카드장만 출력
                 break;
             case Enum.CSP_MODE.SELECT_GACHA_TICKET_BASE:
                 isSelectable = isDiffFromBaseCard && isEquipableCard && (isMaxStrenCard && isLevelNotMaxCard == false && isStrenableRaritySame); // 기본카드와 다르고 장착되지 않았으며, 최대 강화/최대 레벨이고 레어도가 같은 카드
                 // The base-rule reason is checked first, so it wins over the same-card and
                 // equipped reasons.
                 if (isMaxStrenCard == false || isLevelNotMaxCard || isStrenableRaritySame == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_G_INVALID_BASE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_MATCH_CONDITION);
                 else if (isDiffFromBaseCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_G_SAME_CARD); // 기본 카드와 같음.
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_BASECARD_S); // 기본 카드와 같음.
                 else if (isEquipableCard == false)
-                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.SELECT_NOT_EQUIPPABLE);
+                    cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_EQUIP_S);
                 break;
         }
 

@@ -109,7 +109,7 @@ public class CardThumbnailUI : BaseBehaviour
 		}
 	}
 	
-	public void SetSelect(bool isSelected, bool isInstant)
+	public void SetSelect(bool isSelected, bool isInstant = false)
 	{
 		m_isSelected	= isSelected;
 		SetActive(m_selectSprite, m_isSelected);
@@ -158,7 +158,7 @@ public class CardThumbnailUI : BaseBehaviour
 		SetActive(m_selectBaseSprite, isSelected && isBase);
 	}
 	
-	public void InitUI(GameObject parent, UIEventListener.VoidDelegate OnClick, bool isCardList, bool isSelectMode, bool showEquipMark, bool isCardInfoAvailable, bool showCnt)
+	public void InitUI(GameObject parent = null, UIEventListener.VoidDelegate OnClick = null, bool isCardList = true, bool isSelectMode = true, bool showEquipMark = true, bool isCardInfoAvailable = true, bool showCnt = false)
 	{
 		m_parent				= parent;
 		m_onClick				= OnClick;
@@ -201,11 +201,11 @@ public class CardThumbnailUI : BaseBehaviour
 	
 	public void SetData(Data.Card card)
 	{
-		SetData(card, Enum.CSP_MODE.NONE, 0);
+		SetData(card, Enum.CSP_MODE.CSP_NONE, 0);
 	}
 	public void SetData(Data.Card card, int cnt)
 	{
-		SetData(card, Enum.CSP_MODE.NONE, cnt);
+		SetData(card, Enum.CSP_MODE.CSP_NONE, cnt);
 	}
 	public void SetData(Data.Card card, Enum.CSP_MODE mode)
 	{
@@ -285,7 +285,7 @@ public class CardThumbnailUI : BaseBehaviour
 			// Sprite name is built as prefix, kind, attribute, e.g. a NORMAL FIRE card gives
 			// "card_thumb_frame_fire" and any other type with WATER gives "card_thumb_mat_water".
 			string name = "card_thumb_";
-			if (m_infoCardData.cardtype == Enum.CardType.NORMAL)
+			if (m_infoCardData.cardtype == Enum.CardType.Normal)
 			{
 				name += "frame_";
 			}
@@ -293,13 +293,13 @@ public class CardThumbnailUI : BaseBehaviour
 			{
 				name += "mat_";
 			}
-			if (m_infoCardData.attrtype == AttrType.EARTH)
+			if (m_infoCardData.attrtype == AttrType.Earth)
 				name += "earth";
-			else if (m_infoCardData.attrtype == AttrType.FIRE)
+			else if (m_infoCardData.attrtype == AttrType.Fire)
 				name += "fire";
-			else if (m_infoCardData.attrtype == AttrType.AIR)
+			else if (m_infoCardData.attrtype == AttrType.Air)
 				name += "air";
-			else if (m_infoCardData.attrtype == AttrType.WATER)
+			else if (m_infoCardData.attrtype == AttrType.Water)
 				name += "water";
 			
 			
@@ -383,13 +383,13 @@ public class CardThumbnailUI : BaseBehaviour
 			SetActive(m_levelLabel, true);
 			SetActive(m_levelSprite, true);
 			
-			if (m_infoCardData.cardtype == Enum.CardType.NORMAL)
+			if (m_infoCardData.cardtype == Enum.CardType.Normal)
 			{
 				SetActive( m_levelObj, true );
 				m_levelLabel.GetComponent<UILabel>().text = m_cardData.level.ToString();
 				// Level pulses only at or above level_max; the tween is stopped otherwise so
 				// reused tiles do not keep pulsing.
-				if (m_infoCardData.cardtype == Enum.CardType.NORMAL && m_cardData.level >= m_cardData.level_max)
+				if (m_infoCardData.cardtype == Enum.CardType.Normal && m_cardData.level >= m_cardData.level_max)
 				{
 					m_levelLabel.StartTween();
 					m_levelSprite.StartTween();
@@ -420,19 +420,19 @@ public class CardThumbnailUI : BaseBehaviour
 		// listed keeps the previous sprite name.
 		if (m_cardData && m_cardData.issn > 0 && m_skillSprite)
 		{	
-			if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.ATTACK)
+			if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Offense)
 			{	
 				m_skillSprite.spriteName = "card_thumb_skill_atk";
 			}
-			else if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.DEFENCE)
+			else if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Defence)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_def";
 			}
-			else if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.HEAL)
+			else if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Heal)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_heal";
 			}
-			else if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.SUPPORT)
+			else if (Util.CardUtil.GetSkillType(m_cardData) == Enum.CardSkillCategory.Support)
 			{
 				m_skillSprite.spriteName = "card_thumb_skill_sup";
 			}
@@ -448,18 +448,18 @@ public class CardThumbnailUI : BaseBehaviour
 	
 	protected virtual void SetCardType()
 	{
-		if (m_infoCardData && m_infoCardData.cardtype != Enum.CardType.NORMAL && m_matObj && m_matTypeSprite)
+		if (m_infoCardData && m_infoCardData.cardtype != Enum.CardType.Normal && m_matObj && m_matTypeSprite)
 		{
 			SetActive(m_matObj, true);
-			if (m_infoCardData.cardtype == Enum.CardType.GROW)
+			if (m_infoCardData.cardtype == Enum.CardType.Growth)
 			{	
 				m_matTypeSprite.spriteName = "img_txt_growth";
 			}
-			else if (m_infoCardData.cardtype == Enum.CardType.STRENG)
+			else if (m_infoCardData.cardtype == Enum.CardType.Strengthen)
 			{
 				m_matTypeSprite.spriteName = "img_txt_strength";
 			}
-			else if (m_infoCardData.cardtype == Enum.CardType.MAT)
+			else if (m_infoCardData.cardtype == Enum.CardType.Material)
 			{
 				m_matTypeSprite.spriteName = "img_txt_mat";
 			}
@@ -489,7 +489,7 @@ public class CardThumbnailUI : BaseBehaviour
 			SetActive(m_sortInfoObj, true);
 			SetLabelText_new(m_sortInfoLabel, GetScript("CARDTHUMBNAIL_CARD_COUNT") + " " + Util.CardUtil.GetCardCntByInfoSN(m_infoCardData.icsn).ToString(), "CARDTHUMBNAIL_CARD_COUNT");
 		}
-		else if (m_mode == Enum.CSP_MODE.DECK_EDIT_CARD_SLOT)
+		else if (m_mode == Enum.CSP_MODE.CSP_EQUIP)
 		{
 			SetActive(m_sortInfoObj, false);
 		}
@@ -520,19 +520,19 @@ public class CardThumbnailUI : BaseBehaviour
 			}
 			else if (swCardSortType == 19)						// 타입
 			{
-				if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.NORMAL)
+				if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.Normal)
 				{
 					SetLabelText_new(m_sortInfoLabel, GetScript("CARDTHUMBNAIL_NORMAL_CARD"), "CARDTHUMBNAIL_NORMAL_CARD");
 				}
-				else if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.MAT)
+				else if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.Material)
 				{
 					SetLabelText_new(m_sortInfoLabel, GetScript("CARDTHUMBNAIL_MAT_CARD"), "CARDTHUMBNAIL_MAT_CARD");
 				}
-				else if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.STRENG)
+				else if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.Strengthen)
 				{
 					SetLabelText_new(m_sortInfoLabel, GetScript("CARDTHUMBNAIL_STRENGTHEN_CARD"), "CARDTHUMBNAIL_STRENGTHEN_CARD");
 				}
-				else if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.GROW)
+				else if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.Growth)
 				{
 					SetLabelText_new(m_sortInfoLabel, GetScript("CARDTHUMBNAIL_GROWTH_CARD"), "CARDTHUMBNAIL_GROWTH_CARD");
 				}
@@ -633,7 +633,7 @@ public class CardThumbnailUI : BaseBehaviour
 	{
 		m_isSelectable	= true;
 		m_showDisable	= null;
-		m_disableReason = Enum.DISABLE_REASON.NONE;
+		m_disableReason = Enum.DISABLE_REASON.DISABLE_NONE;
 		SetSelectable(true);
 	}
 	

@@ -30,7 +30,7 @@ public class CardTradeUI : SelectCardCtrl
 
 	public void InitUI(GameObject parent, GameObject tradeUI)
 	{		
-		m_mode = Enum.CSP_MODE.SELECT_TRADE_CARD;
+		m_mode = Enum.CSP_MODE.CSP_TRADE;
         m_parent = parent;
 		m_tradeUI = tradeUI;
 

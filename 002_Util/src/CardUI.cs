@@ -6,7 +6,6 @@ using UnityEngine;
 using Data;
 using Enum;
 using Info;
-using Manager;
 using Util;
 
 /// <summary>
@@ -312,7 +311,7 @@ public class CardUI : BaseBehaviour
 
         // An attribute outside these four keeps the white colours and the previous main icon
         // sprite.
-        if (m_infoCard.attrtype == AttrType.EARTH)
+        if (m_infoCard.attrtype == AttrType.Earth)
         {
             m_mainAttr.spriteName = "ico_card_earth";
             effectColor = new Color(1.0f, 0.81960785f, 0.03137255f, 1.0f);
@@ -320,7 +319,7 @@ public class CardUI : BaseBehaviour
             resultColor = new Color(1.0f, 0.81960785f, 0.03137255f, 1.0f);
             resultColorPower = 1.2f;
         }
-        else if (m_infoCard.attrtype == AttrType.FIRE)
+        else if (m_infoCard.attrtype == AttrType.Fire)
         {
             m_mainAttr.spriteName = "ico_card_fire";
             effectColor = new Color(1.0f, 0.17254902f, 0.17254902f, 1.0f);
@@ -328,7 +327,7 @@ public class CardUI : BaseBehaviour
             resultColor = new Color(0.8745098f, 0.050980393f, 0.050980393f, 1.0f);
             resultColorPower = 1.0f;
         }
-        else if (m_infoCard.attrtype == AttrType.AIR)
+        else if (m_infoCard.attrtype == AttrType.Air)
         {
             m_mainAttr.spriteName = "ico_card_air";
             effectColor = new Color(0.043137256f, 0.76862746f, 0.19215687f, 1.0f);
@@ -337,7 +336,7 @@ public class CardUI : BaseBehaviour
             resultColorPower = 1.0f;
 
         }
-        else if (m_infoCard.attrtype == AttrType.WATER)
+        else if (m_infoCard.attrtype == AttrType.Water)
         {
             m_mainAttr.spriteName = "ico_card_water";
             effectColor = new Color(0.14509805f, 0.68235296f, 1.0f, 1.0f);
@@ -365,7 +364,7 @@ public class CardUI : BaseBehaviour
         // types use the second frame set.
         if (m_infoCard.rarity < 5)
         {
-            if (m_infoCard.cardtype == CardType.NORMAL)
+            if (m_infoCard.cardtype == CardType.Normal)
             {
                 frameTextureName = "card_frame_normal";
             }
@@ -378,7 +377,7 @@ public class CardUI : BaseBehaviour
         }
         else
         {
-            if (m_infoCard.cardtype == CardType.NORMAL)
+            if (m_infoCard.cardtype == CardType.Normal)
             {
                 frameTextureName = "card_frame_rare";
             }
@@ -406,7 +405,7 @@ public class CardUI : BaseBehaviour
             m_frameTextureName = frameTextureName;
         }
 
-        SetActive(m_matAttr, m_infoCard.cardtype != CardType.NORMAL);
+        SetActive(m_matAttr, m_infoCard.cardtype != CardType.Normal);
     }
 
     private void SetName()
@@ -423,7 +422,7 @@ public class CardUI : BaseBehaviour
             SetActive(m_cutInSkillObj, true);
             SetSkill(isCutIn);
         }
-        else if (m_infoCard.cardtype == CardType.NORMAL)
+        else if (m_infoCard.cardtype == CardType.Normal)
         {
             SetActive(m_statObj, true);
             SetActive(m_matDescObj, false);
@@ -459,19 +458,19 @@ public class CardUI : BaseBehaviour
                 SetActive(m_skillSprite, true);
 
                 // A skill type outside these four leaves the previous sprite name in place.
-                if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.ATTACK)
+                if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.Offense)
                 {
                     m_skillSprite.spriteName = "card_thumb_skill_atk";
                 }
-                else if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.DEFENCE)
+                else if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.Defence)
                 {
                     m_skillSprite.spriteName = "card_thumb_skill_def";
                 }
-                else if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.HEAL)
+                else if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.Heal)
                 {
                     m_skillSprite.spriteName = "card_thumb_skill_heal";
                 }
-                else if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.SUPPORT)
+                else if (CardUtil.GetSkillType(m_cardData) == CardSkillCategory.Support)
                 {
                     m_skillSprite.spriteName = "card_thumb_skill_sup";
                 }
@@ -741,19 +740,19 @@ public class CardUI : BaseBehaviour
     {
         GameObject attrEffect = LoadEffect(m_mainAttrPosition, PrefabManager.UIEffect.Card_UI_GachaAttrEffect, true);
 
-        if (m_infoCard.attrtype == AttrType.EARTH)
+        if (m_infoCard.attrtype == AttrType.Earth)
         {
             attrEffect.GetComponent<GachaAttrEffect>().SetAttr("ico_card_earth");
         }
-        else if (m_infoCard.attrtype == AttrType.FIRE)
+        else if (m_infoCard.attrtype == AttrType.Fire)
         {
             attrEffect.GetComponent<GachaAttrEffect>().SetAttr("ico_card_fire");
         }
-        else if (m_infoCard.attrtype == AttrType.AIR)
+        else if (m_infoCard.attrtype == AttrType.Air)
         {
             attrEffect.GetComponent<GachaAttrEffect>().SetAttr("ico_card_air");
         }
-        else if (m_infoCard.attrtype == AttrType.WATER)
+        else if (m_infoCard.attrtype == AttrType.Water)
         {
             attrEffect.GetComponent<GachaAttrEffect>().SetAttr("ico_card_water");
         }

@@ -12,19 +12,19 @@ public class CardUIAttrEffect : BaseBehaviour
     /// </summary>
     public void SetAttr(AttrType attr)
     {
-        if (attr == AttrType.EARTH)
+        if (attr == AttrType.Earth)
         {
             m_attrParticleSystem.startColor = new Color(1.0f, 0.81960785f, 0.03137255f, 1.0f);
         }
-        else if (attr == AttrType.FIRE)
+        else if (attr == AttrType.Fire)
         {
             m_attrParticleSystem.startColor = new Color(0.8745098f, 0.050980393f, 0.050980393f, 1.0f);
         }
-        else if (attr == AttrType.AIR)
+        else if (attr == AttrType.Air)
         {
             m_attrParticleSystem.startColor = new Color(0.043137256f, 0.76862746f, 0.19215687f, 1.0f);
         }
-        else if (attr == AttrType.WATER)
+        else if (attr == AttrType.Water)
         {
             m_attrParticleSystem.startColor = new Color(0.14509805f, 0.68235296f, 1.0f, 1.0f);
         }        

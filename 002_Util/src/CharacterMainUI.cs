@@ -529,13 +529,13 @@ public class CharacterMainUI : BaseBehaviour
 			
 			// Gold takes priority. If neither unlock type is set, both buy buttons keep whatever
 			// state they had before.
-			if (ih2.gold_unlock_type != Enum.UnlockType.NONE)
+			if (ih2.gold_unlock_type != Enum.UnlockType.None)
 			{
 				m_goldBuyBtn.SetActive(true);
 				m_cashBuyBtn.SetActive(false);
 				m_goldLabel.text = Util.Formatter.Currency(ih2.gold_price);
 			}
-			else if (ih2.soulstone_unlock_type != Enum.UnlockType.NONE)
+			else if (ih2.soulstone_unlock_type != Enum.UnlockType.None)
 			{
 				m_goldBuyBtn.SetActive(false);
 				m_cashBuyBtn.SetActive(true);
@@ -596,11 +596,11 @@ public class CharacterMainUI : BaseBehaviour
 			CommonBuyPopup cbp = prefab.GetComponent<CommonBuyPopup>();
 			cbp.BuyCharacter(ih2, OnBuyCharacterPopup);
 		}
-		else if(ih2.gold_unlock_type == Enum.UnlockType.STAGE || ih2.soulstone_unlock_type == Enum.UnlockType.STAGE)
+		else if(ih2.gold_unlock_type == Enum.UnlockType.Mission || ih2.soulstone_unlock_type == Enum.UnlockType.Mission)
 		{
 			// The stage gate for the gold unlock is used when it is set. Otherwise the stage gate
 			// for the soulstone unlock is used.
-			int imdsn = ih2.gold_unlock_type == Enum.UnlockType.STAGE ? ih2.gold_unlock_value : ih2.soulstone_unlock_value;
+			int imdsn = ih2.gold_unlock_type == Enum.UnlockType.Mission ? ih2.gold_unlock_value : ih2.soulstone_unlock_value;
 			Info.InfoMissionDetail imd = BaseBehaviour.infoManager.infoMissionDetailMap_raw[imdsn];
 			Info.InfoMission2 im2 = BaseBehaviour.infoManager.infoMissionMap_raw[Info.InfoMissionDetail.Get_imsn(imd)];
 			Info.InfoMissionArea2 ima2 = BaseBehaviour.infoManager.infoMissionArea2Map_raw[Info.InfoMission2.Get_imasn(im2)];
@@ -623,19 +623,19 @@ public class CharacterMainUI : BaseBehaviour
 		Info.InfoHero2 ih2 = BaseBehaviour.infoManager.infoHeroMap2[m_selectedCharacterItem.ihg.ihgsn][1];
 		// Checks the balance on the client first. When funds are short, it offers the shop instead
 		// of sending the request.
-		if (moneyType == Enum.MoneyType.GOLD && dataManager.myUser.gold < ih2.gold_price)
+		if (moneyType == Enum.MoneyType.Gold && dataManager.myUser.gold < ih2.gold_price)
 		{
 			CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_GOLD_NOT_ENOUGH"), GetScript("COMMON_MOVETO"), () =>
 			{
-				ShopMainPopup.Show(Enum.ShopCategory.SOULSTONE);
+				ShopMainPopup.Show(Enum.ShopCategory.ChargeGold);
 			});
 			return;
 		}
-		else if (moneyType == Enum.MoneyType.CASH && dataManager.myUser.cash < ih2.soulstone_price)
+		else if (moneyType == Enum.MoneyType.Cash && dataManager.myUser.cash < ih2.soulstone_price)
 		{
 			CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"), () =>
 			{
-				ShopMainPopup.Show(Enum.ShopCategory.CASH);
+				ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
 			});
 			return;
 		}
@@ -736,11 +736,11 @@ public class CharacterMainUI : BaseBehaviour
 		}
 		else if(Util.UserUtil.isMsgCodeCashNotEnough(ans.msgCode))
 		{
-			Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.CASH);
+			Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Cash);
 		}
 		else if(Util.UserUtil.isMsgCodeGoldNotEnough(ans.msgCode))
 		{
-			Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.GOLD);
+			Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Gold);
 		}
 		else
 		{

@@ -1,11 +1,8 @@
 using UnityEngine;
-using UI;
 using Info;
 using Data;
 using Enum;
-using ResourceManager;
 using Util;
-using Packet;
 
 /// <summary>
 /// Portrait tile for a user, hero or monster. Tap goes to the delegate passed to InitUI. A long
@@ -92,7 +89,7 @@ public class CharacterThumbnail : BaseBehaviour {
 	/// <summary>
 	/// Ends by hiding the tile. One of the Set calls must follow to make it visible again.
 	/// </summary>
-	public void InitUI(GameObject parent, UIEventListener.VoidDelegate OnClick, bool showInfoPopup, float scaleFactor) {
+	public void InitUI(GameObject parent, UIEventListener.VoidDelegate OnClick, bool showInfoPopup = true, float scaleFactor = 1f) {
 		m_parent = parent;
 		m_onClick = OnClick;
 		m_showInfoPopup = showInfoPopup;
@@ -120,7 +117,7 @@ public class CharacterThumbnail : BaseBehaviour {
 		SetArenaGrade();
 	}
 
-	public void SetMonster(int infoSN, int level, bool isBoss, MonsterInfoPopup.MonsterInfoMode monsterMode) {
+	public void SetMonster(int infoSN, int level, bool isBoss, MonsterInfoPopup.MonsterInfoMode monsterMode = MonsterInfoPopup.MonsterInfoMode.None) {
 		m_ic = infoManager.infoCharacterMap[infoSN];
 		if (m_ic == null) {
 			HideUI();
@@ -138,7 +135,7 @@ public class CharacterThumbnail : BaseBehaviour {
 	/// m_character is kept even when null. A null character becomes info SN 0, which the overload
 	/// below shows as an empty slot only when showEmpty is true.
 	/// </summary>
-	public void SetHero(Data.Character character, int iagsn, int usn, bool showMain, bool showEmpty) {
+	public void SetHero(Data.Character character, int iagsn, int usn, bool showMain = false, bool showEmpty = false) {
 		m_character = character;
 		if (character == null)
 			SetHero(0, 0, iagsn, usn, showMain, showEmpty);

@@ -70,7 +70,7 @@ public class ChattingItem : ListPanelItem
             var urlArray = url.Split(':');
 
             // type이 Card일 경우
-            if (urlArray[0].ToLower().Equals(Enum.GetName(typeof(ChattingMainUI.LinkType), ChattingMainUI.LinkType.Card).ToLower()))
+            if (urlArray[0].ToLower().Equals(System.Enum.GetName(typeof(ChattingMainUI.LinkType), ChattingMainUI.LinkType.Card).ToLower()))
             {
                 // int형으로 변환
                 int result = 0;
@@ -85,7 +85,7 @@ public class ChattingItem : ListPanelItem
                 // Card Info Popup Data Set
                 cardInfoPopup.ShowCardInfo(result);
             }
-            else if (urlArray[0].ToLower().Equals(Enum.GetName(typeof(ChattingMainUI.LinkType), ChattingMainUI.LinkType.User).ToLower()))
+            else if (urlArray[0].ToLower().Equals(System.Enum.GetName(typeof(ChattingMainUI.LinkType), ChattingMainUI.LinkType.User).ToLower()))
             {
                 // int형으로 변환
                 int result = 0;
@@ -104,7 +104,7 @@ public class ChattingItem : ListPanelItem
                 // 유저정보
                 popupManager.ShowFriendHomePopup(result, 0, null, null);
             }
-            else if (urlArray[0].ToLower().Equals(Enum.GetName(typeof(ChattingMainUI.LinkType), ChattingMainUI.LinkType.Guild).ToLower()))
+            else if (urlArray[0].ToLower().Equals(System.Enum.GetName(typeof(ChattingMainUI.LinkType), ChattingMainUI.LinkType.Guild).ToLower()))
             {
                 // int형으로 변환
                 int result = 0;

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Data;
 using Info;
-using Server;
-using Server.Game;
 using UnityEngine;
 using Util;
 
@@ -399,7 +397,7 @@ public partial class ChattingMainUI : BaseBehaviour
         
         SetGuildTab();
         
-        if (this.dataManager.myUser.gsn > 0)
+        if (dataManager.myUser.gsn > 0)
         {
             SetButtonEnabled(m_sendButton, true);
         }
@@ -418,12 +416,12 @@ public partial class ChattingMainUI : BaseBehaviour
         SetButtonEnabled(m_channelButton, bActive);
         
         m_tabChannelButton.GetComponent<UITabButton>().isEnabled = bActive;
-        m_tabGuildButton.GetComponent<UITabButton>().isEnabled = bActive && this.dataManager.myUser.gsn > 0;
+        m_tabGuildButton.GetComponent<UITabButton>().isEnabled = bActive && dataManager.myUser.gsn > 0;
     }
     
     void SetInputActive()
     {
-        bool guildActive = m_isGuildConnected && this.dataManager.myUser.gsn > 0;
+        bool guildActive = m_isGuildConnected && dataManager.myUser.gsn > 0;
         m_tabChannelButton.GetComponent<UITabButton>().isEnabled = m_isChannelConnected;
         m_tabGuildButton.GetComponent<UITabButton>().isEnabled = guildActive;
         
@@ -434,7 +432,7 @@ public partial class ChattingMainUI : BaseBehaviour
     
     public void CheckGuildTab()
     {
-        bool guildActive = m_isGuildConnected && this.dataManager.myUser.gsn > 0;
+        bool guildActive = m_isGuildConnected && dataManager.myUser.gsn > 0;
         if(guildActive == false)
         {
             if( TabValue == Tab.Guild)
@@ -597,7 +595,7 @@ public partial class ChattingMainUI : BaseBehaviour
             m_guildretryCount = 0;
 
             GuildJoin(iccsn);            
-            SubmitSystemMessage(33, true, 2, new object[] {this.dataManager.myUser.usn.ToString(), this.dataManager.myUser.nick});   // #33 "%s 길드원님이 접속하였습니다."
+            SubmitSystemMessage(33, true, 2, new object[] {dataManager.myUser.usn.ToString(), dataManager.myUser.nick});   // #33 "%s 길드원님이 접속하였습니다."
         }
         else
         {
@@ -999,7 +997,7 @@ public partial class ChattingMainUI : BaseBehaviour
     {
         string rtnMsg = string.Empty;
         
-        var chatMsg = this.infoManager.infoChatMsgMap[msgtype];
+        var chatMsg = infoManager.infoChatMsgMap[msgtype];
         if (chatMsg == null)
         {
             return string.Empty;
@@ -1109,7 +1107,7 @@ public partial class ChattingMainUI : BaseBehaviour
             case 38:                // #38 "%s 길드원님이 길드 가입 신청 하였습니다."
                 {
                     // 내가 아닐경우 갱신만
-                    if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                    if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                     {
                         Util.GuildUtil.OnUpdateGuildMemberData();
                     }
@@ -1118,7 +1116,7 @@ public partial class ChattingMainUI : BaseBehaviour
             case 39:                // #39 "%s 길드원님이 길드 탈퇴 신청 하였습니다."
                 {
                     // 내가 아닐경우 갱신만
-                    if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                    if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                     {
                         Util.GuildUtil.m_isForceRefresh = true;
                     }
@@ -1127,7 +1125,7 @@ public partial class ChattingMainUI : BaseBehaviour
             case 41:                // #41 "[12A08E]{0} > {1} > [-]님이 길드전에 참가 하였습니다."
                 {
                     // 내가 아닐경우 갱신만
-                    if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                    if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                     {
                         Util.GuildUtil.OnEndGuildBattleNtf();
                     }
@@ -1161,7 +1159,7 @@ public partial class ChattingMainUI : BaseBehaviour
             case 23:                // #23 "{0} > {1} > 님이 마스터 정원석을 선택하였습니다!
                 {
                     // 내가 아닐경우 갱신만
-                    if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                    if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                     {
                         Util.GuildUtil.OnUpdateGuildMemberData();
                     }
@@ -1173,14 +1171,14 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 8)
                     {
                         // 내가 아닐경우 데이타 갱신
-                        if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                        if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                         {
-                            this.dataManager.myGuild.igefsn = System.Convert.ToInt32(msgArr[2]);
-                            this.dataManager.myGuild.igefcsn = System.Convert.ToInt32(msgArr[3]);
-                            this.dataManager.myGuild.igebsn = System.Convert.ToInt32(msgArr[4]);
-                            this.dataManager.myGuild.igebcsn = System.Convert.ToInt32(msgArr[5]);
-                            this.dataManager.myGuild.igessn = System.Convert.ToInt32(msgArr[6]);
-                            this.dataManager.myGuild.igescsn = System.Convert.ToInt32(msgArr[7]);     
+                            dataManager.myGuild.igefsn = System.Convert.ToInt32(msgArr[2]);
+                            dataManager.myGuild.igefcsn = System.Convert.ToInt32(msgArr[3]);
+                            dataManager.myGuild.igebsn = System.Convert.ToInt32(msgArr[4]);
+                            dataManager.myGuild.igebcsn = System.Convert.ToInt32(msgArr[5]);
+                            dataManager.myGuild.igessn = System.Convert.ToInt32(msgArr[6]);
+                            dataManager.myGuild.igescsn = System.Convert.ToInt32(msgArr[7]);     
                         }
                     }
                     
@@ -1192,9 +1190,9 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 3)
                     {
                         // 내가 아닐경우 갱신만
-                        if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                        if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                         {
-                            this.dataManager.myGuild.guardian_title = msgArr[2];
+                            dataManager.myGuild.guardian_title = msgArr[2];
                         }
 
                         rtnMsg = chatMsg.msg;
@@ -1207,9 +1205,9 @@ public partial class ChattingMainUI : BaseBehaviour
                     {
                         // 내가 아닐경우
                         int guildDonateUsn = System.Convert.ToInt32(msgArr[0]);
-                        if (guildDonateUsn != this.dataManager.GetUSN())
+                        if (guildDonateUsn != dataManager.GetUSN())
                         {
-                            GuildUser guildDonateUser = this.dataManager.myGuildUserMap[guildDonateUsn];
+                            GuildUser guildDonateUser = dataManager.myGuildUserMap[guildDonateUsn];
                             if (guildDonateUser != null)
                             {
                                 guildDonateUser.donate_spirit += System.Convert.ToInt32(msgArr[2]);
@@ -1228,9 +1226,9 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 3)
                     {
                         // 내가 아닐경우 갱신만
-                        if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                        if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                         {
-                            this.dataManager.myGuild.guardian_evol_time = System.Convert.ToInt32(msgArr[2]);
+                            dataManager.myGuild.guardian_evol_time = System.Convert.ToInt32(msgArr[2]);
                         }
 
                         rtnMsg = string.Format(chatMsg.msg, msgArr[0], msgArr[1]);
@@ -1243,16 +1241,16 @@ public partial class ChattingMainUI : BaseBehaviour
                     {
                         // 내가 아닐경우
                         int donateUsn = System.Convert.ToInt32(msgArr[0]);
-                        if (donateUsn != this.dataManager.GetUSN())
+                        if (donateUsn != dataManager.GetUSN())
                         {
-                            GuildUser donateUser = this.dataManager.myGuildUserMap[donateUsn];
+                            GuildUser donateUser = dataManager.myGuildUserMap[donateUsn];
                             if (donateUser != null)
                             {
                                 donateUser.donate_gold += System.Convert.ToInt32(msgArr[3]);
                                 donateUser.last_gold_time = TimeUtil.now;
                             }
                             
-                            this.dataManager.myGuild.gold = System.Convert.ToInt32(msgArr[2]);
+                            dataManager.myGuild.gold = System.Convert.ToInt32(msgArr[2]);
                         }
 
                         rtnMsg = string.Format(chatMsg.msg, msgArr[0], msgArr[1]);
@@ -1262,10 +1260,10 @@ public partial class ChattingMainUI : BaseBehaviour
             case 24:                // #24 "{0}님이 길드 {1}에서 강제탈퇴 되었습니다."
                 {
                     Int32 leave_usn = System.Convert.ToInt32(msgArr[0]);
-                    if( this.dataManager.GetUSN() != leave_usn ) // 다른길드원이면
+                    if( dataManager.GetUSN() != leave_usn ) // 다른길드원이면
                     {
-                        this.dataManager.myGuildUserMap.Remove(leave_usn);    
-                        this.dataManager.myGuild.member_cnt -= 1;
+                        dataManager.myGuildUserMap.Remove(leave_usn);    
+                        dataManager.myGuild.member_cnt -= 1;
                     }
 
                     rtnMsg = string.Format(chatMsg.msg, msgArr[0], msgArr[1]);
@@ -1275,15 +1273,15 @@ public partial class ChattingMainUI : BaseBehaviour
                 {
                     if(msgArr.Length == 4)
                     {
-                        if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                        if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                         {
                             Int32 usn2 = System.Convert.ToInt32(msgArr[2]);
-                            GuildUser guser = this.dataManager.myGuildUserMap[usn2];
+                            GuildUser guser = dataManager.myGuildUserMap[usn2];
                             if( guser != null)
                             {   
-                                guser.role = (int)GuildUser.GuildRoleType.General;
+                                guser.role = Util.GuildUtil.ROLE_NORMAL;
                             }
-                            if( this.dataManager.GetUSN() == usn2 )     // 승인된 나였으면 
+                            if( dataManager.GetUSN() == usn2 )     // 승인된 나였으면 
                             {
                                 Util.MailUtil.OnUpdateMailData();
                             }
@@ -1296,15 +1294,15 @@ public partial class ChattingMainUI : BaseBehaviour
                 {
                     if(msgArr.Length == 4)
                     {
-                        if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())
+                        if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())
                         {
                             Int32 usn2 = System.Convert.ToInt32(msgArr[2]);
-                            GuildUser guser = this.dataManager.myGuildUserMap[usn2];
+                            GuildUser guser = dataManager.myGuildUserMap[usn2];
                             if( guser != null)
                             {   
-                                guser.role = (int)GuildUser.GuildRoleType.Vice;
+                                guser.role = Util.GuildUtil.ROLE_SUBMASTER;
                             }
-                            if( this.dataManager.GetUSN() == usn2 )    // 부길드장이 된 나였으면
+                            if( dataManager.GetUSN() == usn2 )    // 부길드장이 된 나였으면
                             {
                                 Util.MailUtil.OnUpdateMailData();       // 부길마 승인메시지 보냄 ( 서버 조건문체크... )
                             }
@@ -1317,22 +1315,22 @@ public partial class ChattingMainUI : BaseBehaviour
                 {
                     if(msgArr.Length == 4)
                     {
-                        if (System.Convert.ToInt32(msgArr[0]) != this.dataManager.GetUSN())  // 내가 아니면
+                        if (System.Convert.ToInt32(msgArr[0]) != dataManager.GetUSN())  // 내가 아니면
                         {
-                            this.dataManager.myGuild.master_usn = System.Convert.ToInt32(msgArr[2]);
-                            this.dataManager.myGuild.master_nick = msgArr[3];
+                            dataManager.myGuild.master_usn = System.Convert.ToInt32(msgArr[2]);
+                            dataManager.myGuild.master_nick = msgArr[3];
 
-                            GuildUser guser1 = this.dataManager.myGuildUserMap[this.dataManager.myGuild.master_usn];
+                            GuildUser guser1 = dataManager.myGuildUserMap[dataManager.myGuild.master_usn];
                             if( guser1 != null)
                             {   
-                                guser1.role = (int)GuildUser.GuildRoleType.Master;
+                                guser1.role = Util.GuildUtil.ROLE_MASTER;
                             }
 
                             Int32 usn2 = System.Convert.ToInt32(msgArr[0]);
-                            GuildUser guser2 = this.dataManager.myGuildUserMap[usn2];                            
+                            GuildUser guser2 = dataManager.myGuildUserMap[usn2];                            
                             if( guser2 != null)
                             {   
-                                guser2.role = (int)GuildUser.GuildRoleType.General;
+                                guser2.role = Util.GuildUtil.ROLE_NORMAL;
                             }
                         }
                         rtnMsg = string.Format(chatMsg.msg, msgArr[2], msgArr[3]);
@@ -1344,29 +1342,29 @@ public partial class ChattingMainUI : BaseBehaviour
                     if( msgArr.Length == 3 )
                     {
                         Int32 usn = System.Convert.ToInt32(msgArr[2]);
-                        if (this.dataManager.GetUSN() == usn)         // 내가 추방원이면
+                        if (dataManager.GetUSN() == usn)         // 내가 추방원이면
                         {
-                            this.dataManager.myUser.gsn = 0;
+                            dataManager.myUser.gsn = 0;
                             // 내길드보기 닫히고, 길드없음으로 등록탭으로 이동처리
                             closeGuildChat();
                             CheckGuildTab();
                             if(uiManager.currentState == UIManager.State.Guild)
                             {
-                                CommonOkPopup.Show(GetScript("COMMON_NOTICE"), string.Format(GetScript("GUILD_EXPELNOTICE_MSG"), this.dataManager.myGuild.title),
+                                CommonOkPopup.Show(GetScript("COMMON_NOTICE"), string.Format(GetScript("GUILD_EXPELNOTICE_MSG"), dataManager.myGuild.title),
                                     delegate(GameObject go) {
-                                        this.uiManager.OpenUI(UIManager.State.Main, UIManager.Effect.AnimateEach);
+                                        uiManager.OpenUI(UIManager.State.Main, UIManager.Effect.AnimateEach);
                                     });
                             }                               
                         }
                         else
                         {   // 다른길드원이면
-                            GuildUser guser = this.dataManager.myGuildUserMap[usn];
+                            GuildUser guser = dataManager.myGuildUserMap[usn];
                             if(guser)
                             {
                                 rtnMsg = string.Format(chatMsg.msg, msgArr[2], guser.nick);
                             }
-                            this.dataManager.myGuildUserMap.Remove(usn);    
-                            this.dataManager.myGuild.member_cnt -= 1;
+                            dataManager.myGuildUserMap.Remove(usn);    
+                            dataManager.myGuild.member_cnt -= 1;
                         }
                     }
                     break;
@@ -1376,19 +1374,19 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 1)
                     {
                         int usn = System.Convert.ToInt32(msgArr[0]);
-                        if (this.dataManager.frDataMap.ContainsKey(usn))
+                        if (dataManager.frDataMap.ContainsKey(usn))
                         {
-                            FriendData data = this.dataManager.frDataMap[usn];
+                            FriendData data = dataManager.frDataMap[usn];
                             rtnMsg = string.Format(chatMsg.msg, msgArr[0], data.f_nick);
 
                             string storeString = data.Store();
                             FriendData dataTemp = new FriendData();
                             dataTemp.Load(storeString);
 
-                            this.dataManager.frDataMap.Remove(usn);
-                            this.dataManager.fDataMap[dataTemp.GetPK1()] = dataTemp;
+                            dataManager.frDataMap.Remove(usn);
+                            dataManager.fDataMap[dataTemp.GetPK1()] = dataTemp;
 
-                            FriendPopup popup = this.popupManager.popupPanel.GetComponentInChildren<FriendPopup>();
+                            FriendPopup popup = popupManager.popupPanel.GetComponentInChildren<FriendPopup>();
                             if (popup != null)
                             {
                                 popup.RefreshList();
@@ -1419,15 +1417,15 @@ public partial class ChattingMainUI : BaseBehaviour
                         data.ihsn_level = System.Convert.ToInt16(msgArr[2]);
                         data.is_recommand = "N";
 
-                        this.dataManager.fwDataMap[data.GetPK1()] = data;
+                        dataManager.fwDataMap[data.GetPK1()] = data;
 
-                        FriendPopup popup = this.popupManager.popupPanel.GetComponentInChildren<FriendPopup>();
+                        FriendPopup popup = popupManager.popupPanel.GetComponentInChildren<FriendPopup>();
                         if (popup != null)
                         {
                             popup.RefreshList();
                         }
 
-                        MainUI mainUI = this.uiManager.uiPanel.GetComponentInChildren<MainUI>();
+                        MainUI mainUI = uiManager.uiPanel.GetComponentInChildren<MainUI>();
                         if (mainUI != null)
                         {
                             mainUI.CheckFriend();
@@ -1443,13 +1441,13 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 1)
                     {
                         int usn = System.Convert.ToInt32(msgArr[0]);
-                        if (this.dataManager.fDataMap.ContainsKey(usn))
+                        if (dataManager.fDataMap.ContainsKey(usn))
                         {
-                            FriendData data = this.dataManager.fDataMap[usn];
+                            FriendData data = dataManager.fDataMap[usn];
                             if (data != null)
                             {
                                 rtnMsg = string.Format(chatMsg.msg, msgArr[0], data.f_nick);
-                                this.dataManager.fDataMap.Remove(usn);
+                                dataManager.fDataMap.Remove(usn);
                             }
                         }
                     }
@@ -1462,13 +1460,13 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 1)
                     {
                         int usn = System.Convert.ToInt32(msgArr[0]);
-                        if (this.dataManager.frDataMap.ContainsKey(usn))
+                        if (dataManager.frDataMap.ContainsKey(usn))
                         {
-                            FriendData data = this.dataManager.frDataMap[usn];
+                            FriendData data = dataManager.frDataMap[usn];
                             if (data != null)
                             {
                                 rtnMsg = string.Format(chatMsg.msg, msgArr[0], data.f_nick);
-                                this.dataManager.frDataMap.Remove(usn);
+                                dataManager.frDataMap.Remove(usn);
                             }
                         }
                     }
@@ -1481,13 +1479,13 @@ public partial class ChattingMainUI : BaseBehaviour
                     if (msgArr.Length == 1)
                     {
                         int usn = System.Convert.ToInt32(msgArr[0]);
-                        if (this.dataManager.fwDataMap.ContainsKey(usn))
+                        if (dataManager.fwDataMap.ContainsKey(usn))
                         {
-                            FriendData data = this.dataManager.fwDataMap[usn];
+                            FriendData data = dataManager.fwDataMap[usn];
                             if (data != null)
                             {
                                 rtnMsg = string.Format(chatMsg.msg, msgArr[0], data.f_nick);
-                                this.dataManager.fwDataMap.Remove(usn);
+                                dataManager.fwDataMap.Remove(usn);
                             }
                         }
                     }
@@ -1499,7 +1497,7 @@ public partial class ChattingMainUI : BaseBehaviour
                 {
                     if (msgArr.Length == 1)
                     {
-                        FriendData data = this.dataManager.fDataMap[System.Convert.ToInt32(msgArr[0])];
+                        FriendData data = dataManager.fDataMap[System.Convert.ToInt32(msgArr[0])];
 
                         if (data != null)
                         {

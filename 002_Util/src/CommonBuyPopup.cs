@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using Enum = Global.Enum;
-using Info = Global.Info;
-using Util =  Global.Util;
 
 /// <summary>
 /// Buy dialog offering gold and/or premium payment; the choice is handed back through the callback
@@ -63,7 +60,7 @@ public class CommonBuyPopup : PopupObject {
 		// Callback runs before the popup is destroyed, so it still sees this popup alive; with no
 		// callback the click only closes.
 		if (m_func != null) {
-			m_func(m_sn, Enum.MoneyType.GOLD);
+			m_func(m_sn, Enum.MoneyType.Gold);
 		}
 		popupManager.DestroyPopup(gameObject);
 	}
@@ -71,7 +68,7 @@ public class CommonBuyPopup : PopupObject {
 	// @ 캐시버튼을 누를 때 호출됨
 	private void OnClickCash(GameObject go) {
 		if (m_func != null) {
-			m_func(m_sn, Enum.MoneyType.CASH);
+			m_func(m_sn, Enum.MoneyType.Cash);
 		}
 		popupManager.DestroyPopup(gameObject);
 	}
@@ -233,8 +230,8 @@ public class CommonBuyPopup : PopupObject {
 
 		// Only the currency passed in is offered; the other price is forced to 0 and its button
 		// stays hidden.
-		int							gold			= (moneyType == Enum.MoneyType.GOLD) ? ih.gold_price : 0;
-		int							soulstone = (moneyType == Enum.MoneyType.CASH) ? ih.soulstone_price : 0;
+		int							gold			= (moneyType == Enum.MoneyType.Gold) ? ih.gold_price : 0;
+		int							soulstone = (moneyType == Enum.MoneyType.Cash) ? ih.soulstone_price : 0;
 		SetButton(gold, soulstone);
 	}
 
@@ -245,7 +242,7 @@ public class CommonBuyPopup : PopupObject {
 
 		// 콜백
 		if (m_func != null) {
-			m_func(m_sn, Enum.MoneyType.GOLD);
+			m_func(m_sn, Enum.MoneyType.Gold);
 		}
 
 		popupManager.DestroyPopup(gameObject);

@@ -46,7 +46,7 @@ public class CommonChargePopup : PopupObject {
 		return Show(text1, text2, goldCost, cashCost, yesLabel, GetScript("COMMON_CANCEL"), onYes, onNo, isDungeon);
 	}
 
-	public static CommonChargePopup Show(string text1, string text2, int goldCost, int cashCost, string yesLabel, System.Action onYes, System.Action onNo) {
+	public static CommonChargePopup Show(string text1, string text2, int goldCost, int cashCost, string yesLabel, System.Action onYes, System.Action onNo = null) {
 		return Show(text1, text2, goldCost, cashCost, yesLabel, GetScript("COMMON_CANCEL"), onYes, onNo, false);
 	}
 

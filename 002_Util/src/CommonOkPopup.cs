@@ -50,7 +50,7 @@ public class CommonOkPopup : PopupObject
 		return Show(string.Empty, text, null, isDungeon);
 	}
 
-	public static CommonOkPopup Show(string title, string text, UIEventListener.VoidDelegate onClose) {
+	public static CommonOkPopup Show(string title, string text, UIEventListener.VoidDelegate onClose = null) {
 		return Show(title, text, onClose, false);
 	}
 

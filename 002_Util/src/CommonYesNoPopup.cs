@@ -20,7 +20,7 @@ public class CommonYesNoPopup : PopupObject {
 	private System.Action m_onNo;
 
 #region Methods
-	public static CommonYesNoPopup Show(string title, string text, System.Action onYes, System.Action onNo) {
+	public static CommonYesNoPopup Show(string title, string text, System.Action onYes, System.Action onNo = null) {
 		return Show(title, text, onYes, onNo, false);
 	}
 
@@ -28,7 +28,7 @@ public class CommonYesNoPopup : PopupObject {
 		return Show(title, text, GetScript("COMMON_CONFIRM"), GetScript("COMMON_CANCEL"), onYes, onNo, isDungeon);
 	}
 
-	public static CommonYesNoPopup Show(string title, string text, string yesLabel, System.Action onYes, System.Action onNo) {
+	public static CommonYesNoPopup Show(string title, string text, string yesLabel, System.Action onYes, System.Action onNo = null) {
 		return Show(title, text, yesLabel, onYes, onNo, false);
 	}
 

@@ -96,8 +96,8 @@ public class CompositionCardList : BaseBehaviour
 
 		// These modes pick a base card and use the base panel; every other card mode uses the
 		// material panel.
-		m_isBaseCard = m_mode == CSP_MODE.REQ_MASTER_CHANGE || m_mode == CSP_MODE.COMPOSITION_BASE || 
-					   m_mode == CSP_MODE.COMPOSITION_REGRESS || m_mode == CSP_MODE.REQ_SKIP_ALTER;
+		m_isBaseCard = m_mode == CSP_MODE.CSP_BASECARD_GROWTH || m_mode == CSP_MODE.CSP_BASECARD_STRENG || 
+					   m_mode == CSP_MODE.CSP_BASECARD_EVOL || m_mode == CSP_MODE.CSP_BASECARD_AWAKE;
 
 		m_baseCardListObj.SetActive(m_isBaseCard);
 		m_mCardListObj.SetActive(!m_isBaseCard);
@@ -123,7 +123,7 @@ public class CompositionCardList : BaseBehaviour
 		m_mCardListObj.SetActive(false);
 		m_recipeListObj.SetActive(true);
 		
-		m_mode = CSP_MODE.COMPOSITION_RECIPE;
+		m_mode = CSP_MODE.CSP_SELECT_RECIPE;
 		m_icr = icr;
 
 		m_titleLabel.text = GetScript("COMPOSITION_SELECT_RECIPE");
@@ -188,7 +188,7 @@ public class CompositionCardList : BaseBehaviour
 		// Star sorting shows an icon instead of a text label.
 		var cardSort = (CardUtil.CARD_SORT) sort;
 		
-		if (cardSort == CardUtil.CARD_SORT.STAR) 
+		if (cardSort == CardUtil.CARD_SORT.CS_RARITYHIGH) 
 		{
 			m_cardSortLabel.gameObject.SetActive(false);
 			m_cardSortStarObj.SetActive(true);
@@ -220,7 +220,7 @@ public class CompositionCardList : BaseBehaviour
 				if (m_mode == CSP_MODE.COMPOSITION_QUEST_MATERIAL)
 				{
 					// Quest-material mode keeps only unlocked cards of the material or quest type.
-					if ((infoManager.infoCardMap[card.icsn].cardtype != CardType.MATERIAL && infoManager.infoCardMap[card.icsn].cardtype != CardType.QUEST) || card.is_lock == "Y")
+					if ((infoManager.infoCardMap[card.icsn].cardtype != CardType.Material && infoManager.infoCardMap[card.icsn].cardtype != CardType.QUEST) || card.is_lock == "Y")
 					{
 						continue;
 					}
@@ -371,7 +371,7 @@ public class CompositionCardList : BaseBehaviour
 	
 	public void ShowDisable(DISABLE_REASON disableReason)
 	{
-		if (disableReason == DISABLE_REASON.NONE)
+		if (disableReason == DISABLE_REASON.DISABLE_NONE)
 		{
 			return;
 		}

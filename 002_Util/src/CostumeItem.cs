@@ -259,12 +259,12 @@ public class CostumeItem : BaseBehaviour
 	{
 		// Thumbnails stay hidden until the image load reports success, so a failed load leaves an
 		// empty frame rather than a stale image.
-		m_fActiveSkillThumb.SetActive( false );
-		m_fPassiveSkillThumb.SetActive( false );
+		m_fActiveSkillThumb.gameObject.SetActive( false );
+		m_fPassiveSkillThumb.gameObject.SetActive( false );
 
 		if (m_ic.ultimate_issn > 0) {
 			resourceManager.SetImage (m_fActiveSkillThumb, infoManager.infoSkillMap [m_ic.ultimate_issn].thumbnail, delegate(string filename, bool bSuccess) {
-				m_fActiveSkillThumb.SetActive( bSuccess );
+				m_fActiveSkillThumb.gameObject.SetActive( bSuccess );
 			});
 		} else {
 			m_fActiveSkillObj.SetActive (false);
@@ -272,7 +272,7 @@ public class CostumeItem : BaseBehaviour
 
 		if (m_ic.passive_issn > 0) {
 			resourceManager.SetImage (m_fPassiveSkillThumb, infoManager.infoSkillMap [m_ic.passive_issn].thumbnail, delegate(string filename, bool bSuccess) {
-				m_fPassiveSkillThumb.SetActive( bSuccess );
+				m_fPassiveSkillThumb.gameObject.SetActive( bSuccess );
 			});
 		} else {
 			m_fPassiveSkillObj.SetActive (false);
@@ -318,12 +318,12 @@ public class CostumeItem : BaseBehaviour
 
 	void SetBSkill()
 	{
-		m_bActiveSkillThumb.SetActive( false );
-		m_bPassiveSkillThumb.SetActive( false );
+		m_bActiveSkillThumb.gameObject.SetActive( false );
+		m_bPassiveSkillThumb.gameObject.SetActive( false );
 
 		if (m_ic.ultimate_issn > 0 ) {
 			resourceManager.SetImage (m_bActiveSkillThumb, infoManager.infoSkillMap[ m_ic.ultimate_issn ].thumbnail, delegate(string filename, bool bSuccess) {
-				m_bActiveSkillThumb.SetActive( bSuccess );
+				m_bActiveSkillThumb.gameObject.SetActive( bSuccess );
 			});
 
 			m_bActiveSkillLabel.text = SkillUtil.GetSkillName (infoManager.infoSkillMap[m_ic.ultimate_issn]);
@@ -332,7 +332,7 @@ public class CostumeItem : BaseBehaviour
 		}
 		if (m_ic.passive_issn > 0) {
 			resourceManager.SetImage (m_bPassiveSkillThumb, infoManager.infoSkillMap [m_ic.passive_issn].thumbnail, delegate(string filename, bool bSuccess) {
-				m_bPassiveSkillThumb.SetActive( bSuccess );
+				m_bPassiveSkillThumb.gameObject.SetActive( bSuccess );
 			});
 
 			m_bPassiveSkillLabel.text = SkillUtil.GetSkillName (infoManager.infoSkillMap[m_ic.passive_issn]);
@@ -446,8 +446,8 @@ public class CostumeItem : BaseBehaviour
 			m_buyHeroObj.SetActive (true);
 
 			//	Event only costume. do not buy. you can get only event.
-			m_buyGoldBtn.SetActive(m_ih.gold_unlock_type != UnlockType.EVENT);
-			m_buyCashBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.EVENT);
+			m_buyGoldBtn.SetActive(m_ih.gold_unlock_type != UnlockType.Impossible);
+			m_buyCashBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.Impossible);
 
 			//	update buy button position.
 			CenterPosition (m_buyHeroObj, true, false);
@@ -541,11 +541,11 @@ public class CostumeItem : BaseBehaviour
 		
 		if (!buyByGold)
 		{
-			if( m_ih.gold_unlock_type == UnlockType.LEVEL )
+			if( m_ih.gold_unlock_type == UnlockType.Level )
 			{
 				CommonOkPopup.Show( FormatScript("COSTUME_NEED_LEVEL_POPUP", infoManager.infoHeroGroupMap[m_ih.ihgsn].title, m_ih.gold_unlock_value.ToString(), m_ih.gold_price.ToString("N0")));
 			}
-			else if( m_ih.gold_unlock_type == UnlockType.MISSION )
+			else if( m_ih.gold_unlock_type == UnlockType.Mission )
 			{
 				int imsdsn = m_ih.gold_unlock_value;
 				InfoMissionDetail imsd = infoManager.infoMissionDetailMap_raw[imsdsn];
@@ -572,7 +572,7 @@ public class CostumeItem : BaseBehaviour
 		if (dataManager.myUser.gold < m_ih.gold_price)
 		{
 			CommonYesNoPopup.Show (string.Empty, GetScript ("COMMON_GOLD_NOT_ENOUGH"), GetScript ("COMMON_MOVETO"), delegate {
-				ShopMainPopup.Show (ShopCategory.GOLD);
+				ShopMainPopup.Show (ShopCategory.ChargeGold);
 			}, null);
 			return;
 		}
@@ -580,7 +580,7 @@ public class CostumeItem : BaseBehaviour
 		GameObject go1 = popupManager.Show (PopupManager.Popup.Common_CommonBuy);
 
 		//	OnAns_ReqBuyCharacter()
-		go1.GetComponent<CommonBuyPopup>().BuyCostume( m_ih, MoneyType.GOLD, OnBuyCostume );
+		go1.GetComponent<CommonBuyPopup>().BuyCostume( m_ih, MoneyType.Gold, OnBuyCostume );
 	}
 	
 	void OnClickBuyCash(GameObject go)
@@ -596,11 +596,11 @@ public class CostumeItem : BaseBehaviour
 		
 		if (!buyByCash)
 		{
-			if( m_ih.soulstone_unlock_type == UnlockType.LEVEL )
+			if( m_ih.soulstone_unlock_type == UnlockType.Level )
 			{
 				CommonOkPopup.Show( FormatScript("COSTUME_NEED_LEVEL_POPUP", infoManager.infoHeroGroupMap[m_ih.ihgsn].title, m_ih.soulstone_unlock_value.ToString(), m_ih.soulstone_price.ToString("N0")));
 			}
-			else if( m_ih.soulstone_unlock_type == UnlockType.MISSION )
+			else if( m_ih.soulstone_unlock_type == UnlockType.Mission )
 			{
 				int imsdsn = m_ih.soulstone_unlock_value;
 				InfoMissionDetail imsd = infoManager.infoMissionDetailMap_raw[imsdsn];
@@ -623,7 +623,7 @@ public class CostumeItem : BaseBehaviour
 		if (dataManager.myUser.cash < m_ih.soulstone_price)
 		{
 			CommonYesNoPopup.Show (string.Empty, GetScript ("COMMON_CASH_NOT_ENOUGH"), GetScript ("COMMON_MOVETO"), delegate {
-				ShopMainPopup.Show (ShopCategory.AMETHYST);
+				ShopMainPopup.Show (ShopCategory.ChargeCash);
 			}, null);
 			return;
 		}
@@ -631,7 +631,7 @@ public class CostumeItem : BaseBehaviour
 		GameObject go1 = popupManager.Show (PopupManager.Popup.Common_CommonBuy);
 
 		//	OnAns_ReqBuyCharacter()
-		go1.GetComponent<CommonBuyPopup>().BuyCostume( m_ih,MoneyType.CASH, OnBuyCostume );
+		go1.GetComponent<CommonBuyPopup>().BuyCostume( m_ih,MoneyType.Cash, OnBuyCostume );
 	}
 
 	void OnBuyCostume(int ihsn, MoneyType moneyType)
@@ -707,11 +707,11 @@ public class CostumeItem : BaseBehaviour
 		}
 		else if( UserUtil.isMsgCodeCashNotEnough (ansMsg.msgCode) )
 		{
-			ItemShopUtil.OpenMoneyCharageConfirmPopup( MoneyType.CASH );
+			ItemShopUtil.OpenMoneyCharageConfirmPopup( MoneyType.Cash );
 		}
 		else if( UserUtil.isMsgCodeGoldNotEnough (ansMsg.msgCode) )
 		{
-			ItemShopUtil.OpenMoneyCharageConfirmPopup( MoneyType.GOLD );
+			ItemShopUtil.OpenMoneyCharageConfirmPopup( MoneyType.Gold );
 		}
 		else
 		{

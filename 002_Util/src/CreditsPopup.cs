@@ -11,9 +11,7 @@ using System;
 
 using Info;
 
-using Global;
 
-using Network.Message;
 
 using Util;
 
@@ -896,13 +894,13 @@ public class CreditsPopup : PopupObject
 
 		string cardName = "card_frame_";
 
-		// Rarity above NormalSRSprCard uses the "rare" art. That choice drives the frame, name tag
+		// Rarity above 4 uses the "rare" art. That choice drives the frame, name tag
 		// and star backgrounds alike.
-		if (cardInfo.rarity > (int)EmCardRarity.NormalSRSprCard)
+		if (cardInfo.rarity > 4)
 
 			frameName = "rare";
 
-		if (cardInfo.cardtype != (int)EmCardType.Normal)
+		if (cardInfo.cardtype != (int)Enum.CardType.Normal)
 
 			cardName = "card_frame2_";
 
@@ -978,7 +976,7 @@ public class CreditsPopup : PopupObject
 
 
 
-		if (cardInfo.attr == (int)EmCardAttr.EarthAttr)
+		if (cardInfo.attr == (int)AttrType.Earth)
 
 		{
 
@@ -994,7 +992,7 @@ public class CreditsPopup : PopupObject
 
 		}
 
-		else if (cardInfo.attr == (int)EmCardAttr.FireAttr)
+		else if (cardInfo.attr == (int)AttrType.Fire)
 
 		{
 
@@ -1010,7 +1008,7 @@ public class CreditsPopup : PopupObject
 
 		}
 
-		else if (cardInfo.attr == (int)EmCardAttr.AirAttr)
+		else if (cardInfo.attr == (int)AttrType.Air)
 
 		{
 
@@ -1026,7 +1024,7 @@ public class CreditsPopup : PopupObject
 
 		}
 
-		else if (cardInfo.attr == (int)EmCardAttr.WaterAttr)
+		else if (cardInfo.attr == (int)AttrType.Water)
 
 		{
 
@@ -1063,14 +1061,14 @@ public class CreditsPopup : PopupObject
 
 
 		// The attribute material is shown only for non-Normal card types.
-		m_attrMat.transform.localScale = (cardInfo.cardtype == (int)EmCardType.Normal) ? Vector3.zero : 
+		m_attrMat.transform.localScale = (cardInfo.cardtype == (int)Enum.CardType.Normal) ? Vector3.zero : 
 
 																				new Vector3(400,296,1);
 
 		
 
 		// Cards with no attribute hide the whole attribute group.
-		m_attrObj.transform.localScale = (cardInfo.attr == (int)EmCardAttr.None) ? Vector3.zero : Vector3.one;
+		m_attrObj.transform.localScale = (cardInfo.attr == (int)AttrType.None) ? Vector3.zero : Vector3.one;
 
 
 

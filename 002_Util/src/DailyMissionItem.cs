@@ -243,25 +243,25 @@ public class DailyMissionItem : BaseBehaviour {
 	private void SetupShortCut() {
 		// ccode is stored as the enum member's name, so it is compared with Enum.GetName. A code
 		// with no matching branch leaves the label unchanged.
-		if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.LOGIN)) {
+		if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.LOGIN)) {
 			// 로그인 하기
 			m_shortCutLabel.text = string.Empty;
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_WIN)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_WIN)) {
 			// 모험 1회 승리
 			m_shortCutLabel.text = GetScript ("DAILYMISSION_GO_WORLDMAP");
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.ARENA_JOIN)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.ARENA_JOIN)) {
 			// 아레나 1회 참여
 			m_shortCutLabel.text = GetScript ("DAILYMISSION_GO_ARENA");
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_USEFRIEND)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_USEFRIEND)) {
 			// 모험 1회 참여
 			m_shortCutLabel.text = GetScript ("DAILYMISSION_GO_WORLDMAP");
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.COMPOSE_STRENGTHEN)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.COMPOSE_STRENGTHEN)) {
 			// 강화 1회 참여
 			m_shortCutLabel.text = GetScript ("DAILYMISSION_GO_COMPOSITION");
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.DUNGEON)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.DUNGEON)) {
 			// 던전 1회 참여
 			m_shortCutLabel.text = GetScript ("DAILYMISSION_GO_DUNGEON");
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.GIFT_FP)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.GIFT_FP)) {
 			// 우정 포인트 선물
 			m_shortCutLabel.text = GetScript ("DAILYMISSION_GO_FRIEND");
 		}
@@ -274,14 +274,14 @@ public class DailyMissionItem : BaseBehaviour {
 	private void OnClickShortCut(GameObject go) {
 		PopupManager.CloseEffect ce = PopupManager.CloseEffect.BigPopOut;
 		
-		if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.LOGIN)) {
+		if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.LOGIN)) {
 			// 로그인 하기
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_WIN)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_WIN)) {
 			// 모험 1회 승리
 			uiManager.OpenUI(UIManager.State.WorldMap, UIManager.Effect.Cloud, delegate(GameObject worldMapObj) {
 				worldMapObj.GetComponent<WorldMapUI>().ShowWorld();
 			});
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.ARENA_JOIN)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.ARENA_JOIN)) {
 			// 아레나 1회 참여
 			if (Util.CharacterUtil.GetMaxHeroLevel() < infoManager.infoMenuMap[10].open_lv) {
 				CommonOkPopup.Show(GetScript ("DAILYMISSION_LOCKED"));
@@ -291,17 +291,17 @@ public class DailyMissionItem : BaseBehaviour {
 			PvPMainUI.tab = PvPMainUI.Tab.ArenaBattle;
 			uiManager.OpenUI(UIManager.State.PvPMain, UIManager.Effect.AnimateEach);
 
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_USEFRIEND)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.MISSION_USEFRIEND)) {
 			// 모험 1회 참여
 			uiManager.OpenUI(UIManager.State.WorldMap, UIManager.Effect.Cloud, delegate(GameObject worldMapObj) {
 				worldMapObj.GetComponent<WorldMapUI>().ShowWorld();
 			});
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.COMPOSE_STRENGTHEN)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.COMPOSE_STRENGTHEN)) {
 			// 강화 1회 참여
 			uiManager.OpenUI(UIManager.State.CardComposition, UIManager.Effect.AnimateEach, delegate(GameObject obj) {
 				obj.GetComponent<CardCompositionUI>().SetMode(CardCompositionUI.COMP_MODE.CM_GROWTH);
 			});
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.DUNGEON)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.DUNGEON)) {
 			// 던전 1회 참여
 			if (Util.CharacterUtil.GetMaxHeroLevel() < infoManager.infoMenuMap[60].open_lv) {
 				CommonOkPopup.Show(GetScript ("DAILYMISSION_LOCKED"));
@@ -311,7 +311,7 @@ public class DailyMissionItem : BaseBehaviour {
 			uiManager.OpenUI(UIManager.State.DungeonEntrance, UIManager.Effect.Cloud, delegate(GameObject dungeonEntrance) {
 				dungeonEntrance.GetComponent<DungeonEntranceUI>().ShowSelectBox(true);
 			}, null);
-		} else if (m_infoDailyMission.ccode == Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.GIFT_FP)) {
+		} else if (m_infoDailyMission.ccode == System.Enum.GetName (typeof(Util.DailyMissionUtil.CCODE), Util.DailyMissionUtil.CCODE.GIFT_FP)) {
 			// 우정 포인트 선물
 			popupManager.Show(PopupManager.Popup.Friend_Friend);
 			// The friend popup opens on top, so this popup closes without the pop-out effect.

@@ -107,7 +107,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public Data.UserMissionMap myMissionMap = new Data.UserMissionMap();
 	public Data.UserPSItemMap myPSItemMap = new Data.UserPSItemMap();
-	public Data.Gacha myGacha;
+	public Data.Gacha myGacha = new Data.Gacha();
 	public bool isGachaDataReaded;
 
 	public Data.FriendDataMap fDataMap = new FriendDataMap();

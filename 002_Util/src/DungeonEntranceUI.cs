@@ -658,7 +658,7 @@ public class DungeonEntranceUI : BaseBehaviour {
 	/// 수수께끼 던전 보여줌 / 가림
 	/// </summary>
 	/// <param name="isShow">If set to <c>true</c> is show.</param>
-	public void ShowInfiniteDungeon(bool isShow) {
+	public void ShowInfiniteDungeon(bool isShow = true) {
 		SetTorchEff(isShow ? 1f : 0f);
 
 		if(isShow) {
@@ -678,7 +678,7 @@ public class DungeonEntranceUI : BaseBehaviour {
 	/// 던전 리스트 팝업 보여줌
 	/// </summary>
 	/// <param name="idsn">dungeon index</param>
-	public void ShowListPopup(DungeonUtil.DungeonCategory category, int idsn, bool openFast, bool showParty) {
+	public void ShowListPopup(DungeonUtil.DungeonCategory category, int idsn, bool openFast, bool showParty = false) {
 		m_category = category;
 
 		if(m_category == DungeonUtil.DungeonCategory.DC_Normal) {
@@ -1161,9 +1161,9 @@ public class DungeonEntranceUI : BaseBehaviour {
 			SetKeyCnt();
 
 		} else if(UserUtil.isMsgCodeCashNotEnough(msgAns.msgCode)) {
-			ItemShopUtil.OpenMoneyCharageConfirmPopup(MoneyType.MT_Cash);
+			ItemShopUtil.OpenMoneyCharageConfirmPopup(MoneyType.Cash);
 		} else if(UserUtil.isMsgCodeGoldNotEnough(msgAns.msgCode)) {
-			ItemShopUtil.OpenMoneyCharageConfirmPopup(MoneyType.MT_Gold);
+			ItemShopUtil.OpenMoneyCharageConfirmPopup(MoneyType.Gold);
 		} else {
 			CommonOkPopup.Show(GetScript("COMMON_ERROR"), msgAns.msgStr);
 		}

@@ -61,7 +61,7 @@ public class DungeonListItem : ListPanelItem
 	{
 		while(gameObject.activeSelf)
 		{
-			if(m_id != null && m_id.dungeontype != (int)Enum.Dungeon.Type.Normal)
+			if(m_id != null && m_id.dungeontype != (int)Util.DungeonUtil.DungeonType.Normal)
 			{
 				if(!SetRemainTime())
 				{
@@ -109,7 +109,7 @@ public class DungeonListItem : ListPanelItem
 
 	private void SetupBtns()
 	{
-		if(m_id.dungeontype == (int)Enum.Dungeon.Type.Normal)
+		if(m_id.dungeontype == (int)Util.DungeonUtil.DungeonType.Normal)
 		{
 			m_enterBtn.SetActive(true);
 			m_enterEventBtn.SetActive(false);
@@ -141,7 +141,7 @@ public class DungeonListItem : ListPanelItem
 	{
 		m_fightPowerLabel.text = Util.Formatter.Currency(m_id.rcm_fighting_power);
 		
-		if(m_id.dungeontype == (int)Enum.Dungeon.Type.Normal)
+		if(m_id.dungeontype == (int)Util.DungeonUtil.DungeonType.Normal)
 		{
 			m_remainTimeLabel.gameObject.SetActive(false);
 			m_underProgressLabel.gameObject.SetActive(true);
@@ -236,7 +236,7 @@ public class DungeonListItem : ListPanelItem
 
 				CardThumbnailUI cardThumbnailUI = PrefabManager.LoadPrefab(m_cardPosition[i], PrefabManager.Prefab.Card_CardThumbnailUI).GetComponent<CardThumbnailUI>();
 				cardThumbnailUI.InitUI(gameObject, cardThumbnailUI.LongClickThumbnail, false, true, false, true, false);
-				cardThumbnailUI.SetData(card, Enum.CSP_MODE.Disable);
+				cardThumbnailUI.SetData(card, Enum.CSP_MODE.CSP_NONE);
 			}
 		}
 
@@ -272,7 +272,7 @@ public class DungeonListItem : ListPanelItem
 		{
 			if(Util.DungeonUtil.IsDungeonOpen(m_id))
 			{
-				if(m_id.dungeontype == (int)Enum.Dungeon.Type.Normal)
+				if(m_id.dungeontype == (int)Util.DungeonUtil.DungeonType.Normal)
 				{
 					Info.InfoDungeon2 currDungeon = Util.DungeonUtil.GetCurrPlayingNDungeon();
 					// Only one normal dungeon may be in progress at a time; entering another gives

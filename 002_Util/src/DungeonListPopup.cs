@@ -213,7 +213,7 @@ public class DungeonListPopup : PopupObject
 				continue;
 			}
 
-			if(m_category == Util.DungeonUtil.DungeonCategory.DC_Normal && idi.dungeontype == (int)Enum.Dungeon.Type.Normal)
+			if(m_category == Util.DungeonUtil.DungeonCategory.DC_Normal && idi.dungeontype == (int)Util.DungeonUtil.DungeonType.Normal)
 			{
 				m_infoDungeonList.Add(idi);
 			}
@@ -221,7 +221,7 @@ public class DungeonListPopup : PopupObject
 			{
 				// Dungeon type 3 is listed under the event category together with the Event and
 				// Challenge types.
-				if(idi.dungeontype == 3 || idi.dungeontype == (int)Enum.Dungeon.Type.Event || idi.dungeontype == (int)Enum.Dungeon.Type.Challenge)
+				if(idi.dungeontype == 3 || idi.dungeontype == (int)Util.DungeonUtil.DungeonType.EventDungeon || idi.dungeontype == (int)Util.DungeonUtil.DungeonType.Surprise)
 				{
 					m_infoDungeonList.Add(idi);
 				}

@@ -163,7 +163,7 @@ public class EffectToolData : NullCheck {
 		T result;
 		result = default(T);
 		try {
-			result = (T)Enum.Parse(typeof(T), s);
+			result = (T)System.Enum.Parse(typeof(T), s);
 		}
 		catch(Exception) {
 		}

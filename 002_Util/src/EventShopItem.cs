@@ -157,7 +157,7 @@ public class EventShopItem : BaseBehaviour
 		float materialColorPower = 1f;
 
 		// Any attribute not listed here keeps white with a power of 1.
-		if(infoCard.attrtype == Enum.AttrType.EARTH)
+		if(infoCard.attrtype == AttrType.Earth)
 		{
 			m_attrCircle.spriteName = "ico_card_earth";
 			eachAttrColor = new Color(1f, 0.819607843137255f, 0.0313725490196078f, 1f);
@@ -165,7 +165,7 @@ public class EventShopItem : BaseBehaviour
 			materialColor = new Color(1f, 0.819607843137255f, 0.0313725490196078f, 1f);
 			materialColorPower = 1.2f;
 		}
-		else if(infoCard.attrtype == Enum.AttrType.FIRE)
+		else if(infoCard.attrtype == AttrType.Fire)
 		{
 			m_attrCircle.spriteName = "ico_card_fire";
 			eachAttrColor = new Color(1f, 0.172549019607843f, 0.172549019607843f, 1f);
@@ -173,7 +173,7 @@ public class EventShopItem : BaseBehaviour
 			materialColor = new Color(0.874509803921569f, 0.0509803921568627f, 0.0509803921568627f, 1f);
 			materialColorPower = 1f;
 		}
-		else if(infoCard.attrtype == Enum.AttrType.WIND)
+		else if(infoCard.attrtype == AttrType.Air)
 		{
 			m_attrCircle.spriteName = "ico_card_air";
 			eachAttrColor = new Color(0.0431372549019608f, 0.768627450980392f, 0.192156862745098f, 1f);
@@ -181,7 +181,7 @@ public class EventShopItem : BaseBehaviour
 			materialColor = new Color(0.0431372549019608f, 0.768627450980392f, 0.192156862745098f, 1f);
 			materialColorPower = 1f;
 		}
-		else if(infoCard.attrtype == Enum.AttrType.WATER)
+		else if(infoCard.attrtype == AttrType.Water)
 		{
 			m_attrCircle.spriteName = "ico_card_water";
 			eachAttrColor = new Color(0.145098039215686f, 0.682352941176471f, 1f, 1f);
@@ -210,7 +210,7 @@ public class EventShopItem : BaseBehaviour
 		// Equip cards keep "card_frame_", and all other card types use "card_frame2_". For
 		// example, a rarity 5 non-equip card loads "card_frame2_rare" and
 		// "card_frame2_rare_alpha".
-		if(infoCard.cardtype != Enum.CardType.EQUIP)
+		if(infoCard.cardtype != Enum.CardType.Normal)
 		{
 			frameSpriteName = "card_frame2_";
 		}
@@ -235,7 +235,7 @@ public class EventShopItem : BaseBehaviour
 		
 		m_nameLabel.text = infoCard.title;
 		
-		if(infoCard.cardtype == Enum.CardType.EQUIP)
+		if(infoCard.cardtype == Enum.CardType.Normal)
 		{
 			BaseBehaviour.SetActive(m_statObj, true);
 			BaseBehaviour.SetActive(m_cardDescObj, false);
@@ -257,19 +257,19 @@ public class EventShopItem : BaseBehaviour
 				}
 
 				BaseBehaviour.SetActive(m_skillSprite, true);
-				if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.ATTACK)
+				if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.Offense)
 				{
 					m_skillSprite.spriteName = "card_thumb_skill_atk";
 				}
-				else if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.DEFENCE)
+				else if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.Defence)
 				{
 					m_skillSprite.spriteName = "card_thumb_skill_def";
 				}
-				else if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.HEAL)
+				else if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.Heal)
 				{
 					m_skillSprite.spriteName = "card_thumb_skill_heal";
 				}
-				else if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.SUPPORT)
+				else if(Util.CardUtil.GetSkillType(card) == Enum.CardSkillCategory.Support)
 				{
 					m_skillSprite.spriteName = "card_thumb_skill_sup";
 				}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Info;
 using Data;
-using Packet;
 
 /// <summary>
 /// Template screen: a title label and a back button looked up by child path.
@@ -15,8 +14,8 @@ public class ExampleUI : BaseBehaviour
     
     void InitUI()
     {
-        GetChild<UIImageButton>("BackButton", ref m_backButton);
-        GetChild<UILabel>("Title/Label", ref m_titleLabal);
+        GetChild<UIImageButton>("BackButton", out m_backButton);
+        GetChild<UILabel>("Title/Label", out m_titleLabal);
 
         AddOnClick(m_backButton, OnClick_backButton);
     }

@@ -83,7 +83,7 @@ public class ExpBarCtrl : BaseBehaviour
 		m_inited = true;
 	}
 
-	public void InitCardExp( Data.Card card, SetLabelPercent setLabelPercent, SetLabelFraction setLabelFraction, OnChangeLevel onChangeLevel, OnFinishAni onFinishAni )
+	public void InitCardExp( Data.Card card, SetLabelPercent setLabelPercent, SetLabelFraction setLabelFraction, OnChangeLevel onChangeLevel, OnFinishAni onFinishAni = null )
 	{
 		// A private copy is kept because its level is incremented on every wrap during playback.
 		m_card = new Data.Card();
@@ -108,7 +108,7 @@ public class ExpBarCtrl : BaseBehaviour
 		InitExp( (float)Util.CharacterUtil.GetCurrentExp( m_character ) / m_denominator, setLabelPercent, setLabelFraction, onChangeLevel, onFinishAni );
 	}
 
-	public void InitGuardianExp( Data.Character character, SetLabelPercent setLabelPercent, SetLabelFraction setLabelFraction, OnChangeLevel onChangeLevel, OnFinishAni onFinishAni )
+	public void InitGuardianExp( Data.Character character, SetLabelPercent setLabelPercent = null, SetLabelFraction setLabelFraction = null, OnChangeLevel onChangeLevel = null, OnFinishAni onFinishAni = null )
 	{
 		m_character = new Data.Character();
 		m_character.CopyFrom( character ); // 숫자는 레벨업 시마다 하나씩 증가시켜 준다

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Text;
 using System;
-using Global;
 using Util;
 
 public class FpsInfo : MonoBehaviour

@@ -486,9 +486,9 @@ public class FriendHomePopup : PopupObject
     {
         // Stamina stone gifts have a daily cap across all friends, taken from the resource info.
         // At the cap, nothing is sent.
-        if (infoManager.infoMoneyMap[(int)Enum.Resource.STAMINA_STONE].today_friendgift_maxcnt <= Util.FriendUtil.GetGiveStaminaStoneCnt())
+        if (infoManager.infoMoneyMap[(int)Enum.MoneyType.StaminaStone].today_friendgift_maxcnt <= Util.FriendUtil.GetGiveStaminaStoneCnt())
         {
-            CommonOkPopup.Show(FormatScript("FRIEND_LIMIT_STAMINA_STONE", infoManager.infoMoneyMap[(int)Enum.Resource.STAMINA_STONE].today_friendgift_maxcnt.ToString()));
+            CommonOkPopup.Show(FormatScript("FRIEND_LIMIT_STAMINA_STONE", infoManager.infoMoneyMap[(int)Enum.MoneyType.StaminaStone].today_friendgift_maxcnt.ToString()));
             return;
         }
 
@@ -577,7 +577,7 @@ public class FriendHomePopup : PopupObject
                     CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"),
                     delegate ()
                     {
-                        ShopMainPopup.Show(Enum.ShopCategory.SUBSCRIPTION);
+                        ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
                     });
                     return;
                 }

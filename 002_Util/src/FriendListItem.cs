@@ -256,9 +256,9 @@ public class FriendListItem : ListPanelItem
     {
         // Checked locally before the request; once today's count reaches the daily stamina-stone
         // gift maximum, only a popup is shown.
-        if (infoManager.infoMoneyMap[(int)Info.InfoMoney.MoneyType.ES].today_friendgift_maxcnt <= Util.FriendUtil.GetGiveStaminaStoneCnt())
+        if (infoManager.infoMoneyMap[(int)Enum.MoneyType.StaminaStone].today_friendgift_maxcnt <= Util.FriendUtil.GetGiveStaminaStoneCnt())
         {
-            CommonOkPopup.Show(FormatScript("FRIEND_LIMIT_STAMINA_STONE", infoManager.infoMoneyMap[(int)Info.InfoMoney.MoneyType.ES].today_friendgift_maxcnt.ToString()));
+            CommonOkPopup.Show(FormatScript("FRIEND_LIMIT_STAMINA_STONE", infoManager.infoMoneyMap[(int)Enum.MoneyType.StaminaStone].today_friendgift_maxcnt.ToString()));
             return;
         }
 
@@ -396,7 +396,7 @@ public class FriendListItem : ListPanelItem
                 if (dataManager.myUser.cash < infoManager.infoGame.addFriendCash)
                 {
                     CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"),
-                            () => ShopMainPopup.Show(Enum.ShopCategory.Expand));
+                            () => ShopMainPopup.Show(Enum.ShopCategory.ChargeCash));
                     return;
                 }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Data;
 using ClientEnum = Enum;
-using InfoEnum;
 using Info;
 using Msg.Friend;
 using Util;

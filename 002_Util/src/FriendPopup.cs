@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Data;
 
 using ClientEnum = Enum;
-using InfoEnum;
 using Info;
 using Msg.Friend;
-using Msg.com;
 using Util;
 using System;
 
@@ -161,7 +159,7 @@ public class FriendPopup : PopupObject
             {
                 CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"),
                     () => {
-                        ShopMainPopup.Show((Enum.ShopCategory)ClientEnum.ShopCategory.Cash18);
+                        ShopMainPopup.Show((Enum.ShopCategory)ClientEnum.ShopCategory.ChargeCash);
                     },
                     null);
                 return;

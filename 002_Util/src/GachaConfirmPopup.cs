@@ -61,9 +61,9 @@ public class GachaConfirmPopup : PopupObject
             // A continued draw shows the Normal gacha's onemore_price; a first draw shows its
             // regular price.
             m_msgLabel.text = string.Format(GetScript("GACHA_CASH_CONFIRM_MSG"),
-                (isContinue ? infoManager.infoGachaMap[(int)Enum.GachaType.Normal].onemore_price.ToString() : infoManager.infoGachaMap[(int)Enum.GachaType.Normal].price.ToString()));
+                (isContinue ? infoManager.infoGachaMap[GachaUtil.IGSN_CASH].onemore_price.ToString() : infoManager.infoGachaMap[GachaUtil.IGSN_CASH].price.ToString()));
         }
-        else if (moneyType == Enum.MoneyType.GachaTicket)
+        else if (moneyType == Enum.MoneyType.Ticket)
         {
             m_msgLabel.text = GetScript("GACHA_TICKET_CONFIRM_MSG");
             // The ticket message is moved to x = 0; its y and z stay as they are.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 using Enum;
 using Util;
 using Info;
@@ -193,7 +192,7 @@ public class GachaResultUI : CardResultUIObj
 			m_skillObj.SetActive(true);
 			m_noSkillObj.SetActive(false);
 
-			if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Attack)         m_skillIconSprite.spriteName = "card_thumb_skill_atk";
+			if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Offense)         m_skillIconSprite.spriteName = "card_thumb_skill_atk";
 			else if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Defence)   m_skillIconSprite.spriteName = "card_thumb_skill_def";
 			else if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Heal)      m_skillIconSprite.spriteName = "card_thumb_skill_heal";
 			else if (CardUtil.GetSkillType(m_newCardData) == CardSkillCategory.Support)   m_skillIconSprite.spriteName = "card_thumb_skill_sup";

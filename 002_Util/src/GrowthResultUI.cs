@@ -110,19 +110,19 @@ public class GrowthResultUI : CardResultUIObj
 				// select a notice; with no match the label stays empty and the panel is hidden.
 				if (value.weekday == (int)TimeUtil.GetServerNowDateTime().DayOfWeek && value.ccode == "CARD_EXP" && value.attrtype == (int)infoCard.attrtype)
 				{
-					if (infoCard.attrtype == AttrType.EARTH)
+					if (infoCard.attrtype == AttrType.Earth)
 					{
 						m_dailyBuffLabel.text = BaseBehaviour.GetScript("COMPOSITION_DAILY_BUFF_MSG_EARTH");
 					}
-					else if (infoCard.attrtype == AttrType.FIRE)
+					else if (infoCard.attrtype == AttrType.Fire)
 					{
 						m_dailyBuffLabel.text = BaseBehaviour.GetScript("COMPOSITION_DAILY_BUFF_MSG_FIRE");
 					}
-					else if (infoCard.attrtype == AttrType.AIR)
+					else if (infoCard.attrtype == AttrType.Air)
 					{
 						m_dailyBuffLabel.text = BaseBehaviour.GetScript("COMPOSITION_DAILY_BUFF_MSG_AIR");
 					}
-					else if (infoCard.attrtype == AttrType.WATER)
+					else if (infoCard.attrtype == AttrType.Water)
 					{
 						m_dailyBuffLabel.text = BaseBehaviour.GetScript("COMPOSITION_DAILY_BUFF_MSG_WATER");
 					}
@@ -222,13 +222,13 @@ public class GrowthResultUI : CardResultUIObj
 		// to the server level is applied in one step, e.g. level 3 with a final level 7 jumps 4.
 		if (m_isPlayingResult)
 		{
-			m_newCardData = CardUtil.ChangeCardLevel(m_newCardData);
+			m_newCardData = CardUtil.ChangeCardLevel(m_newCardData, 1);
 		}
 		else
 		{
 			m_newCardData = CardUtil.ChangeCardLevel(m_newCardData, m_realNewCardData.level - m_newCardData.level);
 		}
-		m_cardUI.SetCardUI(m_newCardData);
+		m_cardUI.SetCardUI(m_newCardData, true);
 		SetNewStatsAni();
 	}
 

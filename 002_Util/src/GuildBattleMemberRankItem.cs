@@ -113,9 +113,9 @@ public class GuildBattleMemberRankItem : BaseBehaviour {
 			ItemThumbnail itemThumbnail = PrefabManager.LoadPrefab(m_rewardGrid.gameObject, PrefabManager.Prefab.Common_ItemThumbnail).GetComponent<ItemThumbnail>();
 			itemThumbnail.InitUI(gameObject, itemThumbnail.LongClickThumbnail, true, true);
 			itemThumbnail.transform.localScale = Vector3.one * 0.64f;
-			// The false flag shows the amount as the OPERATION money type, used here for the cash
+			// The false flag shows the amount as the SoulStone money type, used here for the cash
 			// reward.
-			itemThumbnail.SetDataByType(isGold ? Util.ItemShopUtil.ItemMoneyType.GOLD : Util.ItemShopUtil.ItemMoneyType.OPERATION, amount);
+			itemThumbnail.SetDataByType(isGold ? Util.ItemShopUtil.ItemMoneyType.Gold : Util.ItemShopUtil.ItemMoneyType.SoulStone, amount);
 		}
 	}
 

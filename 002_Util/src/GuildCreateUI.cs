@@ -1,9 +1,4 @@
 using UnityEngine;
-using Enum = Defines.Enum;
-using Info = Data.Info;
-using Param = Data.Param;
-using Data = Data.Record;
-using Msg = Net.Msg;
 
 /// <summary>
 /// Screen for founding a guild: name with a server duplicate check, optional introduction, guardian
@@ -482,11 +477,11 @@ public class GuildCreateUI : BaseBehaviour
     {
         // The gold balance is checked on the client only when paying in gold. Other money types go
         // straight to the request.
-        if (moneyType == Enum.MoneyType.GOLD &&
+        if (moneyType == Enum.MoneyType.Gold &&
             dataManager.myUser.gold < infoManager.infoGame.guildCostGold)
         {
             CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_GOLD_NOT_ENOUGH"), GetScript("COMMON_MOVETO"), 
-            ()=> { ShopMainPopup.Show(Enum.ShopCategory.GOLD); }, null);
+            ()=> { ShopMainPopup.Show(Enum.ShopCategory.ChargeGold); }, null);
             return;
         }
 

@@ -190,7 +190,7 @@ public class GuildEmblemPopup : PopupObject
 		m_modelViewer.ClearEmblem();
 		// The model loads asynchronously; colours, pattern and symbol can only be applied once the
 		// callback delivers the instance, so they are set inside it rather than after this call.
-		m_modelViewer.SetEmblemModel(m_igef.filename, Vector3.zero, Vector3.zero, Vector3.one * 1.2f, recenter: true, delegate(GameObject model)
+		m_modelViewer.SetEmblemModel(m_igef.filename, Vector3.zero, Vector3.zero, Vector3.one * 1.2f, playAni: true, delegate(GameObject model)
 		{
 			m_emblem = model.GetComponent<GuildEmblemModel>();
 			SetFlagColor();
@@ -252,8 +252,8 @@ public class GuildEmblemPopup : PopupObject
 		// panels; positioning them in the same frame can use stale bounds.
 		SetTimeoutFrame(1, delegate
 		{
-			m_flagSelectObj.SetComponentPanelPosition(backFromColorSelectPanel: false);
-			m_flagSelectObj.SetColorPanelPosition(backFromComponentSelectPanel: false);
+			m_flagSelectObj.SetComponentPanelPosition(showAni: false);
+			m_flagSelectObj.SetColorPanelPosition(showAni: false);
 		});
 	}
 
@@ -268,18 +268,18 @@ public class GuildEmblemPopup : PopupObject
 		{
 			if (go == m_flagTab.gameObject)
 			{
-				m_flagSelectObj.SetComponentPanelPosition(backFromColorSelectPanel: false);
-				m_flagSelectObj.SetColorPanelPosition(backFromComponentSelectPanel: false);
+				m_flagSelectObj.SetComponentPanelPosition(showAni: false);
+				m_flagSelectObj.SetColorPanelPosition(showAni: false);
 			}
 			if (go == m_patternTab.gameObject)
 			{
-				m_patternSelectObj.SetComponentPanelPosition(backFromColorSelectPanel: false);
-				m_patternSelectObj.SetColorPanelPosition(backFromComponentSelectPanel: false);
+				m_patternSelectObj.SetComponentPanelPosition(showAni: false);
+				m_patternSelectObj.SetColorPanelPosition(showAni: false);
 			}
 			if (go == m_symbolTab.gameObject)
 			{
-				m_symbolSelectObj.SetComponentPanelPosition(backFromColorSelectPanel: false);
-				m_symbolSelectObj.SetColorPanelPosition(backFromComponentSelectPanel: false);
+				m_symbolSelectObj.SetComponentPanelPosition(showAni: false);
+				m_symbolSelectObj.SetColorPanelPosition(showAni: false);
 			}
 		});
 	}

@@ -103,7 +103,7 @@ public class GuildGiveGoodsConfirmPopup : PopupObject
 			// granted per spirit.
 			foreach (InfoItem info in infoManager.infoItemMap.Values)
 			{
-				if (info.itemeffect == Enum.ItemSubType.SpiritGuardExp)
+				if (info.itemeffect == Enum.ItemSubType.Spirit)
 				{
 					item = info;
 					break;

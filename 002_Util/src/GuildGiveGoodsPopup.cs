@@ -185,7 +185,7 @@ public class GuildGiveGoodsPopup : PopupObject
 
 		// The egg count is a snapshot taken when the panel opens; both the typed amount and "give
 		// all" are checked against it.
-		m_currValue = Util.ItemShopUtil.GetItemCount( Enum.ItemSubType.GUILDEGG );
+		m_currValue = Util.ItemShopUtil.GetItemCount( Enum.ItemSubType.Spirit );
 
 		m_spiritLabel.text = m_currValue.ToString ( "N0" );
 	}
@@ -245,7 +245,7 @@ public class GuildGiveGoodsPopup : PopupObject
 		{
 			// The local egg count is lowered by the requested amount, not set from a server total
 			// as gold is.
-			Util.ItemShopUtil.DecreaseItemCount( Enum.ItemSubType.GUILDEGG, requestData.d_spirit  );
+			Util.ItemShopUtil.DecreaseItemCount( Enum.ItemSubType.Spirit, requestData.d_spirit  );
 			Util.MailUtil.OnAddMailData( msgAns.mDataMap );
 
 			// Guild gold is updated only while evolution is still running and the answer reports
@@ -325,7 +325,7 @@ public class GuildGiveGoodsPopup : PopupObject
 			CommonYesNoPopup.Show ( string.Empty, GetScript ( "COMMON_CASH_NOT_ENOUGH" ), GetScript ( "COMMON_MOVETO" ),
 				() =>
 				{
-					ShopMainPopup.Show( Enum.ShopCategory.CASH );
+					ShopMainPopup.Show( Enum.ShopCategory.ChargeCash );
 				} );
 		}
 		else

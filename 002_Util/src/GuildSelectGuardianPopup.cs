@@ -151,28 +151,28 @@ public class GuildSelectGuardianPopup : PopupObject {
 		m_attrLabel[index].text = GetScript("COMMON_ATTR_" + info.attribution.ToString().ToUpper());
 
 		// atk
-		if(info.attribution == AttrType.EARTH) {
+		if(info.attribution == AttrType.Earth) {
 			m_atkLabel[index].text = data.atk_earth.ToString("N0");
 			m_frame[index].color = new Color(255/255f, 209/255f, 8/255f, 255/255f);
 			m_upLine[index].color = new Color(255/255f, 255/255f, 255/255f, 255/255f);
 			m_upLine[index].spriteName = "bg_line_win";
 			m_downLine[index].color = new Color(255/255f, 255/255f, 255/255f, 255/255f);
 			m_downLine[index].spriteName = "bg_line_win";
-		} else if(info.attribution == AttrType.FIRE) {
+		} else if(info.attribution == AttrType.Fire) {
 			m_atkLabel[index].text = data.atk_fire.ToString("N0");
 			m_frame[index].color = new Color(255/255f, 0/255f, 0/255f, 255/255f);
 			m_upLine[index].color = new Color(178/255f, 0/255f, 0/255f, 255/255f);
 			m_upLine[index].spriteName = "bg_line_win";
 			m_downLine[index].color = new Color(178/255f, 0/255f, 0/255f, 255/255f);
 			m_downLine[index].spriteName = "bg_line_win";
-		} else if(info.attribution == AttrType.AIR) {
+		} else if(info.attribution == AttrType.Air) {
 			m_atkLabel[index].text = data.atk_air.ToString("N0");
 			m_frame[index].color = new Color(51/255f, 206/255f, 11/255f, 255/255f);
 			m_upLine[index].color = new Color(158/255f, 222/255f, 47/255f, 255/255f);
 			m_upLine[index].spriteName = "bg_line_continue";
 			m_downLine[index].color = new Color(158/255f, 222/255f, 47/255f, 255/255f);
 			m_downLine[index].spriteName = "bg_line_continue";
-		} else if(info.attribution == AttrType.WATER) {
+		} else if(info.attribution == AttrType.Water) {
 			m_atkLabel[index].text = data.atk_water.ToString("N0");
 			m_frame[index].color = new Color(17/255f, 146/255f, 255/255f, 255/255f);
 			m_upLine[index].color = new Color(0/255f, 244/255f, 255/255f, 255/255f);

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using PacketSenderClient = GameClient.Packet.Client;
 
 //활동 길드 UI
 public class GuildUI : BaseBehaviour

@@ -59,11 +59,11 @@ public class Guild_AdminUI : BaseBehaviour
 
 	private void Awake()
 	{
-		base.AddOnClick(this.m_disbandBtn, new UIEventListener.VoidDelegate(this.OnClickDisband));
-		base.AddOnClick(this.m_inviteBtn, new UIEventListener.VoidDelegate(this.OnClickInvite));
-		base.AddOnClick(this.m_emblemBtn, new UIEventListener.VoidDelegate(this.OnClickEmblem));
-		base.AddOnClick(this.m_changeNameBtn, new UIEventListener.VoidDelegate(this.OnClickChangeGuardianName));
-		base.AddOnClick(this.m_refreshBtn, new UIEventListener.VoidDelegate(this.OnClickRefresh));
+		AddOnClick(this.m_disbandBtn, new UIEventListener.VoidDelegate(this.OnClickDisband));
+		AddOnClick(this.m_inviteBtn, new UIEventListener.VoidDelegate(this.OnClickInvite));
+		AddOnClick(this.m_emblemBtn, new UIEventListener.VoidDelegate(this.OnClickEmblem));
+		AddOnClick(this.m_changeNameBtn, new UIEventListener.VoidDelegate(this.OnClickChangeGuardianName));
+		AddOnClick(this.m_refreshBtn, new UIEventListener.VoidDelegate(this.OnClickRefresh));
 		this.m_loadingObj.SetActive(false);
 	}
 
@@ -84,7 +84,7 @@ public class Guild_AdminUI : BaseBehaviour
 		this.SetupGuardianName();
 		// The "N0" format adds group separators, so a cost of 12000 shows as "12,000" in the
 		// current culture.
-		this.m_nameChangeCostLabel.text = base.infoManager.infoGame.guardian_title_change_guildgold.ToString("N0");
+		this.m_nameChangeCostLabel.text = infoManager.infoGame.guardian_title_change_guildgold.ToString("N0");
 		this.m_inited = true;
 	}
 
@@ -93,17 +93,17 @@ public class Guild_AdminUI : BaseBehaviour
 		// An empty notice or introduction falls back to a prompt text. useLabelTextAtStart is set
 		// only when real text exists, so the prompt is never carried into the input as if it were
 		// content.
-		this.m_noticeInput.defaultText = ((!string.IsNullOrEmpty(base.dataManager.myGuild.notice)) ? base.dataManager.myGuild.notice : base.GetScript("GUILD_ADMIN_INPUT_NOTICE"));
-		this.m_introduceInput.defaultText = ((!string.IsNullOrEmpty(base.dataManager.myGuild.introduce)) ? base.dataManager.myGuild.introduce : base.GetScript("GUILD_ADMIN_INPUT_INTRODUCE"));
-		this.m_noticeInput.useLabelTextAtStart = !string.IsNullOrEmpty(base.dataManager.myGuild.notice);
-		this.m_introduceInput.useLabelTextAtStart = !string.IsNullOrEmpty(base.dataManager.myGuild.introduce);
+		this.m_noticeInput.defaultText = ((!string.IsNullOrEmpty(dataManager.myGuild.notice)) ? dataManager.myGuild.notice : GetScript("GUILD_ADMIN_INPUT_NOTICE"));
+		this.m_introduceInput.defaultText = ((!string.IsNullOrEmpty(dataManager.myGuild.introduce)) ? dataManager.myGuild.introduce : GetScript("GUILD_ADMIN_INPUT_INTRODUCE"));
+		this.m_noticeInput.useLabelTextAtStart = !string.IsNullOrEmpty(dataManager.myGuild.notice);
+		this.m_introduceInput.useLabelTextAtStart = !string.IsNullOrEmpty(dataManager.myGuild.introduce);
 		this.m_noticeInput.label.text = this.m_noticeInput.defaultText;
 		this.m_introduceInput.label.text = this.m_introduceInput.defaultText;
 	}
 
 	private void SetupGuardianName()
 	{
-		this.m_guardianNameLabel.text = base.dataManager.myGuild.guardian_title;
+		this.m_guardianNameLabel.text = dataManager.myGuild.guardian_title;
 	}
 
 	private void SetupApplyList()
@@ -129,7 +129,7 @@ public class Guild_AdminUI : BaseBehaviour
 		BaseBehaviour.RemoveChildAll(this.m_applyListGrid.gameObject);
 		this.m_inviteCnt = 0;
 		this.m_applyCnt = 0;
-		foreach (GuildJoinUser current in base.dataManager.myGuildJoinUserMap.CastValues())
+		foreach (GuildJoinUser current in dataManager.myGuildJoinUserMap.CastValues())
 		{
 			GuildJoinUserItem component = PrefabManager.LoadPrefab(this.m_applyListGrid.gameObject, PrefabManager.Prefab.Guild_GuildJoinUserItem).GetComponent<GuildJoinUserItem>();
 			component.GetComponent<GuildJoinUserItem>().ShowUI(current, base.gameObject);
@@ -150,7 +150,7 @@ public class Guild_AdminUI : BaseBehaviour
 			}
 		}
 		this.m_applyListGrid.repositionNow = true;
-		this.m_noApplyObj.SetActive(base.dataManager.myGuildJoinUserMap.Count <= 0);
+		this.m_noApplyObj.SetActive(dataManager.myGuildJoinUserMap.Count <= 0);
 		this.m_loadingObj.SetActive(false);
 		// The badge on the main UI is recomputed after each rebuild so it matches the new counts.
 		this.m_parent.GetComponent<GuildMainUI>().SetBadge();
@@ -172,7 +172,7 @@ public class Guild_AdminUI : BaseBehaviour
 		this.m_applyListGrid.repositionNow = true;
 		// Count is read from the data map, so the owner must remove the entry before calling this,
 		// or the "no requests" marker stays hidden.
-		this.m_noApplyObj.SetActive(base.dataManager.myGuildJoinUserMap.Count <= 0);
+		this.m_noApplyObj.SetActive(dataManager.myGuildJoinUserMap.Count <= 0);
 		if (isInvite)
 		{
 			this.m_inviteCnt--;
@@ -189,12 +189,12 @@ public class Guild_AdminUI : BaseBehaviour
 		// Input is trimmed and symbols are stripped before comparing. If the cleaned text matches
 		// the current notice, no request is sent.
 		sMsg = NGUITools.StripSymbols(sMsg.Trim());
-		if (base.dataManager.myGuild.notice == sMsg)
+		if (dataManager.myGuild.notice == sMsg)
 		{
 			return;
 		}
 		ReqChangeNoticeGuild reqData = new ReqChangeNoticeGuild(sMsg);
-		base.dataManager.Request<ReqChangeNoticeGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqChangeNoticeGuild>(this.OnChangeNoticeAns));
+		dataManager.Request<ReqChangeNoticeGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqChangeNoticeGuild>(this.OnChangeNoticeAns));
 	}
 
 	private void OnChangeNoticeAns(string serverFile, ReqChangeNoticeGuild requestData, string answerData, string error)
@@ -204,10 +204,10 @@ public class Guild_AdminUI : BaseBehaviour
 		{
 			// The stored value comes from the request, because the answer carries no text. It is
 			// the cleaned string that was sent.
-			base.dataManager.myGuild.notice = requestData.notice;
-			this.m_noticeInput.defaultText = string.IsNullOrEmpty(base.dataManager.myGuild.notice) ? base.GetScript("GUILD_ADMIN_INPUT_NOTICE") : base.dataManager.myGuild.notice;
-			this.m_noticeInput.useLabelTextAtStart = !string.IsNullOrEmpty(base.dataManager.myGuild.notice);
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_ADMIN_CHANGE_NOTICE"), null);
+			dataManager.myGuild.notice = requestData.notice;
+			this.m_noticeInput.defaultText = string.IsNullOrEmpty(dataManager.myGuild.notice) ? GetScript("GUILD_ADMIN_INPUT_NOTICE") : dataManager.myGuild.notice;
+			this.m_noticeInput.useLabelTextAtStart = !string.IsNullOrEmpty(dataManager.myGuild.notice);
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CHANGE_NOTICE"), null);
 			base.gameObject.transform.parent.GetComponent<GuildMainUI>().ShowNotice();
 		}
 		else if (ansChangeNoticeGuild.msgCode == -1905)
@@ -216,7 +216,7 @@ public class Guild_AdminUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansChangeNoticeGuild.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansChangeNoticeGuild.msgStr, null);
 		}
 		// Runs on every outcome, so a failed submit still resets the label to the saved notice or
 		// the prompt.
@@ -226,7 +226,7 @@ public class Guild_AdminUI : BaseBehaviour
 	private void OnSubmitIntroduce(string sMsg)
 	{
 		sMsg = NGUITools.StripSymbols(sMsg.Trim());
-		if (base.dataManager.myGuild.introduce == sMsg)
+		if (dataManager.myGuild.introduce == sMsg)
 		{
 			return;
 		}
@@ -234,11 +234,11 @@ public class Guild_AdminUI : BaseBehaviour
 		// are allowed. An empty introduction is rejected here.
 		if (sMsg.Length < 2 || sMsg.Length > 16)
 		{
-			CommonOkPopup.Show(base.GetScript("GUILD_ADMIN_ERROR_INTRODUCE_LENGTH"));
+			CommonOkPopup.Show(GetScript("GUILD_ADMIN_ERROR_INTRODUCE_LENGTH"));
 			return;
 		}
 		ReqChangeIntroduceGuild reqData = new ReqChangeIntroduceGuild(sMsg);
-		base.dataManager.Request<ReqChangeIntroduceGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqChangeIntroduceGuild>(this.OnChangeIntroduceAns));
+		dataManager.Request<ReqChangeIntroduceGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqChangeIntroduceGuild>(this.OnChangeIntroduceAns));
 	}
 
 	private void OnChangeIntroduceAns(string serverFile, ReqChangeIntroduceGuild requestData, string answerData, string error)
@@ -246,10 +246,10 @@ public class Guild_AdminUI : BaseBehaviour
 		AnsChangeIntroduceGuild ansChangeIntroduceGuild = AnsChangeIntroduceGuild.Parse(answerData);
 		if (ansChangeIntroduceGuild.msgCode > 0)
 		{
-			base.dataManager.myGuild.introduce = requestData.introduce;
-			this.m_introduceInput.defaultText = (string.IsNullOrEmpty(base.dataManager.myGuild.introduce) ? base.GetScript("GUILD_ADMIN_INPUT_INTRODUCE") : base.dataManager.myGuild.introduce);
-			this.m_introduceInput.useLabelTextAtStart = !string.IsNullOrEmpty(base.dataManager.myGuild.introduce);
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_ADMIN_CHANGE_INTRODUCE"), null);
+			dataManager.myGuild.introduce = requestData.introduce;
+			this.m_introduceInput.defaultText = (string.IsNullOrEmpty(dataManager.myGuild.introduce) ? GetScript("GUILD_ADMIN_INPUT_INTRODUCE") : dataManager.myGuild.introduce);
+			this.m_introduceInput.useLabelTextAtStart = !string.IsNullOrEmpty(dataManager.myGuild.introduce);
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CHANGE_INTRODUCE"), null);
 		}
 		else if (ansChangeIntroduceGuild.msgCode == -1905)
 		{
@@ -257,7 +257,7 @@ public class Guild_AdminUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansChangeIntroduceGuild.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansChangeIntroduceGuild.msgStr, null);
 		}
 		this.m_introduceInput.label.text = this.m_introduceInput.defaultText;
 	}
@@ -268,37 +268,37 @@ public class Guild_AdminUI : BaseBehaviour
 		// cost. Only the client's cached gold is compared.
 		if (GuildUtil.IsUnderBattle())
 		{
-			CommonOkPopup.Show(base.GetScript("GUILD_ADMIN_ERROR_CHANGE_GUARDIAN_NAME"));
+			CommonOkPopup.Show(GetScript("GUILD_ADMIN_ERROR_CHANGE_GUARDIAN_NAME"));
 			return;
 		}
-		if (base.dataManager.myGuild.gold < base.infoManager.infoGame.guardian_title_change_guildgold)
+		if (dataManager.myGuild.gold < infoManager.infoGame.guardian_title_change_guildgold)
 		{
-			CommonOkPopup.Show(base.GetScript("GUILD_ADMIN_ERROR_NO_GOLD"));
+			CommonOkPopup.Show(GetScript("GUILD_ADMIN_ERROR_NO_GOLD"));
 			return;
 		}
-		CommonInputPopup commonInputPopup = CommonInputPopup.Show(string.Empty, base.GetScript("GUILD_ADMIN_INPUT_GUARDIAN_NAME"), base.GetScript("GUILD_ADMIN_INPUT_GUARDIAN_BTN"), delegate(UnityEngine.GameObject go1)
+		CommonInputPopup commonInputPopup = CommonInputPopup.Show(string.Empty, GetScript("GUILD_ADMIN_INPUT_GUARDIAN_NAME"), GetScript("GUILD_ADMIN_INPUT_GUARDIAN_BTN"), delegate(UnityEngine.GameObject go1)
 		{
 			string input = go1.GetComponent<CommonInputPopup>().input;
 			// Checks run in order: unchanged title, then 2 to 8 characters, then the symbol check.
 			// The first failure shows its popup and sends nothing. SetMaxChar(8) matches the upper
 			// bound.
-			if (base.dataManager.myGuild.guardian_title == input)
+			if (dataManager.myGuild.guardian_title == input)
 			{
-				CommonOkPopup.Show(base.GetScript("GUILD_ADMIN_ERROR_GUARDIAN_NAME_NO_CHANGE"));
+				CommonOkPopup.Show(GetScript("GUILD_ADMIN_ERROR_GUARDIAN_NAME_NO_CHANGE"));
 				return;
 			}
 			if (input.Length < 2 || input.Length > 8)
 			{
-				CommonOkPopup.Show(base.GetScript("GUILD_ADMIN_ERROR_GUARDIAN_NAME_LENGTH"));
+				CommonOkPopup.Show(GetScript("GUILD_ADMIN_ERROR_GUARDIAN_NAME_LENGTH"));
 				return;
 			}
 			if (!Formatter.StringInSymbol(input))
 			{
-				CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("COMMON_CHECK_TEXT_IN_SYMBOL"), null);
+				CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("COMMON_CHECK_TEXT_IN_SYMBOL"), null);
 				return;
 			}
 			ReqChangeGuardianName reqData = new ReqChangeGuardianName(input);
-			base.dataManager.Request<ReqChangeGuardianName>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqChangeGuardianName>(this.OnChangeGuardianNameAns));
+			dataManager.Request<ReqChangeGuardianName>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqChangeGuardianName>(this.OnChangeGuardianNameAns));
 		}, null);
 		commonInputPopup.SetMaxChar(8);
 	}
@@ -310,8 +310,8 @@ public class Guild_AdminUI : BaseBehaviour
 		{
 			// The server returns the new guild gold balance after the cost is paid, and it
 			// replaces the local value instead of being subtracted locally.
-			base.dataManager.myGuild.gold = ansChangeGuardianName.c_guildgold;
-			base.dataManager.myGuild.guardian_title = requestData.title;
+			dataManager.myGuild.gold = ansChangeGuardianName.c_guildgold;
+			dataManager.myGuild.guardian_title = requestData.title;
 			this.SetupGuardianName();
 			if (this.m_guardianNormalUI != null)
 			{
@@ -321,14 +321,14 @@ public class Guild_AdminUI : BaseBehaviour
 			// arguments are the user's usn, nick and the new title, in that order.
 			if (ansChangeGuardianName.is_news_notify == "Y")
 			{
-				base.uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(44, true, 2, new object[]
+				uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(44, true, 2, new object[]
 				{
-					base.dataManager.myUser.usn.ToString(),
-					base.dataManager.myUser.nick,
-					base.dataManager.myGuild.guardian_title
+					dataManager.myUser.usn.ToString(),
+					dataManager.myUser.nick,
+					dataManager.myGuild.guardian_title
 				});
 			}
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_ADMIN_CHANGE_GUARDIAN_NAME"), null);
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CHANGE_GUARDIAN_NAME"), null);
 		}
 		else if (ansChangeGuardianName.msgCode == -1905)
 		{
@@ -336,7 +336,7 @@ public class Guild_AdminUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansChangeGuardianName.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansChangeGuardianName.msgStr, null);
 		}
 	}
 
@@ -344,15 +344,15 @@ public class Guild_AdminUI : BaseBehaviour
 	{
 		// Disbanding is offered only when the guild has one member or fewer in myGuildUserMap,
 		// meaning the leader alone.
-		if (base.dataManager.myGuildUserMap.Count > 1)
+		if (dataManager.myGuildUserMap.Count > 1)
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_ADMIN_ERROR_DELETE_GUILD"), null);
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_ERROR_DELETE_GUILD"), null);
 			return;
 		}
-		CommonYesNoPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_ADMIN_CONFIRM_DELETE_GUILD"), base.GetScript("COMMON_CONFIRM"), delegate
+		CommonYesNoPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CONFIRM_DELETE_GUILD"), GetScript("COMMON_CONFIRM"), delegate
 		{
-			ReqDisbandGuild reqData = new ReqDisbandGuild(base.dataManager.GetUSN());
-			base.dataManager.Request<ReqDisbandGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqDisbandGuild>(this.OnDisbandGuildAns));
+			ReqDisbandGuild reqData = new ReqDisbandGuild(dataManager.GetUSN());
+			dataManager.Request<ReqDisbandGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqDisbandGuild>(this.OnDisbandGuildAns));
 		}, null);
 	}
 
@@ -363,7 +363,7 @@ public class Guild_AdminUI : BaseBehaviour
 		{
 			// A successful disband goes through the no-guild handler with a success text, so the
 			// same exit path runs as when the guild is gone.
-			GuildUtil.NoGuildError(base.GetScript("GUILD_ADMIN_DELETE_GUILD_SUCCESS"));
+			GuildUtil.NoGuildError(GetScript("GUILD_ADMIN_DELETE_GUILD_SUCCESS"));
 		}
 		else if (ansDisbandGuild.msgCode == -1905)
 		{
@@ -371,7 +371,7 @@ public class Guild_AdminUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansDisbandGuild.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansDisbandGuild.msgStr, null);
 		}
 	}
 
@@ -379,12 +379,12 @@ public class Guild_AdminUI : BaseBehaviour
 	{
 		// The limit is checked against m_inviteCnt from the last list rebuild. Pending invites are
 		// counted, and applications are not.
-		if (this.m_inviteCnt >= base.infoManager.infoGame.guild_invite_maxcnt)
+		if (this.m_inviteCnt >= infoManager.infoGame.guild_invite_maxcnt)
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_ADMIN_ERROR_INVITE_MAX"), null);
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_ERROR_INVITE_MAX"), null);
 			return;
 		}
-		UnityEngine.GameObject gameObject = base.popupManager.Show(PopupManager.Popup.Guild_GuildInvite);
+		UnityEngine.GameObject gameObject = popupManager.Show(PopupManager.Popup.Guild_GuildInvite);
 		gameObject.GetComponent<GuildInvitePopup>().ShowUI(base.gameObject);
 	}
 
@@ -394,7 +394,7 @@ public class Guild_AdminUI : BaseBehaviour
 	public void OnInviteUser(string userNick)
 	{
 		ReqInviteUserGuild reqData = new ReqInviteUserGuild(userNick);
-		base.dataManager.Request<ReqInviteUserGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqInviteUserGuild>(this.OnInviteAns));
+		dataManager.Request<ReqInviteUserGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqInviteUserGuild>(this.OnInviteAns));
 	}
 
 	private void OnInviteAns(string serverFile, ReqInviteUserGuild requestData, string answerData, string error)
@@ -402,11 +402,11 @@ public class Guild_AdminUI : BaseBehaviour
 		AnsInviteUserGuild ansInviteUserGuild = AnsInviteUserGuild.Parse(answerData);
 		if (ansInviteUserGuild.msgCode > 0)
 		{
-			base.dataManager.myGuildJoinUserMap[ansInviteUserGuild.gjuData.usn].Add(ansInviteUserGuild.gjuData.is_invite, ansInviteUserGuild.gjuData);
+			dataManager.myGuildJoinUserMap[ansInviteUserGuild.gjuData.usn].Add(ansInviteUserGuild.gjuData.is_invite, ansInviteUserGuild.gjuData);
 			// The whole list is rebuilt after a successful invite, so the invite counter and badge
 			// pick up the new entry.
 			this.ShowApplyList();
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.FormatScript("GUILD_ADMIN_INVITE_SUCCESS", new object[]
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), FormatScript("GUILD_ADMIN_INVITE_SUCCESS", new object[]
 			{
 				requestData.nick
 			}), null);
@@ -417,13 +417,13 @@ public class Guild_AdminUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansInviteUserGuild.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansInviteUserGuild.msgStr, null);
 		}
 	}
 
 	private void OnClickEmblem(UnityEngine.GameObject go)
 	{
-		UnityEngine.GameObject gameObject = base.popupManager.Show(PopupManager.Popup.Guild_GuildEmblem);
+		UnityEngine.GameObject gameObject = popupManager.Show(PopupManager.Popup.Guild_GuildEmblem);
 		gameObject.GetComponent<GuildEmblemPopup>().ModifyEmblem(base.gameObject);
 	}
 
@@ -435,20 +435,20 @@ public class Guild_AdminUI : BaseBehaviour
 	public void OnModifyEmblem(UnityEngine.GameObject emblemPopup, int flagSN, int flagColorSN, int patternSN, int patternColorSN, int symbolSN, int symbolColorSN)
 	{
 		ReqSetGuildEmblem reqData = new ReqSetGuildEmblem(flagSN, flagColorSN, patternSN, patternColorSN, symbolSN, symbolColorSN);
-		base.dataManager.Request<ReqSetGuildEmblem>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqSetGuildEmblem>(delegate(string serverFile, ReqSetGuildEmblem requestData, string answerData, string error)
+		dataManager.Request<ReqSetGuildEmblem>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqSetGuildEmblem>(delegate(string serverFile, ReqSetGuildEmblem requestData, string answerData, string error)
 		{
 			AnsSetGuildEmblem ansSetGuildEmblem = AnsSetGuildEmblem.Parse(answerData);
 			if (ansSetGuildEmblem.msgCode > 0)
 			{
-				base.dataManager.myGuild.gold = ansSetGuildEmblem.c_guildgold;
+				dataManager.myGuild.gold = ansSetGuildEmblem.c_guildgold;
 				// The emblem fields are copied from the request in the same order as the
 				// constructor arguments. The chat message below lists them in that same order.
-				base.dataManager.myGuild.igefsn = requestData.igefsn;
-				base.dataManager.myGuild.igefcsn = requestData.igefcsn;
-				base.dataManager.myGuild.igebsn = requestData.igebsn;
-				base.dataManager.myGuild.igebcsn = requestData.igebcsn;
-				base.dataManager.myGuild.igessn = requestData.igessn;
-				base.dataManager.myGuild.igescsn = requestData.igescsn;
+				dataManager.myGuild.igefsn = requestData.igefsn;
+				dataManager.myGuild.igefcsn = requestData.igefcsn;
+				dataManager.myGuild.igebsn = requestData.igebsn;
+				dataManager.myGuild.igebcsn = requestData.igebcsn;
+				dataManager.myGuild.igessn = requestData.igessn;
+				dataManager.myGuild.igescsn = requestData.igescsn;
 				// The guardian panel is redrawn only while it is active.
 				if (this.m_guardianNormalUI.gameObject.activeSelf)
 				{
@@ -456,21 +456,21 @@ public class Guild_AdminUI : BaseBehaviour
 				}
 				if (ansSetGuildEmblem.is_news_notify == "Y")
 				{
-					base.uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(43, true, 2, new object[]
+					uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(43, true, 2, new object[]
 					{
-						base.dataManager.myUser.usn.ToString(),
-						base.dataManager.myUser.nick,
-						base.dataManager.myGuild.igefsn.ToString(),
-						base.dataManager.myGuild.igefcsn.ToString(),
-						base.dataManager.myGuild.igebsn.ToString(),
-						base.dataManager.myGuild.igebcsn.ToString(),
-						base.dataManager.myGuild.igessn.ToString(),
-						base.dataManager.myGuild.igescsn.ToString()
+						dataManager.myUser.usn.ToString(),
+						dataManager.myUser.nick,
+						dataManager.myGuild.igefsn.ToString(),
+						dataManager.myGuild.igefcsn.ToString(),
+						dataManager.myGuild.igebsn.ToString(),
+						dataManager.myGuild.igebcsn.ToString(),
+						dataManager.myGuild.igessn.ToString(),
+						dataManager.myGuild.igescsn.ToString()
 					});
 				}
-				CommonOkPopup.Show(string.Empty, base.GetScript("GUILD_EMBLEM_CHANGE_SUCCESS"), delegate(UnityEngine.GameObject go)
+				CommonOkPopup.Show(string.Empty, GetScript("GUILD_EMBLEM_CHANGE_SUCCESS"), delegate(UnityEngine.GameObject go)
 				{
-					base.popupManager.DestroyPopup(emblemPopup);
+					popupManager.DestroyPopup(emblemPopup);
 				});
 			}
 			else if (ansSetGuildEmblem.msgCode == -1905)
@@ -479,7 +479,7 @@ public class Guild_AdminUI : BaseBehaviour
 			}
 			else
 			{
-				CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansSetGuildEmblem.msgStr, null);
+				CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansSetGuildEmblem.msgStr, null);
 			}
 		}));
 	}

@@ -46,8 +46,8 @@ public class Guild_BoardUI : BaseBehaviour
 
 	private void Awake()
 	{
-		base.AddOnClick(this.m_writeBtn, new UIEventListener.VoidDelegate(this.OnClickWrite));
-		base.AddOnClick(this.m_refreshBtn, new UIEventListener.VoidDelegate(this.OnClickRefresh));
+		AddOnClick(this.m_writeBtn, new UIEventListener.VoidDelegate(this.OnClickWrite));
+		AddOnClick(this.m_refreshBtn, new UIEventListener.VoidDelegate(this.OnClickRefresh));
 		if (this.m_PageBtnBundle == null)
 		{
 			// The page buttons are created once in Awake, starting with a total of 0.
@@ -78,7 +78,7 @@ public class Guild_BoardUI : BaseBehaviour
 		this.m_guildPostItemMap.Clear();
 		this.m_scrollBar.scrollValue = 0f;
 		this.m_PageBtnBundle.UpdateUI(GuildUtil.m_totalItemCnt, this.m_currPage - 1);
-		foreach (GuildPost current in base.dataManager.myGuildPostMap.Values)
+		foreach (GuildPost current in dataManager.myGuildPostMap.Values)
 		{
 			this.m_guildPostList.Add(current);
 		}
@@ -95,12 +95,12 @@ public class Guild_BoardUI : BaseBehaviour
 			this.m_guildPostItemMap.Add(current2.gbsn, gameObject);
 		}
 		this.m_boardGrid.repositionNow = true;
-		this.m_noPostLabel.SetActive(base.dataManager.myGuildPostMap.Count <= 0);
+		this.m_noPostLabel.SetActive(dataManager.myGuildPostMap.Count <= 0);
 	}
 
 	private void OnClickWrite(UnityEngine.GameObject go)
 	{
-		UnityEngine.GameObject gameObject = base.popupManager.Show(PopupManager.Popup.Guild_GuildWritePost);
+		UnityEngine.GameObject gameObject = popupManager.Show(PopupManager.Popup.Guild_GuildWritePost);
 		gameObject.GetComponent<GuildWritePostPopup>().ShowUI(base.gameObject);
 	}
 
@@ -108,13 +108,13 @@ public class Guild_BoardUI : BaseBehaviour
 	{
 		if (msg.Trim().Length == 0)
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_CONFIRM"), base.GetScript("GUILD_BOARD_ERROR_NO_MSG"), null);
+			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_BOARD_ERROR_NO_MSG"), null);
 			return;
 		}
 		// The current page goes with the write request, but a successful write always jumps to
 		// page 1, where the new post appears.
 		ReqWriteBoardGuild reqData = new ReqWriteBoardGuild(msg, this.m_currPage);
-		base.dataManager.Request<ReqWriteBoardGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqWriteBoardGuild>(this.OnWritePostAns));
+		dataManager.Request<ReqWriteBoardGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqWriteBoardGuild>(this.OnWritePostAns));
 	}
 
 	private void OnWritePostAns(string serverFile, ReqWriteBoardGuild requestData, string answerData, string error)
@@ -127,10 +127,10 @@ public class Guild_BoardUI : BaseBehaviour
 			GuildUtil.UpdateGuildBoard(ansWriteBoardGuild.gbDataMap, ansWriteBoardGuild.total_cnt, 1);
 			this.m_currPage = 1;
 			this.ShowBoardList();
-			base.uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(39, true, 2, new object[]
+			uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(39, true, 2, new object[]
 			{
-				base.dataManager.myUser.usn.ToString(),
-				base.dataManager.myUser.nick
+				dataManager.myUser.usn.ToString(),
+				dataManager.myUser.nick
 			});
 		}
 		else if (ansWriteBoardGuild.msgCode == -1905)
@@ -139,14 +139,14 @@ public class Guild_BoardUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansWriteBoardGuild.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansWriteBoardGuild.msgStr, null);
 		}
 	}
 
 	public void DeletePost(int postSN)
 	{
 		ReqDeleteBoardGuild reqData = new ReqDeleteBoardGuild(postSN);
-		base.dataManager.Request<ReqDeleteBoardGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqDeleteBoardGuild>(this.OnDeletePostAns));
+		dataManager.Request<ReqDeleteBoardGuild>(reqData, new NetworkManager<DataManager>.OnAnswer<ReqDeleteBoardGuild>(this.OnDeletePostAns));
 	}
 
 	private void OnDeletePostAns(string serverFile, ReqDeleteBoardGuild requestData, string answerData, string error)
@@ -156,18 +156,18 @@ public class Guild_BoardUI : BaseBehaviour
 		{
 			// The post is removed locally without refetching the page, so the page shows one fewer
 			// item until the next load. The total is decremented to match.
-			this.m_guildPostList.Remove(base.dataManager.myGuildPostMap[requestData.gbsn]);
+			this.m_guildPostList.Remove(dataManager.myGuildPostMap[requestData.gbsn]);
 			UnityEngine.Object.Destroy(this.m_guildPostItemMap[requestData.gbsn]);
 			this.m_guildPostItemMap.Remove(requestData.gbsn);
 			this.m_boardGrid.repositionNow = true;
-			base.dataManager.myGuildPostMap.Remove(requestData.gbsn);
+			dataManager.myGuildPostMap.Remove(requestData.gbsn);
 			GuildUtil.m_totalItemCnt--;
 			this.m_PageBtnBundle.UpdateUI(GuildUtil.m_totalItemCnt, this.m_currPage - 1);
-			this.m_noPostLabel.SetActive(base.dataManager.myGuildPostMap.Count <= 0);
-			base.uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(39, true, 2, new object[]
+			this.m_noPostLabel.SetActive(dataManager.myGuildPostMap.Count <= 0);
+			uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(39, true, 2, new object[]
 			{
-				base.dataManager.myUser.usn.ToString(),
-				base.dataManager.myUser.nick
+				dataManager.myUser.usn.ToString(),
+				dataManager.myUser.nick
 			});
 		}
 		else if (ansDeleteBoardGuild.msgCode == -1905)
@@ -176,7 +176,7 @@ public class Guild_BoardUI : BaseBehaviour
 		}
 		else
 		{
-			CommonOkPopup.Show(base.GetScript("COMMON_ERROR"), ansDeleteBoardGuild.msgStr, null);
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansDeleteBoardGuild.msgStr, null);
 		}
 	}
 

@@ -434,11 +434,11 @@ public class Guild_GuardianBattleUI : BaseBehaviour
 		{
 			// With cash payment and too little cash, the player is offered the cash shop and no
 			// request is sent.
-			if(moneyType == Enum.MoneyType.CASH && dataManager.myUser.cash < infoManager.infoGame.gticket_recover_cash)
+			if(moneyType == Enum.MoneyType.Cash && dataManager.myUser.cash < infoManager.infoGame.gticket_recover_cash)
 			{
 				CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"), () =>
 				{
-					ShopMainPopup.Show(Enum.ShopCategory.CASH);
+					ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
 				},
 				null);
 			}

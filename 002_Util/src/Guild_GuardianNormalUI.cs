@@ -438,28 +438,28 @@ public class Guild_GuardianNormalUI : BaseBehaviour
                         m_guardian.hp,
                         nextGuardian.hp, 2f);
 
-        if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.EARTH)
+        if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Earth)
         {
             NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
                             m_guardian.atk_earth,
                             nextGuardian.atk_earth, 2f);
         }
-        else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.FIRE)
+        else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Fire)
         {
             NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
                             m_guardian.atk_fire,
                             nextGuardian.atk_fire, 2f);
         }
-        else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.AIR)
+        else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Air)
         {
             NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
                             m_guardian.atk_air,
                             nextGuardian.atk_air, 2f);
         }
-        else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.WATER)
+        else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Water)
         {
             NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
@@ -682,28 +682,28 @@ public class Guild_GuardianNormalUI : BaseBehaviour
                         m_guardian.hp,
                         newGuardian.hp, 0.5f);
 
-            if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.EARTH)
+            if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Earth)
             {
                 NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
                             m_guardian.atk_earth,
                             newGuardian.atk_earth, 0.5f);
             }
-            else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.FIRE)
+            else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Fire)
             {
                 NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
                             m_guardian.atk_fire,
                             newGuardian.atk_fire, 0.5f);
             }
-            else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.AIR)
+            else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Air)
             {
                 NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,
                             m_guardian.atk_air,
                             newGuardian.atk_air, 0.5f);
             }
-            else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.WATER)
+            else if (infoManager.infoCharacterMap[m_guardian.ihsn].attribution == AttrType.Water)
             {
                 NumberIncreaseCtrl.GO(
                             m_guardianAtkLabel,

@@ -83,7 +83,7 @@ public class Guild_InfoUI : BaseBehaviour
 		if( m_inited == false )
 		{
 			// The member management tab is hidden from plain members.
-			m_memberTab.gameObject.SetActive( dataManager.myGuildUser.role != (int)Guild_MainUI.GUILD_GRADE.MEMBER );
+			m_memberTab.gameObject.SetActive( dataManager.myGuildUser.role != Util.GuildUtil.ROLE_NORMAL );
 			m_mode = GI_MODE.SpiritRank;
 			m_memberListPanel.SetParent( gameObject );
 			m_guardianNormalUI = parent.GetComponent<GuildMainUI>().GetGuardianNormalUI();
@@ -189,11 +189,11 @@ public class Guild_InfoUI : BaseBehaviour
 	/// </summary>
 	void SetupAdminBtns()
 	{
-		bool bIAmMaster = ( dataManager.myGuildUser.role == (int)Guild_MainUI.GUILD_GRADE.MASTER );
-		bool bIAmSubmaster = ( dataManager.myGuildUser.role == (int)Guild_MainUI.GUILD_GRADE.SUBMASTER );
+		bool bIAmMaster = ( dataManager.myGuildUser.role == Util.GuildUtil.ROLE_MASTER );
+		bool bIAmSubmaster = ( dataManager.myGuildUser.role == Util.GuildUtil.ROLE_SUBMASTER );
 		bool bTargetIsSelected = m_selectedUsn != dataManager.GetUSN() && dataManager.myGuildUserMap[m_selectedUsn] != null;
-		bool bTargetIsMaster = bTargetIsSelected && dataManager.myGuildUserMap[m_selectedUsn].role == (int)Guild_MainUI.GUILD_GRADE.MASTER;
-		bool bTargetIsSubmaster = bTargetIsSelected && dataManager.myGuildUserMap[m_selectedUsn].role == (int)Guild_MainUI.GUILD_GRADE.SUBMASTER;
+		bool bTargetIsMaster = bTargetIsSelected && dataManager.myGuildUserMap[m_selectedUsn].role == Util.GuildUtil.ROLE_MASTER;
+		bool bTargetIsSubmaster = bTargetIsSelected && dataManager.myGuildUserMap[m_selectedUsn].role == Util.GuildUtil.ROLE_SUBMASTER;
 		bool bTargetIsMember = bTargetIsSelected && ( bTargetIsMaster == false && bTargetIsSubmaster == false );
 
 		m_delegateMasterBtn.GetComponent<UIImageButton>().isEnabled = bIAmMaster && bTargetIsSelected;
@@ -334,7 +334,7 @@ public class Guild_InfoUI : BaseBehaviour
 	void OnClickLeave( GameObject go )
 	{
 		// The master must hand over leadership before leaving.
-		if( dataManager.myGuildUser.role == (int)Guild_MainUI.GUILD_GRADE.MASTER )
+		if( dataManager.myGuildUser.role == Util.GuildUtil.ROLE_MASTER )
 		{
 			CommonOkPopup.Show( GetScript( "GUILD_INFO_MASTER_CANT_LEAVE" ) );
 			return;
@@ -392,7 +392,7 @@ public class Guild_InfoUI : BaseBehaviour
 
 	void OnClickBuyBuff( GameObject go )
 	{
-		if( dataManager.myGuildUser.role == (int)Guild_MainUI.GUILD_GRADE.MEMBER )
+		if( dataManager.myGuildUser.role == Util.GuildUtil.ROLE_NORMAL )
 		{
 			CommonOkPopup.Show( GetScript( "GUILD_INFO_CANT_BUY_GUILD_BUFF" ) );
 		}
@@ -417,7 +417,7 @@ public class Guild_InfoUI : BaseBehaviour
 		CommonYesNoPopup.Show( string.Empty , FormatScript( "GUILD_INFO_CONFIRM_MASTER" , new string[]{
 			dataManager.myGuildUserMap[m_selectedUsn].nick
 		} ) , delegate() {
-			Msg.Guild.ReqSetGradeGuild reqSetGradeGuild = new Msg.Guild.ReqSetGradeGuild( m_selectedUsn , (int)Guild_MainUI.GUILD_GRADE.MASTER );
+			Msg.Guild.ReqSetGradeGuild reqSetGradeGuild = new Msg.Guild.ReqSetGradeGuild( m_selectedUsn , Util.GuildUtil.ROLE_MASTER );
 			dataManager.Request( reqSetGradeGuild , OnSetGrade );
 		} );
 	}
@@ -434,7 +434,7 @@ public class Guild_InfoUI : BaseBehaviour
 			CommonYesNoPopup.Show( string.Empty , FormatScript( "GUILD_INFO_CONFIRM_SUBMASTER" , new string[]{
 				dataManager.myGuildUserMap[m_selectedUsn].nick
 			} ) , delegate() {
-				Msg.Guild.ReqSetGradeGuild reqSetGradeGuild = new Msg.Guild.ReqSetGradeGuild( m_selectedUsn , (int)Guild_MainUI.GUILD_GRADE.SUBMASTER );
+				Msg.Guild.ReqSetGradeGuild reqSetGradeGuild = new Msg.Guild.ReqSetGradeGuild( m_selectedUsn , Util.GuildUtil.ROLE_SUBMASTER );
 				dataManager.Request( reqSetGradeGuild , OnSetGrade );
 			} );
 		}
@@ -445,7 +445,7 @@ public class Guild_InfoUI : BaseBehaviour
 		CommonYesNoPopup.Show( string.Empty , FormatScript( "GUILD_INFO_CONFIRM_DEGRADE_SUBMASTER" , new string[]{
 			dataManager.myGuildUserMap[m_selectedUsn].nick
 		} ) , delegate() {
-			Msg.Guild.ReqSetGradeGuild reqSetGradeGuild = new Msg.Guild.ReqSetGradeGuild( m_selectedUsn , (int)Guild_MainUI.GUILD_GRADE.MEMBER );
+			Msg.Guild.ReqSetGradeGuild reqSetGradeGuild = new Msg.Guild.ReqSetGradeGuild( m_selectedUsn , Util.GuildUtil.ROLE_NORMAL );
 			dataManager.Request( reqSetGradeGuild , OnSetGrade );
 		} );
 	}
@@ -464,17 +464,17 @@ public class Guild_InfoUI : BaseBehaviour
 			// Handing over leadership makes me a plain member right away: the tab switches to
 			// spirit ranking, the member tab is hidden and the parent's admin tab and badge are
 			// refreshed. The popup callback repeats this when closed.
-			if( requestData.role == (int)Guild_MainUI.GUILD_GRADE.MASTER )
+			if( requestData.role == Util.GuildUtil.ROLE_MASTER )
 			{
-				dataManager.myGuildUser.role = (int)Guild_MainUI.GUILD_GRADE.MEMBER;
+				dataManager.myGuildUser.role = Util.GuildUtil.ROLE_NORMAL;
 				CommonOkPopup.Show( string.Empty , FormatScript( "GUILD_INFO_SET_MASTER" , new string[]{
 					dataManager.myGuildUserMap[requestData.usn].nick
 				} ) , delegate( GameObject go ) {
-					m_memberTab.gameObject.SetActive( dataManager.myGuildUser.role != (int)Guild_MainUI.GUILD_GRADE.MEMBER );
+					m_memberTab.gameObject.SetActive( dataManager.myGuildUser.role != Util.GuildUtil.ROLE_NORMAL );
 					ShowList( GI_MODE.SpiritRank );
 				} );
 				OnClickSpiritRank( m_spiritRankTab.gameObject );
-				m_memberTab.gameObject.SetActive( dataManager.myGuildUser.role != (int)Guild_MainUI.GUILD_GRADE.MEMBER );
+				m_memberTab.gameObject.SetActive( dataManager.myGuildUser.role != Util.GuildUtil.ROLE_NORMAL );
 				GuildMainUI guildMainUI = NGUITools.FindInParents<GuildMainUI>( gameObject );
 				if( guildMainUI != null )
 				{
@@ -487,7 +487,7 @@ public class Guild_InfoUI : BaseBehaviour
 					uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage( 26 , true , 2 , dataManager.myUser.usn.ToString() , dataManager.myUser.nick , requestData.usn.ToString() , dataManager.myGuildUserMap[requestData.usn].nick );
 				}
 			}
-			else if( requestData.role == (int)Guild_MainUI.GUILD_GRADE.SUBMASTER )
+			else if( requestData.role == Util.GuildUtil.ROLE_SUBMASTER )
 			{
 				CommonOkPopup.Show( string.Empty , FormatScript( "GUILD_INFO_SET_SUBMASTER" , new string[]{
 					dataManager.myGuildUserMap[requestData.usn].nick
@@ -505,7 +505,7 @@ public class Guild_InfoUI : BaseBehaviour
 					uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage( 25 , true , 2 , dataManager.myUser.usn.ToString() , dataManager.myUser.nick , requestData.usn.ToString() , dataManager.myGuildUserMap[requestData.usn].nick );
 				}
 			}
-			else if( requestData.role == (int)Guild_MainUI.GUILD_GRADE.MEMBER )
+			else if( requestData.role == Util.GuildUtil.ROLE_NORMAL )
 			{
 				CommonOkPopup.Show( string.Empty , FormatScript( "GUILD_INFO_DEGRADE_SUBMASTER" , new string[]{
 					dataManager.myGuildUserMap[requestData.usn].nick

@@ -309,7 +309,7 @@ public class HeaderUI : BaseBehaviour {
 					ents.ShowInfiniteDungeon(false);
 					ents.ShowSelectBox (true);
 				} else {
-					ents.ShowListPopup (ents.category, ents.id.idsn, false);
+					ents.ShowListPopup (ents.category, ents.id.idsn, false, false);
 				}
 			}
 		}
@@ -328,7 +328,7 @@ public class HeaderUI : BaseBehaviour {
 	}
 
 	private void OnClickMainChar(GameObject go) {
-		popupManager.ShowCardSlotPopup(CharacterUtil.GetMainCharacter().ihsn);
+		popupManager.ShowCardSlotPopup(CharacterUtil.GetMainCharacter().ihsn, null, null);
 	}
 
 	private void OnLongClickMainChar(GameObject go) {
@@ -344,11 +344,11 @@ public class HeaderUI : BaseBehaviour {
 	}
 
 	private void OnClickGold(GameObject go) {
-		ShopMainPopup.Show(ShopCategory.Gold);
+		ShopMainPopup.Show(ShopCategory.ChargeGold);
 	}
 
 	private void OnClickCash(GameObject go) {
-		ShopMainPopup.Show(ShopCategory.Cash);
+		ShopMainPopup.Show(ShopCategory.ChargeCash);
 	}
 
 	private void OnClickCard(GameObject go) {

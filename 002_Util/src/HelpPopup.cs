@@ -56,7 +56,7 @@ public class HelpPopup : PopupObject
 
         // The prefab enum name is built as "Help_" + content + "Help", e.g. Battle maps to
         // Help_BattleHelp; Enum.Parse throws if no such member exists.
-        PrefabManager.Prefab prefab = (PrefabManager.Prefab)Enum.Parse(typeof(PrefabManager.Prefab), "Help_" + m_currContent.ToString() + "Help", false);
+        PrefabManager.Prefab prefab = (PrefabManager.Prefab)System.Enum.Parse(typeof(PrefabManager.Prefab), "Help_" + m_currContent.ToString() + "Help", false);
         m_helpObj = PrefabManager.LoadPrefab(m_helpPanel, prefab).GetComponent<HelpPage>();
 
         // showPages must hold at least one index, or this indexing throws; m_index then points at

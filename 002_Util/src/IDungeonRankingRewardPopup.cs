@@ -78,17 +78,17 @@ public class IDungeonRankingRewardPopup : PopupObject {
         // The phase value is the stored phase minus one, and only counts when the stored dungeon
         // is the current season; otherwise it is 0. No rate is passed, so ratio-based rows never
         // match here.
-        SetGrid(m_phaseTabGrid, Enum.RewardCategory.PHASE, (dataManager.myIDungeon.iidsn == Util.DungeonUtil.GetInfiniteDungeon().iidsn ? (int)dataManager.myIDungeon.iidsn2_phase - 1 : 0), 0);
+        SetGrid(m_phaseTabGrid, Enum.RewardCategory.Join, (dataManager.myIDungeon.iidsn == Util.DungeonUtil.GetInfiniteDungeon().iidsn ? (int)dataManager.myIDungeon.iidsn2_phase - 1 : 0), 0);
     }
 
     private void SetAllTab() {
-        SetGrid(m_allTabGrid, Enum.RewardCategory.ALL, Util.DungeonUtil.GetMyIDungeonAllRanking(), Util.DungeonUtil.GetMyIDungeonAllRankingRate());
+        SetGrid(m_allTabGrid, Enum.RewardCategory.TotalRanking, Util.DungeonUtil.GetMyIDungeonAllRanking(), Util.DungeonUtil.GetMyIDungeonAllRankingRate());
     }
 
     private void SetFriendTab() {
 		// The friend tab also shows a notice built from arena_freward_mincnt.
 		BaseBehaviour.SetLabelText(m_friendTabNotice, BaseBehaviour.FormatScript("FB_NOTICE", new object[]{infoManager.infoGame.arena_freward_mincnt}));
-        SetGrid(m_friendTabGrid, Enum.RewardCategory.FRIEND, Util.DungeonUtil.GetMyIDungeonFRanking(), 0);
+        SetGrid(m_friendTabGrid, Enum.RewardCategory.FriendRanking, Util.DungeonUtil.GetMyIDungeonFRanking(), 0);
     }
 
     private void SetGrid(UIGrid grid, Enum.RewardCategory category, int myValue, float myValueRate) {

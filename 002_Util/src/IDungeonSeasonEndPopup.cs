@@ -79,10 +79,10 @@ public class IDungeonSeasonEndPopup : PopupObject {
     private void SetReward() {
         RankRewardItem phaseReward = PrefabManager.LoadPrefab(m_phaseReward, PrefabManager.Prefab.Common_RankRewardItem).GetComponent<RankRewardItem>();
         // The phase row gets the same zero-based grade, while the other two get raw ranks.
-        phaseReward.ShowIDungeonRankingResult(m_phaseIidr, Enum.RewardCategory.PHASE, m_idsr.phase - 1);
+        phaseReward.ShowIDungeonRankingResult(m_phaseIidr, Enum.RewardCategory.Join, m_idsr.phase - 1);
         RankRewardItem totalReward = PrefabManager.LoadPrefab(m_totalReward, PrefabManager.Prefab.Common_RankRewardItem).GetComponent<RankRewardItem>();
-        totalReward.ShowIDungeonRankingResult(m_totalIidr, Enum.RewardCategory.ALL, m_idsr.total_rank);
+        totalReward.ShowIDungeonRankingResult(m_totalIidr, Enum.RewardCategory.TotalRanking, m_idsr.total_rank);
         RankRewardItem friendReward = PrefabManager.LoadPrefab(m_friendReward, PrefabManager.Prefab.Common_RankRewardItem).GetComponent<RankRewardItem>();
-        friendReward.ShowIDungeonRankingResult(m_friendIidr, Enum.RewardCategory.FRIEND, m_idsr.friend_rank);
+        friendReward.ShowIDungeonRankingResult(m_friendIidr, Enum.RewardCategory.FriendRanking, m_idsr.friend_rank);
     }
 }

@@ -259,7 +259,7 @@ public class InfiniteDungeon : BaseBehaviour {
         // reset succeeds.
         if (dataManager.myUser.cash < infoManager.infoGame.infinite_dungeon_reset_cash) {
             CommonYesNoPopup.Show(string.Empty, GetScript("GACHA_NOT_ENOUGH_SOULSTONE"), GetScript("COMMON_MOVETO"), delegate() {
-                ShopMainPopup.Show(Enum.ShopCategory.CASH);
+                ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
             });
 
             return ;

@@ -5,8 +5,6 @@ using System.Linq;
 using UnityEngine;
 
 using Info;
-using GameDataBase;
-using GameDataNameSpace;
 using Msg;
 using Newtonsoft.Json.Linq;
 using Util;
@@ -627,18 +625,18 @@ public class InfoManager : ManagerBase<InfoManager>
 		if( ans.Load( answerData ) ) {
 			float sTime = Time.realtimeSinceStartup;
 			int infoLoadCount = 0;
-			int infoNameCount = ans.infos.Count;
-			foreach( var pair in ans.infos ) {
+			int infoNameCount = ans.infoData.Count;
+			foreach( var pair in ans.infoData ) {
 				var infoName = pair.Key;
 				var infoVersion = (int)ans.infoVersions[infoName];
-				var path = GetInfoPath(infoName, ans.language);
+				var path = GetInfoPath(infoName, requestData.language);
 				if( FileManager.ExistsFile(path, infoVersion) == false ) {
 					var infoValue = pair.Value;
 					// A table is cached only when no file for this exact version exists, so an
 					// entry already written is never overwritten. The loop then reads the table
 					// back from the cache, which keeps the cache as the single source for
 					// infoMap.Load.
-					FileManager.AddCache( path, infoValue.ToString(), infoVersion );
+					FileManager.SetFileText( path, infoVersion, infoValue.ToString() );
 				}
 
 				if( infoName == "Dungeon" || infoName == "DungeonRoom" || infoName == "DungeonReward" )
@@ -646,7 +644,7 @@ public class InfoManager : ManagerBase<InfoManager>
 				// Tables are loaded from the cache written just above, not from pair.Value
 				// directly, so downloaded and cached tables go through the same
 				// decompress-and-load path.
-				var count = LoadInfoDataFromCache( infoName, infoVersion, ans.language );
+				var count = LoadInfoDataFromCache( infoName, infoVersion, requestData.language );
 
 				infoLoadCount++;
 				var time = Time.realtimeSinceStartup;
@@ -659,15 +657,15 @@ public class InfoManager : ManagerBase<InfoManager>
 					yield return ConstWaitForEndOfFrame;
 				}
 			}
-			var lang_path = GetLangPath( ans.language, LANG_FILENAME );
+			var lang_path = GetLangPath( requestData.language, LANG_FILENAME );
 			if( ans.langVersion > 0 ) {
-				// The downloaded script is decompressed before it is cached, so a later cache hit
-				// decompresses stored text.
+				// The script is cached as downloaded and decompressed for use, like the tables, so a
+				// later cache hit decompresses it the same way.
 				if( FileManager.ExistsFile( lang_path, ans.langVersion ) == false ) {						
-					var langData = ans.langData;
+					var langData = ans.langDataStr;
+					FileManager.SetFileText( lang_path, ans.langVersion, langData );
 					langData = GZipUtil.Decompress( langData );
-					FileManager.AddCache( lang_path, langData, ans.langVersion );
-					OnLoadLangData( ans.language, langData, ans.langVersion );
+					OnLoadLangData( requestData.language, langData, ans.langVersion );
 				}
 			}
 		}
@@ -735,7 +733,7 @@ public class InfoManager : ManagerBase<InfoManager>
 			} else {
 				// This lookup reads from the area tables loaded earlier in this pass, so the
 				// mission index must be built after those tables are loaded.
-				InfoMissionArea2 IMA = infoMission.imasn.GetInfoMissionAreaByInfoSN();
+				InfoMissionArea2 IMA = MissionUtil.GetInfoMissionAreaByInfoSN(infoMission.imasn);
 				if( IMA == null ) {
 					RuntimeDebugger.Log( infoMission.imasn );
 				} else {

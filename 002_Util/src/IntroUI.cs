@@ -239,7 +239,7 @@ public class IntroUI : BaseBehaviour
 
 	private void GetResourceVersionInfo()
 	{
-		BaseBehaviour.resourceManager.GetWWW("version_android.info", OnGetResourceVersionInfo);
+		BaseBehaviour.resourceManager.GetWWW("version_android.info", OnGetResourceVersionInfo, null);
 	}
 
 	private void OnGetResourceVersionInfo(string filename, WWW www)
@@ -541,8 +541,8 @@ public class IntroUI : BaseBehaviour
 			var lastPopupType = PlayerPrefs.GetString(LastLoginPopup, lastLoignPopup.ToString());
 			// Enum.Parse throws on a stored name that is not a member. The IsDefined check then
 			// only rejects numeric strings outside the enum.
-			var lastLoginPopup2 = (PopupManager.Popup) Enum.Parse(typeof(PopupManager.Popup), lastPopupType);
-			if (Enum.IsDefined(typeof(PopupManager.Popup), lastLoginPopup2))
+			var lastLoginPopup2 = (PopupManager.Popup) System.Enum.Parse(typeof(PopupManager.Popup), lastPopupType);
+			if (System.Enum.IsDefined(typeof(PopupManager.Popup), lastLoginPopup2))
 			{
 				lastLoignPopup = lastLoginPopup2;
 			}
@@ -555,7 +555,7 @@ public class IntroUI : BaseBehaviour
 
 	private void OnClickCPI(GameObject go)
 	{
-		CHPlugin.GetInstance().Promotion_Show("offerwall");
+		CHPlugin.GetInstance().Promotion_Show("offerwall", false);
 	}
 
 	private void OnDestroy()

@@ -120,7 +120,7 @@ public class InventoryListItem : BaseBehaviour
     private void SetRemainLabel(int remain, bool use)
     {
         // Period items show time; every other use type shows the stack count from remain.
-        if (infoManager.infoItemMap[m_iItemSN].usetype == Enum.ItemUseType.PERIOD)
+        if (infoManager.infoItemMap[m_iItemSN].usetype == Enum.ItemUseType.Period)
         {
             DateTime remainFinishTime = Util.TimeUtil.GetServerDateTime(remain);
             m_RemainLabel.text        = string.Empty;

@@ -66,7 +66,7 @@ public class InventoryListPanel : BaseBehaviour
     public GameObject m_BtnSelect;
 
     // Tap on Insert Item.
-    private ItemType m_itemType = ItemType.EQUIP;
+    private ItemType m_itemType = ItemType.Normal;
 
     // reference when call items.
     private List<InventoryItemInfo> m_itemInfoList = new List<InventoryItemInfo>();
@@ -135,17 +135,17 @@ public class InventoryListPanel : BaseBehaviour
 
             // Period items are listed only while still running. Count items need a positive count;
             // types other than equip, material and battle are never added.
-            if (tempInfoItem.usetype == ItemUseType.PERIOD)
+            if (tempInfoItem.usetype == ItemUseType.Period)
             {
                 SetPeriodItem(pair);
             }
             else if (pair.cnt > 0)
             {
-                if (tempInfoItem.itemtype == ItemType.EQUIP || tempInfoItem.itemtype == ItemType.MATERIAL)
+                if (tempInfoItem.itemtype == ItemType.Normal || tempInfoItem.itemtype == ItemType.Material)
                 {
                     AddItem(pair, pair.cnt, false, false);
                 }
-                else if (tempInfoItem.itemtype == ItemType.BATTLE)
+                else if (tempInfoItem.itemtype == ItemType.Battle)
                 {
                     AddItem(pair, pair.cnt, false, false);
                 }
@@ -178,7 +178,7 @@ public class InventoryListPanel : BaseBehaviour
 
     public void SetCommonItemList()
     {
-        m_itemType = ItemType.EQUIP;
+        m_itemType = ItemType.Normal;
 
         InitItemSelect();
         SetInventory();
@@ -186,7 +186,7 @@ public class InventoryListPanel : BaseBehaviour
 
     public void SetBattleItemList()
     {
-        m_itemType = ItemType.BATTLE;
+        m_itemType = ItemType.Battle;
 
         InitItemSelect();
         SetInventory();
@@ -214,7 +214,7 @@ public class InventoryListPanel : BaseBehaviour
         Info.InfoItem infoItem = infoManager.infoItemMap[invenItem.iisn];
         // The counter includes items with a positive count, and zero-count items whose due time
         // has not passed.
-        if (infoItem.itemtype == ItemType.EQUIP || infoItem.itemtype == ItemType.BATTLE || infoItem.itemtype == ItemType.MATERIAL)
+        if (infoItem.itemtype == ItemType.Normal || infoItem.itemtype == ItemType.Battle || infoItem.itemtype == ItemType.Material)
         {
             if (invenItem.cnt > 0 || 
                    (invenItem.cnt == 0 && invenItem.due_time >= Util.TimeUtil.now))
@@ -327,12 +327,12 @@ public class InventoryListPanel : BaseBehaviour
 
             switch (ii.link)
             {
-            case ItemLinkType.GACHA:
+            case ItemLinkType.GachaMain:
                 uiManager.OpenUI(UIManager.State.GachaMain, UIManager.Effect.AnimateEach);
                 Close();
                 break;
 
-            case ItemLinkType.GUILD:
+            case ItemLinkType.GuildMain:
                 // Same open level check as the arena case, but using menu entry 40.
                 if (Util.CharacterUtil.GetMaxHeroLevel() < infoManager.infoMenuMap[40].open_lv)
                 {
@@ -346,7 +346,7 @@ public class InventoryListPanel : BaseBehaviour
                 Close();
                 break;
 
-            case ItemLinkType.GUILD_MANAGEMENT:
+            case ItemLinkType.GuildManagement:
                 if (dataManager.myGuild && dataManager.myGuild.master_usn == dataManager.usn)
                 {
                     uiManager.OpenUI(UIManager.State.Guild, UIManager.Effect.AnimateEach, (GameObject ui) =>
@@ -364,7 +364,7 @@ public class InventoryListPanel : BaseBehaviour
                 }
                 break;
 
-            case ItemLinkType.GUILD_GUARDIAN:
+            case ItemLinkType.GuildGuardian:
                 if (dataManager.myGuild && dataManager.myGuild.guardian_evol_time > TimeUtil.now)
                 {
                     uiManager.OpenUI(UIManager.State.Guild, UIManager.Effect.AnimateEach);
@@ -376,7 +376,7 @@ public class InventoryListPanel : BaseBehaviour
                 }
                 break;
 
-            case ItemLinkType.ARENA:
+            case ItemLinkType.ArenaMain:
                 if (Util.CharacterUtil.GetMaxHeroLevel() < infoManager.infoMenuMap[10].open_lv)
                 {
                     CommonOkPopup.Show(GetScript("DAILYMISSION_LOCKED"));
@@ -388,7 +388,7 @@ public class InventoryListPanel : BaseBehaviour
                 Close();
                 break;
 
-            case ItemLinkType.STAMINA:
+            case ItemLinkType.ChargeStamina:
                 // When stamina is full, only a notice is shown and nothing is consumed.
                 if (UserUtil.GetCurrentStamina() >= dataManager.myUser.stamina_max)
                 {
@@ -449,11 +449,11 @@ public class InventoryListPanel : BaseBehaviour
         SetItemInfoList(true);
         switch (m_itemType)
         {
-        case ItemType.EQUIP:
+        case ItemType.Normal:
             SetCommonItemList();
             break;
 
-        case ItemType.BATTLE:
+        case ItemType.Battle:
             SetBattleItemList();
             break;
         }
@@ -506,14 +506,14 @@ public class InventoryListPanel : BaseBehaviour
 
             // Recheck expiry and count at display time, since the cached list can be older than
             // the data.
-            if (ii.usetype == ItemUseType.PERIOD)
+            if (ii.usetype == ItemUseType.Period)
             {
                 if (storageItem.due_time < Util.TimeUtil.now)
                 {
                     continue;
                 }
             }
-            else if (ii.usetype == ItemUseType.COUNT)
+            else if (ii.usetype == ItemUseType.Permanent)
             {
                 if (storageItem.cnt <= 0)
                 {
@@ -598,15 +598,15 @@ public class InventoryListPanel : BaseBehaviour
     {
         switch (infoManager.infoItemMap[m_itemInfoList[index].itemData.iisn].itemtype)
         {
-        case ItemType.EQUIP:
-        case ItemType.MATERIAL:
-            return ItemType.EQUIP;
+        case ItemType.Normal:
+        case ItemType.Material:
+            return ItemType.Normal;
 
-        case ItemType.BATTLE:
-            return ItemType.BATTLE;
+        case ItemType.Battle:
+            return ItemType.Battle;
         }
 
-        return ItemType.EQUIP;
+        return ItemType.Normal;
     }
 
     void ShowNoItemLabel(int count)
@@ -631,16 +631,16 @@ public class InventoryListPanel : BaseBehaviour
         m_bSelectItemUse = bUse;
 
         InfoItem ii = infoManager.infoItemMap[selectItemSN];
-        if (ii != null && ii.usetype != ItemUseType.PERIOD)
+        if (ii != null && ii.usetype != ItemUseType.Period)
         {
             m_BtnSell.isEnabled = ii.resell_gold > 0;
-            if (m_itemType == ItemType.BATTLE)
+            if (m_itemType == ItemType.Battle)
             {
                 m_BtnUse.isEnabled = m_bInsertItemMode;
             }
-            else if (m_itemType == ItemType.EQUIP)
+            else if (m_itemType == ItemType.Normal)
             {
-                m_BtnUse.isEnabled = (ii.link != ItemLinkType.NONE);
+                m_BtnUse.isEnabled = (ii.link != ItemLinkType.None);
             }
             else
             {

@@ -124,7 +124,7 @@ public class InventoryPopup : PopupObject
 
     void OnClick_btnShop(GameObject go)
     {
-        ShopMainPopup shopMainPopup = ShopMainPopup.Show(ShopCategory.ITEM_SHOP);
+        ShopMainPopup shopMainPopup = ShopMainPopup.Show(ShopCategory.Normal);
         if (shopMainPopup)
         {
             // Remove then add, so the inventory reopens exactly once when the shop closes, even if
@@ -152,7 +152,7 @@ public class InventoryPopup : PopupObject
         {
             var itemtype = infoManager.infoItemMap[iisn].itemtype;
 
-            if (itemtype == ItemType.EQUIP || itemtype == ItemType.MATERIAL)
+            if (itemtype == ItemType.Normal || itemtype == ItemType.Material)
             {
                 find = true;
                 break;
@@ -170,7 +170,7 @@ public class InventoryPopup : PopupObject
         {
             var itemtype = infoManager.infoItemMap[iisn].itemtype;
 
-            if(itemtype == ItemType.BATTLE)
+            if(itemtype == ItemType.Battle)
             {
                 find = true;
                 break;

@@ -55,10 +55,10 @@ public class InventoryItemSellPopup : CommonYesNoPopup
 
     private void InitUI()
     {
-        GetChild<UILabel>("Label_Title", ref m_titleLabel);
-        GetChild<UILabel>("Label_sub", ref m_textLabel);
-        GetChild("Btn_Sell", ref m_yesButton);
-        GetChild("Btn_Cancel", ref m_noButton);
+        GetChild<UILabel>("Label_Title", out m_titleLabel);
+        GetChild<UILabel>("Label_sub", out m_textLabel);
+        GetChild("Btn_Sell", out m_yesButton);
+        GetChild("Btn_Cancel", out m_noButton);
 
         AddOnClick(m_yesButton,  OnClick_yesButton);
         AddOnClick(m_noButton,   OnClick_noButton);
@@ -154,10 +154,10 @@ public class InventoryItemUsePopup : CommonYesNoPopup
     {
         // Child names differ from the sell popup, so each popup binds its own labels and buttons
         // before Refresh.
-        GetChild<UILabel>("Label_PopupMessage1",  ref m_titleLabel);
-        GetChild<UILabel>("Label_PopupMessage2",  ref m_textLabel);
-        GetChild("Btn_Confirmation", ref m_yesButton);
-        GetChild("Btn_Cancel", ref m_noButton);
+        GetChild<UILabel>("Label_PopupMessage1",  out m_titleLabel);
+        GetChild<UILabel>("Label_PopupMessage2",  out m_textLabel);
+        GetChild("Btn_Confirmation", out m_yesButton);
+        GetChild("Btn_Cancel", out m_noButton);
 
         AddOnClick(m_yesButton, OnClick_yesButton);
         AddOnClick(m_noButton,  OnClick_noButton);

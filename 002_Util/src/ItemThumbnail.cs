@@ -65,7 +65,7 @@ public class ItemThumbnail : BaseBehaviour
 	}
 
 
-	public void InitUI(GameObject parent, UIEventListener.VoidDelegate OnClick, bool showCnt, bool isItemInfoAvailable)
+	public void InitUI(GameObject parent, UIEventListener.VoidDelegate OnClick, bool showCnt = true, bool isItemInfoAvailable = true)
 	{
 		m_parent = parent;
 		m_onClick = OnClick;
@@ -199,7 +199,7 @@ public class ItemThumbnail : BaseBehaviour
 		if (m_showCnt)
 		{
 			// Gacha items show the count through the hour format instead of a quantity.
-			if (Enum.ItemUseType.Gacha == m_ii.usetype)
+			if (Enum.ItemUseType.Period == m_ii.usetype)
 			{
 				FormatLabel(m_cntLabel, "COMMON_HOUR", m_cnt);
 			}

@@ -106,11 +106,11 @@ public class MailItem : BaseBehaviour
             m_receiveBtn.SetActive(true);
             m_deleteBtn.SetActive(false);
 
-            if (m_umData.msgtype == MailInfo.REGISTERFRIEND)
+            if (m_umData.msgtype == MailUtil.MSGTYPE_FRIENDMAX)
             {
                 m_buttonText = GetScript("COMMON_EXPAND");
             }
-            else if (m_umData.msgtype == MailInfo.GUILD_INVITE)
+            else if (m_umData.msgtype == MailUtil.MSGTYPE_GUILDINVITE)
             {
                 m_buttonText = GetScript("COMMON_ACCEPT");
             }
@@ -121,7 +121,7 @@ public class MailItem : BaseBehaviour
             else
             {
                 // 가챠인가?
-                if (m_mInfo.reward_cat == RewardCat.ITEM)
+                if (m_mInfo.reward_cat == MailUtil.REWARDCAT_ITEM)
                 {
                     int iisn = m_umData.iisn;
                     // This set of iisn values must match the ones in OnClickReceive and
@@ -157,7 +157,7 @@ public class MailItem : BaseBehaviour
         ItemThumbnail itemThumbnail = m_thumbnailPosition.GetComponentInChildren<ItemThumbnail>();
         CharacterThumbnail charThumbnail = m_thumbnailPosition.GetComponentInChildren<CharacterThumbnail>();
 
-        if (m_mInfo.reward_cat == RewardCat.CARD)
+        if (m_mInfo.reward_cat == MailUtil.REWARDCAT_CARD)
         {
             if (cardThumbnail == null)
             {
@@ -171,10 +171,10 @@ public class MailItem : BaseBehaviour
             if (itemThumbnail != null) itemThumbnail.HideUI();
             if (charThumbnail != null) charThumbnail.HideUI();
         }
-        else if (m_mInfo.reward_cat == RewardCat.GOLD ||
-            m_mInfo.reward_cat == RewardCat.CASH ||
-            m_mInfo.reward_cat == RewardCat.FP ||
-            m_mInfo.reward_cat == RewardCat.ITEM)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_GOLD ||
+            m_mInfo.reward_cat == MailUtil.REWARDCAT_CASH ||
+            m_mInfo.reward_cat == MailUtil.REWARDCAT_FP ||
+            m_mInfo.reward_cat == MailUtil.REWARDCAT_ITEM)
         {
             if (itemThumbnail == null)
             {
@@ -183,19 +183,19 @@ public class MailItem : BaseBehaviour
                 itemThumbnail.transform.localScale = Vector3.one * 0.75f;
             }
 
-            if (m_mInfo.reward_cat == RewardCat.GOLD)
+            if (m_mInfo.reward_cat == MailUtil.REWARDCAT_GOLD)
             {
                 itemThumbnail.SetDataByType(ItemShopUtil.ItemMoneyType.Gold, m_umData.iisn_cnt);
             }
-            else if (m_mInfo.reward_cat == RewardCat.CASH)
+            else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_CASH)
             {
                 itemThumbnail.SetDataByType(ItemShopUtil.ItemMoneyType.SoulStone, m_umData.iisn_cnt);
             }
-            else if (m_mInfo.reward_cat == RewardCat.FP)
+            else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_FP)
             {
                 itemThumbnail.SetDataByType(ItemShopUtil.ItemMoneyType.FP, m_umData.iisn_cnt);
             }
-            else if (m_mInfo.reward_cat == RewardCat.ITEM)
+            else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_ITEM)
             {
                 itemThumbnail.SetData(infoManager.infoItemMap[m_umData.iisn], m_umData.iisn_cnt);
             }
@@ -318,7 +318,7 @@ public class MailItem : BaseBehaviour
 
         int count = 0;
 
-        if (m_mInfo.reward_cat == RewardCat.CARD)
+        if (m_mInfo.reward_cat == MailUtil.REWARDCAT_CARD)
         {
             count = m_umData.ucsn_cnt;
         }
@@ -329,17 +329,17 @@ public class MailItem : BaseBehaviour
 
         // The card name is taken only when a user card exists (ucsn > 0); category 46 sets it
         // further down without that check.
-        if (m_mInfo.reward_cat == RewardCat.CARD && m_umData.ucsn > 0) // 카드일 경우 이름 변경
+        if (m_mInfo.reward_cat == MailUtil.REWARDCAT_CARD && m_umData.ucsn > 0) // 카드일 경우 이름 변경
         {
             targetName = infoManager.infoCardMap[m_umData.icsn].title;
         }
-        else if (m_mInfo.reward_cat == RewardCat.ITEM)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_ITEM)
         {
             targetName = infoManager.infoItemMap[m_umData.iisn].title;
         }
 
         // For these message types rstr is shown directly as content1.
-        if (m_umData.msgtype == MailInfo.GUILD_INVITE || // 길드초대
+        if (m_umData.msgtype == MailUtil.MSGTYPE_GUILDINVITE || // 길드초대
             m_umData.msgtype == 50 ||
             m_umData.msgtype == 106 ||
             m_umData.msgtype == 111 ||
@@ -440,7 +440,7 @@ public class MailItem : BaseBehaviour
     private void OnClickDelete(GameObject go)
     {
         string content = GetScript("MAIL_CONTENTS_DELETE");
-        if (m_umData.msgtype == MailInfo.GUILD_INVITE)
+        if (m_umData.msgtype == MailUtil.MSGTYPE_GUILDINVITE)
         {
             content = GetScript("MAIL_CONTENTS_GUILD_INVITE_REJECT");
         }
@@ -456,7 +456,7 @@ public class MailItem : BaseBehaviour
     {
         string content = string.Empty;
 
-        if (m_umData.msgtype == MailInfo.REGISTERFRIEND)
+        if (m_umData.msgtype == MailUtil.MSGTYPE_FRIENDMAX)
         {
             // friend_maxcnt is the player's current friend slot count; once it reaches
             // maxFriendCNT, expansion is blocked.
@@ -474,10 +474,10 @@ public class MailItem : BaseBehaviour
 
             // Expanding friend slots costs addFriendCash in cash; OnReceive checks the balance
             // again before sending the request.
-            CommonChargePopup.Show(str1, str2, ItemShopUtil.ItemMoneyType.Cash, infoManager.infoGame.addFriendCash, GetScript("COMMON_EXPAND"), OnReceive, null);
+            CommonChargePopup.Show(str1, str2, 0, infoManager.infoGame.addFriendCash, GetScript("COMMON_EXPAND"), OnReceive, null);
             return;
         }
-        else if (m_umData.msgtype == MailInfo.GUILD_INVITE) // 길드 초대
+        else if (m_umData.msgtype == MailUtil.MSGTYPE_GUILDINVITE) // 길드 초대
         {
             // A positive gsn means the player is already in a guild, so an invite cannot be
             // accepted.
@@ -494,7 +494,7 @@ public class MailItem : BaseBehaviour
             OnClickDelete(go);
             return;
         }
-        else if (m_mInfo.reward_cat == RewardCat.ITEM)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_ITEM)
         {
             int iisn = m_umData.iisn;
 
@@ -519,11 +519,11 @@ public class MailItem : BaseBehaviour
                 return;
             }
         }
-        else if (m_mInfo.reward_cat == RewardCat.FP)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_FP)
         {
             // Each currency claim is refused before any request when current amount plus iisn_cnt
             // would go over that money type's have_maxamt, so no partial claim is ever sent.
-            if (dataManager.myUser.fp + m_umData.iisn_cnt > infoManager.infoMoneyMap[RewardCat.FP].have_maxamt)
+            if (dataManager.myUser.fp + m_umData.iisn_cnt > infoManager.infoMoneyMap[MailUtil.REWARDCAT_FP].have_maxamt)
             {
                 CommonOkPopup.Show(Localization.instance.Get("COMMON_ERROR"), Localization.instance.Get("MAIL_FP_FULL_ERROR"), null);
                 return;
@@ -534,9 +534,9 @@ public class MailItem : BaseBehaviour
                 return;
             }
         }
-        else if (m_mInfo.reward_cat == RewardCat.GOLD)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_GOLD)
         {
-            if (dataManager.myUser.gold + m_umData.iisn_cnt > infoManager.infoMoneyMap[RewardCat.GOLD].have_maxamt)
+            if (dataManager.myUser.gold + m_umData.iisn_cnt > infoManager.infoMoneyMap[MailUtil.REWARDCAT_GOLD].have_maxamt)
             {
                 CommonOkPopup.Show(Localization.instance.Get("COMMON_ERROR"), Localization.instance.Get("MAIL_GOLD_FULL_ERROR"), null);
                 return;
@@ -547,9 +547,9 @@ public class MailItem : BaseBehaviour
                 return;
             }
         }
-        else if (m_mInfo.reward_cat == RewardCat.CASH)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_CASH)
         {
-            if (dataManager.myUser.cash + m_umData.iisn_cnt > infoManager.infoMoneyMap[RewardCat.CASH].have_maxamt)
+            if (dataManager.myUser.cash + m_umData.iisn_cnt > infoManager.infoMoneyMap[MailUtil.REWARDCAT_CASH].have_maxamt)
             {
                 CommonOkPopup.Show(Localization.instance.Get("COMMON_ERROR"), Localization.instance.Get("MAIL_CASH_FULL_ERROR"), null);
                 return;
@@ -560,7 +560,7 @@ public class MailItem : BaseBehaviour
                 return;
             }
         }
-        else if (m_mInfo.reward_cat == RewardCat.CARD)
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_CARD)
         {
             if (CardUtil.IsExceedCard())
             {
@@ -603,13 +603,13 @@ public class MailItem : BaseBehaviour
     private void OnNotEnoughCash(GameObject go)
     {
         popupManager.Show(PopupManager.Popup.Shop_ShopMain);
-        ShopMainPopup.Show(Enum.ShopCategory.BASIC);
+        ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
     }
 
     private void OnReceive()
     {
         // Only friend-slot mail costs cash, so this balance check covers only REGISTERFRIEND.
-        if (m_umData.msgtype == MailInfo.REGISTERFRIEND && dataManager.myUser.cash < infoManager.infoGame.addFriendCash) // 캐쉬부족
+        if (m_umData.msgtype == MailUtil.MSGTYPE_FRIENDMAX && dataManager.myUser.cash < infoManager.infoGame.addFriendCash) // 캐쉬부족
         {
             CommonOkPopup.Show(GetScript("MAIL_ERROR"), GetScript("MAIL_NOT_ENOUGH_CASH_ERROR"), OnNotEnoughCash);
             return;
@@ -670,7 +670,7 @@ public class MailItem : BaseBehaviour
             // New mail sent back in the answer is merged before this entry's mail is removed
             // below.
             MailUtil.OnAddMailData(packet.mDataMap);
-            if (m_mInfo.reward_cat == RewardCat.ITEM)  // 카드팩  메일삭제 및 카드 뽑기 결과창 출력
+            if (m_mInfo.reward_cat == MailUtil.REWARDCAT_ITEM)  // 카드팩  메일삭제 및 카드 뽑기 결과창 출력
             {
                 int iisn = m_umData.iisn;
                 if (iisn == 86 || iisn == 87 ||
@@ -719,9 +719,9 @@ public class MailItem : BaseBehaviour
 
                                 uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage
                                 (
-                                    systemMsgIndex: 6,
-                                    highlight: true,
-                                    inside: (int)ChattingMsgInfo.PayloadType.CARD,  //최상위 카드
+                                    sysMsgType: 6,
+                                    doBroadcast: true,
+                                    channelType: 1,  //최상위 카드
                                     args: new object[]
                                     {
                                         dataManager.myUser.usn.ToString(),

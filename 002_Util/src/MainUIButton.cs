@@ -44,7 +44,7 @@ public class MainUIButton : BaseBehaviour
     }
 
     //------------------------------------------------------------------------------------------------------------------
-    public void SetBadge(bool showBadge, string text, string textSource)
+    public void SetBadge(bool showBadge, string text, string textSource = "")
     {
         SetActive(m_badge, showBadge);
         SetLabelText_new(m_badgeLabel, text, textSource);

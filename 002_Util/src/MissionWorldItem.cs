@@ -233,7 +233,7 @@ public class MissionWorldItem : BaseBehaviour {
 		}
 	}
 
-	public void ShowList(Info.InfoMissionArea2 ima, Info.InfoMission2 im, bool showParty) {
+	public void ShowList(Info.InfoMissionArea2 ima, Info.InfoMission2 im, bool showParty = false) {
 		foreach (MissionAreaItem mai in m_missionAreaItemList) {
 			if (mai.ima == ima) {
 				mai.ShowMissionList(true, im.sort, showParty);
@@ -525,7 +525,7 @@ public class MissionWorldItem : BaseBehaviour {
 			var index = i;
 			SetTimeout(accumulateDelay, () => {
 				GameObject ui;
-				ui = PrefabManager.LoadUIEffectLoop(parent, PrefabManager.UIEffect.WorldMap_RoadNode);
+				ui = PrefabManager.LoadUIEffectLoop(parent, GetRoadPrefab());
 
 				ui.transform.localPosition = nodeList[index];
 				if(angleList.Count > index) {
@@ -574,7 +574,7 @@ public class MissionWorldItem : BaseBehaviour {
 	}
 
 	private void MakeRoadNode(Vector3 position, Vector3 angle) {
-		GameObject roadNode = PrefabManager.LoadUIEffect (m_roadObj, PrefabManager.UIEffect.WorldMap_RoadNode);
+		GameObject roadNode = PrefabManager.LoadUIEffect (m_roadObj, GetRoadPrefab());
 		roadNode.transform.localPosition = position;
 		roadNode.transform.localEulerAngles = angle;
 	}

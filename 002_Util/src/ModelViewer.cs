@@ -198,7 +198,7 @@ public class ModelViewer : BaseBehaviour
 		{
 			color = new Color( 1.0f, 0.11764706f, 0.035294119f, 1 );
 		}
-		else if ( attribution == AttrType.Wind )
+		else if ( attribution == AttrType.Air )
 		{
 			color = new Color( 0.0f, 1.0f, 0.4627451f, 1 );
 		}
@@ -590,7 +590,7 @@ public class ModelViewer : BaseBehaviour
 
 			// This still runs when the prefab is null, after the warning; onLoad then receives
 			// whatever the holder returns, possibly null, and callers must handle a null model.
-			GameObject model = m_modelHolder.InstantiatePrefab( prefab, false, false, true );
+			GameObject model = InstantiatePrefab( m_modelHolder, prefab, false, false, true );
 			if ( model != null )
 			{
 				model.name = modelPath;
@@ -676,7 +676,7 @@ public class ModelViewer : BaseBehaviour
 
 	public void SetWeaponEffect( GameObject model, Character character )
 	{
-		int rank = character.GetDeckRankNumber();
+		int rank = CharacterUtil.GetDeckRankNumber( character );
 		AttrValueSet total = CharacterUtil.GetTotalAtk( character );
 
 		SetWeaponEffect( model, character.ihsn, rank, total.maxAttribution );
@@ -744,7 +744,7 @@ public class ModelViewer : BaseBehaviour
 			}
 
 			GameObject effectPrefab = asset as GameObject;
-			GameObject effect = dummy.gameObject.InstantiatePrefab( effectPrefab );
+			GameObject effect = InstantiatePrefab( dummy.gameObject, effectPrefab );
 			if ( effect )
 			{
 				effect.name = effectName;
@@ -812,7 +812,7 @@ public class ModelViewer : BaseBehaviour
 			}
 
 			GameObject emblemPrefab = asset as GameObject;
-			GameObject emblem = m_emblemHolder.InstantiatePrefab( emblemPrefab, false, false, false );
+			GameObject emblem = InstantiatePrefab( m_emblemHolder, emblemPrefab, false, false, false );
 
 			if ( emblem != null )
 			{

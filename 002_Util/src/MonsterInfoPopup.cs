@@ -71,7 +71,7 @@ public class MonsterInfoPopup : PopupObject
 			m_attrSprite.spriteName = "ico_atk_earth";
 		else if (m_monsterInfo.attribution == AttrType.Fire)
 			m_attrSprite.spriteName = "ico_atk_fire";
-		else if (m_monsterInfo.attribution == AttrType.Wind)
+		else if (m_monsterInfo.attribution == AttrType.Air)
 			m_attrSprite.spriteName = "ico_atk_air";
 		else if (m_monsterInfo.attribution == AttrType.Water)
 			m_attrSprite.spriteName = "ico_atk_water";

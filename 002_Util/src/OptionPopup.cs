@@ -570,7 +570,7 @@ public class OptionPopup : PopupObject
 
     void ShowNickInput()
     {
-        CommonInputPopup.Show(string.Empty, GetScript("OPTION_WITHDRAW_INPUT_NICK"), GetScript("OPTION_WITHDRAW_BTN"), CheckNick4Withdraw);
+        CommonInputPopup.Show(string.Empty, GetScript("OPTION_WITHDRAW_INPUT_NICK"), GetScript("OPTION_WITHDRAW_BTN"), CheckNick4Withdraw, null);
     }
 
     void CheckNick4Withdraw(GameObject popupGO)

@@ -63,7 +63,7 @@ public class PackageResultPopup : PopupObject
         itemThumb.transform.localScale = Vector3.one * 0.7f;
 
         // Time-limited items show their duration in hours instead of a count.
-        if(infoItem.usetype == Enum.ItemUseType.TIME)
+        if(infoItem.usetype == Enum.ItemUseType.Period)
             itemThumb.SetData(infoItem, infoItem.usehours);
         else
             itemThumb.SetData(infoItem, itemCnt);

@@ -2,8 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Define;
-using Definition;
 using Info;
 using Data;
 using Util;

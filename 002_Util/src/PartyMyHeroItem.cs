@@ -1,8 +1,6 @@
 using UnityEngine;
 
 
-using Define;
-using Definition;
 using Info;
 using Data;
 using Util;

@@ -1199,7 +1199,7 @@ public class PartyPopup : PopupObject
 		if (!info)
 			return;
 
-		if (info.itemtype != Enum.ItemType.CheerReward)
+		if (info.itemtype != Enum.ItemType.Battle)
 			return;
 
 		Msg.Character.ReqInsertItem msgReq = new Msg.Character.ReqInsertItem(0, iisn);

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Definitions;
 
 /// <summary>
 /// 윈도우 팝업 관리자
@@ -846,12 +845,12 @@ public class PopupManager : BaseBehaviour
         CardSlotPopup popup = obj.GetComponent<CardSlotPopup>();
         Data.Character charData = Util.CharacterUtil.GetCharacterDataByIHSN(ihsn);
 
-        // If the slot holds a character, the popup opens in change mode; otherwise it opens in
-        // insert mode.
-        popup.InitUI(ihsn, charData ? CardSlotPopup.CARDSLOT_MODE.CHANGE_CHAR : CardSlotPopup.CARDSLOT_MODE.INSET_CHAR);
+        // If the player has the character, the popup opens in my-character mode; otherwise it
+        // opens in preview mode.
+        popup.InitUI(ihsn, charData ? CardSlotPopup.CARDSLOT_MODE.MY_CHAR : CardSlotPopup.CARDSLOT_MODE.CHAR_PREVIEW);
     }
 
-    public void ShowFriendHomePopup(int usn, int ihsn, OnShow onShow, OnClose onClose)
+    public void ShowFriendHomePopup(int usn, int ihsn = 0, OnShow onShow = null, OnClose onClose = null)
     {
         // Nothing is opened for an invalid usn or for the player's own usn.
         if( usn > 0 && usn != dataManager.GetUSN() )
@@ -897,7 +896,7 @@ public class PopupManager : BaseBehaviour
         }
     }
 
-    public void ShowGuildHomePopup(int gsn, GameObject parent, OnShow onShow, OnClose onClose)
+    public void ShowGuildHomePopup(int gsn, GameObject parent, OnShow onShow = null, OnClose onClose = null)
     {
         // Nothing happens when gsn is 0 or less.
         if( gsn > 0 )

@@ -133,7 +133,7 @@ public class PvPMainUI : BaseBehaviour
 
 	void OnClickEluneShop(GameObject go)
 	{
-		ShopMainPopup shop = ShopMainPopup.Show(Enum.ShopCategory.EluneMedal);
+		ShopMainPopup shop = ShopMainPopup.Show(Enum.ShopCategory.Exchange);
 		shop.onClose = go1 =>
 		{
 			SetEluneMedalCnt(false);

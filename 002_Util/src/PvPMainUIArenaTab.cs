@@ -357,17 +357,17 @@ public class PvPMainUIArenaTab : BaseBehaviour
 		{
 			// Each party slot is looked up in myCharacterMap by its uhsn, and slot order follows
 			// uhsn1 to uhsn4.
-			m_partyThumbnail[0].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn1], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true );
-			m_partyThumbnail[1].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn2], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true );
-			m_partyThumbnail[2].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn3], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true );
-			m_partyThumbnail[3].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn4], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true );
+			m_partyThumbnail[0].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn1], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true );
+			m_partyThumbnail[1].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn2], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true );
+			m_partyThumbnail[2].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn3], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true );
+			m_partyThumbnail[3].SetHero( dataManager.myCharacterMap[m_myArenaParty.uhsn4], dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true );
 		}
 		else
 		{
-			m_partyThumbnail[0].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true);
-			m_partyThumbnail[1].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true);
-			m_partyThumbnail[2].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true);
-			m_partyThumbnail[3].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), isClickable:true, showPower:true);
+			m_partyThumbnail[0].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true);
+			m_partyThumbnail[1].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true);
+			m_partyThumbnail[2].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true);
+			m_partyThumbnail[3].SetHero( null, dataManager.myUser.arena_iagsn, dataManager.GetUSN(), showMain:true, showEmpty:true);
 		}
 	}
 
@@ -487,7 +487,7 @@ public class PvPMainUIArenaTab : BaseBehaviour
 
 	private bool ReqEnterArena()
 	{
-		int ticketCount = Util.ItemShopUtil.GetItemCount(Enum.ItemSubType.Arena);
+		int ticketCount = Util.ItemShopUtil.GetItemCount(Enum.ItemSubType.ArenaTicket);
 
 		if(ticketCount > 0)
 		{

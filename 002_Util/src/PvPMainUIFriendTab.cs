@@ -169,7 +169,7 @@ public class PvPMainUIFriendTab : BaseBehaviour
 		// the items and keep the panel.
 		if (!m_initFList)
 		{
-			m_friendListPanel.ShowPanel(PrefabManager.Prefab.PvP_FriendBattleItem, friendBattleItemDetails, 5, selectedItems, scroll: ScrollPanelControl.ScrollBarPosition.Top);
+			m_friendListPanel.ShowPanel(PrefabManager.Prefab.PvP_FriendBattleItem, friendBattleItemDetails, 5, selectedItems, scrollBarPosition: ScrollPanelControl.ScrollBarPosition.Top);
 			m_initFList = true;
 		}
 		else

@@ -4,7 +4,6 @@ using UnityEngine;
 using Enum;
 using Info;
 using Data;
-using Packet;
 using Newtonsoft.Json;
 using Util;
 
@@ -82,21 +81,21 @@ public class RankRewardItem : BaseBehaviour {
 	/// </summary>
 	public void ShowArenaRankingResult(InfoArenaRankingReward iarr, Enum.RewardCategory category, int myValue) {
 		SetActive(m_rankResult, true);
-		if (category == Enum.RewardCategory.Total) {
+		if (category == Enum.RewardCategory.TotalRanking) {
 			SetLabelText_new(m_resultTitleLabel, GetScript("ARENA_TOTAL_RANK_REWARD"), "ARENA_TOTAL_RANK_REWARD");
 			if (myValue == 0) {
 				SetLabelText_new(m_resultLabel, GetScript("COMMON_NORANK"), "COMMON_NORANK");
 			} else {
 				SetLabelText_new(m_resultLabel, FormatScript("COMMON_UNIT_RANK", myValue.ToString("N0")), "COMMON_UNIT_RANK");
 			}
-		} else if (category == Enum.RewardCategory.Friend) {
+		} else if (category == Enum.RewardCategory.FriendRanking) {
 			SetLabelText_new(m_resultTitleLabel, GetScript("ARENA_FRIEND_RANK_REWARD"), "ARENA_FRIEND_RANK_REWARD");
 			if (myValue == 0) {
 				SetLabelText_new(m_resultLabel, GetScript("COMMON_NORANK"), "COMMON_NORANK");
 			} else {
 				SetLabelText_new(m_resultLabel, FormatScript("COMMON_UNIT_RANK", myValue.ToString("N0")), "COMMON_UNIT_RANK");
 			}
-		} else if (category == Enum.RewardCategory.ETC) {
+		} else if (category == Enum.RewardCategory.Join) {
 			SetLabelText_new(m_resultTitleLabel, GetScript("ARENA_PARTICIPATE_REWARD"), "ARENA_PARTICIPATE_REWARD");
 			// For ETC, myValue is passed to the format as it is, not as an "N0" string, so no
 			// thousands separator is added here.
@@ -109,7 +108,7 @@ public class RankRewardItem : BaseBehaviour {
 		if (iarr == null) {
 			SetActive(m_rewardObj, false);
 			SetActive(m_noRewardObj, true);
-			if (category == RewardCategory.Friend && myValue > 0) {
+			if (category == RewardCategory.FriendRanking && myValue > 0) {
 				SetLabelText_new(m_noRewardLabel, FormatScript("FB_NOTICE", infoManager.infoGame.arena_freward_mincnt.ToString()), "FB_NOTICE");
 			} else {
 				SetLabelText_new(m_noRewardLabel, GetScript("COMMON_NO_RECORD"), "COMMON_NO_RECORD");
@@ -167,7 +166,7 @@ public class RankRewardItem : BaseBehaviour {
 	/// badge with the title.
 	/// </summary>
 	void SetArenaRank(InfoArenaRankingReward iarr) {
-		if (iarr.category == Enum.RewardCategory.ETC) {
+		if (iarr.category == Enum.RewardCategory.Join) {
 			SetActive(m_rankElse, true);
 			SetLabelText_new(m_rankElseLabel, iarr.title, iarr.GetSource_title());
 		} else if (iarr.rank_max == 1) {
@@ -294,21 +293,21 @@ public class RankRewardItem : BaseBehaviour {
 	/// </summary>
 	public void ShowIDungeonRankingResult(InfoInfiniteDungeonRanking iidr, Enum.RewardCategory category, int myValue) {
 		SetActive(m_rankResult, true);
-		if (category == Enum.RewardCategory.Total) {
+		if (category == Enum.RewardCategory.TotalRanking) {
 			SetLabelText_new(m_resultTitleLabel, GetScript("ARENA_TOTAL_RANK_REWARD"), "ARENA_TOTAL_RANK_REWARD");
 			if (myValue == 0) {
 				SetLabelText_new(m_resultLabel, GetScript("COMMON_NORANK"), "COMMON_NORANK");
 			} else {
 				SetLabelText_new(m_resultLabel, FormatScript("COMMON_UNIT_RANK", myValue.ToString("N0")), "COMMON_UNIT_RANK");
 			}
-		} else if (category == Enum.RewardCategory.Friend) {
+		} else if (category == Enum.RewardCategory.FriendRanking) {
 			SetLabelText_new(m_resultTitleLabel, GetScript("ARENA_FRIEND_RANK_REWARD"), "ARENA_FRIEND_RANK_REWARD");
 			if (myValue == 0) {
 				SetLabelText_new(m_resultLabel, GetScript("COMMON_NORANK"), "COMMON_NORANK");
 			} else {
 				SetLabelText_new(m_resultLabel, FormatScript("COMMON_UNIT_RANK", myValue.ToString("N0")), "COMMON_UNIT_RANK");
 			}
-		} else if (category == Enum.RewardCategory.ETC) {
+		} else if (category == Enum.RewardCategory.Join) {
 			SetLabelText_new(m_resultTitleLabel, GetScript("DUNGEON_PHASE_REWARD"), "DUNGEON_PHASE_REWARD");
 			SetLabelText_new(m_resultLabel, FormatScript("DUNGEON_RANKING_REWARD_PHASE", myValue), "DUNGEON_RANKING_REWARD_PHASE");
 		}
@@ -316,7 +315,7 @@ public class RankRewardItem : BaseBehaviour {
 		if (iidr == null) {
 			SetActive(m_rewardObj, false);
 			SetActive(m_noRewardObj, true);
-			if (category == RewardCategory.Friend && myValue > 0) {
+			if (category == RewardCategory.FriendRanking && myValue > 0) {
 				SetLabelText_new(m_noRewardLabel, FormatScript("FB_NOTICE", infoManager.infoGame.arena_freward_mincnt.ToString()), "FB_NOTICE");
 			} else {
 				SetLabelText_new(m_noRewardLabel, GetScript("COMMON_NO_RECORD"), "COMMON_NO_RECORD");
@@ -365,7 +364,7 @@ public class RankRewardItem : BaseBehaviour {
 	/// Same badge rules as SetArenaRank.
 	/// </summary>
 	void SetIDungeonRank(InfoInfiniteDungeonRanking iidr) {
-		if (iidr.category == Enum.RewardCategory.ETC) {
+		if (iidr.category == Enum.RewardCategory.Join) {
 			SetActive(m_rankElse, true);
 			SetLabelText_new(m_rankElseLabel, iidr.title, iidr.GetSource_title());
 		} else if (iidr.rank_max == 1) {

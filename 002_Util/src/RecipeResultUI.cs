@@ -77,7 +77,7 @@ public class RecipeResultUI : CardResultUIObj
 		{
 			CommonYesNoPopup.Show(string.Empty, BaseBehaviour.GetScript("COMMON_GOLD_NOT_ENOUGH"), BaseBehaviour.GetScript("COMMON_MOVETO"), delegate
 			{
-				ShopMainPopup.Show(ShopCategory.GOLD);
+				ShopMainPopup.Show(ShopCategory.ChargeGold);
 			});
 			return;
 		}

@@ -283,7 +283,7 @@ public class RoulettePopup : PopupObject
         if(m_irdList[index].icsn > 0)
         {
             m_resultExplainLabel.text = GetScript("ROULETTE_GOT_CARD");
-            if(infoManager.infoCardMap[m_irdList[index].icsn].cardtype == Enum.CardType.CHARACTER)
+            if(infoManager.infoCardMap[m_irdList[index].icsn].cardtype == Enum.CardType.Normal)
                 m_rewardNameLabel.text = "Lv." + m_irdList[index].icsn_lv + " " + infoManager.infoCardMap[m_irdList[index].icsn].title;
             else
                 m_rewardNameLabel.text = infoManager.infoCardMap[m_irdList[index].icsn].title;

@@ -1,5 +1,5 @@
 /// <summary>
-/// Every member sets its number explicitly, from COMMON_YES at 0 through SHOP_CHARGE_BONUS at 112
+/// Every member sets its number explicitly, from COMMON_YES at 0 through CONFIRM at 118
 /// with no gaps. Moving a member keeps its value, and a new key needs an unused number. An unset
 /// Script field equals COMMON_YES. Some summaries repeat, for example ARENA_NO_SCORE and
 /// ARENA_NO_RANKING, so tell keys apart by name and number.
@@ -570,4 +570,34 @@ public enum Script
 	///購入画面で購入時に表示するテキスト(------)
 	///</summary>
 	SHOP_CHARGE_BONUS = 112,
+
+	///<summary>
+	///共通_エラー
+	///</summary>
+	COMMON_ERROR = 113,
+
+	///<summary>
+	///共通_単位_人
+	///</summary>
+	COMMON_UNIT_PERSON = 114,
+
+	///<summary>
+	///フレンドバトル_対戦可能1
+	///</summary>
+	FRIEND_BATTLE_CAN_BATTLE1 = 115,
+
+	///<summary>
+	///フレンドバトル_対戦可能2
+	///</summary>
+	FRIEND_BATTLE_CAN_BATTLE2 = 116,
+
+	///<summary>
+	///パーティ_なし
+	///</summary>
+	PARTY_NONE = 117,
+
+	///<summary>
+	///確認
+	///</summary>
+	CONFIRM = 118,
 }

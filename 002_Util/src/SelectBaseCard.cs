@@ -29,12 +29,12 @@ public class SelectBaseCard : SelectCardCtrl
 		
 		InitCardUI(new Vector3(328.0f, -13.0f, -5.0f), 0.42f);
 
-		if(m_mode == Enum.CSP_MODE.SELECT_BASE_GROWTH)
+		if(m_mode == Enum.CSP_MODE.CSP_BASECARD_GROWTH)
 		{
 			m_noCardMsgLabel.text = BaseBehaviour.GetScript("CARDLIST_SELECT_B_NO_CARD_GROWTH");
 			m_subNoCardMsgLael.text = BaseBehaviour.GetScript("CARDLIST_SELECT_B_NO_CARD_GROWTH_SUB");
 		}
-		else if(m_mode == Enum.CSP_MODE.SELECT_BASE_STRENGTHEN)
+		else if(m_mode == Enum.CSP_MODE.CSP_BASECARD_STRENG)
 		{
 			m_noCardMsgLabel.text = BaseBehaviour.GetScript("CARDLIST_SELECT_B_NO_CARD_STRENG");
 			m_subNoCardMsgLael.text = BaseBehaviour.GetScript("CARDLIST_SELECT_B_NO_CARD_STRENG_SUB");
@@ -117,7 +117,7 @@ public class SelectBaseCard : SelectCardCtrl
 		// place.
 		if(card == null) return;
 		
-		if(m_mode == Enum.CSP_MODE.SELECT_BASE_STRENGTHEN)
+		if(m_mode == Enum.CSP_MODE.CSP_BASECARD_STRENG)
 		{
 			if(Util.CardUtil.IsMaxStrengthen(card))
 			{

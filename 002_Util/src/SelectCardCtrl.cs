@@ -163,7 +163,7 @@ public class SelectCardCtrl : BaseBehaviour {
 			Util.CardUtil.SetSort(Util.CardUtil.CARD_SORT.CS_GETTIME);
 
 		int	nSortType = Util.CardUtil.GetSort();
-		if (nSortType == ((int)Util.CardUtil.CARD_SORT.CS_STAR))
+		if (nSortType == ((int)Util.CardUtil.CARD_SORT.CS_RARITYHIGH))
 		{
 			m_sortLabel.gameObject.SetActive(false);
 			m_sortStarObj.SetActive(true);
@@ -184,7 +184,7 @@ public class SelectCardCtrl : BaseBehaviour {
 			newList.Add(card);
 		}
 
-		return Util.CardUtil.sortCard(newList, (Util.CardUtil.CARD_SORT)nSortType, CSP_MODE.BASE_MCARD, null);
+		return Util.CardUtil.sortCard(newList, (Util.CardUtil.CARD_SORT)nSortType, CSP_MODE.CSP_NONE, null);
 
 	}
 
@@ -216,12 +216,12 @@ public class SelectCardCtrl : BaseBehaviour {
 			}
 			if ( m_bNoneSkill )
 			{
-				if ( infoCard.cardtype != CardType.SPECIAL )
+				if ( infoCard.cardtype != CardType.Material )
 					continue;
 			}
 			if ( m_bGrowthMat )
 			{
-				if ( infoCard.cardtype != CardType.GROWTH_MATERIAL )
+				if ( infoCard.cardtype != CardType.Growth )
 					continue;
 			}
 			if ( m_bTradable )
@@ -361,14 +361,14 @@ public class SelectCardCtrl : BaseBehaviour {
 
 		int	nSortType = Util.CardUtil.GetSort();
 		m_sortLabel.text = CardSortingSelectPopup.GetSortString((Util.CardUtil.CARD_SORT)nSortType);
-		allCards = Util.CardUtil.sortCard(allCards, (Util.CardUtil.CARD_SORT)nSortType, CSP_MODE.BASE_MCARD, null);
+		allCards = Util.CardUtil.sortCard(allCards, (Util.CardUtil.CARD_SORT)nSortType, CSP_MODE.CSP_NONE, null);
 
 		return allCards;
 	}
 
 	public void ShowDisable(DISABLE_REASON disableReason)
 	{
-		if (disableReason == DISABLE_REASON.NONE)
+		if (disableReason == DISABLE_REASON.DISABLE_NONE)
 			return;
 
 		// The warning text key is built from the enum name, so each DISABLE_REASON value needs a

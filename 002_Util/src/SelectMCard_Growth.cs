@@ -111,10 +111,10 @@ public class SelectMCard_Growth : SelectCardCtrl
 		System.DayOfWeek dayOfWeek = Util.TimeUtil.GetServerNowDateTime().DayOfWeek;
 		// A day-of-week bonus uses server time, not the device clock. It gives 1.5 times the total
 		// for the base attribute matching that day.
-		if (dayOfWeek == System.DayOfWeek.Tuesday && baseInfoCard.attrtype == AttrType.AS_WATER ||
-			dayOfWeek == System.DayOfWeek.Wednesday && baseInfoCard.attrtype == AttrType.AS_LIGHT ||
-			dayOfWeek == System.DayOfWeek.Thursday && baseInfoCard.attrtype == AttrType.AS_DARK ||
-			dayOfWeek == System.DayOfWeek.Friday && baseInfoCard.attrtype == AttrType.AS_FIRE)
+		if (dayOfWeek == System.DayOfWeek.Monday && baseInfoCard.attrtype == AttrType.Earth ||
+			dayOfWeek == System.DayOfWeek.Tuesday && baseInfoCard.attrtype == AttrType.Fire ||
+			dayOfWeek == System.DayOfWeek.Wednesday && baseInfoCard.attrtype == AttrType.Water ||
+			dayOfWeek == System.DayOfWeek.Thursday && baseInfoCard.attrtype == AttrType.Air)
 		{
 			exp = (int)(exp * 1.5f);
 		}

@@ -105,7 +105,7 @@ public class ShopMainPopup : PopupObject
     // to Item on the first open.
     if (m_tab == Enum.ShopCategory.None)
     {
-      m_tab = (s_lastTab != Enum.ShopCategory.None) ? s_lastTab : Enum.ShopCategory.Item;
+      m_tab = (s_lastTab != Enum.ShopCategory.None) ? s_lastTab : Enum.ShopCategory.Normal;
     }
 
     ShowPopup();
@@ -131,17 +131,17 @@ public class ShopMainPopup : PopupObject
 
   private void OnClick_itemTabButton(GameObject go)
   {
-    Show(Enum.ShopCategory.Item);
+    Show(Enum.ShopCategory.Normal);
   }
 
   private void OnClick_chargeCashTabButton(GameObject go)
   {
-    Show(Enum.ShopCategory.CashCharge);
+    Show(Enum.ShopCategory.ChargeCash);
   }
 
   private void OnClick_chargeGoldTabButton(GameObject go)
   {
-    Show(Enum.ShopCategory.GoldCharge);
+    Show(Enum.ShopCategory.ChargeGold);
   }
 
   private void OnClick_exchangeTabButton(GameObject go)
@@ -194,12 +194,12 @@ public class ShopMainPopup : PopupObject
   }
 
   /// <summary>
-  /// Hot, Goods and Item all open the item tab. A category not listed here leaves the tabs
+  /// Package, Battle and Normal all open the item tab. A category not listed here leaves the tabs
   /// unchanged but is still stored as the current tab.
   /// </summary>
   public void Set(Enum.ShopCategory category)
   {
-    if (category == Enum.ShopCategory.Hot || category == Enum.ShopCategory.Goods || category == Enum.ShopCategory.Item)
+    if (category == Enum.ShopCategory.Package || category == Enum.ShopCategory.Battle || category == Enum.ShopCategory.Normal)
     {
       m_itemTab.Set();
       HideTab(m_chargeTab);
@@ -208,7 +208,7 @@ public class ShopMainPopup : PopupObject
       ShowTab(m_itemTab);
       SetButtonChecked(m_itemTabButton, true);
     }
-    else if (category == Enum.ShopCategory.CashCharge)
+    else if (category == Enum.ShopCategory.ChargeCash)
     {
       m_chargeTab.Set(category);
       HideTab(m_itemTab);
@@ -219,7 +219,7 @@ public class ShopMainPopup : PopupObject
       // Only the cash tab triggers this extra shop popup on every switch.
       Util.ItemShopUtil.ShowPopupShop();
     }
-    else if (category == Enum.ShopCategory.GoldCharge)
+    else if (category == Enum.ShopCategory.ChargeGold)
     {
       m_chargeTab.Set(category);
       HideTab(m_itemTab);
@@ -250,9 +250,9 @@ public class ShopMainPopup : PopupObject
   /// </summary>
   public void SetSubTab(Enum.ShopCategory category )
   {
-    if (m_tab == Enum.ShopCategory.Item)
+    if (m_tab == Enum.ShopCategory.Normal)
     {
-      if (category == Enum.ShopCategory.Hot || category == Enum.ShopCategory.Item ||  category == Enum.ShopCategory.Goods )
+      if (category == Enum.ShopCategory.Package || category == Enum.ShopCategory.Normal ||  category == Enum.ShopCategory.Battle )
       {
         m_itemTab.Set( category );
       }
@@ -273,16 +273,16 @@ public class ShopMainPopup : PopupObject
   {
     var infoShops = infoManager.infoShopMap.Values;
 
-    // The item tab badge covers both Item and Goods entries marked New and on sale.
+    // The item tab badge covers both Normal and Battle entries marked New and on sale.
     bool isShowItemTabBadge =
-      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.Item && infoShop.badgetype == Enum.ShopBadgeType.New) ||
-      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.Goods && infoShop.badgetype == Enum.ShopBadgeType.New);
+      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.Normal && infoShop.badgetype == Enum.ShopBadgeType.New) ||
+      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.Battle && infoShop.badgetype == Enum.ShopBadgeType.New);
 
     bool isShowChargeCashTabBadge =
-      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.CashCharge && infoShop.badgetype == Enum.ShopBadgeType.New);
+      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.ChargeCash && infoShop.badgetype == Enum.ShopBadgeType.New);
 
     bool isShowChargeGoldTabBadge =
-      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.GoldCharge && infoShop.badgetype == Enum.ShopBadgeType.New);
+      infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.ChargeGold && infoShop.badgetype == Enum.ShopBadgeType.New);
 
     bool isShowExchangeTabBadge =
       infoShops.Any(infoShop => infoShop.is_sale && infoShop.shopcat == Enum.ShopCategory.Exchange && infoShop.badgetype == Enum.ShopBadgeType.New);

@@ -28,7 +28,7 @@ public class ShopTab_Base : BaseBehaviour
   }
 
   /// <summary>
-  /// Returns entries of one category that are on sale and whose item exists. Hot entries are
+  /// Returns entries of one category that are on sale and whose item exists. Package entries are
   /// checked against packages, all others against items. Results are sorted by ascending sort
   /// value, and the query is deferred, so it runs each time it is enumerated.
   /// </summary>
@@ -36,7 +36,7 @@ public class ShopTab_Base : BaseBehaviour
   {
     var infoShops =
       from infoShop in infoManager.infoShopMap.Values
-      where infoShop.shopcat == category && Util.ItemShopUtil.IsInSale(infoShop) && ((infoShop.shopcat == Enum.ShopCategory.Hot) ?
+      where infoShop.shopcat == category && Util.ItemShopUtil.IsInSale(infoShop) && ((infoShop.shopcat == Enum.ShopCategory.Package) ?
         infoManager.infoItemPackageMap.ContainsKey(infoShop.iisn) : infoManager.infoItemMap.ContainsKey(infoShop.iisn))
       orderby infoShop.sort ascending
       select infoShop;

@@ -23,7 +23,7 @@ public class ShopTab_Charge : ShopTab_Base
   private UIDraggablePanel m_chargeCashItemGridPanel;
   private UIDraggablePanel m_chargeGoldItemGridPanel;
 
-  private Enum.ShopCategory m_category = Enum.ShopCategory.GoldCharge;
+  private Enum.ShopCategory m_category = Enum.ShopCategory.ChargeGold;
 
   private UIDraggablePanel chargeCashItemGridPanel
   {
@@ -43,19 +43,19 @@ public class ShopTab_Charge : ShopTab_Base
   {
     m_category = category;
 
-    SetActive(m_chargeCashItemGrid, category == Enum.ShopCategory.CashCharge);
+    SetActive(m_chargeCashItemGrid, category == Enum.ShopCategory.ChargeCash);
     // These use the cached fields, which stay null until the panel properties are first read in
     // SetGrid. On the first call only the grids change.
-    SetActive(m_chargeCashItemGridPanel, category == Enum.ShopCategory.CashCharge);
-    SetActive(m_chargeGoldItemGrid, category == Enum.ShopCategory.GoldCharge);
-    SetActive(m_chargeGoldItemGridPanel, category == Enum.ShopCategory.GoldCharge);
+    SetActive(m_chargeCashItemGridPanel, category == Enum.ShopCategory.ChargeCash);
+    SetActive(m_chargeGoldItemGrid, category == Enum.ShopCategory.ChargeGold);
+    SetActive(m_chargeGoldItemGridPanel, category == Enum.ShopCategory.ChargeGold);
 
     SetGrid(category);
   }
 
   private void SetGrid(Enum.ShopCategory category)
   {
-    if (category == Enum.ShopCategory.GoldCharge)
+    if (category == Enum.ShopCategory.ChargeGold)
     {
       // Assumes SetGridItem makes at least as many children as there are gold entries, and that
       // each child has a ShopTab_ChargeGoldItem.
@@ -74,7 +74,7 @@ public class ShopTab_Charge : ShopTab_Base
       chargeGoldItemGridPanel.ResetPosition();
       m_chargeGoldItemGrid.Reposition();
     }
-    else if (category == Enum.ShopCategory.CashCharge)
+    else if (category == Enum.ShopCategory.ChargeCash)
     {
       // Only charge entries whose os equals this value are listed.
       string os = "a";

@@ -62,7 +62,7 @@ public class ShopTab_ChargeGoldItem : BaseBehaviour
 
 		// The price label uses the discounted price whenever is_discount is set.
 		int cost = infoGoldCharge.is_discount ? infoGoldCharge.discount_price_cash : infoGoldCharge.price_cash;
-		SetLabelText( m_priceLabel, cost.Currency() );
+		SetLabelText( m_priceLabel, Util.Formatter.Currency(cost) );
 
 		SetActive( true );
 	}

@@ -45,7 +45,7 @@ public class ShopTab_ChargeItem : BaseBehaviour
 		SetLabelText( m_titleLabel, infoGoldCharge.title );
 
 		int cost = infoGoldCharge.is_discount ? infoGoldCharge.discount_price_cash : infoGoldCharge.price_cash;
-		SetLabelText( m_chargeButtonLabel, cost.Currency() );
+		SetLabelText( m_chargeButtonLabel, Util.Formatter.Currency(cost) );
 
 		SetActive( m_usdIcon, false );
 		SetActive( m_krwIcon, false );
@@ -143,8 +143,8 @@ public class ShopTab_ChargeItem : BaseBehaviour
 		SetLabelText( m_titleLabel, infoCharge.title );
 
 		SetLabelText( m_chargeButtonLabel, infoCharge.price );
-		SetActive( m_usdIcon, infoCharge.payment_currency == Enum.PaymentCurrency.usd );
-		SetActive( m_krwIcon, infoCharge.payment_currency == Enum.PaymentCurrency.krw );
+		SetActive( m_usdIcon, infoCharge.payment_currency == Enum.PaymentCurrency.USD );
+		SetActive( m_krwIcon, infoCharge.payment_currency == Enum.PaymentCurrency.KRW );
 		SetActive( m_cashIcon, false );
 		SetActive( true );
 

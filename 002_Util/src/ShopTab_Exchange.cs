@@ -87,7 +87,7 @@ public class ShopTab_Exchange : ShopTab_Base
 	{
 		Info.InfoMedalShop infoMedalShop = popup.infoMedalShop;
 
-		Info.InfoItem infoItemSilverMedal = infoManager.infoItemMap.Values.FirstOrDefault( info => info.itemeffect == Enum.ItemSubType.SilverMedal );
+		Info.InfoItem infoItemSilverMedal = infoManager.infoItemMap.Values.FirstOrDefault( info => info.itemeffect == Enum.ItemSubType.Elune );
 		Info.InfoItem infoItem = infoManager.infoItemMap[ infoMedalShop.iisn ];
 
 		var reqData = new Msg.ItemShop.ReqBuyItemByMedal();

@@ -56,7 +56,7 @@ public class ShopTab_Item : ShopTab_Base
 
 	void OnClick_normalTabButton(GameObject go)
 	{
-		Set(Enum.ShopCategory.Item);
+		Set(Enum.ShopCategory.Normal);
 	}
 
 	void OnClick_battleTabButton(GameObject go)
@@ -72,7 +72,7 @@ public class ShopTab_Item : ShopTab_Base
 		if (m_packageTabButton.isSelected == true)
 			Set(Enum.ShopCategory.Package);
 		else if (m_normalTabButton.isSelected == true)
-			Set(Enum.ShopCategory.Item);
+			Set(Enum.ShopCategory.Normal);
 		else if (m_battleTabButton.isSelected == true)
 			Set(Enum.ShopCategory.Battle);
 	}
@@ -87,7 +87,7 @@ public class ShopTab_Item : ShopTab_Base
 		m_category = category;
 
 		SetButtonChecked(m_packageTabButton, category == Enum.ShopCategory.Package);
-		SetButtonChecked(m_normalTabButton, category == Enum.ShopCategory.Item);
+		SetButtonChecked(m_normalTabButton, category == Enum.ShopCategory.Normal);
 		SetButtonChecked(m_battleTabButton, category == Enum.ShopCategory.Battle);
 
 		// Read through the property so the panel is looked up before the backing fields are
@@ -239,9 +239,9 @@ public class ShopTab_Item : ShopTab_Base
 				// Boost item effects get their own success text; every other effect uses the
 				// generic one.
 				switch(infoItem.itemeffect) {
-				case Enum.ItemSubType.Boost_EquipItemDebuff:
-				case Enum.ItemSubType.Boost_UpgradeSuccess:
-				case Enum.ItemSubType.Boost_MarketDebuff:
+				case Enum.ItemSubType.ExpBooster:
+				case Enum.ItemSubType.GoldBooster:
+				case Enum.ItemSubType.BattleAccelerator:
 					message = string.Format("[{0}] {1}", infoShop.title, GetScript("SHOP_SUCCESS_BUY_BOOST"));
 					break;
 				default:

@@ -25,7 +25,7 @@ public class ShopTab_NonePackageItem : ShopTab_ItemItem
 			countLabel = string.Format("[{0}]{1}[-]", infoShop.thumbnail_fontcolor, countLabel);
 		}
 
-		if (infoItem.usetype == Enum.ItemUseType.Time)
+		if (infoItem.usetype == Enum.ItemUseType.Period)
 		{
 			SetLabelText(m_periodLabel, countLabel);
 			SetActive(m_quantityLabel, false);

@@ -55,7 +55,7 @@ public class ShopTab_Normal : BaseBehaviour
     /// <summary>
     /// Selected shop entry; cleared by Set so the first listed entry becomes the default selection.
     /// </summary>
-    Enum.ShopCategory m_category = Enum.ShopCategory.GROWTH;
+    Enum.ShopCategory m_category = Enum.ShopCategory.Normal;
     Info.InfoShop m_infoShop;
 
     ShopMainPopup m_shopMainPopup;
@@ -139,12 +139,12 @@ public class ShopTab_Normal : BaseBehaviour
 
     void OnClick_chargeGoldButton(GameObject go)
     {
-        shopMainPopup.Set(Enum.ShopCategory.GOLD);
+        shopMainPopup.Set(Enum.ShopCategory.ChargeGold);
     }
 
     void OnClick_chargeCashButton(GameObject go)
     {
-        shopMainPopup.Set(Enum.ShopCategory.CASH);
+        shopMainPopup.Set(Enum.ShopCategory.ChargeCash);
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ public class ShopTab_Normal : BaseBehaviour
                 var quantityString = ItemShopUtil.GetShopCountLabelString(infoShop);
                 // Period items show their amount in the period label; other items use the quantity
                 // label.
-                if (infoItem.usetype == Enum.ItemUseType.PERIOD_DAY)
+                if (infoItem.usetype == Enum.ItemUseType.Period)
                 {
                     SetLabelText(m_selectedPeriodLabel, quantityString);
                     SetActive(m_selectedQuantityLabel, false);
@@ -283,7 +283,7 @@ public class ShopTab_Normal : BaseBehaviour
                 if (item)
                 {
                     string myItemString = null;
-                    if (infoItem.usetype == Enum.ItemUseType.PERIOD_DAY)
+                    if (infoItem.usetype == Enum.ItemUseType.Period)
                     {
                         // Seconds remaining divided by 3600 gives whole hours, truncated: 7,199
                         // seconds left gives 1.
@@ -350,11 +350,11 @@ public class ShopTab_Normal : BaseBehaviour
             return;
         }
 
-        if (moneyType == Enum.MoneyType.CASH && !ItemShopUtil.CheckMoney(moneyType, ItemShopUtil.GetPriceCash(infoShop)))
+        if (moneyType == Enum.MoneyType.Cash && !ItemShopUtil.CheckMoney(moneyType, ItemShopUtil.GetPriceCash(infoShop)))
         {
             return;
         }
-        if (moneyType == Enum.MoneyType.GOLD && !ItemShopUtil.CheckMoney(moneyType, ItemShopUtil.GetPriceGold(infoShop)))
+        if (moneyType == Enum.MoneyType.Gold && !ItemShopUtil.CheckMoney(moneyType, ItemShopUtil.GetPriceGold(infoShop)))
         {
             return;
         }
@@ -388,11 +388,11 @@ public class ShopTab_Normal : BaseBehaviour
             {
                 Util.ItemShopUtil.UpdateItem(answer.iData);
                 // Only the balance of the currency that was spent is taken from the answer.
-                if (requestData.imsn == Enum.MoneyType.GOLD)
+                if (requestData.imsn == Enum.MoneyType.Gold)
                 {
                     dataManager.myUser.gold = answer.c_gold;
                 }
-                else if (requestData.imsn == Enum.MoneyType.CASH)
+                else if (requestData.imsn == Enum.MoneyType.Cash)
                 {
                     dataManager.myUser.cash = answer.c_cash;
                 }
@@ -408,9 +408,9 @@ public class ShopTab_Normal : BaseBehaviour
                 // generic one.
                 switch (item.itemeffect)
                 {
-                    case Enum.ItemSubType.EXP_BOOST:
-                    case Enum.ItemSubType.AP_RECOVERY:
-                    case Enum.ItemSubType.PUZZLE_DIRECTION_BY:
+                    case Enum.ItemSubType.ExpBooster:
+                    case Enum.ItemSubType.GoldBooster:
+                    case Enum.ItemSubType.BattleAccelerator:
                         message = string.Format("[{0}] {1}", infoShop.title, GetScript("SHOP_SUCCESS_BUY_BOOST"));
                         break;
                     default:

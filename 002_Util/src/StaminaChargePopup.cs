@@ -69,14 +69,14 @@ public class StaminaChargePopup : PopupObject
         // Stamina restored by one stone, e.g. 30; the stone count is scaled by this value.
         int recoveryStamina = (int)infoManager.infoItemMap[STAMINA_STONE_ISN].itemeffect_val;
 
-        if (ItemShopUtil.GetItemCount(Enum.ItemSubType.STAMINA_RECOVERY) > 0)
+        if (ItemShopUtil.GetItemCount(Enum.ItemSubType.ChargeStamina) > 0)
         {
             m_staminaStoneBtn.GetComponent<UIImageButton>().isEnabled = true;
             int lackStamina = dataManager.myUser.stamina_max - UserUtil.GetCurrentStamina();
             // Stones needed to fill up, rounded up: missing 70 with 30 per stone gives 3, capped
             // at the stones owned.
             int needStonCnt = Mathf.CeilToInt((float)lackStamina / (float)recoveryStamina);
-            m_stoneCnt = Mathf.Min(needStonCnt, ItemShopUtil.GetItemCount(Enum.ItemSubType.STAMINA_RECOVERY));
+            m_stoneCnt = Mathf.Min(needStonCnt, ItemShopUtil.GetItemCount(Enum.ItemSubType.ChargeStamina));
         }
         else
         {
@@ -96,7 +96,7 @@ public class StaminaChargePopup : PopupObject
         int needStonCnt = Mathf.CeilToInt((float)lackStamina / (float)recoveryStamina);
         // Same limit as SetStaminaStone: plus stays active only below the needed and owned count;
         // minus stays active only above 1.
-        int maxStoneCnt = Mathf.Min(needStonCnt, ItemShopUtil.GetItemCount(Enum.ItemSubType.STAMINA_RECOVERY));
+        int maxStoneCnt = Mathf.Min(needStonCnt, ItemShopUtil.GetItemCount(Enum.ItemSubType.ChargeStamina));
         int minStoneCnt = 1;
 
         m_minusBtn.GetComponent<UIImageButton>().isEnabled = (m_stoneCnt > minStoneCnt);
@@ -140,7 +140,7 @@ public class StaminaChargePopup : PopupObject
         {
             CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"), () =>
             {
-                ShopMainPopup.Show(Enum.ShopCategory.CASH);
+                ShopMainPopup.Show(Enum.ShopCategory.ChargeCash);
             }, null);
         }
     }
@@ -174,7 +174,7 @@ public class StaminaChargePopup : PopupObject
             }
             else
             {
-                Util.ItemShopUtil.DecreaseItemCount(Enum.ItemSubType.STAMINA_RECOVERY, answer.d_cnt);
+                Util.ItemShopUtil.DecreaseItemCount(Enum.ItemSubType.ChargeStamina, answer.d_cnt);
             }
             Util.UserUtil.ResetStamina(answer.c_stamina);
             uiManager.headerUI.Refresh();
@@ -185,11 +185,11 @@ public class StaminaChargePopup : PopupObject
         }
         else if (Util.UserUtil.isMsgCodeCashNotEnough(answer.msgCode))
         {
-            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.CASH);
+            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Cash);
         }
         else if (Util.UserUtil.isMsgCodeGoldNotEnough(answer.msgCode))
         {
-            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.GOLD);
+            Util.ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Gold);
         }
         else
         {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Info;
 using Data;
-using Packet;
 using Util;
 
 /// <summary>

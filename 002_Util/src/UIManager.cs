@@ -431,7 +431,7 @@ public class UIManager : BaseBehaviour
 		return OpenPrevUI(m_currentEffect, onLoad, onShow);
 	}
 
-	public State OpenPrevUI(Effect effect, System.Action<GameObject> onLoad, System.Action<GameObject> onShow)
+	public State OpenPrevUI(Effect effect, System.Action<GameObject> onLoad, System.Action<GameObject> onShow = null)
 	{
 		m_onLoad = onLoad;
 		m_onShow = onShow;
@@ -693,7 +693,7 @@ public class UIManager : BaseBehaviour
 
 			// After leaving Main in story mode 1 with the tutorial finished, OnScriptEnd is
 			// delayed until the NPC script callback. Otherwise it is sent at once.
-			if(m_beforeState == State.Main && Util.StoryUtil.currStoryMode == StoryMode.STORY_MODE_1 && tutorialManager.currState == TutorialManager.State.Finish)
+			if(m_beforeState == State.Main && Util.StoryUtil.currStoryMode == Util.StoryUtil.StoryMode.StoryMode && tutorialManager.currState == TutorialManager.State.Finish)
 			{
 				Util.MenuUtil.CheckNpcScript(newState , (GameObject go)=>{
 					newUI.SendMessage("OnScriptEnd", SendMessageOptions.DontRequireReceiver);

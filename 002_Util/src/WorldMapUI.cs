@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Info;
-using Net.Meta.Proto;
 using System.Linq;
 using Util;
 
@@ -176,7 +175,7 @@ public class WorldMapUI : BaseBehaviour {
         ShowWorld(worldOrder, difficulty);
     }
 
-    public void ShowWorld(InfoMission2 im, Util.MissionUtil.Difficulty difficulty, bool showList, bool showParty) {
+    public void ShowWorld(InfoMission2 im, Util.MissionUtil.Difficulty difficulty, bool showList = true, bool showParty = false) {
         m_showAni = false;
 
         InfoMissionArea2 ima = infoManager.infoMissionArea2Map.CastValues().FirstOrDefault(info => info.imasn == im.imasn);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Info;
-using Net.Meta.Proto;
 using Util;
 
 /// <summary>

@@ -38,8 +38,8 @@ public class ShopTab_NormalItem : BaseBehaviour
 
         SetLabelText(m_titleLabel, infoShop.title);
         // The recommend badge drives the best banner and the event badge drives the new banner.
-        SetActive(m_bestBanner, infoShop.badgetype == Enum.ShopBadgeType.RECOMMEND);
-        SetActive(m_newBanner, infoShop.badgetype == Enum.ShopBadgeType.EVENT);
+        SetActive(m_bestBanner, infoShop.badgetype == Enum.ShopBadgeType.Best);
+        SetActive(m_newBanner, infoShop.badgetype == Enum.ShopBadgeType.Event);
 
         if (infoShop.is_package)
         {
@@ -54,7 +54,7 @@ public class ShopTab_NormalItem : BaseBehaviour
             SetSpriteName(m_thumbnail, infoItem.filename);
 
             var quantityString = ItemShopUtil.GetShopCountLabelString(infoShop);
-            if (infoItem.usetype == Enum.ItemUseType.PERIOD_DAY)
+            if (infoItem.usetype == Enum.ItemUseType.Period)
             {
                 SetLabelText(m_periodLabel, quantityString);
                 SetActive(m_periodLabel, true);

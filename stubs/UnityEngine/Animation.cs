@@ -1,7 +1,7 @@
 // Stand-in for Unity's legacy animation types (Animation, AnimationState, AnimationClip, AnimationEvent,
-// AnimationCurve, Keyframe): clips play in simulated time each frame, honour wrap modes and queues, and
-// send their events to the object's scripts by name. Curves are evaluated on request but not applied to
-// the scene (nothing is drawn).
+// AnimationCurve, Keyframe): clips play forward or backward in simulated time each frame, honour wrap modes and
+// queues, and send their events to the object's scripts by name. Curves are evaluated on request but not
+// applied to the scene (nothing is drawn).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,35 +13,18 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Clamp = 1,
 		Loop = 2,
 		PingPong = 4,
 		ClampForever = 8
-	}
-
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4
-	}
-
-	public enum QueueMode
-	{
-		CompleteOthers = 0,
-		PlayNow = 2
 	}
 
 	public sealed class AnimationEvent
 	{
 		public string stringParameter = "";
 		public float floatParameter;
-		public int intParameter;
-		public Object objectReferenceParameter;
 		public string functionName = "";
 		public float time;
 		public SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
-
-		public AnimationState animationState { get; internal set; }
 	}
 
 	[Serializable]
@@ -64,49 +47,37 @@ namespace UnityEngine
 		public AnimationCurve() { }
 		public AnimationCurve(params Keyframe[] keys) { m_Keys.AddRange(keys); Sort(); }
 
-		public WrapMode preWrapMode { get; set; }
-		public WrapMode postWrapMode { get; set; }
 		public Keyframe[] keys { get { return m_Keys.ToArray(); } set { m_Keys = new List<Keyframe>(value); Sort(); } }
 		public int length { get { return m_Keys.Count; } }
 		public Keyframe this[int index] { get { return m_Keys[index]; } }
 
 		void Sort() { m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
 
+		// The new key and its neighbours get smooth tangents (slope through the neighbouring keys).
 		public int AddKey(float time, float value)
 		{
-			int i = AddKey(new Keyframe(time, value));
-			if (i >= 0) SmoothTangents(i);
+			foreach (Keyframe k in m_Keys) if (k.time == time) return -1;
+			m_Keys.Add(new Keyframe(time, value));
+			Sort();
+			int i = m_Keys.FindIndex(k => k.time == time);
+			for (int k = Math.Max(0, i - 1); k <= Math.Min(m_Keys.Count - 1, i + 1); k++) SmoothTangents(k);
 			return i;
 		}
-		public int AddKey(Keyframe key)
-		{
-			foreach (Keyframe k in m_Keys) if (k.time == key.time) return -1;
-			m_Keys.Add(key);
-			Sort();
-			return m_Keys.IndexOf(key);
-		}
-		public int MoveKey(int index, Keyframe key) { m_Keys.RemoveAt(index); return AddKey(key); }
-		public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
 
-		// Catmull-Rom style tangent through the neighbours.
 		void SmoothTangents(int i)
 		{
 			Keyframe k = m_Keys[i];
 			float t = 0f;
-			if (i > 0 && i < m_Keys.Count - 1)
+			if (m_Keys.Count > 1)
 			{
-				Keyframe a = m_Keys[i - 1], b = m_Keys[i + 1];
-				t = (b.value - a.value) / (b.time - a.time);
-			}
-			else if (m_Keys.Count > 1)
-			{
-				Keyframe a = i > 0 ? m_Keys[i - 1] : k, b = i > 0 ? k : m_Keys[i + 1];
+				Keyframe a = m_Keys[Math.Max(0, i - 1)], b = m_Keys[Math.Min(m_Keys.Count - 1, i + 1)];
 				t = (b.value - a.value) / (b.time - a.time);
 			}
 			k.inTangent = k.outTangent = t;
 			m_Keys[i] = k;
 		}
 
+		// Hermite interpolation between the surrounding keys; clamped outside the first and last key.
 		public float Evaluate(float time)
 		{
 			int n = m_Keys.Count;
@@ -118,28 +89,17 @@ namespace UnityEngine
 			Keyframe k0 = m_Keys[i - 1], k1 = m_Keys[i];
 			float dt = k1.time - k0.time;
 			if (dt <= 0f) return k1.value;
-			float t = (time - k0.time) / dt;
 			if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent)) return k0.value;
+			float t = (time - k0.time) / dt;
 			float t2 = t * t, t3 = t2 * t;
 			float h00 = 2f * t3 - 3f * t2 + 1f, h10 = t3 - 2f * t2 + t, h01 = -2f * t3 + 3f * t2, h11 = t3 - t2;
 			return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
-		}
-
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			float s = (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, s), new Keyframe(timeEnd, valueEnd, s, 0f));
-		}
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
 		}
 	}
 
 	public sealed class AnimationClip : Object
 	{
-		[Serializable]
-		internal class Curve
+		class Curve
 		{
 			public string path;
 			public Type type;
@@ -147,11 +107,8 @@ namespace UnityEngine
 			public AnimationCurve curve;
 		}
 
-		internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
-		internal List<Curve> m_Curves = new List<Curve>();
-		float m_Length = -1f;
-
-		public AnimationClip() { }
+		List<AnimationEvent> m_Events = new List<AnimationEvent>();
+		List<Curve> m_Curves = new List<Curve>();
 
 		internal override Object CloneAsset()
 		{
@@ -163,46 +120,37 @@ namespace UnityEngine
 
 		public float frameRate { get; set; } = 60f;
 		public WrapMode wrapMode { get; set; }
-		public bool legacy { get; set; } = true;
-		public Bounds localBounds { get; set; }
 
-		// Length is that of the longest curve (zero for a clip without curves).
+		// The length of the longest curve (zero for a clip without curves).
 		public float length
 		{
 			get
 			{
-				if (m_Length >= 0f) return m_Length;
 				float len = 0f;
 				foreach (Curve c in m_Curves)
-					if (c.curve != null && c.curve.length > 0) len = Mathf.Max(len, c.curve[c.curve.length - 1].time);
+					if (c.curve.length > 0) len = Mathf.Max(len, c.curve[c.curve.length - 1].time);
 				return len;
 			}
 		}
 
-		public AnimationEvent[] events
+		internal List<AnimationEvent> Events { get { return m_Events; } }
+
+		public void AddEvent(AnimationEvent evt)
 		{
-			get { return m_Events.ToArray(); }
-			set { m_Events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); SortEvents(); }
+			m_Events.Add(evt);
+			m_Events.Sort((a, b) => a.time.CompareTo(b.time));
 		}
-
-		void SortEvents() { m_Events.Sort((a, b) => a.time.CompareTo(b.time)); }
-
-		public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); SortEvents(); }
 
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
 		{
 			m_Curves.RemoveAll(c => c.path == relativePath && c.type == type && c.property == propertyName);
 			if (curve != null) m_Curves.Add(new Curve { path = relativePath, type = type, property = propertyName, curve = curve });
 		}
-
-		public void ClearCurves() { m_Curves.Clear(); }
-		public void EnsureQuaternionContinuity() { }
 	}
 
 	public sealed class AnimationState : TrackedReference
 	{
 		internal Animation m_Animation;
-		internal float m_PrevTime;
 		internal bool m_FirstStep;
 		bool m_Enabled;
 
@@ -212,34 +160,20 @@ namespace UnityEngine
 			this.clip = clip;
 			this.name = name;
 			speed = 1f;
-			weight = 0f;
 		}
 
-		public AnimationClip clip { get; internal set; }
+		public AnimationClip clip { get; private set; }
 		public string name { get; set; }
 		public float time { get; set; }
 		public float speed { get; set; }
-		public float weight { get; set; }
-		public int layer { get; set; }
-		public AnimationBlendMode blendMode { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }
-		public float normalizedTime
-		{
-			get { float l = length; return l > 0f ? time / l : 0f; }
-			set { time = value * length; }
-		}
-		public float normalizedSpeed
-		{
-			get { float l = length; return l > 0f ? speed / l : 0f; }
-			set { speed = value * length; }
-		}
 		public bool enabled
 		{
 			get { return m_Enabled; }
 			set
 			{
-				if (value && !m_Enabled) { m_FirstStep = true; m_PrevTime = time; }
+				if (value && !m_Enabled) m_FirstStep = true;
 				m_Enabled = value;
 				if (value) Animation.Track(m_Animation);
 			}
@@ -262,18 +196,6 @@ namespace UnityEngine
 		public static implicit operator bool(TrackedReference exists) { return exists != null; }
 	}
 
-	public enum AnimationBlendMode
-	{
-		Blend = 0,
-		Additive = 1
-	}
-
-	public enum AnimationCullingType
-	{
-		AlwaysAnimate = 0,
-		BasedOnRenderers = 1
-	}
-
 	public sealed class Animation : Behaviour, IEnumerable
 	{
 		[Serializable]
@@ -285,16 +207,13 @@ namespace UnityEngine
 
 		internal List<ClipEntry> m_Clips = new List<ClipEntry>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
-		public bool animatePhysics;
-		public AnimationCullingType cullingType;
 		[NonSerialized] List<AnimationState> m_States;
-		[NonSerialized] List<string> m_Queue;
+		[NonSerialized] List<string> m_Queue = new List<string>();
 
 		static readonly List<Animation> s_Active = new List<Animation>();
 
-		internal static void Track(Animation a) { if (!s_Active.Contains(a)) s_Active.Add(a); }
+		internal static void Track(Animation a) { if (!s_Active.Exists(x => ReferenceEquals(x, a))) s_Active.Add(a); }
 		internal static void ResetAll() { s_Active.Clear(); }
 
 		List<AnimationState> States
@@ -310,8 +229,6 @@ namespace UnityEngine
 			}
 		}
 
-		List<string> Queue { get { if (m_Queue == null) m_Queue = new List<string>(); return m_Queue; } }
-
 		public AnimationState this[string name]
 		{
 			get { foreach (AnimationState s in States) if (s.name == name) return s; return null; }
@@ -319,8 +236,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get { foreach (AnimationState s in States) if (s.enabled) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-
-		public int GetClipCount() { return m_Clips.Count; }
 
 		public AnimationClip GetClip(string name)
 		{
@@ -334,8 +249,6 @@ namespace UnityEngine
 			m_Clips.Add(new ClipEntry { name = newName, clip = clip });
 			States.Add(new AnimationState(this, clip, newName));
 		}
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
 
 		public void RemoveClip(string clipName)
 		{
@@ -348,57 +261,48 @@ namespace UnityEngine
 			States.RemoveAll(s => s.clip == clip);
 		}
 
-		AnimationState StateFor(AnimationClip c)
+		// Plays the default clip.
+		public bool Play()
 		{
-			if (c == null) return null;
-			foreach (AnimationState s in States) if (s.clip == c) return s;
-			AddClip(c, c.name);
-			return this[c.name];
+			if (clip == null) return false;
+			AnimationState s = null;
+			foreach (AnimationState st in States) if (st.clip == clip) { s = st; break; }
+			if (s == null) { AddClip(clip, clip.name); s = this[clip.name]; }
+			return Play(s.name);
 		}
 
-		public bool Play() { return Play(PlayMode.StopSameLayer); }
-		public bool Play(PlayMode mode)
-		{
-			AnimationState s = StateFor(clip);
-			return s != null && Play(s.name, mode);
-		}
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-		public bool Play(string animation, PlayMode mode)
+		// Stops the other states and plays this one from its current time (zero unless it was set).
+		public bool Play(string animation)
 		{
 			AnimationState target = this[animation];
 			if (target == null) { Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
 			foreach (AnimationState s in States)
-				if (s != target && (mode == PlayMode.StopAll || s.layer == target.layer)) { s.enabled = false; s.time = 0f; }
-			target.time = 0f;
-			target.weight = 1f;
+				if (s != target) { s.enabled = false; s.time = 0f; }
 			target.enabled = false;
 			target.enabled = true;
 			return true;
 		}
 
-		public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
-		public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
-		public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode)
+		// Plays the state alongside whatever else is playing (nothing is stopped).
+		public void Blend(string animation)
+		{
+			AnimationState target = this[animation];
+			if (target != null && !target.enabled) target.enabled = true;
+		}
+
+		// Plays after the running states have finished (at once when nothing plays).
+		public AnimationState PlayQueued(string animation)
 		{
 			AnimationState s = this[animation];
 			if (s == null) return null;
-			if (queue == QueueMode.PlayNow || !isPlaying) Play(animation, mode);
-			else { Queue.Add(animation); Track(this); }
+			if (!isPlaying) Play(animation);
+			else { m_Queue.Add(animation); Track(this); }
 			return s;
 		}
 
-		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-		public AnimationState CrossFadeQueued(string animation) { return PlayQueued(animation); }
-		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return PlayQueued(animation, queue); }
-		public void Blend(string animation) { }
-		public void Blend(string animation, float targetWeight) { }
-		public void Blend(string animation, float targetWeight, float fadeLength) { }
-
 		public void Stop()
 		{
-			Queue.Clear();
+			m_Queue.Clear();
 			foreach (AnimationState s in States) { s.enabled = false; s.time = 0f; }
 		}
 		public void Stop(string name)
@@ -406,9 +310,7 @@ namespace UnityEngine
 			AnimationState s = this[name];
 			if (s != null) { s.enabled = false; s.time = 0f; }
 		}
-		public void Rewind() { foreach (AnimationState s in States) s.time = 0f; }
-		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-		public void Sample() { }
+		public void Rewind() { foreach (AnimationState s in States) s.time = s.speed < 0f ? s.length : 0f; }
 
 		public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }
 
@@ -417,10 +319,10 @@ namespace UnityEngine
 		{
 			foreach (Animation a in s_Active.ToArray())
 			{
-				if (!a) { s_Active.Remove(a); continue; }
+				if (!a) { s_Active.RemoveAll(x => ReferenceEquals(x, a)); continue; }
 				if (!a.enabled || !a.gameObject.activeInHierarchy) continue;
 				a.Advance(deltaTime);
-				if (!a.isPlaying && a.Queue.Count == 0) s_Active.Remove(a);
+				if (a && !a.isPlaying && a.m_Queue.Count == 0) s_Active.RemoveAll(x => ReferenceEquals(x, a));
 			}
 		}
 
@@ -435,49 +337,70 @@ namespace UnityEngine
 				s.m_FirstStep = false;
 				float now = prev + deltaTime * s.speed;
 				WrapMode wrap = s.EffectiveWrap;
-				if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong)
+				bool looping = wrap == WrapMode.Loop || wrap == WrapMode.PingPong;
+				if (s.speed >= 0f)
 				{
-					if (len <= 0f) { FireEvents(s, prev, now, first); s.time = now; continue; }
-					while (now >= len)
+					while (looping && len > 0f && now >= len)
 					{
 						FireEvents(s, prev, len, first);
+						if (!this || !s.enabled) return;
 						first = true;
 						prev = 0f;
 						now -= len;
-						if (!s.enabled || !this) return;
 					}
-					FireEvents(s, prev, now, first);
-					s.time = now;
-				}
-				else if (now >= len)
-				{
-					FireEvents(s, prev, len, first);
-					if (wrap == WrapMode.ClampForever) s.time = len;
-					else { s.enabled = false; s.time = 0f; }
+					if (!looping && now >= len)
+					{
+						FireEvents(s, prev, len, first);
+						if (wrap == WrapMode.ClampForever) s.time = len;
+						else { s.enabled = false; s.time = 0f; }
+					}
+					else
+					{
+						FireEvents(s, prev, now, first);
+						s.time = now;
+					}
 				}
 				else
 				{
-					FireEvents(s, prev, now, first);
-					s.time = now;
+					while (looping && len > 0f && now <= 0f)
+					{
+						FireEvents(s, 0f, prev, first);
+						if (!this || !s.enabled) return;
+						first = true;
+						prev = len;
+						now += len;
+					}
+					if (!looping && now <= 0f)
+					{
+						FireEvents(s, 0f, prev, first);
+						if (wrap == WrapMode.ClampForever) s.time = 0f;
+						else { s.enabled = false; s.time = 0f; }
+					}
+					else
+					{
+						FireEvents(s, now, prev, first);
+						s.time = now;
+					}
 				}
 				if (!this) return;
 			}
-			if (!isPlaying && Queue.Count > 0)
+			if (!isPlaying && m_Queue.Count > 0)
 			{
-				string next = Queue[0];
-				Queue.RemoveAt(0);
+				string next = m_Queue[0];
+				m_Queue.RemoveAt(0);
 				Play(next);
 			}
 		}
 
-		void FireEvents(AnimationState s, float from, float to, bool includeFrom)
+		// Events inside the stretch of clip time passed this frame (its start included on the first step).
+		void FireEvents(AnimationState s, float from, float to, bool includeEnds)
 		{
 			if (s.clip == null) return;
-			foreach (AnimationEvent e in s.clip.m_Events.ToArray())
+			foreach (AnimationEvent e in s.clip.Events.ToArray())
 			{
-				bool hit = includeFrom ? (e.time >= from && e.time <= to) : (e.time > from && e.time <= to);
+				bool hit = includeEnds ? (e.time >= from && e.time <= to)
+					: s.speed >= 0f ? (e.time > from && e.time <= to) : (e.time >= from && e.time < to);
 				if (!hit) continue;
-				e.animationState = s;
 				SendEvent(e);
 				if (!this || !s.enabled) return;
 			}
@@ -502,10 +425,7 @@ namespace UnityEngine
 						Type pt = ps[0].ParameterType;
 						if (pt == typeof(string)) args = new object[] { e.stringParameter };
 						else if (pt == typeof(float)) args = new object[] { e.floatParameter };
-						else if (pt == typeof(int)) args = new object[] { e.intParameter };
 						else if (pt == typeof(AnimationEvent)) args = new object[] { e };
-						else if (typeof(Object).IsAssignableFrom(pt)) args = new object[] { e.objectReferenceParameter };
-						else if (pt.IsEnum) args = new object[] { Enum.ToObject(pt, e.intParameter) };
 						else continue;
 					}
 					received = true;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Application: paths are real folders under one data directory
-// ($UNITY_STANDIN_DATA, else <temp>/unity-standin), created on demand; Quit stops the FrameLoop.
+// ($UNITY_STANDIN_DATA, else <temp>/unity-standin), created on demand; Quit stops the FrameLoop; LoadLevel
+// clears the scene at the end of the frame.
 using System;
 using System.Globalization;
 using System.IO;
@@ -12,14 +13,11 @@ namespace UnityEngine
 
 		internal static LogCallback s_LogCallback;
 		internal static bool s_QuitRequested;
-		static string s_LoadedLevelName = "";
 
 		public static void RegisterLogCallback(LogCallback handler) { s_LogCallback = handler; }
-		public static void RegisterLogCallbackThreaded(LogCallback handler) { s_LogCallback = handler; }
 
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static RuntimePlatform platform
 		{
 			get
@@ -30,10 +28,7 @@ namespace UnityEngine
 			}
 		}
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static string version { get { return "1.0"; } }
-		public static string bundleIdentifier { get { return ""; } }
-		public static string loadedLevelName { get { return s_LoadedLevelName; } }
 
 		public static SystemLanguage systemLanguage
 		{
@@ -57,15 +52,6 @@ namespace UnityEngine
 					case "it": return SystemLanguage.Italian;
 					default: return SystemLanguage.English;
 				}
-			}
-		}
-
-		public static NetworkReachability internetReachability
-		{
-			get
-			{
-				try { return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
-				catch (Exception) { return NetworkReachability.NotReachable; }
 			}
 		}
 
@@ -94,16 +80,39 @@ namespace UnityEngine
 		// No browser here: the address is logged.
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-		public static void Quit()
+		// The application stops at the end of the frame: scripts get OnApplicationQuit, PlayerPrefs are saved
+		// and the FrameLoop runs no more frames.
+		public static void Quit() { s_QuitRequested = true; }
+
+		static bool s_QuitSent;
+
+		internal static void FinishQuit()
 		{
-			s_QuitRequested = true;
+			if (!s_QuitRequested || s_QuitSent) return;
+			s_QuitSent = true;
+			SceneRegistry.SendToAll("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
 
-		public static void LoadLevel(string name)
+		// The scene changes at the end of the frame: every object not kept by DontDestroyOnLoad goes (the
+		// scene files themselves are not here, so the new scene starts empty).
+		public static void LoadLevel(string name) { s_PendingLevel = name; }
+
+		static string s_PendingLevel;
+
+		internal static void ResetState()
 		{
+			s_QuitRequested = false;
+			s_QuitSent = false;
+			s_PendingLevel = null;
+			s_LogCallback = null;
+		}
+
+		internal static void FinishLevelLoad()
+		{
+			if (s_PendingLevel == null) return;
 			SceneRegistry.UnloadScene();
-			s_LoadedLevelName = name;
+			s_PendingLevel = null;
 			Time.LevelLoaded();
 		}
 	}
@@ -117,13 +126,6 @@ namespace UnityEngine
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13
-	}
-
-	public enum NetworkReachability
-	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
-		ReachableViaLocalAreaNetwork = 2
 	}
 
 	public enum SystemLanguage

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		internal AssetBundle() { }
 
-		public Object mainAsset { get { return null; } }
 
 		public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
 		{
@@ -16,14 +15,10 @@ namespace UnityEngine
 			request.assetBundle = binary != null ? new AssetBundle() : null;
 			return request;
 		}
-		public static AssetBundle CreateFromFile(string path) { return System.IO.File.Exists(path) ? new AssetBundle() : null; }
 
 		public bool Contains(string name) { return true; }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public Object Load(string name, Type type) { return Resources.Load(name, type); }
-		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-		public Object[] LoadAll() { return new Object[0]; }
-		public Object[] LoadAll(Type type) { return (Object[])Array.CreateInstance(type, 0); }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}
 

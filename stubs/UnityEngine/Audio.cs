@@ -1,15 +1,13 @@
-// Stand-in for Unity's audio types (AudioClip, AudioSource): playback state and settings are kept and the
-// clip's length is honoured by isPlaying; no sound is made.
+// Stand-in for Unity's audio types (AudioClip, AudioSource, AudioListener): playback state and settings are
+// kept and a clip plays for its length (at the source's pitch) in simulated time; no sound is made.
 namespace UnityEngine
 {
 	public sealed class AudioClip : Object
 	{
 		internal AudioClip() { }
-		public float length { get; internal set; }
-		public int samples { get { return (int)(length * frequency); } }
-		public int channels { get { return 2; } }
-		public int frequency { get { return 44100; } }
-		public bool isReadyToPlay { get { return true; } }
+
+		// Sound files are not decoded here, so a clip has no length.
+		public float length { get { return 0f; } }
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -18,9 +16,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
-		public float time;
 		bool m_Playing;
 		float m_StartedAt;
 
@@ -28,23 +23,16 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_Playing) return false;
-				if (!loop && (clip == null || Time.unscaledTime - m_StartedAt >= clip.length)) m_Playing = false;
+				if (m_Playing && !loop && (clip == null || (Time.unscaledTime - m_StartedAt) * Mathf.Abs(pitch) >= clip.length)) m_Playing = false;
 				return m_Playing;
 			}
 		}
 
 		public void Play() { m_Playing = clip != null; m_StartedAt = Time.unscaledTime; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { m_Playing = false; }
-		public void Pause() { m_Playing = false; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 }

@@ -29,8 +29,6 @@ namespace UnityEngine
 		internal bool m_IsDone = true;
 		public bool isDone { get { return m_IsDone; } }
 		public float progress { get { return m_IsDone ? 1f : 0f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -176,64 +174,10 @@ namespace UnityEngine
 			foreach (Coroutine co in s_Running.ToArray())
 				if ((object)co.m_Owner == (object)owner && co.m_MethodName == methodName) Kill(co);
 		}
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine co in s_Running.ToArray())
-				if ((object)co.m_Owner == (object)owner && ReferenceEquals(co.m_Routine, routine)) Kill(co);
-		}
-		internal static void Stop(MonoBehaviour owner, Coroutine routine)
-		{
-			if (routine != null && (object)routine.m_Owner == (object)owner) Kill(routine);
-		}
 		internal static void StopAll(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in s_Running.ToArray())
 				if ((object)co.m_Owner == (object)owner) Kill(co);
-		}
-	}
-
-	internal static class InvokeScheduler
-	{
-		class Entry
-		{
-			public MonoBehaviour owner;
-			public string method;
-			public float time;
-			public float repeat;
-		}
-
-		static readonly List<Entry> s_Entries = new List<Entry>();
-
-		internal static void Reset() { s_Entries.Clear(); }
-
-		internal static void Add(MonoBehaviour owner, string method, float delay, float repeat)
-		{
-			s_Entries.Add(new Entry { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
-		}
-
-		internal static void Cancel(MonoBehaviour owner, string method)
-		{
-			s_Entries.RemoveAll(e => (object)e.owner == (object)owner && (method == null || e.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (Entry e in s_Entries) if ((object)e.owner == (object)owner && (method == null || e.method == method)) return true;
-			return false;
-		}
-
-		internal static void Run()
-		{
-			foreach (Entry e in s_Entries.ToArray())
-			{
-				if (!s_Entries.Contains(e)) continue;
-				if (!e.owner) { s_Entries.Remove(e); continue; }
-				if (Time.time < e.time) continue;
-				if (e.repeat > 0f) e.time += e.repeat;
-				else s_Entries.Remove(e);
-				if (!SceneRegistry.CallMessage(e.owner, e.method))
-					Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
-			}
 		}
 	}
 }

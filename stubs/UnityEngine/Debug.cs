@@ -10,25 +10,13 @@ namespace UnityEngine
 		public static bool developerConsoleVisible { get; set; }
 
 		public static void Log(object message) { Write(LogType.Log, message, null); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message, null); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, null); }
 		public static void LogError(object message) { Write(LogType.Error, message, null); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message, null); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString()); }
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
 		// Nothing is drawn: there is no scene view.
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
 		public static void Break() { }
 		public static void DebugBreak() { }

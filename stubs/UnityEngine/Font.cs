@@ -1,8 +1,5 @@
 // Stand-in for Unity's UnityEngine.Font and CharacterInfo: no font files are here, so the blank font gives every
 // printable character a plain box glyph (half the size wide, full size for wide East Asian characters).
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
 	public sealed class Font : Object
@@ -10,34 +7,12 @@ namespace UnityEngine
 		public delegate void FontTextureRebuildCallback();
 
 		public FontTextureRebuildCallback textureRebuildCallback;
-		public Material material { get; set; }
-		public bool dynamic { get { return true; } }
-		public int fontSize { get; set; } = 16;
-		public int lineHeight { get { return fontSize; } }
 
-		public Font() { }
-		public Font(string name) { this.name = name; }
-
-		public void RequestCharactersInTexture(string characters) { }
-		public void RequestCharactersInTexture(string characters, int size) { }
-		public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
-
-		public bool HasCharacter(char c) { return !char.IsControl(c); }
-
-		public bool GetCharacterInfo(char ch, out CharacterInfo info) { return GetCharacterInfo(ch, out info, fontSize, FontStyle.Normal); }
-		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size) { return GetCharacterInfo(ch, out info, size, FontStyle.Normal); }
-		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
+		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
 		{
 			info = new CharacterInfo();
 			if (char.IsControl(ch)) return false;
-			if (size <= 0) size = fontSize;
-			float width = IsWide(ch) ? size : size * 0.5f;
-			info.index = ch;
-			info.size = size;
-			info.style = style;
-			info.width = width;
-			info.vert = new Rect(0f, 0f, width, -size);
-			info.uv = new Rect(0f, 0f, 0f, 0f);
+			info.width = IsWide(ch) ? size : size * 0.5f;
 			return true;
 		}
 
@@ -50,20 +25,6 @@ namespace UnityEngine
 
 	public struct CharacterInfo
 	{
-		public int index;
-		public Rect uv;
-		public Rect vert;
 		public float width;
-		public int size;
-		public FontStyle style;
-		public bool flipped;
-	}
-
-	public enum FontStyle
-	{
-		Normal = 0,
-		Bold = 1,
-		Italic = 2,
-		BoldAndItalic = 3
 	}
 }

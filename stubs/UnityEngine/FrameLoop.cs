@@ -1,8 +1,8 @@
 // Stand-in only (Unity has no such class): drives the engine's frames for the start program and tests.
-// Each frame: Start for new scripts, FixedUpdate, Update, invokes, coroutines, animations, LateUpdate,
-// end-of-frame coroutines, then the Destroy calls of the frame take effect.
+// Each frame (a fixed 1/30 s of simulated time): Start for new scripts, FixedUpdate, Update, coroutines,
+// animations, LateUpdate, end-of-frame coroutines; then the frame's Destroy calls, a pending
+// LoadLevel and a pending Quit take effect.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -20,6 +20,7 @@ namespace UnityEngine
 				Step();
 				frames++;
 			}
+			Application.FinishQuit();
 			return frames;
 		}
 
@@ -33,22 +34,24 @@ namespace UnityEngine
 			SceneRegistry.Broadcast("FixedUpdate");
 			CoroutineScheduler.ResumePhase(Coroutine.Phase.Fixed);
 			SceneRegistry.Broadcast("Update");
-			InvokeScheduler.Run();
 			CoroutineScheduler.ResumePhase(Coroutine.Phase.Update);
 			Animation.AdvanceAll(Time.deltaTime);
 			SceneRegistry.Broadcast("LateUpdate");
 			CoroutineScheduler.ResumePhase(Coroutine.Phase.EndOfFrame);
 			SceneRegistry.ProcessDestroys();
+			Application.FinishLevelLoad();
+			Application.FinishQuit();
 		}
 
-		// Destroys every object and clears time, coroutines, invokes and loaded placeholders.
+		// Destroys every object and clears time, coroutines, loaded placeholders, a pending level load,
+		// the quit flag and the log callback, so a test starts clean.
 		public static void Reset()
 		{
 			SceneRegistry.Reset();
 			Animation.ResetAll();
 			Resources.Reset();
 			Time.Reset();
-			Application.s_QuitRequested = false;
+			Application.ResetState();
 		}
 
 		// A scene object as the start program would have it from a scene file: the components' serialized

@@ -1,23 +1,17 @@
 // Stand-in for Unity's UnityEngine.Handheld (device movie player, vibration, activity indicator): there is
-// no device here, so calls are logged and return at once.
+// no device here, so a movie is logged and returns at once and the rest does nothing.
 namespace UnityEngine
 {
 	public static class Handheld
 	{
-		public static bool PlayFullScreenMovie(string path)
+		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
 		{
 			Debug.Log("Handheld.PlayFullScreenMovie: " + path);
 			return true;
 		}
-		public static bool PlayFullScreenMovie(string path, Color bgColor) { return PlayFullScreenMovie(path); }
-		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return PlayFullScreenMovie(path); }
-		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return PlayFullScreenMovie(path); }
+		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return PlayFullScreenMovie(path, bgColor, controlMode); }
 		public static void Vibrate() { }
-		public static void SetActivityIndicatorStyle(iOSActivityIndicatorStyle style) { }
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
-		public static int GetActivityIndicatorStyle() { return 0; }
-		public static void StartActivityIndicator() { }
-		public static void StopActivityIndicator() { }
 	}
 
 	public enum FullScreenMovieControlMode
@@ -34,14 +28,6 @@ namespace UnityEngine
 		AspectFit = 1,
 		AspectFill = 2,
 		Fill = 3
-	}
-
-	public enum iOSActivityIndicatorStyle
-	{
-		DontShow = -1,
-		WhiteLarge = 0,
-		White = 1,
-		Gray = 2
 	}
 
 	public enum AndroidActivityIndicatorStyle

@@ -14,9 +14,7 @@ namespace UnityEngine
 			shader = source.shader;
 			name = source.name;
 			m_Properties = new Dictionary<string, object>(source.m_Properties);
-			renderQueue = source.renderQueue;
 		}
-		public Material(string contents) { }
 		internal Material() { }
 
 		internal override Object CloneAsset()
@@ -27,7 +25,6 @@ namespace UnityEngine
 		}
 
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = -1;
 
 		T Get<T>(string name, T defaultValue) { object v; return m_Properties.TryGetValue(name, out v) && v is T ? (T)v : defaultValue; }
 
@@ -41,16 +38,12 @@ namespace UnityEngine
 		public void SetColor(string propertyName, Color color) { m_Properties[propertyName] = color; }
 		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
 		public void SetFloat(string propertyName, float value) { m_Properties[propertyName] = value; }
-		public int GetInt(string propertyName) { return (int)GetFloat(propertyName); }
-		public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
-		public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
-		public void SetVector(string propertyName, Vector4 vector) { m_Properties[propertyName] = vector; }
-		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
+		Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
 		public void SetTexture(string propertyName, Texture texture) { m_Properties[propertyName] = texture; }
-		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST_offset", Vector2.zero); }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { m_Properties[propertyName + "_ST_offset"] = offset; }
-		public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_ST_scale", Vector2.one); }
-		public void SetTextureScale(string propertyName, Vector2 scale) { m_Properties[propertyName + "_ST_scale"] = scale; }
+		Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST_offset", Vector2.zero); }
+		void SetTextureOffset(string propertyName, Vector2 offset) { m_Properties[propertyName + "_ST_offset"] = offset; }
+		Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_ST_scale", Vector2.one); }
+		void SetTextureScale(string propertyName, Vector2 scale) { m_Properties[propertyName + "_ST_scale"] = scale; }
 		public void CopyPropertiesFromMaterial(Material mat) { m_Properties = new Dictionary<string, object>(mat.m_Properties); }
 	}
 
@@ -70,6 +63,5 @@ namespace UnityEngine
 		}
 
 		public bool isSupported { get { return true; } }
-		public int renderQueue { get { return 2000; } }
 	}
 }

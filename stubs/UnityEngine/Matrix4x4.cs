@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Matrix4x4: 4x4 transform matrices (column vectors, mRowCol).
+// Stand-in for Unity's UnityEngine.Matrix4x4: 4x4 transform matrices (column vectors, mRowCol), as Transform and
+// Camera compose them.
 using System;
 
 namespace UnityEngine
@@ -44,12 +45,6 @@ namespace UnityEngine
 		}
 
 		public static Matrix4x4 identity { get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1f; return m; } }
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
-		public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
-		public Vector4 GetRow(int i) { return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]); }
-		public void SetColumn(int i, Vector4 v) { this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w; }
-		public void SetRow(int i, Vector4 v) { this[i, 0] = v.x; this[i, 1] = v.y; this[i, 2] = v.z; this[i, 3] = v.w; }
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
@@ -73,17 +68,7 @@ namespace UnityEngine
 				m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
 		}
 
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			float x = m00 * v.x + m01 * v.y + m02 * v.z + m03;
-			float y = m10 * v.x + m11 * v.y + m12 * v.z + m13;
-			float z = m20 * v.x + m21 * v.y + m22 * v.z + m23;
-			float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-			if (w != 0f && w != 1f) { x /= w; y /= w; z /= w; }
-			return new Vector3(x, y, z);
-		}
-
-		public Vector3 MultiplyPoint3x4(Vector3 v)
+		internal Vector3 MultiplyPoint3x4(Vector3 v)
 		{
 			return new Vector3(
 				m00 * v.x + m01 * v.y + m02 * v.z + m03,
@@ -91,15 +76,7 @@ namespace UnityEngine
 				m20 * v.x + m21 * v.y + m22 * v.z + m23);
 		}
 
-		public Vector3 MultiplyVector(Vector3 v)
-		{
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z,
-				m10 * v.x + m11 * v.y + m12 * v.z,
-				m20 * v.x + m21 * v.y + m22 * v.z);
-		}
-
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+		internal static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
 			Vector3 r = q * new Vector3(s.x, 0f, 0f);
 			Vector3 u = q * new Vector3(0f, s.y, 0f);
@@ -113,48 +90,40 @@ namespace UnityEngine
 			return m;
 		}
 
-		public static Matrix4x4 Scale(Vector3 v) { Matrix4x4 m = new Matrix4x4(); m.m00 = v.x; m.m11 = v.y; m.m22 = v.z; m.m33 = 1f; return m; }
-
-		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
-
-		public Matrix4x4 transpose
+		public Matrix4x4 inverse
 		{
-			get { Matrix4x4 r = new Matrix4x4(); for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) r[i, j] = this[j, i]; return r; }
-		}
-
-		public Matrix4x4 inverse { get { return Inverse(this); } }
-
-		public static Matrix4x4 Inverse(Matrix4x4 m)
-		{
-			// Gauss-Jordan elimination with partial pivoting.
-			double[,] a = new double[4, 8];
-			for (int i = 0; i < 4; i++)
+			get
 			{
-				for (int j = 0; j < 4; j++) a[i, j] = m[i, j];
-				a[i, 4 + i] = 1.0;
-			}
-			for (int c = 0; c < 4; c++)
-			{
-				int p = c;
-				for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-				if (Math.Abs(a[p, c]) < 1e-12) return zero;
-				if (p != c) for (int j = 0; j < 8; j++) { double t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t; }
-				double d = a[c, c];
-				for (int j = 0; j < 8; j++) a[c, j] /= d;
-				for (int r = 0; r < 4; r++)
+				// Gauss-Jordan elimination with partial pivoting; a singular matrix gives all zeros.
+				double[,] a = new double[4, 8];
+				for (int i = 0; i < 4; i++)
 				{
-					if (r == c) continue;
-					double f = a[r, c];
-					if (f == 0.0) continue;
-					for (int j = 0; j < 8; j++) a[r, j] -= f * a[c, j];
+					for (int j = 0; j < 4; j++) a[i, j] = this[i, j];
+					a[i, 4 + i] = 1.0;
 				}
+				for (int c = 0; c < 4; c++)
+				{
+					int p = c;
+					for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
+					if (Math.Abs(a[p, c]) < 1e-12) return new Matrix4x4();
+					if (p != c) for (int j = 0; j < 8; j++) { double t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t; }
+					double d = a[c, c];
+					for (int j = 0; j < 8; j++) a[c, j] /= d;
+					for (int r = 0; r < 4; r++)
+					{
+						if (r == c) continue;
+						double f = a[r, c];
+						if (f == 0.0) continue;
+						for (int j = 0; j < 8; j++) a[r, j] -= f * a[c, j];
+					}
+				}
+				Matrix4x4 res = new Matrix4x4();
+				for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) res[i, j] = (float)a[i, 4 + j];
+				return res;
 			}
-			Matrix4x4 res = new Matrix4x4();
-			for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) res[i, j] = (float)a[i, 4 + j];
-			return res;
 		}
 
-		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
+		internal static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
 		{
 			Matrix4x4 m = identity;
 			m.m00 = 2f / (right - left);
@@ -166,7 +135,7 @@ namespace UnityEngine
 			return m;
 		}
 
-		public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
+		internal static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
 		{
 			float f = 1f / (float)Math.Tan(fov * Mathf.Deg2Rad / 2f);
 			Matrix4x4 m = new Matrix4x4();
@@ -176,16 +145,6 @@ namespace UnityEngine
 			m.m23 = 2f * zFar * zNear / (zNear - zFar);
 			m.m32 = -1f;
 			return m;
-		}
-
-		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) { for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false; return true; }
-		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Matrix4x4 && this == (Matrix4x4)other; }
-		public override int GetHashCode() { int h = 0; for (int i = 0; i < 16; i++) h = h * 31 + this[i].GetHashCode(); return h; }
-		public override string ToString()
-		{
-			return string.Format("{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
-				m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
 		}
 	}
 }

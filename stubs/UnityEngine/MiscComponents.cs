@@ -4,10 +4,7 @@ namespace UnityEngine
 {
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
-		public float height = 2f;
-		public int direction = 1;
 	}
 
 	public sealed class ParticleSystemRenderer : Renderer
@@ -16,23 +13,17 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		bool m_Enabled = true;
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool emit { get; set; } = true;
-		public void Emit() { }
-		public void ClearParticles() { }
+		public bool enabled { get; set; } = true;
 	}
 
 	public sealed class LODGroup : Component
 	{
-		bool m_Enabled = true;
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool enabled { get; set; } = true;
 	}
 
 	public class Cloth : Component
 	{
-		bool m_Enabled = true;
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool enabled { get; set; } = true;
 	}
 
 	public sealed class GUILayer : Behaviour

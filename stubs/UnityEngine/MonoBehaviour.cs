@@ -1,5 +1,4 @@
-// Stand-in for Unity's UnityEngine.MonoBehaviour: a script component; messages, coroutines and invokes run in FrameLoop.
-using System;
+// Stand-in for Unity's UnityEngine.MonoBehaviour: a script component; its messages and coroutines run in FrameLoop.
 using System.Collections;
 
 namespace UnityEngine
@@ -11,30 +10,17 @@ namespace UnityEngine
 		internal bool m_OnEnableSent;
 		internal bool m_Started;
 
-		public bool useGUILayout { get; set; }
-
-		public static void print(object message) { Debug.Log(message); }
-
+		// Runs the routine at once up to its first yield, then on in later frames.
 		public Coroutine StartCoroutine(IEnumerator routine) { return CoroutineScheduler.Start(this, routine, null); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			IEnumerator routine = SceneRegistry.CallForEnumerator(this, methodName, value);
+			IEnumerator routine = SceneRegistry.CallForEnumerator(this, methodName);
 			if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return CoroutineScheduler.Start(this, routine, methodName);
 		}
 
+		// Stops the coroutines started by that method name.
 		public void StopCoroutine(string methodName) { CoroutineScheduler.Stop(this, methodName); }
-		public void StopCoroutine(IEnumerator routine) { CoroutineScheduler.Stop(this, routine); }
-		public void StopCoroutine(Coroutine routine) { CoroutineScheduler.Stop(this, routine); }
 		public void StopAllCoroutines() { CoroutineScheduler.StopAll(this); }
-
-		public void Invoke(string methodName, float time) { InvokeScheduler.Add(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { InvokeScheduler.Add(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { InvokeScheduler.Cancel(this, null); }
-		public void CancelInvoke(string methodName) { InvokeScheduler.Cancel(this, methodName); }
-		public bool IsInvoking() { return InvokeScheduler.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return InvokeScheduler.IsInvoking(this, methodName); }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return m_InstanceID; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_InstanceID; }
@@ -52,42 +51,21 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			SceneRegistry.ScheduleDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		public static void DestroyImmediate(Object obj)
 		{
 			if (IsNull(obj)) return;
 			SceneRegistry.DestroyNow(obj);
 		}
-		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
-		public static Object Instantiate(Object original)
-		{
-			return SceneRegistry.Instantiate(original, false, Vector3.zero, Quaternion.identity);
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return SceneRegistry.Instantiate(original, true, position, rotation);
-		}
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)SceneRegistry.Instantiate(original, false, Vector3.zero, Quaternion.identity);
-		}
+		// A copy of the object with its whole tree (for a GameObject or component), placed in the scene.
+		public static Object Instantiate(Object original) { return SceneRegistry.Instantiate(original); }
 
 		public static Object FindObjectOfType(Type type)
 		{
 			Object[] all = SceneRegistry.FindObjectsOfType(type, true);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type type) { return SceneRegistry.FindObjectsOfType(type, false); }
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			Object[] all = SceneRegistry.FindObjectsOfType(typeof(T), false);
-			T[] result = new T[all.Length];
-			for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-			return result;
-		}
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -106,17 +84,9 @@ namespace UnityEngine
 		}
 	}
 
-	[Flags]
 	public enum HideFlags
 	{
 		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
 		HideAndDontSave = 61
 	}
 }

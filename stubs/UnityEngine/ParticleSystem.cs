@@ -5,30 +5,23 @@ namespace UnityEngine
 	{
 		public float duration = 5f;
 		public bool loop = true;
-		public bool playOnAwake = true;
 		public float startDelay;
 		public float startLifetime = 5f;
 		public float startSpeed = 5f;
 		public float startSize = 1f;
 		public float startRotation;
 		public Color startColor = Color.white;
-		public float emissionRate = 10f;
-		public float playbackSpeed = 1f;
 		public bool enableEmission = true;
 		bool m_Playing;
 		float m_StartTime;
 		float m_StopTime = float.NegativeInfinity;
 
 		public bool isPlaying { get { return m_Playing && IsAlive(false); } }
-		public bool isStopped { get { return !m_Playing && !IsAlive(false); } }
-		public bool isPaused { get; private set; }
-		public float time { get { return m_Playing ? Time.time - m_StartTime : 0f; } set { m_StartTime = Time.time - value; } }
-		public int particleCount { get { return IsAlive(false) ? 1 : 0; } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren)
 		{
-			m_Playing = true; isPaused = false; m_StartTime = Time.time;
+			m_Playing = true; m_StartTime = Time.time;
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false);
 		}
 		public void Stop() { Stop(true); }
@@ -37,13 +30,8 @@ namespace UnityEngine
 			if (m_Playing) { m_Playing = false; m_StopTime = Time.time; }
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false);
 		}
-		public void Pause() { Pause(true); }
-		public void Pause(bool withChildren) { isPaused = true; if (withChildren) foreach (ParticleSystem p in Children()) p.Pause(false); }
 		public void Clear() { Clear(true); }
 		public void Clear(bool withChildren) { m_StopTime = float.NegativeInfinity; if (withChildren) foreach (ParticleSystem p in Children()) p.Clear(false); }
-		public void Simulate(float t) { }
-		public void Simulate(float t, bool withChildren) { }
-		public void Emit(int count) { }
 
 		public bool IsAlive() { return IsAlive(true); }
 		// Alive while emitting, and afterwards for as long as the last particles live.

@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.Physics ray casts and RaycastHit: rays are tested for real against the
 // enabled BoxColliders on active objects; there is no other physics.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -16,25 +15,11 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
+		// The nearest hit within the distance on the layers of the mask.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
-			RaycastHit[] hits = RaycastAll(ray, distance, layerMask);
-			hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
-			return hits.Length > 0;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
-
-		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray, distance, DefaultRaycastLayers); }
-		// Hits sorted by distance.
-		public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
-		{
-			List<RaycastHit> hits = new List<RaycastHit>();
+			hitInfo = new RaycastHit();
+			bool found = false;
 			foreach (Object o in SceneRegistry.FindObjectsOfType(typeof(BoxCollider), false))
 			{
 				BoxCollider box = (BoxCollider)o;
@@ -42,10 +27,11 @@ namespace UnityEngine
 				float t;
 				Vector3 normal;
 				if (!HitBox(ray, box, out t, out normal) || t > distance) continue;
-				hits.Add(new RaycastHit { point = ray.GetPoint(t), normal = normal, distance = t, collider = box });
+				if (found && t >= hitInfo.distance) continue;
+				hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = normal, distance = t, collider = box };
+				found = true;
 			}
-			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
-			return hits.ToArray();
+			return found;
 		}
 
 		// Slab test in the box's local space.
@@ -73,14 +59,13 @@ namespace UnityEngine
 				if (tmin > tmax) return false;
 			}
 			if (tmax < 0f) return false;
-			float tl = tmin >= 0f ? tmin : 0f;
-			// d is the world unit direction expressed locally, so local t equals world distance.
-			distance = tl;
+			// d is one world unit of the ray expressed locally, so the parameter is the world distance.
+			distance = tmin >= 0f ? tmin : 0f;
 			if (axis >= 0)
 			{
 				Vector3 n = Vector3.zero;
 				n[axis] = d[axis] > 0f ? -1f : 1f;
-				normal = t.TransformDirection(n);
+				normal = t.rotation * n;
 			}
 			return true;
 		}

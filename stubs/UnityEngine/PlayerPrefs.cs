@@ -62,7 +62,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { lock (s_Lock) return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { lock (s_Lock) { if (Values.Remove(key)) s_Dirty = true; } }
-		public static void DeleteAll() { lock (s_Lock) { Values.Clear(); s_Dirty = true; } }
 
 		public static void Save()
 		{

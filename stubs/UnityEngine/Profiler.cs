@@ -8,7 +8,5 @@ namespace UnityEngine
 		public static uint GetTotalAllocatedMemory() { return (uint)Math.Min(uint.MaxValue, GC.GetTotalMemory(false)); }
 		public static uint GetTotalReservedMemory() { return (uint)Math.Min(uint.MaxValue, GC.GetGCMemoryInfo().HeapSizeBytes); }
 		public static int GetRuntimeMemorySize(Object o) { return 0; }
-		public static void BeginSample(string name) { }
-		public static void EndSample() { }
 	}
 }

@@ -10,11 +10,6 @@ namespace UnityEngine
 		bool m_Enabled = true;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material sharedMaterial
@@ -57,8 +52,6 @@ namespace UnityEngine
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public Mesh sharedMesh { get; set; }
-		public Transform[] bones { get; set; } = new Transform[0];
-		public Transform rootBone { get; set; }
 	}
 
 	public sealed class MeshFilter : Component
@@ -74,14 +67,11 @@ namespace UnityEngine
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public Color32[] colors32 { get; set; } = new Color32[0];
-		public Vector3[] normals { get; set; } = new Vector3[0];
 		public Vector4[] tangents { get; set; } = new Vector4[0];
 		public int[] triangles { get; set; } = new int[0];
-		public int vertexCount { get { return vertices.Length; } }
-		public int subMeshCount { get; set; } = 1;
 		public Bounds bounds { get; set; }
 
-		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; normals = new Vector3[0]; tangents = new Vector4[0]; triangles = new int[0]; }
+		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; tangents = new Vector4[0]; triangles = new int[0]; }
 		public void RecalculateBounds()
 		{
 			if (vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -90,6 +80,5 @@ namespace UnityEngine
 			bounds = b;
 		}
 		public void RecalculateNormals() { }
-		public void MarkDynamic() { }
 	}
 }

@@ -15,48 +15,48 @@ namespace UnityEngine
 		internal static void Reset() { s_Loaded.Clear(); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type type = systemTypeInstance ?? typeof(Object);
-			string key = type.FullName + "|" + path;
-			Object cached;
-			if (s_Loaded.TryGetValue(key, out cached) && cached) return cached;
-
 			string last = path;
 			int slash = last.LastIndexOf('/');
 			if (slash >= 0) last = last.Substring(slash + 1);
 
-			Object result = null;
 			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				Type named = SceneRegistry.FindComponentType(last);
-				Type component = named != null && type.IsAssignableFrom(named) ? named : null;
-				if (component == null && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)) component = type;
-				if (component != null || !typeof(Component).IsAssignableFrom(type) || type == typeof(Transform))
+				// One template object per path, whatever type it is asked as.
+				Object cached;
+				GameObject go = s_Loaded.TryGetValue("|" + path, out cached) && cached ? (GameObject)cached : null;
+				if (go == null)
 				{
-					GameObject go = new GameObject(last, true);
-					if (component != null)
-					{
-						SceneRegistry.AddComponent(go, component);
-						SceneRegistry.FillBlanks(go, 0);
-					}
-					result = typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;
+					go = new GameObject(last, true);
+					Type named = SceneRegistry.FindComponentType(last);
+					if (named != null && (!typeof(Component).IsAssignableFrom(type) || type.IsAssignableFrom(named))) AddPlaceholderComponent(go, named);
+					s_Loaded["|" + path] = go;
 				}
+				if (!typeof(Component).IsAssignableFrom(type)) return go;
+				Component c = go.GetComponent(type);
+				if (c == null && !type.IsAbstract && type != typeof(Transform)) c = AddPlaceholderComponent(go, type);
+				return c;
 			}
-			else if (!type.IsAbstract)
-			{
-				result = (Object)Activator.CreateInstance(type, true);
-				result.name = last;
-			}
-			if ((object)result != null) s_Loaded[key] = result;
-			return result;
+
+			string key = type.FullName + "|" + path;
+			Object asset;
+			if (s_Loaded.TryGetValue(key, out asset) && asset) return asset;
+			if (type.IsAbstract) return null;
+			asset = (Object)Activator.CreateInstance(type, true);
+			asset.name = last;
+			s_Loaded[key] = asset;
+			return asset;
 		}
 
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static Object[] LoadAll(string path, Type systemTypeInstance) { return (Object[])Array.CreateInstance(systemTypeInstance, 0); }
-		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+		static Component AddPlaceholderComponent(GameObject go, Type type)
+		{
+			Component c = SceneRegistry.AddComponent(go, type);
+			SceneRegistry.FillBlanks(go, 0);
+			return c;
+		}
 
 		public static void UnloadAsset(Object assetToUnload)
 		{
@@ -64,6 +64,5 @@ namespace UnityEngine
 				if ((object)kv.Value == (object)assetToUnload) s_Loaded.Remove(kv.Key);
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 }

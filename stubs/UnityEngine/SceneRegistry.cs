@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> s_GameObjects = new List<GameObject>();
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
-		static readonly HashSet<Object> s_Destroying = new HashSet<Object>();
+		static readonly HashSet<Object> s_Destroying = new HashSet<Object>(ReferenceEqualityComparer.Instance);
 
 		struct PendingDestroy { public Object obj; public float time; }
 		static readonly List<PendingDestroy> s_PendingDestroy = new List<PendingDestroy>();
@@ -21,6 +21,8 @@ namespace UnityEngine
 		// ---------------------------------------------------------------- registry
 
 		internal static void Register(GameObject go) { s_GameObjects.Add(go); }
+
+		internal static void RemoveChild(Transform parent, Transform child) { RemoveRef(parent.m_Children, child); }
 
 		internal static IEnumerable<GameObject> LiveGameObjects() { return s_GameObjects.ToArray(); }
 
@@ -45,7 +47,6 @@ namespace UnityEngine
 			s_Destroying.Clear();
 			s_PendingDestroy.Clear();
 			CoroutineScheduler.Reset();
-			InvokeScheduler.Reset();
 		}
 
 		// ---------------------------------------------------------------- types by name
@@ -158,15 +159,11 @@ namespace UnityEngine
 			return received;
 		}
 
-		internal static IEnumerator CallForEnumerator(MonoBehaviour mb, string name, object value)
+		internal static IEnumerator CallForEnumerator(MonoBehaviour mb, string name)
 		{
 			foreach (MethodInfo m in Methods(mb.GetType(), name))
-			{
-				if (!typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) continue;
-				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 0) return Invoke(m, mb, null) as IEnumerator;
-				if (ps.Length == 1) return Invoke(m, mb, new object[] { value }) as IEnumerator;
-			}
+				if (typeof(IEnumerator).IsAssignableFrom(m.ReturnType) && m.GetParameters().Length == 0)
+					return Invoke(m, mb, null) as IEnumerator;
 			return null;
 		}
 
@@ -268,6 +265,13 @@ namespace UnityEngine
 			}
 		}
 
+		// A message to every script on an active object (e.g. OnApplicationQuit).
+		internal static void SendToAll(string message)
+		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+				if (!mb.m_Destroyed && mb.m_GameObject.activeInHierarchy) CallMessage(mb, message);
+		}
+
 		// ---------------------------------------------------------------- destroy
 
 		internal static void ScheduleDestroy(Object obj, float delay)
@@ -277,13 +281,13 @@ namespace UnityEngine
 
 		internal static void ProcessDestroys()
 		{
-			PendingDestroy[] due = s_PendingDestroy.ToArray();
-			foreach (PendingDestroy p in due)
+			List<Object> due = new List<Object>();
+			for (int i = 0; i < s_PendingDestroy.Count; )
 			{
-				if (p.time > Time.time) continue;
-				s_PendingDestroy.Remove(p);
-				if (!p.obj.m_Destroyed) DestroyNow(p.obj);
+				if (s_PendingDestroy[i].time <= Time.time) { due.Add(s_PendingDestroy[i].obj); s_PendingDestroy.RemoveAt(i); }
+				else i++;
 			}
+			foreach (Object o in due) if (!o.m_Destroyed) DestroyNow(o);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -320,7 +324,7 @@ namespace UnityEngine
 						if ((object)mb != null && mb.m_Awoken) CallMessage(mb, "OnDestroy");
 					}
 				Transform parent = go.m_Transform.m_Parent;
-				if ((object)parent != null) parent.m_Children.Remove(go.m_Transform);
+				if ((object)parent != null) RemoveRef(parent.m_Children, go.m_Transform);
 				foreach (Transform t in nodes)
 				{
 					GameObject g = t.m_GameObject;
@@ -331,7 +335,7 @@ namespace UnityEngine
 						if ((object)mb != null) ForgetBehaviour(mb);
 					}
 					g.m_Destroyed = true;
-					s_GameObjects.Remove(g);
+					RemoveRef(s_GameObjects, g);
 				}
 			}
 			finally
@@ -352,7 +356,7 @@ namespace UnityEngine
 					if (mb.m_Awoken) CallMessage(mb, "OnDestroy");
 					ForgetBehaviour(mb);
 				}
-				if ((object)c.m_GameObject != null) c.m_GameObject.m_Components.Remove(c);
+				if ((object)c.m_GameObject != null) RemoveRef(c.m_GameObject.m_Components, c);
 				c.m_Destroyed = true;
 			}
 			finally
@@ -361,11 +365,17 @@ namespace UnityEngine
 			}
 		}
 
+		// Internal lists compare by reference: destroyed objects all compare equal to null.
+		static void RemoveRef<T>(List<T> list, T item) where T : class
+		{
+			int i = list.FindIndex(x => ReferenceEquals(x, item));
+			if (i >= 0) list.RemoveAt(i);
+		}
+
 		static void ForgetBehaviour(MonoBehaviour mb)
 		{
-			s_Behaviours.Remove(mb);
+			RemoveRef(s_Behaviours, mb);
 			CoroutineScheduler.StopAll(mb);
-			InvokeScheduler.Cancel(mb, null);
 		}
 
 		// Scene change: every object not kept by DontDestroyOnLoad goes.
@@ -418,7 +428,7 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- instantiate
 
-		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
+		internal static Object Instantiate(Object original)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject;
@@ -438,11 +448,6 @@ namespace UnityEngine
 				if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
 
 			root.name = srcGo.name + "(Clone)";
-			if (place)
-			{
-				root.m_Transform.localPosition = position;
-				root.m_Transform.localRotation = rotation;
-			}
 			foreach (GameObject g in created)
 			{
 				g.m_IsAsset = false;

@@ -10,14 +10,10 @@ namespace UnityEngine
 		public static float time { get { return s_Time; } }
 		public static float deltaTime { get { return s_DeltaTime; } }
 		public static float smoothDeltaTime { get { return s_DeltaTime; } }
-		public static float unscaledTime { get { return s_UnscaledTime; } }
-		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
+		internal static float unscaledTime { get { return s_UnscaledTime; } }
 		public static float realtimeSinceStartup { get { return s_Realtime; } }
 		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
 		public static int frameCount { get { return s_FrameCount; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return s_Time; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float timeScale
 		{
 			get { return s_TimeScale; }

@@ -22,7 +22,6 @@ namespace UnityEngine
 		volatile bool m_IsDone;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
-		Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 		long m_Received;
 		long m_Expected = -1;
 		Texture2D m_Texture;
@@ -73,11 +72,6 @@ namespace UnityEngine
 					}
 					using (HttpResponseMessage response = await s_Client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, m_Cancel.Token))
 					{
-						Dictionary<string, string> rh = new Dictionary<string, string>();
-						rh["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
-						foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-						foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-						m_ResponseHeaders = rh;
 						m_Expected = response.Content.Headers.ContentLength ?? -1;
 						using (Stream stream = await response.Content.ReadAsStreamAsync(m_Cancel.Token))
 						using (MemoryStream ms = new MemoryStream())
@@ -113,7 +107,6 @@ namespace UnityEngine
 		public bool isDone { get { return m_IsDone; } }
 		public string error { get { return m_IsDone ? m_Error : null; } }
 		public byte[] bytes { get { return m_IsDone ? m_Bytes : new byte[0]; } }
-		public int bytesDownloaded { get { return (int)Interlocked.Read(ref m_Received); } }
 		public int size { get { return bytes.Length; } }
 		public string text
 		{
@@ -134,30 +127,23 @@ namespace UnityEngine
 				return Mathf.Clamp01((float)Interlocked.Read(ref m_Received) / expected);
 			}
 		}
-		public float uploadProgress { get { return m_IsDone || Interlocked.Read(ref m_Expected) >= 0 ? 1f : 0f; } }
-		public Dictionary<string, string> responseHeaders { get { return m_IsDone ? m_ResponseHeaders : new Dictionary<string, string>(); } }
 
 		public Texture2D texture
 		{
 			get
 			{
-				if (m_Texture == null) m_Texture = new Texture2D(0, 0);
+				if (m_Texture == null) m_Texture = new Texture2D();
 				return m_Texture;
 			}
 		}
-		public Texture2D textureNonReadable { get { return texture; } }
-		public AudioClip audioClip { get { return GetAudioClip(true); } }
 		// Sound files are not decoded: a blank clip named after the address.
-		public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
-		public AudioClip GetAudioClip(bool threeD, bool stream)
+		public AudioClip GetAudioClip(bool threeD)
 		{
 			if (!m_IsDone || m_Error != null) return null;
 			AudioClip clip = new AudioClip();
 			clip.name = Path.GetFileNameWithoutExtension(m_Url);
 			return clip;
 		}
-		public AssetBundle assetBundle { get { return m_IsDone && m_Error == null ? new AssetBundle() : null; } }
-		public void LoadImageIntoTexture(Texture2D tex) { }
 
 		public void Dispose()
 		{
@@ -165,18 +151,11 @@ namespace UnityEngine
 			lock (s_Pending) s_Pending.Remove(this);
 		}
 
-		public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-		public static string EscapeURL(string s, Encoding e)
-		{
-			if (s == null) return null;
-			return Encoding.ASCII.GetString(WebUtility.UrlEncodeToBytes(e.GetBytes(s), 0, e.GetByteCount(s)));
-		}
-		public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-		public static string UnEscapeURL(string s, Encoding e)
+		public static string UnEscapeURL(string s)
 		{
 			if (s == null) return null;
 			byte[] raw = Encoding.ASCII.GetBytes(s);
-			return e.GetString(WebUtility.UrlDecodeToBytes(raw, 0, raw.Length));
+			return Encoding.UTF8.GetString(WebUtility.UrlDecodeToBytes(raw, 0, raw.Length));
 		}
 
 		// FrameLoop: while any request runs, wait up to the given real time (less if one finishes).

@@ -11,6 +11,7 @@ namespace Battle
 		Dungeon,
 		Guild,
 		PvP,
-		Infinite
+		Infinite,
+		Simulator,
 	}
 }

@@ -8,6 +8,7 @@ namespace Battle
 	public enum EffectApplyType
 	{
 		BeforeSkill = 0,
-		AfterSkill = 1
+		AfterSkill = 1,
+		IMMEDIATE = 2,
 	}
 }

@@ -102,6 +102,16 @@ namespace Battle
 		PurifyFriend = 48,
 
 		BloodSuckingByDamage = 49,		// 가한 피해 HP로 회복
+		DIRECT_HIT = 50,
+		DIRECT_HIT_DEFLATION = 51,
+		CHARGE = 52,
+		UP_ULTIMATE = 53,
+		POSION = 54,
+		ExtraAction = 55,
+		GangedAction = 56,
+		GroupAction = 57,
+		AutoSkillWhenDie = 58,
+		ChairmanImmobilize = 59,
 	}
 
 	/// <summary>
@@ -127,6 +137,14 @@ namespace Battle
 
 		boss_kill = 14,
 		boss_kill_loop = 15,
+		Idle0 = 16,
+		Sleep = 17,
+		Taunt = 18,
+		Events_2 = 19,
+		Win = 20,
+		Camera3 = 21,
+		Attacked2 = 22,
+		CenterZoom = 23,
 	}
 
 	/// <summary>

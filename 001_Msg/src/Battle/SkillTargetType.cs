@@ -25,5 +25,13 @@ namespace Battle
 		RandomEnemy = 17,
 		OnePartyButMe = 18,
 		AllPartyButMe = 19,
+		DEAD_SELF = 20,
+		ALL_ALLIES = 21,
+		ALL_OTHERS_BESIDE_SELF = 22,
+		ALL_ENEMIES = 23,
+		REVERSED_SIDE = 24,
+		PURGE = 25,
+		REVIVE = 26,
+		ALL_OTHERS = 27,
 	}
 }

@@ -11,6 +11,7 @@ namespace Battle
 		Spell = 3,		//주문(마법)
 		Ultimate = 4,	//필살기
 		Passive = 5,	//패시브 (스킬데이터엔 있지만 사용되지 않음)
+		FINISH = 6,
 	}
 
 	/// <summary>

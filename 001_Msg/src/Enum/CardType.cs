@@ -10,5 +10,7 @@ namespace Enum
 		Strengthen,
 		Growth,
 		Evolution,
+		MONSTER,
+		QUEST,
 	}
 }

@@ -11,7 +11,10 @@ namespace Enum
 		Battle = 3,
 		Charge = 4,
 		GuildBuff = 5,
-		GameMoney = 6
+		GameMoney = 6,
+		Booster = 7,
+		GachaTicket = 8,
+		StaminaStone = 9,
 	}
 
 	public enum ItemSubType
@@ -33,7 +36,8 @@ namespace Enum
 		GachaTicket = 14,
 		ArenaTicket = 15,
 		DungeonKey = 16,
-		Elune = 17
+		Elune = 17,
+		AutoBooster = 18,
 	}
 
 	public enum ItemUseType
@@ -54,5 +58,6 @@ namespace Enum
 		FP = 3,
 		Ticket = 6,
 		GC = 7,
+		StaminaStone = 9,
 	}
 }

@@ -11,7 +11,9 @@ namespace Enum
 		ChargeGold,
 		ChargeCash,
 		Exchange,
-		Package
+		Package,
+		SECRET,
+		Consumable,
 	}
 
 	public enum ShopBadgeType

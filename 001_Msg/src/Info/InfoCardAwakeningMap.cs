@@ -12,7 +12,7 @@ namespace Info
 	/// Lookup of awakening rows keyed by icasn. Loading adds or replaces entries and never removes
 	/// any.
 	/// </summary>
-	public class InfoCardAwakeningMap : SafeDictionary<int,InfoCardAwakening>, IJsonClassMap<InfoCardAwakening>
+	public class InfoCardAwakeningMap : SafeDictionary<int,InfoCardAwakening>, IJsonClassMap, IJsonClassMap<InfoCardAwakening>
 	{
 		public InfoCardAwakeningMap()
 		{

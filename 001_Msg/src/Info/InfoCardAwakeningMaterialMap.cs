@@ -12,7 +12,7 @@ namespace Info
 	/// Materials nested by icasn, then step, then icamsn. Loading adds or replaces entries and
 	/// never removes any.
 	/// </summary>
-	public class InfoCardAwakeningMaterialMap : MultiKeyDictionary<int,int,int,InfoCardAwakeningMaterial>, IJsonClassMap<InfoCardAwakeningMaterial>
+	public class InfoCardAwakeningMaterialMap : MultiKeyDictionary<int,int,int,InfoCardAwakeningMaterial>, IJsonClassMap, IJsonClassMap<InfoCardAwakeningMaterial>
 	{
 		public InfoCardAwakeningMaterialMap()
 		{

@@ -12,7 +12,7 @@ namespace Info
 	/// Lookup of cards keyed by icsn. Loading adds or replaces entries and never removes any, so a
 	/// key absent from new JSON keeps its old value.
 	/// </summary>
-	public class InfoCardMap : SafeDictionary<int, InfoCard>, IJsonClassMap<InfoCard>
+	public class InfoCardMap : SafeDictionary<int, InfoCard>, IJsonClassMap, IJsonClassMap<InfoCard>
 	{
 		public InfoCardMap()
 		{

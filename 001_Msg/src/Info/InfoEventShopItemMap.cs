@@ -10,7 +10,7 @@ namespace Info
 	/// Table of event shop items keyed by iesisn; a later duplicate iesisn overwrites the earlier
 	/// item.
 	/// </summary>
-	public class InfoEventShopItemMap : SafeDictionary<int, InfoEventShopItem>, IJsonClassMap<InfoEventShopItem> {
+	public class InfoEventShopItemMap : SafeDictionary<int, InfoEventShopItem>, IJsonClassMap, IJsonClassMap<InfoEventShopItem> {
 		public InfoEventShopItemMap() { }
 		
         public bool Load(string jsonText)

@@ -10,7 +10,7 @@ namespace Info
 	/// Table of event shop records keyed by iessn; a later record with the same iessn replaces the
 	/// earlier one.
 	/// </summary>
-	public class InfoEventShopMap : SafeDictionary<int, InfoEventShop>, IJsonClassMap<InfoEventShop> {
+	public class InfoEventShopMap : SafeDictionary<int, InfoEventShop>, IJsonClassMap, IJsonClassMap<InfoEventShop> {
 		public InfoEventShopMap() { }
 		
         public bool Load(string jsonText)

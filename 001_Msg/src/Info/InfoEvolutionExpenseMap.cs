@@ -9,7 +9,7 @@ namespace Info
 	/// <summary>
 	/// Table of evolution gold costs keyed by sn; a later duplicate sn replaces the earlier entry.
 	/// </summary>
-	public class InfoEvolutionExpenseMap : SafeDictionary<int, InfoEvolutionExpense>, IJsonClassMap<InfoEvolutionExpense> {
+	public class InfoEvolutionExpenseMap : SafeDictionary<int, InfoEvolutionExpense>, IJsonClassMap, IJsonClassMap<InfoEvolutionExpense> {
 		public InfoEvolutionExpenseMap() { }
 		
         public bool Load(string jsonText)

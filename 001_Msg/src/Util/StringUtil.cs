@@ -62,7 +62,7 @@ namespace Util
 		/// <summary>
 		/// Encodes as UTF-8 first; if encoding throws, the input is returned unchanged.
 		/// </summary>
-		public static string ToBase64String(string source)
+		public static string ToBase64String(this string source)
 		{
 			string result;
 			try
@@ -81,7 +81,7 @@ namespace Util
 		/// <summary>
 		/// Text that is not valid Base64 is returned unchanged instead of throwing.
 		/// </summary>
-		public static string FromBase64String(string to)
+		public static string FromBase64String(this string to)
 		{
 			string result;
 			try

@@ -17,7 +17,7 @@ namespace Battle
         private int m_ahsn;
         private Msg.Arena.AnsEnterArena m_ans;
 
-        public override BattleType battleType { get { return BattleType.Arena; } }
+        public override BattleType battleType { get { return BattleType.PvP; } }
         
         public static ArenaBattleManager instance
         {

@@ -254,7 +254,7 @@ namespace Battle
 				if (m_status == null)
 				{
 					// The status component is created disabled. It is used only as a data holder.
-					m_status = gameObject.GetOrAddComponent<BattleCharStatus>();
+					m_status = GetOrAddComponent<BattleCharStatus>(gameObject);
 					m_status.enabled = false;
 				}
 
@@ -477,8 +477,8 @@ namespace Battle
 			{
 				if (!m_targetMark)
 				{
-					Transform targetMarkDummy = GetEffectDummy(EffectDummyType.ui_03);
-					m_targetMark = PrefabManager.LoadUIEffectLoop(targetMarkDummy.gameObject, battleManager.IsPlayerParty(this) ? PrefabManager.UIEffect.vfx_target_mark_friend : PrefabManager.UIEffect.vfx_target_mark_enemy);
+					Transform targetMarkDummy = GetEffectDummy(EffectDummyType.d_ui);
+					m_targetMark = PrefabManager.LoadUIEffectLoop(targetMarkDummy.gameObject, battleManager.IsPlayerParty(this) ? PrefabManager.UIEffect.Battle_vfx_BattleTargetPlayer : PrefabManager.UIEffect.Battle_vfx_BattleTargetEnemy);
 					if (m_targetMark)
 					{
 						var localPosition = m_targetMark.transform.localPosition;
@@ -548,9 +548,9 @@ namespace Battle
 			{
 				if (m_turnMark == null)
 				{
-					Transform dummy = GetEffectDummy(EffectDummyType.ui_03);
+					Transform dummy = GetEffectDummy(EffectDummyType.d_ui);
 					bool isMyChar = battleManager.IsPlayerParty(this);
-					m_turnMark = PrefabManager.LoadUIEffectLoop(dummy.gameObject, isMyChar? PrefabManager.UIEffect.vfx_ui_03_my_char : PrefabManager.UIEffect.vfx_ui_03);
+					m_turnMark = PrefabManager.LoadUIEffectLoop(dummy.gameObject, isMyChar? PrefabManager.UIEffect.Battle_UI_TurnMarkPlayerEffect : PrefabManager.UIEffect.Battle_UI_TurnMarkEnemyEffect);
 
 					if (m_turnMark)
 					{
@@ -789,7 +789,7 @@ namespace Battle
 				SetModeling(rimColor);
 				SetSkillData();
 
-				BaseBehaviour.RemoveClip(_gameObject, "Fadeout");
+				BaseBehaviour.RemoveClip(gameObject, "Fadeout");
 				doAiCount.Clear();
 				hideTurnMark = false;
 
@@ -812,7 +812,7 @@ namespace Battle
 			m_isLoadingModeling = true;
 
 			string modelName = Util.CharacterUtil.GetModelingName(m_status.character);
-			resourceManager.LoadModelingPrefab(this._gameObject, modelName, OnLoadModelingPrefab);
+			resourceManager.LoadModelingPrefab(this.gameObject, modelName, OnLoadModelingPrefab);
 		}
 
 		void OnLoadModelingPrefab(string name, Object asset)
@@ -821,8 +821,8 @@ namespace Battle
 
 			var prefab = asset as GameObject;
 			// Old children are removed first, so only one model ever sits under ModelingPosition.
-			modelingPosition.DestroyAllChildren();
-			modelingObject = modelingPosition.InstantiatePrefab(prefab, false, false, true);
+			DestroyAllChildren(modelingPosition);
+			modelingObject = InstantiatePrefab(modelingPosition, prefab, false, false, true);
 			if (modelingObject)
 			{
 				resourceManager.ResetShader(modelingObject);
@@ -834,7 +834,7 @@ namespace Battle
 					// listener.
 					modelingObject.collider.enabled = false;
 
-					modelingObject.AddOnClick(OnClick_modeling);
+					AddOnClick(modelingObject, OnClick_modeling);
 				}
 
 				// Only transforms whose names start with "d_" become effect dummies. A later
@@ -854,7 +854,7 @@ namespace Battle
 				string weaponEffectName = Util.CharacterUtil.GetWeaponEffectName(character, status.atk.maxAttribution);
 				if (!string.IsNullOrEmpty(weaponEffectName))
 				{
-					resourceManager.LoadEffectPrefab(this._gameObject, weaponEffectName, OnLoadWeaponEffectPrefab);
+					resourceManager.LoadEffectPrefab(this.gameObject, weaponEffectName, OnLoadWeaponEffectPrefab);
 				}
 
 
@@ -869,7 +869,7 @@ namespace Battle
 				}
 				else
 				{
-					AnimationState animationState = m_modelingCtrl.Play(AnimationType.Idle);
+					AnimationState animationState = m_modelingCtrl.Play(AnimationType.idle_battle);
 					if (animationState)
 					{
 						// The idle clip starts at a random point, so several fighters loaded
@@ -934,22 +934,22 @@ namespace Battle
 			if (prefab)
 			{
 				{
-					EffectDummyType dummyType = EffectDummyType.WFX_R;
+					EffectDummyType dummyType = EffectDummyType.d_weapon;
 					Transform dummy = GetEffectDummy(dummyType);
 					// GetEffectDummy falls back to the model root when the dummy is missing. The
 					// name check stops the weapon effect from being attached there.
 					if (dummy && dummy.name == dummyType.ToString()) // 이름이 일치하지 않으면 캐싱된 Dummy가 아니다.
 					{
-						BaseBehaviourBase.SetActive(dummy.gameObject.InstantiatePrefab(prefab), true);
+						BaseBehaviourBase.SetActive(InstantiatePrefab(dummy.gameObject, prefab), true);
 					}
 				}
 
 				{
-					EffectDummyType dummyType = EffectDummyType.WFX_L;
+					EffectDummyType dummyType = EffectDummyType.d_weapon_l;
 					Transform dummy = GetEffectDummy(dummyType);
 					if (dummy && dummy.name == dummyType.ToString()) // 이름이 일치하지 않으면 캐싱된 Dummy가 아니다.
 					{
-						BaseBehaviourBase.SetActive(dummy.gameObject.InstantiatePrefab(prefab), true);
+						BaseBehaviourBase.SetActive(InstantiatePrefab(dummy.gameObject, prefab), true);
 					}
 				}
 			}
@@ -1115,7 +1115,7 @@ namespace Battle
 				int issn = infoPassiveSkill.sn;
 
 				List<BattleCharCtrl> skillTargets = battleManager.GetSkillTargets(this, infoPassiveSkill, this);
-				foreach (var infoSkillEffect in infoPassiveSkill.GetInfoSkillEffects())
+				foreach (var infoSkillEffect in Util.SkillUtil.GetInfoSkillEffects(infoPassiveSkill))
 				{
 					if (!infoSkillEffect)
 					{
@@ -1124,7 +1124,7 @@ namespace Battle
 
 					// Loop-type passive effects are applied only on this fighter's own turn, and
 					// only before it has played any turn.
-					if (infoSkillEffect.effectTimeType == SkillEffectTimeType.Loop)
+					if (infoSkillEffect.effectTimeType == SkillEffectTimeType.Duration)
 					{
 						if (!myTurn)
 						{
@@ -1162,12 +1162,12 @@ namespace Battle
 
 			if (status.damaged)
 			{
-				battleUI.ShowDamageLabel(this);
+				battleUI.ShowDamageLabel(this, 1f);
 
 				// The wait covers the whole hit clip plus 0.1 seconds, so the next step starts
 				// after the reaction is visible. For example, a 0.6 second clip gives a 0.7 second
 				// wait.
-				float hitDelay = modelingCtrl.GetClipLength(AnimationType.Hit) + 0.1f;
+				float hitDelay = modelingCtrl.GetClipLength(AnimationType.attacked) + 0.1f;
 				if (status.isAlive)
 				{
 					PlayHit();
@@ -1261,7 +1261,7 @@ namespace Battle
 					// already expired are still removed here.
 					if (skillEffectData.isExpired)
 					{
-						status.RemoveSkillEffect(skillEffectData);
+						status.RemoveSkillEffect(skillEffectData, false);
 					}
 				}
 			}
@@ -1305,7 +1305,7 @@ namespace Battle
 				// components are simply destroyed.
 				if (comp.isSetup)
 				{
-					status.RemoveSkillEffect(comp);
+					status.RemoveSkillEffect(comp, false);
 				}
 				else
 				{
@@ -1342,7 +1342,7 @@ namespace Battle
 			m_infoCharacter = null;
 			m_userSN = 0;
 			m_characterName = null;
-			m_attrType = AttrType.none;
+			m_attrType = AttrType.None;
 			m_playTurnCnt = 0;
 
 			m_logName = null;
@@ -1371,7 +1371,7 @@ namespace Battle
 			// empty effect set.
 			status.Clear();
 
-			modelingPosition.DestroyAllChildren();
+			DestroyAllChildren(modelingPosition);
 			modelingObject = null;
 			m_charModelData = null;
 
@@ -1389,8 +1389,8 @@ namespace Battle
 
 			if (animation != null)
 			{
-				BaseBehaviour.RemoveClip(_gameObject, "Fadeout");
-				BaseBehaviour.RemoveClip(_gameObject, "Highlight");
+				BaseBehaviour.RemoveClip(gameObject, "Fadeout");
+				BaseBehaviour.RemoveClip(gameObject, "Highlight");
 			}
 
 			// Pending SetTimeout callbacks, such as melee tweens and delayed VFX, are cancelled so
@@ -1418,7 +1418,7 @@ namespace Battle
 
 		public AnimationType GetIdle()
 		{
-			AnimationType animationType = AnimationType.Idle;
+			AnimationType animationType = AnimationType.idle_battle;
 
 			if (status.isAlive)
 			{
@@ -1438,9 +1438,9 @@ namespace Battle
 
 					// Names that do not match an AnimationType are ignored. When several effects
 					// name an idle clip, the last matching one wins.
-					if (Enum.IsDefined(typeof(AnimationType), idleAnimationName))
+					if (System.Enum.IsDefined(typeof(AnimationType), idleAnimationName))
 					{
-						animationType = (AnimationType)Enum.Parse(typeof(AnimationType), idleAnimationName);
+						animationType = (AnimationType)System.Enum.Parse(typeof(AnimationType), idleAnimationName);
 					}
 				}
 			}
@@ -1469,22 +1469,22 @@ namespace Battle
 
 		public void PlayStun()
 		{
-			Play(AnimationType.Stun0);
+			Play(AnimationType.stun);
 		}
 
 		public void PlaySleep()
 		{
-			Play(AnimationType.Stun0);
+			Play(AnimationType.stun);
 		}
 
 		public void PlayBuff()
 		{
-			Play(AnimationType.Buff, GetIdle());
+			Play(AnimationType.buff, GetIdle());
 		}
 
 		public void PlayDodge()
 		{
-			Play(AnimationType.Dodge,GetIdle());
+			Play(AnimationType.dodge,GetIdle());
 		}
 
 		public void Play(AnimationType animationType)
@@ -1592,7 +1592,7 @@ namespace Battle
 				return;
 			}
 
-			Play(AnimationType.Hit, GetIdle());
+			Play(AnimationType.attacked, GetIdle());
 		}
 
 		public void PlayDie()
@@ -1642,23 +1642,23 @@ namespace Battle
 
 		void PlayHeroDie()
 		{
-			Play(AnimationType.Die);
+			Play(AnimationType.die);
 		}
 
 		void PlayMonsterDie()
 		{
-			Play(AnimationType.Hit);
+			Play(AnimationType.attacked);
 			// Queuing a second Hit keeps the model moving while the fade runs.
-			PlayQueued(AnimationType.Hit);
+			PlayQueued(AnimationType.attacked);
 			Fadeout();
 		}
 
 		void PlayBossDie()
 		{
-			Play(AnimationType.Hit);
+			Play(AnimationType.attacked);
 			SetTimeout(0.16666667f, StopAnimation);
 
-			GameObject vfx = AddVFX("vfx_boss_kill", GetEffectDummy(EffectDummyType.BOSS));
+			GameObject vfx = AddVFX("vfx_boss_kill", GetEffectDummy(EffectDummyType.d_body_c));
 			if (vfx)
 			{
 				GameObject.Destroy(vfx, 10.0f);
@@ -1672,10 +1672,10 @@ namespace Battle
 
 		public void PlayArgo2Die()
 		{
-			Play(AnimationType.Hit);
+			Play(AnimationType.attacked);
 			SetTimeout(0.16666667f, StopAnimation);
 
-			GameObject vfx = AddVFX("vfx_boss_kill", GetEffectDummy(EffectDummyType.BOSS));
+			GameObject vfx = AddVFX("vfx_boss_kill", GetEffectDummy(EffectDummyType.d_body_c));
 		}
 
 		public void PlayArgo2Die2()
@@ -1693,7 +1693,7 @@ namespace Battle
 			{
 				SetTimeout(0, delegate ()
 				{
-					GameObject fx = AddVFX("vfx_BreakIn", EffectDummyType.WFX_BODY);
+					GameObject fx = AddVFX("vfx_BreakIn", EffectDummyType.d_body_c);
 					if (fx)
 					{
 						fx.transform.parent = null;
@@ -1819,7 +1819,7 @@ namespace Battle
 				return null;
 			}
 
-			AnimationType animationType = Util.BattleUtil.GetAnimationType(infoSkill.skillType, AnimationType.Attack);
+			AnimationType animationType = Util.BattleUtil.GetAnimationType(infoSkill.skillType, AnimationType.attack);
 			return GetAnimationFrameData(animationType);
 		}
 
@@ -1834,19 +1834,19 @@ namespace Battle
 
 			switch (animationType)
 			{
-				case AnimationType.Attack:
+				case AnimationType.attack:
 					frameData = charModelData.attackFrameData;
 					break;
 
-				case AnimationType.Skill:
+				case AnimationType.skill:
 					frameData = charModelData.skillFrameData;
 					break;
 
-				case AnimationType.Ultimate:
+				case AnimationType.ultimate:
 					frameData = charModelData.ultimateFrameData;
 					break;
 
-				case AnimationType.Buff:
+				case AnimationType.buff:
 					frameData = charModelData.buffFrameData;
 					break;
 			}
@@ -2163,7 +2163,7 @@ namespace Battle
 				// The first request for an uncached effect returns null and spawns it later from
 				// the load callback. Callers that use the return value, such as for a Destroy
 				// timer, get nothing on that first call.
-				resourceManager.LoadEffectPrefab(_gameObject, effectName, delegate (string resourceName, Object asset)
+				resourceManager.LoadEffectPrefab(gameObject, effectName, delegate (string resourceName, Object asset)
 					{
 						battleManager.AddCache(effectName, asset as GameObject);
 						AddVFX(effectName, dummy);
@@ -2176,7 +2176,7 @@ namespace Battle
 				return null;
 			}
 
-			GameObject vfx = dummy.gameObject.InstantiatePrefab(effectPrefab);
+			GameObject vfx = InstantiatePrefab(dummy.gameObject, effectPrefab);
 
 			resourceManager.ResetShader(vfx);
 
@@ -2206,9 +2206,9 @@ namespace Battle
 				return;
 			}
 
-			Info.InfoSkillEffect infoSkillEffect1 = infoSkill.GetInfoSkillEffect1();
-			Info.InfoSkillEffect infoSkillEffect2 = infoSkill.GetInfoSkillEffect2();
-			Info.InfoSkillEffect infoSkillEffect3 = infoSkill.GetInfoSkillEffect3();
+			Info.InfoSkillEffect infoSkillEffect1 = Util.SkillUtil.GetInfoSkillEffect1(infoSkill);
+			Info.InfoSkillEffect infoSkillEffect2 = Util.SkillUtil.GetInfoSkillEffect2(infoSkill);
+			Info.InfoSkillEffect infoSkillEffect3 = Util.SkillUtil.GetInfoSkillEffect3(infoSkill);
 
 			AddLoopFX(infoSkillEffect1);
 			AddLoopFX(infoSkillEffect2);
@@ -2226,7 +2226,7 @@ namespace Battle
 				return;
 			}
 
-			if (infoSkillEffect.effectTimeType != SkillEffectTimeType.Loop)
+			if (infoSkillEffect.effectTimeType != SkillEffectTimeType.Duration)
 			{
 				return;
 			}
@@ -2240,7 +2240,7 @@ namespace Battle
 				return;
 			}
 
-			int fxGroup = infoSkillEffect.GetLoopFxGroup();
+			int fxGroup = Util.SkillUtil.GetLoopFxGroup(infoSkillEffect);
 			SafeDictionary<int, Info.InfoBattleVFX> infoVFXMap = infoManager.infoBattleVFXMap[fxGroup];
 			if (infoVFXMap.Count <= 0)
 			{
@@ -2302,7 +2302,7 @@ namespace Battle
 			// The first call returns without spawning anything.
 			if (!battleManager.TryGetResource(effectName, out effectPrefab))
 			{
-				resourceManager.LoadEffectPrefab(_gameObject, effectName, delegate (string resourceName, Object asset)
+				resourceManager.LoadEffectPrefab(gameObject, effectName, delegate (string resourceName, Object asset)
 					{
 						battleManager.AddCache(effectName, asset as GameObject);
 						AddLoopVFX(skillEffectType, infoVFX);
@@ -2315,7 +2315,7 @@ namespace Battle
 				return;
 			}
 
-			GameObject vfx = dummy.gameObject.InstantiatePrefab(effectPrefab);
+			GameObject vfx = InstantiatePrefab(dummy.gameObject, effectPrefab);
 			resourceManager.ResetShader(vfx);
 			BaseBehaviourBase.SetActive(vfx, true);
 
@@ -2408,21 +2408,21 @@ namespace Battle
 		public void ShowCardSkillEffect(Info.InfoCard infoCard)
 		{
 			// Attributes other than the four handled here show no card VFX.
-			if (infoCard.attrtype == AttrType.earth)
+			if (infoCard.attrtype == AttrType.Earth)
 			{
-				AddVFX("vfx_skill_cut_hit_earth", EffectDummyType.HIT);
+				AddVFX("vfx_skill_cut_hit_earth", EffectDummyType.d_body_f);
 			}
-			else if (infoCard.attrtype == AttrType.fire)
+			else if (infoCard.attrtype == AttrType.Fire)
 			{
-				AddVFX("vfx_skill_cut_hit_fire", EffectDummyType.HIT);
+				AddVFX("vfx_skill_cut_hit_fire", EffectDummyType.d_body_f);
 			}
-			else if (infoCard.attrtype == AttrType.air)
+			else if (infoCard.attrtype == AttrType.Air)
 			{
-				AddVFX("vfx_skill_cut_hit_air", EffectDummyType.HIT);
+				AddVFX("vfx_skill_cut_hit_air", EffectDummyType.d_body_f);
 			}
-			else if (infoCard.attrtype == AttrType.water)
+			else if (infoCard.attrtype == AttrType.Water)
 			{
-				AddVFX("vfx_skill_cut_hit_water", EffectDummyType.HIT);
+				AddVFX("vfx_skill_cut_hit_water", EffectDummyType.d_body_f);
 			}
 		}
 
@@ -2466,7 +2466,7 @@ namespace Battle
 		/// </summary>
 		void ShowWing(string vfx_wing)
 		{
-			Transform wingDummy = GetEffectDummy(EffectDummyType.WING);
+			Transform wingDummy = GetEffectDummy(EffectDummyType.d_wing);
 			if (!wingDummy)
 			{
 				return;
@@ -2479,15 +2479,15 @@ namespace Battle
 			var wingVFX = wingDummy.Find(vfx_wing);
 			if (!wingVFX)
 			{
-				GameObject wing = AddVFX(vfx_wing, EffectDummyType.WING);
+				GameObject wing = AddVFX(vfx_wing, EffectDummyType.d_wing);
 				if (wing)
 				{
 					wingVFX = wing.transform;
 				}
 			}
 
-			wingVFX.SetActive(true);
-			wingDummy.SetActive(true);
+			SetActive(wingVFX, true);
+			SetActive(wingDummy, true);
 		}
 
 		/// <summary>
@@ -2495,7 +2495,7 @@ namespace Battle
 		/// </summary>
 		public void HideWing()
 		{
-			Transform wingDummy = GetEffectDummy(EffectDummyType.WING);
+			Transform wingDummy = GetEffectDummy(EffectDummyType.d_wing);
 			if (!wingDummy)
 			{
 				return;
@@ -2511,7 +2511,7 @@ namespace Battle
 					continue;
 				}
 
-				transform.SetActive(false);
+				SetActive(transform, false);
 			}
 		}
 
@@ -2523,10 +2523,10 @@ namespace Battle
 		{
 			// exact is true so that a missing WFX dummy yields null rather than the model root.
 			// The whole model is never hidden by this.
-			Transform WFX_LDummy = GetEffectDummy(EffectDummyType.WFX_L, true);
-			Transform WFX_RDummy = GetEffectDummy(EffectDummyType.WFX_R, true);
-			WFX_LDummy.SetActive(value);
-			WFX_RDummy.SetActive(value);
+			Transform WFX_LDummy = GetEffectDummy(EffectDummyType.d_weapon_l, true);
+			Transform WFX_RDummy = GetEffectDummy(EffectDummyType.d_weapon, true);
+			SetActive(WFX_LDummy, value);
+			SetActive(WFX_RDummy, value);
 		}
 
 		#region GFX Debug.Log

@@ -32,7 +32,7 @@ namespace Battle
                         // State names are matched to AnimationType ignoring case; a state whose
                         // name matches no member throws and is skipped, so only matching clips can
                         // be played by type.
-                        AnimationType parsedType = (AnimationType)Enum.Parse(typeof(AnimationType), animationState.name, true);
+                        AnimationType parsedType = (AnimationType)System.Enum.Parse(typeof(AnimationType), animationState.name, true);
                         // A later state whose name parses to the same type replaces the earlier
                         // clip.
                         m_animationClipMap[parsedType] = animationState.clip;
@@ -212,10 +212,10 @@ namespace Battle
                 if (random < 0.2f)
                 {
                     // Play clears the queue, so IDLE_BATTLE must be queued after it, never before.
-                    Play(AnimationType.IDLE_ACT);
+                    Play(AnimationType.idle_act);
 
                     // Returns the model to idle_battle once idle_act ends.
-                    PlayQueued(AnimationType.IDLE_BATTLE);
+                    PlayQueued(AnimationType.idle_battle);
                 }
             }
         }
@@ -278,7 +278,7 @@ namespace Battle
             }
 
             // it plays after death-animation
-            float delay = GetClipLength(AnimationType.DEAD);
+            float delay = GetClipLength(AnimationType.die);
 
             if (modelingRenderers != null)
             {

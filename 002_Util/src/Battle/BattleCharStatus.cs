@@ -144,7 +144,7 @@ namespace Battle
             m_effectMaxHpRate = 0f;
             m_effectMaxHpValue = 0;
 
-            foreach (BattleSkillEffectData data in GetAllActiveSkillEffectData(SkillEffectType.HpUp))
+            foreach (BattleSkillEffectData data in GetAllActiveSkillEffectData(SkillEffectType.MaxHp))
             {
                 m_effectMaxHpRate += data.effectRate;
                 m_effectMaxHpValue += data.effectValue;
@@ -399,7 +399,7 @@ namespace Battle
                 effectAtkVsTargetTypeRateSet.Clear();
                 effectAtkVsTargetTypeValueSet.Clear();
 
-                bool hasAtkConvert = HasActiveSkillEffect(SkillEffectType.AtkConvert);
+                bool hasAtkConvert = HasActiveSkillEffect(SkillEffectType.SetAtkAsHp);
                 if (hasAtkConvert)
                 {
                     // With AtkConvert active, attack becomes the current hp in the character's own
@@ -410,13 +410,13 @@ namespace Battle
                 }
                 else
                 {
-                    foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.AtkUp))
+                    foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.Atk))
                     {
                         effectAtkVsTargetTypeRateSet.Add(bonus.GetAttrType(targetAttrType), bonus.effectRate);
                         effectAtkVsTargetTypeValueSet.Add(bonus.GetAttrType(targetAttrType), bonus.effectValue);
                     }
 
-                    foreach (BattleSkillEffectData debuff in GetAllActiveSkillEffectData(SkillEffectType.AtkDown))
+                    foreach (BattleSkillEffectData debuff in GetAllActiveSkillEffectData(SkillEffectType.AttackReduction))
                     {
                         effectAtkVsTargetTypeRateSet.Add(debuff.GetAttrType(targetAttrType), -debuff.effectRate);
                         effectAtkVsTargetTypeValueSet.Add(debuff.GetAttrType(targetAttrType), -debuff.effectValue);
@@ -430,7 +430,7 @@ namespace Battle
 
                 AttrType attributionToBeApplied = AttrType.None;
                 // Only the lowest-uid active Gem counts. Any further Gem effects are ignored.
-                foreach (BattleSkillEffectData gemBonus in GetAllActiveSkillEffectData(SkillEffectType.Gem))
+                foreach (BattleSkillEffectData gemBonus in GetAllActiveSkillEffectData(SkillEffectType.ChangeAttr))
                 {
                     attributionToBeApplied = gemBonus.GetAttrType(targetAttrType);
                     break;
@@ -517,14 +517,14 @@ namespace Battle
         {
             m_effectDefRate = 0f;
             m_effectDefValue = 0;
-            foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.DefUp))
+            foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.Def))
             {
                 m_effectDefRate += bonus.effectRate;
                 m_effectDefValue += bonus.effectValue;
             }
 
             m_effectDefByHpRate = 0f;
-            foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.DefUpByHp))
+            foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.DefByHp))
             {
                 m_effectDefByHpRate += bonus.effectRate;
             }
@@ -571,14 +571,14 @@ namespace Battle
             m_resRate.Clear();
             m_resValue.Clear();
 
-            foreach (BattleSkillEffectData resist in GetAllActiveSkillEffectData(SkillEffectType.ResistDown))
+            foreach (BattleSkillEffectData resist in GetAllActiveSkillEffectData(SkillEffectType.AttributeCurse))
             {
                 AttrType attrType = resist.GetAttrType();
                 m_resRate.Add(attrType, -resist.effectRate);
                 m_resValue.Add(attrType, -resist.effectValue);
             }
 
-            foreach (BattleSkillEffectData resist in GetAllActiveSkillEffectData(SkillEffectType.ResistProtect))
+            foreach (BattleSkillEffectData resist in GetAllActiveSkillEffectData(SkillEffectType.Resistance))
             {
                 AttrType attrType = resist.GetAttrType();
                 m_resRate.Add(attrType, resist.effectRate);
@@ -606,7 +606,7 @@ namespace Battle
                 if (m_critRateChanged)
                 {
                     m_effectCritRate = 0f;
-                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.CriticalUp))
+                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.CritRate))
                     {
                         m_effectCritRate += buff.effectRate;
                     }
@@ -635,7 +635,7 @@ namespace Battle
                 if (m_missRateChanged)
                 {
                     m_effectMissRate = 0f;
-                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.MissUp))
+                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.HitRate))
                     {
                         // MissUp lowers the miss chance, because its rate is subtracted. The name
                         // describes the effect on the attacker's accuracy, not a raise in missing.
@@ -666,7 +666,7 @@ namespace Battle
                 if (m_dodgeRateChanged)
                 {
                     m_effectDodgeRate = 0f;
-                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.DodgeUp))
+                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.DodgeRate))
                     {
                         m_effectDodgeRate += buff.effectRate;
                     }
@@ -705,7 +705,7 @@ namespace Battle
                 {
                     m_effectSpeedRate = 1f;
                     m_effectSpeedValue = 0;
-                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.SpeedUp))
+                    foreach (BattleSkillEffectData buff in GetAllActiveSkillEffectData(SkillEffectType.Speed))
                     {
                         m_effectSpeedRate += buff.effectRate;
                         m_effectSpeedValue += buff.effectValue;
@@ -775,7 +775,7 @@ namespace Battle
                 m_dmgReflectionValue += bonus.effectValue;
             }
             // SealTurnAndDmgReflection adds to reflection the same way a plain DmgReflection does.
-            foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.SealTurnAndDmgReflection))
+            foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.SuperSophia))
             {
                 m_dmgReflectionRate += bonus.effectRate;
                 m_dmgReflectionValue += bonus.effectValue;
@@ -799,7 +799,7 @@ namespace Battle
         SecureInt m_bloodSuckingByDamageValue = 0;
 
         public bool hasBloodSucking { get { return (hasBloodSuckingByAtk || hasBloodSuckingByDamage); } }
-        public bool hasBloodSuckingByAtk { get { return HasActiveSkillEffect(SkillEffectType.BloodSucking); } }
+        public bool hasBloodSuckingByAtk { get { return HasActiveSkillEffect(SkillEffectType.BloodSuckingByAtk); } }
         public bool hasBloodSuckingByDamage { get { return HasActiveSkillEffect(SkillEffectType.BloodSuckingByDamage); } }
 
         /// <summary>
@@ -814,7 +814,7 @@ namespace Battle
             {
                 m_bloodSuckingByAtkRate = 0f;
                 m_bloodSuckingByAtkValue = 0;
-                foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.BloodSucking))
+                foreach (BattleSkillEffectData bonus in GetAllActiveSkillEffectData(SkillEffectType.BloodSuckingByAtk))
                 {
                     m_bloodSuckingByAtkRate += bonus.effectRate;
                     m_bloodSuckingByAtkValue += bonus.effectValue;
@@ -885,7 +885,7 @@ namespace Battle
         /// <summary>
         /// Sleep is the effect that stuns.
         /// </summary>
-        public bool isStunned { get { return HasActiveSkillEffect(SkillEffectType.Sleep); } }
+        public bool isStunned { get { return HasActiveSkillEffect(SkillEffectType.Stun); } }
         public bool notDispel { get { return HasActiveSkillEffect(SkillEffectType.NotDispel); } }
 
         #region BuffDuration
@@ -928,8 +928,8 @@ namespace Battle
         /// SealTurnAndDmgReflection counts as both damage immunity and a sealed turn, and it also
         /// adds reflection.
         /// </summary>
-        public bool hasImmuneDamage { get { return (HasActiveSkillEffect(SkillEffectType.ImmuneDamage) || HasActiveSkillEffect(SkillEffectType.SealTurnAndDmgReflection)); } }
-        public bool hasSealTurn { get { return (HasActiveSkillEffect(SkillEffectType.SealTurn) || HasActiveSkillEffect(SkillEffectType.SealTurnAndDmgReflection)); } }
+        public bool hasImmuneDamage { get { return (HasActiveSkillEffect(SkillEffectType.ImmuneDamage) || HasActiveSkillEffect(SkillEffectType.SuperSophia)); } }
+        public bool hasSealTurn { get { return (HasActiveSkillEffect(SkillEffectType.SealTurn) || HasActiveSkillEffect(SkillEffectType.SuperSophia)); } }
         #endregion Immune
 
         #region Data
@@ -1042,7 +1042,7 @@ namespace Battle
 
             foreach (BattleSkillEffectData data in battleCharCtrl.GetAllSkillEffectData())
             {
-                if (data.isSetup && data.skillEffect == SkillEffectType.Revive && data.infoSkillEffect.effectTimeType == SkillEffectTimeType.Duration)
+                if (data.isSetup && data.skillEffect == SkillEffectType.Revival && data.infoSkillEffect.effectTimeType == SkillEffectTimeType.Duration)
                     continue;
 
                 RemoveSkillEffect(data, false);
@@ -1247,15 +1247,15 @@ namespace Battle
             bool hasDamage = Util.SkillUtil.HasDamage(infoSkill);
             if (hasDamage && m_isHit)
             {
-                bool hasEndure = HasActiveSkillEffect(SkillEffectType.Endure);
+                bool hasEndure = HasActiveSkillEffect(SkillEffectType.IgnoreDeath);
 
                 // isCriticalHit must already be set by CheckHit for this same attacker and skill.
                 damageSet = CalDamageSet(attacker, infoSkill, isCriticalHit);
-                if (attacker.status.HasActiveSkillEffect(SkillEffectType.AdditionalDamageIfHit))
+                if (attacker.status.HasActiveSkillEffect(SkillEffectType.AtkOnAttack))
                 {
                     float hitDamageRate = 1f;
                     int hitDamageValue = 0;
-                    foreach (BattleSkillEffectData data in attacker.status.GetAllSkillEffectData(SkillEffectType.AdditionalDamageIfHit))
+                    foreach (BattleSkillEffectData data in attacker.status.GetAllSkillEffectData(SkillEffectType.AtkOnAttack))
                     {
                         if (data.isActiveOnAttack(battleCharCtrl))
                         {
@@ -1541,7 +1541,7 @@ namespace Battle
                 {
                     delayedSkillEffects.Add(data);
                 }
-                else if (data.skillEffect == SkillEffectType.Revive && data.infoSkillEffect.effectTimeType == SkillEffectTimeType.Duration)
+                else if (data.skillEffect == SkillEffectType.Revival && data.infoSkillEffect.effectTimeType == SkillEffectTimeType.Duration)
                 {
                     delayedSkillEffects.Add(data);
                 }
@@ -1582,8 +1582,8 @@ namespace Battle
 
             switch (infoSkillEffect.skillEffect)
             {  
-            case SkillEffectType.AtkUp:
-            case SkillEffectType.AtkDown:
+            case SkillEffectType.Atk:
+            case SkillEffectType.AttackReduction:
                 {
                     // Effects that change cached stats must mark the cache dirty here. Only
                     // attack, BloodSucking, BuffDuration and BloodSuckingByDamage do this on the
@@ -1591,13 +1591,13 @@ namespace Battle
                     SetAtkChanged(AttrType.All, true);
                     break;
                 }
-            case SkillEffectType.DefUp:
+            case SkillEffectType.Def:
             case SkillEffectType.DmgReflection:
-            case SkillEffectType.HpUp:
-            case SkillEffectType.MissUp:
-            case SkillEffectType.DodgeUp:
-            case SkillEffectType.CriticalUp:
-            case SkillEffectType.SpeedUp:
+            case SkillEffectType.MaxHp:
+            case SkillEffectType.HitRate:
+            case SkillEffectType.DodgeRate:
+            case SkillEffectType.CritRate:
+            case SkillEffectType.Speed:
             {
                     break;
                 }
@@ -1610,23 +1610,23 @@ namespace Battle
                     }
                     break;
                 }
-            case SkillEffectType.BloodSucking:
+            case SkillEffectType.BloodSuckingByAtk:
                 {
                     m_bloodSuckingChangedByAtk = true;
                     break;
                 }
-            case SkillEffectType.Sleep:
-            case SkillEffectType.ResistDown:
-            case SkillEffectType.Provoke:
+            case SkillEffectType.Stun:
+            case SkillEffectType.AttributeCurse:
+            case SkillEffectType.Bleeding:
             {
                     break;
                 }
-            case SkillEffectType.Dispel:
+            case SkillEffectType.BuffDispel:
                 {
                     DispelAll(true);
                     break;
                 }
-            case SkillEffectType.PositiveRemove:
+            case SkillEffectType.DebuffDispel:
                 {
                     DispelAll(false);
                     break;
@@ -1635,13 +1635,13 @@ namespace Battle
                 {
                     break;
                 }
-            case SkillEffectType.Attack:
+            case SkillEffectType.Damage:
                 {
                     AttrValueSet damageSet = CalDamageSet(caster, dmgAttrType, dmgRate, dmgValue, isCriticalHit);
                     AddDamage(damageSet, caster);
                     break;
                 }
-            case SkillEffectType.Revive:
+            case SkillEffectType.Revival:
                 {
                     Reset();
                     // Reset restores full base HP. The revive rate is then applied to maxHp, which
@@ -1653,7 +1653,7 @@ namespace Battle
                     m_isRevived = true;
                     break;
                 }
-            case SkillEffectType.Haste:
+            case SkillEffectType.ImdSpeed:
                 {
                     int haste = (int)(dmgRate * speed) + dmgValue;
                     // Subtracting from spentTime delays the next turn, since timeToTurn is speed
@@ -1661,21 +1661,21 @@ namespace Battle
                     spentTime -= haste;
                     break;
                 }
-            case SkillEffectType.Sacrifice:
+            case SkillEffectType.Kill:
                 {
                     AddDamage(hp, caster);
                     break;
                 }
-            case SkillEffectType.RepeatTurn:
+            case SkillEffectType.GiveTurn:
                 {
                     BaseBehaviour.battleManager.turnCtrl.SetExtraTurn(battleCharCtrl);
                     break;
                 }
-            case SkillEffectType.RegenSp:
+            case SkillEffectType.Silence:
                 {
                     break;
                 }
-            case SkillEffectType.SpGained:
+            case SkillEffectType.SkillCooldown:
                 {
                     foreach (BattleSkillData data in battleCharCtrl.GetBattleSkillDataIter())
                     {
@@ -1684,14 +1684,14 @@ namespace Battle
                     }
                     break;
                 }
-            case SkillEffectType.TolHpAbsorptionDamage:
+            case SkillEffectType.FixedDamage:
                 {
                     // Damage is a share of current hp. Example: 0.25 of 800 plus 10 deals 210.
                     float damage = dmgRate * hp + dmgValue;
                     AddDamage((int)damage, caster); 
                     break;
                 }
-            case SkillEffectType.AdjustHp:
+            case SkillEffectType.SetHpAsAtk:
                 {
                     // Moves hp toward the fighter's own general attack sum. Raising is capped at
                     // maxHp. Lowering is not capped and can go down to 0 or below.
@@ -1707,22 +1707,22 @@ namespace Battle
                     }
                     break;
                 }
-            case SkillEffectType.AtkConvert:
-            case SkillEffectType.Gem:
+            case SkillEffectType.SetAtkAsHp:
+            case SkillEffectType.ChangeAttr:
             case SkillEffectType.IgnoreDef:
-            case SkillEffectType.CollapseValueReset:
-            case SkillEffectType.SpeedUpBySeperatedAttr:
-            case SkillEffectType.AutoRerollCard:
-            case SkillEffectType.ExpGain:
-            case SkillEffectType.RegenCardAutomatically:
-            case SkillEffectType.SwapAtkWithDef:
-            case SkillEffectType.ResistProtect:
+            case SkillEffectType.Sleep:
+            case SkillEffectType.WideAttack:
+            case SkillEffectType.Confuse:
+            case SkillEffectType.Provocation:
+            case SkillEffectType.SwitchPos:
+            case SkillEffectType.AutoCounter:
+            case SkillEffectType.Resistance:
             case SkillEffectType.DelayedDamage:                
             case SkillEffectType.ImmuneDamage:
-            case SkillEffectType.Endure:
+            case SkillEffectType.IgnoreDeath:
             case SkillEffectType.HealByCritical:
-            case SkillEffectType.DefUpByHp:
-            case SkillEffectType.AdditionalDamageIfHit:
+            case SkillEffectType.DefByHp:
+            case SkillEffectType.AtkOnAttack:
             {
                 break;
             }
@@ -1732,13 +1732,13 @@ namespace Battle
                     break;
                 }
             case SkillEffectType.SealTurn:
-            case SkillEffectType.SealTurnAndDmgReflection:
+            case SkillEffectType.SuperSophia:
             {
                 break;
             }
-            case SkillEffectType.TolHpDmg:
-            case SkillEffectType.SkillAttack:
-            case SkillEffectType.SpUp:
+            case SkillEffectType.Loyalty:
+            case SkillEffectType.CommandFriend:
+            case SkillEffectType.PurifyFriend:
             {
                 break;
             }
@@ -1806,13 +1806,13 @@ namespace Battle
 
             switch (infoSkillEffect.skillEffect)
             {
-            case SkillEffectType.AtkUp:
-            case SkillEffectType.AtkDown:
+            case SkillEffectType.Atk:
+            case SkillEffectType.AttackReduction:
             {
                 SetAtkChanged(AttrType.All, true);
                 break;
             }
-            case SkillEffectType.DefUp:
+            case SkillEffectType.Def:
             {
                 m_defChanged = true;
                 break;
@@ -1822,7 +1822,7 @@ namespace Battle
                 m_dmgReflectionChanged = true;
                 break;
             }
-            case SkillEffectType.HpUp:
+            case SkillEffectType.MaxHp:
             {
                 // Reads the old max before marking it dirty. On first application the difference
                 // is healed, so the fighter keeps the same missing HP instead of ending up at a
@@ -1836,22 +1836,22 @@ namespace Battle
                 }
                 break;
             }
-            case SkillEffectType.MissUp:
+            case SkillEffectType.HitRate:
             {
                 m_missRateChanged = true;
                 break;
             }
-            case SkillEffectType.DodgeUp:
+            case SkillEffectType.DodgeRate:
             {
                 m_dodgeRateChanged = true;
                 break;
             }
-            case SkillEffectType.CriticalUp:
+            case SkillEffectType.CritRate:
             {
                 m_critRateChanged = true;
                 break;
             }
-            case SkillEffectType.SpeedUp:
+            case SkillEffectType.Speed:
             {
                m_speedChanged = true;
                break;
@@ -1874,21 +1874,21 @@ namespace Battle
                 }
                 break;
             }
-            case SkillEffectType.BloodSucking:
+            case SkillEffectType.BloodSuckingByAtk:
             {
                     m_bloodSuckingChangedByAtk = true;
                     break;
             }
-            case SkillEffectType.Sleep:
+            case SkillEffectType.Stun:
             {
                 break;
             }
-            case SkillEffectType.ResistDown:
+            case SkillEffectType.AttributeCurse:
             {
                 m_resChanged = true;
                 break;
             }
-            case SkillEffectType.Provoke:
+            case SkillEffectType.Bleeding:
             {
                     // A Provoke over time deals damage to this fighter on its own turns, based on
                     // the caster's attack against it.
@@ -1899,14 +1899,14 @@ namespace Battle
                     }
                 break;
             }
-            case SkillEffectType.Dispel:
-            case SkillEffectType.PositiveRemove:
+            case SkillEffectType.BuffDispel:
+            case SkillEffectType.DebuffDispel:
             case SkillEffectType.NotDispel:      
-            case SkillEffectType.Attack:         
+            case SkillEffectType.Damage:         
             {
                     break;
             }
-            case SkillEffectType.Revive:
+            case SkillEffectType.Revival:
             {
                 // Fires only on the owner's turn when the effect reaches its last turn. OnDead
                 // keeps this effect alive for that.
@@ -1915,7 +1915,7 @@ namespace Battle
                     Reset();
                     hp = (int)(dmgRate * maxHp);
 
-                    GameObject reviveVfxObject = battleCharCtrl.AddVFX("vfx_revival", EffectDummyType.Ondal);
+                    GameObject reviveVfxObject = battleCharCtrl.AddVFX("vfx_revival", EffectDummyType.d_body_c);
                     if (reviveVfxObject)
                     {
                         // The effect object is detached so it outlives a possible Reset, and
@@ -1928,14 +1928,14 @@ namespace Battle
                 }
                 break;
             }
-            case SkillEffectType.Haste:
-            case SkillEffectType.Sacrifice:
-            case SkillEffectType.RepeatTurn:
-            case SkillEffectType.RegenSp:
+            case SkillEffectType.ImdSpeed:
+            case SkillEffectType.Kill:
+            case SkillEffectType.GiveTurn:
+            case SkillEffectType.Silence:
             {
                     break;
             }
-            case SkillEffectType.SpGained:
+            case SkillEffectType.SkillCooldown:
             {
                     if (isStartTurn)
                     {
@@ -1947,7 +1947,7 @@ namespace Battle
                     }
                     break;
             }
-            case SkillEffectType.TolHpAbsorptionDamage:
+            case SkillEffectType.FixedDamage:
                 {
                     if (myTurn)
                     {
@@ -1956,31 +1956,31 @@ namespace Battle
                     }
                     break;
                 }
-            case SkillEffectType.AdjustHp:
+            case SkillEffectType.SetHpAsAtk:
                 {
                     break;
                 }
-            case SkillEffectType.AtkConvert:
+            case SkillEffectType.SetAtkAsHp:
                 {
                     SetAtkChanged(AttrType.All, true);
                     break;
                 }
-            case SkillEffectType.Gem:
+            case SkillEffectType.ChangeAttr:
                 {
                     SetAtkChanged(AttrType.All, true);
                     break;
                 }
             case SkillEffectType.IgnoreDef:
-            case SkillEffectType.CollapseValueReset:
-            case SkillEffectType.SpeedUpBySeperatedAttr:
-            case SkillEffectType.AutoRerollCard:
-            case SkillEffectType.ExpGain:
-            case SkillEffectType.RegenCardAutomatically:
-            case SkillEffectType.SwapAtkWithDef:
+            case SkillEffectType.Sleep:
+            case SkillEffectType.WideAttack:
+            case SkillEffectType.Confuse:
+            case SkillEffectType.Provocation:
+            case SkillEffectType.SwitchPos:
+            case SkillEffectType.AutoCounter:
             {
                 break;
             }
-            case SkillEffectType.ResistProtect:
+            case SkillEffectType.Resistance:
             {
                 m_resChanged = true;
                 break;
@@ -2000,7 +2000,7 @@ namespace Battle
                     break;
                 }
             case SkillEffectType.ImmuneDamage:
-            case SkillEffectType.Endure:
+            case SkillEffectType.IgnoreDeath:
             {
                 break;
             }
@@ -2009,12 +2009,12 @@ namespace Battle
                     m_healByCriticalChanged = true;
                     break;
                 }
-            case SkillEffectType.DefUpByHp:
+            case SkillEffectType.DefByHp:
                 {
                     m_defChanged = true;
                     break;
                 }
-            case SkillEffectType.AdditionalDamageIfHit:
+            case SkillEffectType.AtkOnAttack:
             {
                 break;
             }
@@ -2027,14 +2027,14 @@ namespace Battle
            {
                 break;
             }
-            case SkillEffectType.SealTurnAndDmgReflection:
+            case SkillEffectType.SuperSophia:
                 {
                     m_dmgReflectionChanged = true;
                     break;
                 }
-            case SkillEffectType.TolHpDmg:
-            case SkillEffectType.SkillAttack:
-            case SkillEffectType.SpUp:
+            case SkillEffectType.Loyalty:
+            case SkillEffectType.CommandFriend:
+            case SkillEffectType.PurifyFriend:
            {
                 break;
             }
@@ -2101,13 +2101,13 @@ namespace Battle
         {
             switch (skillEffectData.skillEffect)
             {
-            case SkillEffectType.AtkUp:
-            case SkillEffectType.AtkDown:
+            case SkillEffectType.Atk:
+            case SkillEffectType.AttackReduction:
             {
                 SetAtkChanged(AttrType.All, true);
                 break;
             }
-            case SkillEffectType.DefUp:
+            case SkillEffectType.Def:
             {
                 m_defChanged = true;
                 break;
@@ -2117,7 +2117,7 @@ namespace Battle
                 m_dmgReflectionChanged = true;
                 break;
             }
-            case SkillEffectType.HpUp:
+            case SkillEffectType.MaxHp:
             {
                 // When max HP drops, hp above the new max is taken as damage. This is not credited
                 // to any side's damage statistics, because the attacker is this fighter.
@@ -2131,90 +2131,90 @@ namespace Battle
 
                 break;
             }
-            case SkillEffectType.MissUp:
+            case SkillEffectType.HitRate:
             {
                 m_missRateChanged = true;
                 break;
             }
-            case SkillEffectType.DodgeUp:
+            case SkillEffectType.DodgeRate:
             {
                 m_dodgeRateChanged = true;
                 break;
             }
-            case SkillEffectType.CriticalUp:
+            case SkillEffectType.CritRate:
             {
                 m_critRateChanged = true;
                 break;
             }
-            case SkillEffectType.SpeedUp:
+            case SkillEffectType.Speed:
             {
                 m_speedChanged = true;
                 break;
             }
             case SkillEffectType.Heal:
                 break;
-            case SkillEffectType.BloodSucking:
+            case SkillEffectType.BloodSuckingByAtk:
             {
                     m_bloodSuckingChangedByAtk = true;
                     break;
             }
-            case SkillEffectType.Sleep:
+            case SkillEffectType.Stun:
             {
                 break;
             }
-            case SkillEffectType.ResistDown:
+            case SkillEffectType.AttributeCurse:
             {
                 m_resChanged = true;
                 break;
             }
-            case SkillEffectType.Provoke:
-            case SkillEffectType.Dispel:
-            case SkillEffectType.PositiveRemove:
+            case SkillEffectType.Bleeding:
+            case SkillEffectType.BuffDispel:
+            case SkillEffectType.DebuffDispel:
             case SkillEffectType.NotDispel:
-            case SkillEffectType.Attack:
-            case SkillEffectType.Revive:
-            case SkillEffectType.Haste:
-            case SkillEffectType.Sacrifice:
-            case SkillEffectType.RepeatTurn:
-            case SkillEffectType.RegenSp:
+            case SkillEffectType.Damage:
+            case SkillEffectType.Revival:
+            case SkillEffectType.ImdSpeed:
+            case SkillEffectType.Kill:
+            case SkillEffectType.GiveTurn:
+            case SkillEffectType.Silence:
             {
                 break;
             }
-            case SkillEffectType.SpGained:
+            case SkillEffectType.SkillCooldown:
                 break;
-            case SkillEffectType.TolHpAbsorptionDamage:
-            case SkillEffectType.AdjustHp:
+            case SkillEffectType.FixedDamage:
+            case SkillEffectType.SetHpAsAtk:
             {
                 break;
             }
-            case SkillEffectType.AtkConvert:
+            case SkillEffectType.SetAtkAsHp:
             {
                     SetAtkChanged(AttrType.All, true);
                     break;
             }
-            case SkillEffectType.Gem:
+            case SkillEffectType.ChangeAttr:
             {
                     SetAtkChanged(AttrType.All, true);
                     break;
             }
             case SkillEffectType.IgnoreDef:
-            case SkillEffectType.CollapseValueReset:
-            case SkillEffectType.SpeedUpBySeperatedAttr:
-            case SkillEffectType.AutoRerollCard:
-            case SkillEffectType.ExpGain:
-            case SkillEffectType.RegenCardAutomatically:
-            case SkillEffectType.SwapAtkWithDef:
+            case SkillEffectType.Sleep:
+            case SkillEffectType.WideAttack:
+            case SkillEffectType.Confuse:
+            case SkillEffectType.Provocation:
+            case SkillEffectType.SwitchPos:
+            case SkillEffectType.AutoCounter:
             {
                 break;
             }
-            case SkillEffectType.ResistProtect:
+            case SkillEffectType.Resistance:
             {
                 m_resChanged = true;
                 break;
             }
             case SkillEffectType.DelayedDamage:
             case SkillEffectType.ImmuneDamage:
-            case SkillEffectType.Endure:
+            case SkillEffectType.IgnoreDeath:
             {
                 break;
             }
@@ -2223,12 +2223,12 @@ namespace Battle
                     m_healByCriticalChanged = true;
                     break;
             }
-            case SkillEffectType.DefUpByHp:
+            case SkillEffectType.DefByHp:
             {
                 m_defChanged = true;
                 break;
             }
-            case SkillEffectType.AdditionalDamageIfHit:
+            case SkillEffectType.AtkOnAttack:
             {
                 break;
             }
@@ -2241,14 +2241,14 @@ namespace Battle
             {
                     break;
             }
-            case SkillEffectType.SealTurnAndDmgReflection:
+            case SkillEffectType.SuperSophia:
             {
                 m_dmgReflectionChanged = true;
                 break;
             }
-            case SkillEffectType.TolHpDmg:
-            case SkillEffectType.SkillAttack:
-            case SkillEffectType.SpUp:
+            case SkillEffectType.Loyalty:
+            case SkillEffectType.CommandFriend:
+            case SkillEffectType.PurifyFriend:
             {
                 break;
             }
@@ -2405,7 +2405,7 @@ namespace Battle
 
             // Any damage, even 0, removes CollapseValueReset as a dispel. The removal skips it if
             // it comes from a passive.
-            RemoveSkillEffect(SkillEffectType.CollapseValueReset, true);
+            RemoveSkillEffect(SkillEffectType.Sleep, true);
         }
 
         public void AddHeal(int healedAmount, BattleCharCtrl caster) 

@@ -17,7 +17,7 @@ namespace Battle
 		public Camera battleCamera { get { return m_battleCamera; } }
 
 		[SerializeField]
-		private AudioManager.AmbientSE m_ambientSE = AudioManager.AmbientSE.INVALID;
+		private AudioManager.AmbientSE m_ambientSE = AudioManager.AmbientSE.sfx_none;
 
 		[SerializeField]
 		private GameObject m_mapObjects = null;
@@ -97,19 +97,19 @@ namespace Battle
 		{
 			m_battleCamera = GetComponentInChildren<Camera>();
 			
-			GetChild<BattleCharCtrl>("Position/Player/Player1", ref m_playerCharCtrls[0]);
-			GetChild<BattleCharCtrl>("Position/Player/Player2", ref m_playerCharCtrls[1], true);
-			GetChild<BattleCharCtrl>("Position/Player/Player3", ref m_playerCharCtrls[2], true);
-			GetChild<BattleCharCtrl>("Position/Player/Player4", ref m_playerCharCtrls[3], true);
-			GetChild<BattleCharCtrl>("Position/Player/Player5", ref m_playerCharCtrls[4], true);
-			GetChild<Transform>("Position/d_player", ref m_playerCenterPosition, true);
+			GetChild<BattleCharCtrl>("Position/Player/Player1", out m_playerCharCtrls[0]);
+			GetChild<BattleCharCtrl>("Position/Player/Player2", out m_playerCharCtrls[1], true);
+			GetChild<BattleCharCtrl>("Position/Player/Player3", out m_playerCharCtrls[2], true);
+			GetChild<BattleCharCtrl>("Position/Player/Player4", out m_playerCharCtrls[3], true);
+			GetChild<BattleCharCtrl>("Position/Player/Player5", out m_playerCharCtrls[4], true);
+			GetChild<Transform>("Position/d_player", out m_playerCenterPosition, true);
 			
-			GetChild<BattleCharCtrl>("Position/Enemy/Enemy1", ref m_enemyCharCtrls[0]);
-			GetChild<BattleCharCtrl>("Position/Enemy/Enemy2", ref m_enemyCharCtrls[1], true);
-			GetChild<BattleCharCtrl>("Position/Enemy/Enemy3", ref m_enemyCharCtrls[2], true);
-			GetChild<BattleCharCtrl>("Position/Enemy/Enemy4", ref m_enemyCharCtrls[3], true);
-			GetChild<BattleCharCtrl>("Position/Enemy/Enemy5", ref m_enemyCharCtrls[4], true);
-			GetChild<Transform>("Position/Enemy/boss", ref m_enemyBossPosition, true);
+			GetChild<BattleCharCtrl>("Position/Enemy/Enemy1", out m_enemyCharCtrls[0]);
+			GetChild<BattleCharCtrl>("Position/Enemy/Enemy2", out m_enemyCharCtrls[1], true);
+			GetChild<BattleCharCtrl>("Position/Enemy/Enemy3", out m_enemyCharCtrls[2], true);
+			GetChild<BattleCharCtrl>("Position/Enemy/Enemy4", out m_enemyCharCtrls[3], true);
+			GetChild<BattleCharCtrl>("Position/Enemy/Enemy5", out m_enemyCharCtrls[4], true);
+			GetChild<Transform>("Position/Enemy/boss", out m_enemyBossPosition, true);
 			
 			// Taps on either side go to onSelectCharacter, which must be set before the first tap.
 			for(int i = 0; i < 5; ++i)
@@ -125,8 +125,8 @@ namespace Battle
 			{
 				try
 				{
-					EffectDummyType enumType = (EffectDummyType)Enum.Parse(typeof(EffectDummyType), t.name);
-					if(Enum.IsDefined(typeof(EffectDummyType), enumType))
+					EffectDummyType enumType = (EffectDummyType)System.Enum.Parse(typeof(EffectDummyType), t.name);
+					if(System.Enum.IsDefined(typeof(EffectDummyType), enumType))
 					{
 						m_dummyMap[t.name] = t;
 					}
@@ -136,7 +136,7 @@ namespace Battle
 				}
 			}
 			// Needs a child named PositionCamera to exist before this line runs.
-			m_cameraDummy = m_dummyMap[EffectDummyType.PositionCamera.ToString()];
+			m_cameraDummy = m_dummyMap[EffectDummyType.d_camera.ToString()];
 			
 			m_battleManager = BattleManager.currentInstance;
 
@@ -217,7 +217,7 @@ namespace Battle
 			
 			// BossKill loops and is recorded as "boss_kill" rather than its enum name, so a later
 			// Win request does not match it.
-			if(animationType == AnimationType.BossKill.ToString())
+			if(animationType == AnimationType.boss_kill.ToString())
 			{
 				m_cameraDummy.animation.Stop();
 				m_cameraDummy.animation.wrapMode = WrapMode.Loop;
@@ -415,13 +415,13 @@ namespace Battle
 		{
 			if(m_battleManager.IsPlayerParty(target))
 			{
-				if(dummyName == EffectDummyType.EnemyDef.ToString())
+				if(dummyName == EffectDummyType.d_enemy.ToString())
 				{
-					dummyName = EffectDummyType.DefDummy.ToString();
+					dummyName = EffectDummyType.d_player.ToString();
 				}
-				else if(dummyName == EffectDummyType.DefDummy.ToString())
+				else if(dummyName == EffectDummyType.d_player.ToString())
 				{
-					dummyName = EffectDummyType.EnemyDef.ToString();
+					dummyName = EffectDummyType.d_enemy.ToString();
 				}
 			}
 			

@@ -205,7 +205,7 @@ namespace Battle {
 		/// The accelerator item that is currently in use, if any.
 		/// </summary>
 		private Data.Item GetBattleAccelerator() {
-			Data.Item item = ItemShopUtil.GetUsingItem(ItemSubType.BattleSpeedBuff2);
+			Data.Item item = ItemShopUtil.GetUsingItem(ItemSubType.BattleAccelerator);
 			return item;
 		}
 
@@ -795,7 +795,7 @@ namespace Battle {
 			m_waitForCommand = false;
 			// Re-enables target taps for the new turn.
 			m_ignoreSelectChar = false;
-			m_command = Command.Nothing;
+			m_command = Command.None;
 			// There is no turn without a current character.
 			if (!currentCharacter) {
 				Debug.LogError("ProcessTurnCoroutine : turnCtrl.current is null!");
@@ -917,7 +917,7 @@ namespace Battle {
 
 			if (currentCharacter.canAttack) {
 				// Reserved extra turns bypass player input and AI.
-				if (turnCtrl.currentTurnData.reservedCommand != Command.Nothing) {
+				if (turnCtrl.currentTurnData.reservedCommand != Command.None) {
 					RunCommand(currentCharacter, turnCtrl.currentTurnData.reservedCommand, turnCtrl.currentTurnData.reservedTarget);
 				} else if (IsPlayerParty(currentCharacter)) {
 					ProcessPlayerTurn(currentCharacter);
@@ -935,14 +935,14 @@ namespace Battle {
 
 			// TypeLock forces auto play even in manual mode, so a locked player character cannot
 			// be steered.
-			if (currentCharacter.status.HasActiveSkillEffect(SkillEffectType.TypeLock)) {
+			if (currentCharacter.status.HasActiveSkillEffect(SkillEffectType.Confuse)) {
 				AutoTurn();
 			} else if (currentCharacter.canAttack) {
 				if (autoMode) {
 					AutoTurn();
 				} else {
 					m_battleUI.ShowCommand();
-					m_command = Command.Nothing;
+					m_command = Command.None;
 					// Preselects Attack when it can be used.
 					battleUI.SelectCommand(AutoSelectCommand(), true);
 					m_waitForCommand = true;
@@ -954,7 +954,7 @@ namespace Battle {
 
 		private Command AutoSelectCommand() {
 			if (currentCharacter.CanUseCommand(Command.Attack)) return Command.Attack;
-			return Command.Nothing;
+			return Command.None;
 		}
 
 		private void ProcessEnemyTurn(BattleCharCtrl currentCharacter) {
@@ -1012,7 +1012,7 @@ namespace Battle {
 			}
 			// Attack comes last.
 			if (battleCharCtrl.attackSkillData.canAutoUse) return Command.Attack;
-			return Command.Nothing;
+			return Command.None;
 		}
 
 		/// <summary>
@@ -1024,9 +1024,9 @@ namespace Battle {
 		/// back to Attack, or Nothing.
 		/// </summary>
 		private Command GetRandomCommand_monster(BattleCharCtrl battleCharCtrl) {
-			Command command = Command.Nothing;
+			Command command = Command.None;
 			InfoCharacter infoCharacter = battleCharCtrl.infoCharacter;
-			if (!infoCharacter) return Command.Nothing;
+			if (!infoCharacter) return Command.None;
 			InfoMonsterAIMap infoMonsterAIMap;
 			// A missing AI group falls back to the default weights.
 			if (useMonsterAI && infoManager.infoMonsterAIMap.TryGetValue(infoCharacter.aiGroup, out infoMonsterAIMap) && infoMonsterAIMap != null) {
@@ -1111,7 +1111,7 @@ namespace Battle {
 						}
 						// The first passing rule wins; rules whose skill is unavailable fall
 						// through to the next.
-						if (command != Command.Nothing) {
+						if (command != Command.None) {
 							battleCharCtrl.currentAI = infoMonsterAI;
 							// Counts this rule toward its action_cnt cap.
 							++battleCharCtrl.doAiCount[infoMonsterAI.imaisn];
@@ -1122,7 +1122,7 @@ namespace Battle {
 					}
 				}
 				// Falls back to Attack, or passes the turn when Attack cannot be used.
-				if (command == Command.Nothing) {
+				if (command == Command.None) {
 					if (battleCharCtrl.attackSkillData.canAutoUse) {
 						Debug.Log("No active AI, Use Attack");
 						command = Command.Attack;
@@ -1167,7 +1167,7 @@ namespace Battle {
 		/// </summary>
 		public BattleCharCtrl SelectRandomTarget(BattleCharCtrl currentCharacter, Command command) {
 			if (!currentCharacter || !currentCharacter.isSetup) return null;
-			if (command == Command.Nothing) return null;
+			if (command == Command.None) return null;
 			InfoSkill infoSkill = currentCharacter.GetInfoSkill(command);
 			BattleCharCtrl battleCharCtrl = SelectRandomTarget(currentCharacter, infoSkill);
 			return battleCharCtrl;
@@ -1186,7 +1186,7 @@ namespace Battle {
 
 			// A party heal (an Incarnation skill targeting living allies) ignores allies at full
 			// HP. If every ally is full, the result is null and the turn is skipped.
-			if (infoSkill.skillCat == CardSkillCategory.Incarnation && SkillUtil.IsTargetParty(infoSkill) && SkillUtil.IsTargetAlive(infoSkill)) {
+			if (infoSkill.skillCat == CardSkillCategory.Heal && SkillUtil.IsTargetParty(infoSkill) && SkillUtil.IsTargetAlive(infoSkill)) {
 				// 체력이 가득차지 않은 캐릭터만 남김.
 				for (int i = cadidates.Count - 1; i >= 0; --i) {
 					var bcc = cadidates[i];
@@ -1223,7 +1223,7 @@ namespace Battle {
 			if (!currentCharacter || !currentCharacter.isSetup || !infoSkill) return null;
 			BattleCharCtrl result = null;
 
-			if (infoSkill.skillCat == CardSkillCategory.Incarnation && SkillUtil.IsTargetParty(infoSkill) && SkillUtil.IsTargetAlive(infoSkill)) {
+			if (infoSkill.skillCat == CardSkillCategory.Heal && SkillUtil.IsTargetParty(infoSkill) && SkillUtil.IsTargetAlive(infoSkill)) {
 				// 체력이 가장 적은 캐릭터 선택
 				cadidates.Sort((x, y) => x.status.hp - y.status.hp);
 				result = cadidates.FirstOrDefault();
@@ -1261,25 +1261,25 @@ namespace Battle {
 			InfoMonsterAI infoMonsterAI = currentCharacter.currentAI;
 			if (!infoMonsterAI) {
 				// 몬스터가 사용하는 AI가 아니면, Random.
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.LowestHp) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.HpMin) {
 				cadidates.Sort((x, y) => x.status.hp - y.status.hp);
 				cadidatesSorted = true;
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.HighestHp) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.HpMax) {
 				cadidates.Sort((x, y) => y.status.hp - x.status.hp);
 				cadidatesSorted = true;
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.HighestAtk || infoMonsterAI.skill_aim == (int)AiSkillAim.HighestMatk) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.AtkMax || infoMonsterAI.skill_aim == (int)AiSkillAim.AtkMin) {
 				// HighestMatk uses the same atk sum as HighestAtk.
 				cadidates.Sort((x, y) => y.status.atk.sumToInt - x.status.atk.sumToInt);
 				cadidatesSorted = true;
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.RandomElement1
-				|| infoMonsterAI.skill_aim == (int)AiSkillAim.RandomElement2
-				|| infoMonsterAI.skill_aim == (int)AiSkillAim.RandomElement3
-				|| infoMonsterAI.skill_aim == (int)AiSkillAim.RandomElement4
-				|| infoMonsterAI.skill_aim == (int)AiSkillAim.RandomElement5
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.Position1
+				|| infoMonsterAI.skill_aim == (int)AiSkillAim.Position2
+				|| infoMonsterAI.skill_aim == (int)AiSkillAim.Position3
+				|| infoMonsterAI.skill_aim == (int)AiSkillAim.Position4
+				|| infoMonsterAI.skill_aim == (int)AiSkillAim.Position5
 				) {
 				// RandomElement1..5 map to battlePosition 1..5. Position 0 is never targeted this
 				// way.
-				int targetPosition = infoMonsterAI.skill_aim - (int)AiSkillAim.RandomElement1 + 1;
+				int targetPosition = infoMonsterAI.skill_aim - (int)AiSkillAim.Position1 + 1;
 				// Only exact positions match.
 				var targets = cadidates.Where( bcc => bcc.battlePosition == targetPosition );
 				if (targets.Count() > 0) {
@@ -1296,7 +1296,7 @@ namespace Battle {
 					cadidates.Sort((x, y) => UnityEngine.Random.Range(-1, 2));
 					cadidatesSorted = true;
 				}
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.Front) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.FrontRow) {
 				// Falls back to all candidates when nobody is in the front row.
 				var targets = cadidates.Where( bcc => bcc.isFrontRow );
 				if (targets.Count() > 0) {
@@ -1304,14 +1304,14 @@ namespace Battle {
 					cadidates.Sort((x, y) => UnityEngine.Random.Range(-1, 2));
 					cadidatesSorted = true;
 				}
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.LastTurnEnemyParty) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.PrevTurn) {
 				BattleCharCtrl lastTurn = turnCtrl.lastTurnChar;
 				// Keeps only the character that acted last, if it is a candidate.
 				cadidates = cadidates.Where( bcc => bcc == lastTurn).ToList();
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.LastTurnMyParty) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.PrevTurnParty) {
 				BattleCharCtrl lastTurn = turnCtrl.GetLastTurnParty(currentCharacter);
 				cadidates = cadidates.Where( bcc => bcc == lastTurn).ToList();
-			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.LastTurnNoParty) {
+			} else if (infoMonsterAI.skill_aim == (int)AiSkillAim.PrevTurnEnemy) {
 				BattleCharCtrl lastTurn = turnCtrl.GetLastTurnEnemy(currentCharacter);
 				cadidates = cadidates.Where( bcc => bcc == lastTurn).ToList();
 			}
@@ -1389,7 +1389,7 @@ namespace Battle {
 		/// Ends the turn with no command, using the current character as both attacker and target.
 		/// </summary>
 		public void SkipTurn() {
-			OnEndCommand(currentCharacter, Command.Nothing, currentCharacter);
+			OnEndCommand(currentCharacter, Command.None, currentCharacter);
 		}
 
 		/// <summary>
@@ -1568,7 +1568,7 @@ namespace Battle {
 				battleCharCtrl.status.Reset();
 				battleCharCtrl.PlayRevival();
 				// The revival VFX goes at the front VFX point of each revived character.
-				GameObject go = battleCharCtrl.AddVFX("vfx_revival", EffectDummyType.VFXPointFront);
+				GameObject go = battleCharCtrl.AddVFX("vfx_revival", EffectDummyType.d_body_f);
 				if (go) {
 					// Detached so the VFX stays in place and is destroyed on its own after 2 s,
 					// independent of the character.
@@ -1830,7 +1830,7 @@ namespace Battle {
 					m_battleStatistics.Increase(BattleStatistics.Type.PlayerUseUltimateCount);
 				} else if (command == Command.Item) {
 					m_battleStatistics.Increase(BattleStatistics.Type.PlayerUseItemCount);
-				} else if (command != Command.Nothing) {
+				} else if (command != Command.None) {
 					m_battleStatistics.Increase(BattleStatistics.Type.PlayerUseCommonSkillCount);
 				}
 			} else if (IsEnemyParty(attacker)) {
@@ -1840,7 +1840,7 @@ namespace Battle {
 					m_battleStatistics.Increase(BattleStatistics.Type.EnemyUseUltimateCount);
 				} else if (command == Command.Item) {
 					m_battleStatistics.Increase(BattleStatistics.Type.EnemyUseItemCount);
-				} else if (command != Command.Nothing) {
+				} else if (command != Command.None) {
 					m_battleStatistics.Increase(BattleStatistics.Type.EnemyUseCommonSkillCount);
 				}
 			}
@@ -1902,12 +1902,12 @@ namespace Battle {
 			m_battleHistory.AddDHP(allCharCtrls);
 
 			// Defaults to Attack when the skill gives none.
-			AnimationType animationType = BattleUtil.GetAnimationType(infoSkill, AnimationType.Attack);
+			AnimationType animationType = BattleUtil.GetAnimationType(infoSkill, AnimationType.attack);
 			CharModelData.AnimationFrameData animationFrameData = attacker.GetAnimationFrameData(animationType);
 
 			Transform destinationTransform = GetDestinationTransform(attacker, infoSkill, target);
 			// Buff animations stay in place.
-			if (animationType == AnimationType.Buff) {
+			if (animationType == AnimationType.buff) {
 				attacker.PlayBuff();
 			} else if (animationFrameData.moving) {
 				attacker.SetVisibleLoopVFX(false);
@@ -1998,7 +1998,7 @@ namespace Battle {
 		/// </summary>
 		public void PlayLoopFX(BattleCharCtrl attacker, AnimationType animationType, InfoSkillEffect infoSkillEffect, List<BattleCharCtrl> targets) {
 			if (!infoSkillEffect) return;
-			if (infoSkillEffect.effectTimeType != SkillEffectTimeType.Loop) return;
+			if (infoSkillEffect.effectTimeType != SkillEffectTimeType.Duration) return;
 
 			int fxGroup = SkillUtil.GetLoopFxGroup(infoSkillEffect);
 			IEnumerable<InfoBattleVFX> battleVFXs = infoManager.infoBattleVFXMap[fxGroup].Values;
@@ -2119,10 +2119,10 @@ namespace Battle {
 
 				if (last) {
 					// Destruction resists and immunities are not labelled.
-					if (status.isResist != SkillEffectType.Nothing && status.isResist != SkillEffectType.Destruction) {
+					if (status.isResist != SkillEffectType.None && status.isResist != SkillEffectType.Kill) {
 						battleUI.ShowResistLabel(battleCharCtrl);
 					}
-					if (status.isImmune != SkillEffectType.Nothing && status.isImmune != SkillEffectType.Destruction) {
+					if (status.isImmune != SkillEffectType.None && status.isImmune != SkillEffectType.Kill) {
 						battleUI.ShowImmuneLabel(battleCharCtrl);
 					}
 					if (status.isRevived) {
@@ -2149,7 +2149,7 @@ namespace Battle {
 			if (last) {
 				battleField.TurnOnBackground();
 				// SwitchPosition happens once at the end.
-				if (SkillUtil.HasEffect(infoSkill, SkillEffectType.SwitchPosition)) {
+				if (SkillUtil.HasEffect(infoSkill, SkillEffectType.SwitchPos)) {
 					SwitchPosition(attacker, commandTarget);
 				}
 				// Turn order is refreshed after the hit.
@@ -2204,10 +2204,10 @@ namespace Battle {
 				// Map centre dummies are authored from the enemy side's view, so they are swapped
 				// when the target is in the player party.
 				if (IsPlayerParty(target)) {
-					if (dummyName == EffectDummyType.VFXCenter.ToString()) {
-						dummyName = EffectDummyType.VFXCenter_Enemy.ToString();
-					} else if (dummyName == EffectDummyType.VFXCenter_Enemy.ToString()) {
-						dummyName = EffectDummyType.VFXCenter.ToString();
+					if (dummyName == EffectDummyType.d_player.ToString()) {
+						dummyName = EffectDummyType.d_enemy.ToString();
+					} else if (dummyName == EffectDummyType.d_enemy.ToString()) {
+						dummyName = EffectDummyType.d_player.ToString();
 					}
 				}
 				Transform dummy = FindDummy(m_battleField.gameObject, dummyName);
@@ -2267,41 +2267,41 @@ namespace Battle {
 
 			SkillTargetType skillTargetType = infoSkill.skillTarget;
 			switch (infoSkill.skillTarget) {
-				case SkillTargetType.Me:
+				case SkillTargetType.Self:
 					destination = attacker.modelingObject.transform;
 					break;
 
-				case SkillTargetType.EnemySingle:
-				case SkillTargetType.MyPartySingle:
-				case SkillTargetType.MyPartySingleDead:
-				case SkillTargetType.AllSingle:
-				case SkillTargetType.AllSingle_exceptMe:
-				case SkillTargetType.EnemySingleDead:
-				case SkillTargetType.AllSingleDead:
-				case SkillTargetType.MyPartySingle_exceptMe:
+				case SkillTargetType.OneEnemy:
+				case SkillTargetType.OneParty:
+				case SkillTargetType.OneDeadParty:
+				case SkillTargetType.AnyOne:
+				case SkillTargetType.AnyOther:
+				case SkillTargetType.OneDeadEnemy:
+				case SkillTargetType.OneDead:
+				case SkillTargetType.OnePartyButMe:
 					destination = target.modelingObject.transform;
 					break;
 
-				case SkillTargetType.MyParty:
-				case SkillTargetType.MyPartyDead:
-				case SkillTargetType.MyPartyRandom:
-				case SkillTargetType.MyParty_exceptMe:
+				case SkillTargetType.AllParty:
+				case SkillTargetType.AllDeadParty:
+				case SkillTargetType.RandomParty:
+				case SkillTargetType.AllPartyButMe:
 					// The side centre depends on the target's side.
-					EffectDummyType partyMap = IsPlayerParty(target) ? EffectDummyType.VFXCenter : EffectDummyType.VFXCenter_Enemy;
+					EffectDummyType partyMap = IsPlayerParty(target) ? EffectDummyType.d_player : EffectDummyType.d_enemy;
 					destination = FindDummy(m_battleField.gameObject, partyMap.ToString());
 					break;
 
-				case SkillTargetType.EnemyParty:
-				case SkillTargetType.EnemyPartyDead:
-				case SkillTargetType.EnemyRandom:
-					EffectDummyType enemyPartyMap = IsEnemyParty(target) ? EffectDummyType.VFXCenter_Enemy : EffectDummyType.VFXCenter;
+				case SkillTargetType.AllEnemy:
+				case SkillTargetType.AllDeadEnemy:
+				case SkillTargetType.RandomEnemy:
+					EffectDummyType enemyPartyMap = IsEnemyParty(target) ? EffectDummyType.d_enemy : EffectDummyType.d_player;
 					destination = FindDummy(m_battleField.gameObject, enemyPartyMap.ToString());
 					break;
 
-				case SkillTargetType.AllCharacter:
+				case SkillTargetType.All:
 				case SkillTargetType.AllDead:
-				case SkillTargetType.AllRandom:
-					destination = FindDummy(m_battleField.gameObject, EffectDummyType.VFXCenter_All.ToString());
+				case SkillTargetType.RandomAnyone:
+					destination = FindDummy(m_battleField.gameObject, EffectDummyType.d_center.ToString());
 					break;
 			}
 
@@ -2449,7 +2449,7 @@ namespace Battle {
 					}
 				}
 				// Call AutoAttack.
-				BattleSkillEffectData mockingMasterData = target.status.GetActiveSkillEffectData(SkillEffectType.AddAttack);
+				BattleSkillEffectData mockingMasterData = target.status.GetActiveSkillEffectData(SkillEffectType.AutoCounter);
 				if (mockingMasterData) {
 					float probability = mockingMasterData.activateRate;
 					float r = UnityEngine.Random.value;
@@ -2547,30 +2547,30 @@ namespace Battle {
 			List<BattleCharCtrl> result = new List<BattleCharCtrl>();
 			SkillTargetType skillTargetType = InfoSkill.Get_skillTarget(infoSkill);
 			// TargetLock hits every candidate.
-			if (attacker.status.HasActiveSkillEffect(SkillEffectType.TargetLock)) {
+			if (attacker.status.HasActiveSkillEffect(SkillEffectType.WideAttack)) {
 				result.AddRange(cadidates);
 			} else {
 				switch (skillTargetType) {
-					case SkillTargetType.Nothing:
+					case SkillTargetType.None:
 						break;
-					case SkillTargetType.EnemySingle:
-					case SkillTargetType.MyPartySingle:
-					case SkillTargetType.MyPartySingleDead:
-					case SkillTargetType.AllSingle:
-					case SkillTargetType.AllSingle_exceptMe:
-					case SkillTargetType.EnemySingleDead:
-					case SkillTargetType.AllSingleDead:
-					case SkillTargetType.MyPartySingle_exceptMe:
+					case SkillTargetType.OneEnemy:
+					case SkillTargetType.OneParty:
+					case SkillTargetType.OneDeadParty:
+					case SkillTargetType.AnyOne:
+					case SkillTargetType.AnyOther:
+					case SkillTargetType.OneDeadEnemy:
+					case SkillTargetType.OneDead:
+					case SkillTargetType.OnePartyButMe:
 						result.Add(target);
 						break;
-					case SkillTargetType.AllRandom:
-					case SkillTargetType.MyPartyRandom:
-					case SkillTargetType.EnemyRandom:
+					case SkillTargetType.RandomAnyone:
+					case SkillTargetType.RandomParty:
+					case SkillTargetType.RandomEnemy:
 						// Index into the candidates; it is null when there are none.
 						int r = UnityEngine.Random.Range(0, cadidates.Count);
 						result.Add(cadidates.ElementAtOrDefault(r));
 						break;
-					case SkillTargetType.Me:
+					case SkillTargetType.Self:
 						result.Add(attacker);
 						break;
 					default:
@@ -2599,7 +2599,7 @@ namespace Battle {
 				IEnumerable<BattleCharCtrl> enemyParty = (isMy ? m_allEnemyCharCtrls : m_allPartyCharCtrls)
 					.Where(bcc => bcc && bcc.isSetup && (bcc.status.isAlive != isDeadTarget));
 				switch (infoSkillEffect.targetType) {
-					case SkillEffectTargetType.Me:
+					case SkillEffectTargetType.Self:
 						result.Add(attacker);
 						break;
 					case SkillEffectTargetType.SkillTarget:
@@ -2608,21 +2608,21 @@ namespace Battle {
 						bool checkHit = (infoSkill.skillType == SkillType.Attack || infoSkill.skillType == SkillType.Smash) ? true : false;
 						result.AddRange(skillTargets.Where(bcc => !checkHit || AreParty(attacker, bcc) || bcc.status.isHit));
 						break;
-					case SkillEffectTargetType.MyParty:
+					case SkillEffectTargetType.AllParty:
 						result.AddRange(myParty);
 						break;
-					case SkillEffectTargetType.EnemyParty:
+					case SkillEffectTargetType.AllEnemy:
 						result.AddRange(enemyParty);
 						break;
-					case SkillEffectTargetType.MyParty_exceptMe:
+					case SkillEffectTargetType.AllPartyButTarget:
 						result.AddRange(myParty);
 						result.Remove(skillTarget);
 						break;
-					case SkillEffectTargetType.EnemyParty_exceptTarget:
+					case SkillEffectTargetType.AllEnemyButTarget:
 						result.AddRange(enemyParty);
 						result.Remove(skillTarget);
 						break;
-					case SkillEffectTargetType.MyParty_exceptMe_byFriend:
+					case SkillEffectTargetType.Friend:
 						// Friend party members only.
 						result.AddRange(myParty.Where(bcc => IsFriend(bcc)));
 						break;
@@ -2643,7 +2643,7 @@ namespace Battle {
 			if (m_command == command) return;
 			m_command = command;
 			// Nothing clears selection and the attribute display.
-			if (m_command != Command.Nothing) {
+			if (m_command != Command.None) {
 				BattleSkillData battleSkillData = currentCharacter.GetSkillData(m_command);
 				if (battleSkillData.canUse) {
 					List<BattleCharCtrl> selectable = GetSelectableCharacters(currentCharacter, m_command);
@@ -2730,37 +2730,37 @@ namespace Battle {
 			if (!attacker || !attacker.isSetup || !infoSkill) return list;
 			SkillTargetType skillTargetType = infoSkill.skillTarget;
 			// 공격자 상태에 따른 스킬 타겟 변경
-			if (attacker.status.HasActiveSkillEffect(SkillEffectType.TypeLock)) {
+			if (attacker.status.HasActiveSkillEffect(SkillEffectType.Confuse)) {
 				switch (skillTargetType) {
-				case SkillTargetType.MyPartySingle:
-					skillTargetType = SkillTargetType.AllSingle;
+				case SkillTargetType.OneParty:
+					skillTargetType = SkillTargetType.AnyOne;
 					break;
 				// Single enemy targeting becomes any character except the attacker.
-				case SkillTargetType.EnemySingle:
-					skillTargetType = SkillTargetType.AllSingle_exceptMe;
+				case SkillTargetType.OneEnemy:
+					skillTargetType = SkillTargetType.AnyOther;
 					break;
 				// Party-wide skills become field-wide.
-				case SkillTargetType.MyParty:
-				case SkillTargetType.EnemyParty:
-					skillTargetType = SkillTargetType.AllCharacter;
+				case SkillTargetType.AllParty:
+				case SkillTargetType.AllEnemy:
+					skillTargetType = SkillTargetType.All;
 					break;
-				case SkillTargetType.MyPartySingleDead:
-				case SkillTargetType.EnemySingleDead:
-					skillTargetType = SkillTargetType.AllSingleDead;
+				case SkillTargetType.OneDeadParty:
+				case SkillTargetType.OneDeadEnemy:
+					skillTargetType = SkillTargetType.OneDead;
 					break;
-				case SkillTargetType.MyPartyDead:
-				case SkillTargetType.EnemyPartyDead:
+				case SkillTargetType.AllDeadParty:
+				case SkillTargetType.AllDeadEnemy:
 					skillTargetType = SkillTargetType.AllDead;
 					break;
-				case SkillTargetType.MyPartyRandom:
-					skillTargetType = SkillTargetType.AllRandom;
+				case SkillTargetType.RandomParty:
+					skillTargetType = SkillTargetType.RandomAnyone;
 					break;
-				case SkillTargetType.EnemyRandom:
-					skillTargetType = SkillTargetType.AllSingle_exceptMe;
+				case SkillTargetType.RandomEnemy:
+					skillTargetType = SkillTargetType.AnyOther;
 					break;
-				case SkillTargetType.MyPartySingle_exceptMe:
-				case SkillTargetType.MyParty_exceptMe:
-					skillTargetType = SkillTargetType.AllSingle_exceptMe;
+				case SkillTargetType.OnePartyButMe:
+				case SkillTargetType.AllPartyButMe:
+					skillTargetType = SkillTargetType.AnyOther;
 					break;
 				}
 			}
@@ -2771,43 +2771,43 @@ namespace Battle {
 			IEnumerable<BattleCharCtrl> myParty = (isMy ? m_allPartyCharCtrls : m_allEnemyCharCtrls).Where(bcc => bcc && bcc.isSetup);
 			IEnumerable<BattleCharCtrl> enemyParty = (isMy ? m_allEnemyCharCtrls : m_allPartyCharCtrls).Where(bcc => bcc && bcc.isSetup);
 			switch (skillTargetType) {
-				case SkillTargetType.Me:
+				case SkillTargetType.Self:
 					list.Add(attacker);
 					break;
-				case SkillTargetType.MyParty:
+				case SkillTargetType.AllParty:
 				// Only living targets that can be attacked.
-				case SkillTargetType.MyPartySingle:
-				case SkillTargetType.MyPartyRandom:
+				case SkillTargetType.OneParty:
+				case SkillTargetType.RandomParty:
 					list.AddRange(myParty.Where(bcc => bcc.canBeAttacked));
 					break;
-				case SkillTargetType.EnemySingle:
-				case SkillTargetType.EnemyParty:
-				case SkillTargetType.EnemyRandom:
+				case SkillTargetType.OneEnemy:
+				case SkillTargetType.AllEnemy:
+				case SkillTargetType.RandomEnemy:
 					list.AddRange(enemyParty.Where(bcc => bcc.canBeAttacked));
 					break;
-				case SkillTargetType.MyPartySingleDead:
-				case SkillTargetType.MyPartyDead:
+				case SkillTargetType.OneDeadParty:
+				case SkillTargetType.AllDeadParty:
 					// Dead party members only.
 					list.AddRange(myParty.Where(bcc => !bcc.status.isAlive));
 					break;
-				case SkillTargetType.EnemySingleDead:
-				case SkillTargetType.EnemyPartyDead:
+				case SkillTargetType.OneDeadEnemy:
+				case SkillTargetType.AllDeadEnemy:
 					list.AddRange(enemyParty.Where(bcc => !bcc.status.isAlive));
 					break;
-				case SkillTargetType.AllSingleDead:
+				case SkillTargetType.OneDead:
 				case SkillTargetType.AllDead:
 					list.AddRange(all.Where(bcc => !bcc.status.isAlive));
 					break;
-				case SkillTargetType.AllSingle_exceptMe:
+				case SkillTargetType.AnyOther:
 					list.AddRange(all.Where(bcc => bcc != attacker && bcc.canBeAttacked));
 					break;
-				case SkillTargetType.AllSingle:
-				case SkillTargetType.AllCharacter:
-				case SkillTargetType.AllRandom:
+				case SkillTargetType.AnyOne:
+				case SkillTargetType.All:
+				case SkillTargetType.RandomAnyone:
 					list.AddRange(all.Where(bcc => bcc.canBeAttacked));
 					break;
-				case SkillTargetType.MyPartySingle_exceptMe:
-				case SkillTargetType.MyParty_exceptMe:
+				case SkillTargetType.OnePartyButMe:
+				case SkillTargetType.AllPartyButMe:
 					// Living allies other than the attacker.
 					list.AddRange(myParty.Where(bcc => bcc != attacker && bcc.status.isAlive));
 					break;
@@ -2970,7 +2970,7 @@ namespace Battle {
 
 			// Set as break-in.
 			SetBattleCharData(m_playerCharCtrls[2], m_playerCharData[2], m_playerGuildBuffSkills[2], 2, true);
-			BattleSkillData battleSkillData = m_playerCharCtrls[2].GetSkillData(Command.CardSkill1);
+			BattleSkillData battleSkillData = m_playerCharCtrls[2].GetSkillData(Command.Card1);
 			// The cooldown is forced so that the tutorial skill is ready on cue.
 			battleSkillData.currentCooldown = 1;
 			// Marked as a hero.

@@ -46,7 +46,7 @@ namespace Battle
                     s_basicAttackSkill.skillType = SkillType.Attack;
                     s_basicAttackSkill.cooldown_growth = new GrowthValue();
                     s_basicAttackSkill.cooldown_growth.Load("0");
-                    s_basicAttackSkill.skillTarget = SkillTargetType.Enemy;
+                    s_basicAttackSkill.skillTarget = SkillTargetType.OneEnemy;
                     s_basicAttackSkill.vfxGroup = 0;
                     s_basicAttackSkill.minDamageValue = 0;
                     s_basicAttackSkill.maxDamageValue = 0;
@@ -166,7 +166,7 @@ namespace Battle
                 if (!canUse)
                     return false;
 
-                if (m_infoSkill.skillCat == CardSkillCategory.HEAL
+                if (m_infoSkill.skillCat == CardSkillCategory.Heal
                     && SkillUtil.IsTargetParty(m_infoSkill) && SkillUtil.IsTargetAlive(m_infoSkill))
                 {
                     bool isAllFullHp = true;
@@ -239,7 +239,7 @@ namespace Battle
         // 스킬 침묵 상태인 경우
         public virtual bool isSealed
         {
-            get { return battleCharCtrl.status.HasActiveSkillEffect(SkillEffectType.sealed_skill); }
+            get { return battleCharCtrl.status.HasActiveSkillEffect(SkillEffectType.Silence); }
         }
 
         public virtual int openLv
@@ -276,7 +276,7 @@ namespace Battle
                 }
 
                 // move_attribute
-                BattleSkillEffectData skillEffectData = battleCharCtrl.status.GetSkillEffectData(SkillEffectType.move_attribute);
+                BattleSkillEffectData skillEffectData = battleCharCtrl.status.GetSkillEffectData(SkillEffectType.ChangeAttr);
                 if (skillEffectData)
                 {
                     // A move_attribute effect on the owner merges its attribute into the range.

@@ -30,7 +30,7 @@ namespace Battle
 		
 		[SerializeField]
 		private SecureTypeForUnity.SecureInt m_attrType = 0;
-		public AttrType attrType { get { return (AttrType)m_attrType; } }
+		public AttrType attrType { get { return (AttrType)(int)m_attrType; } }
 
 		/// <summary>
 		/// A card slot counts as unequipped only when no card is set.
@@ -77,7 +77,7 @@ namespace Battle
 			
 			if(m_infoItem)
 			{
-				Info.InfoSkill infoSkill = infoManager.infoSkillMap[m_infoItem.itemeffect_val];
+				Info.InfoSkill infoSkill = infoManager.infoSkillMap[(int)m_infoItem.itemeffect_val];
 				int skillLevel = Info.InfoSkill.Get_lv_min(infoSkill);
 				Set(command, infoSkill, skillLevel);
 			}

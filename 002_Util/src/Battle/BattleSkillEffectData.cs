@@ -133,14 +133,14 @@ namespace Battle
             m_effectRate = 0.01f * m_infoSkillEffect.effect_ratio_growth.GetAt(skillLevel);
             m_effectValue = m_infoSkillEffect.effect_value_growth.GetAt(skillLevel);
             m_activateRate = 0.01f * m_infoSkillEffect.activate_ratio_growth.GetAt(skillLevel);
-            m_isExtraTurn = (m_infoSkillEffect.effectTimeType == SkillEffectTimeType.extra_turn);
+            m_isExtraTurn = (m_infoSkillEffect.effectTimeType == SkillEffectTimeType.ExtraTurn);
             m_ttl = m_infoSkillEffect.effect_turn_cnt_growth.GetAt(skillLevel);
 
             // 버프 지속 시간 증가/감소
             if (m_infoSkillEffect.buffEffect == true)
             {
                 // 지속시간 증가/감소 효과
-                BattleSkillEffectData[] buffEffectActiveList = battleCharCtrl.GetAllActiveSkillEffectData(SkillEffectType.increase_buff_effect);
+                BattleSkillEffectData[] buffEffectActiveList = battleCharCtrl.GetAllActiveSkillEffectData(SkillEffectType.BuffDuration);
                 if (buffEffectActiveList != null && buffEffectActiveList.Length > 0)
                 {
                     float effectRateSum = 0;
@@ -160,11 +160,11 @@ namespace Battle
 
             // Provocation and move_attribute each allow only one instance, so adding one removes
             // the older ones.
-            if (m_skillEffect == SkillEffectType.provocation)
+            if (m_skillEffect == SkillEffectType.Provocation)
             {
                 OnProvocation();
             }
-            else if (m_skillEffect == SkillEffectType.move_attribute)
+            else if (m_skillEffect == SkillEffectType.ChangeAttr)
             {
                 OnChangeAttr();
             }
@@ -179,7 +179,7 @@ namespace Battle
         /// </summary>
         private void OnProvocation()
         {
-            List<BattleCharCtrl> partyMemberList = battleManager.GetParty(battleCharCtrl);
+            IEnumerable<BattleCharCtrl> partyMemberList = battleManager.GetParty(battleCharCtrl);
             foreach (BattleCharCtrl partyMember in partyMemberList)
             {
                 if (partyMember == battleCharCtrl)
@@ -190,7 +190,7 @@ namespace Battle
                         if (skillEffectData == this)
                             continue;
 
-                        if (skillEffectData.skillEffect != SkillEffectType.provocation)
+                        if (skillEffectData.skillEffect != SkillEffectType.Provocation)
                             continue;
 
                         battleStatus.RemoveSkillEffect(skillEffectData, true);
@@ -198,7 +198,7 @@ namespace Battle
                 }
                 else if (partyMember.isSetup == true)
                 {
-                    partyMember.status.RemoveSkillEffect(SkillEffectType.provocation, true);
+                    partyMember.status.RemoveSkillEffect(SkillEffectType.Provocation, true);
                 }
             }
         }
@@ -210,7 +210,7 @@ namespace Battle
                 if (skillEffectData == this)
                     continue;
 
-                if (skillEffectData.skillEffect != SkillEffectType.move_attribute)
+                if (skillEffectData.skillEffect != SkillEffectType.ChangeAttr)
                     continue;
 
                 battleStatus.RemoveSkillEffect(skillEffectData, true);
@@ -219,7 +219,7 @@ namespace Battle
 
         public AttrType GetAttrType()
         {
-            return GetAttrType(AttrType.NONE);
+            return GetAttrType(AttrType.None);
         }
         /// <summary>
         /// RANDOM rolls a new attribute on every call, so repeated calls may return different
@@ -227,15 +227,15 @@ namespace Battle
         /// </summary>
         public AttrType GetAttrType(AttrType targetAttrType)
         {
-            AttrType attrType = AttrType.NONE;
+            AttrType attrType = AttrType.None;
             if (infoSkillEffect)
             {
                 attrType = infoSkillEffect.attributeType;
-                if (attrType == AttrType.RANDOM)
+                if (attrType == AttrType.Random)
                 {
                     attrType = BattleUtil.GetRandomAttrType();
                 }
-                else if (attrType == AttrType.COUNTER)
+                else if (attrType == AttrType.Counter)
                 {
                     attrType = BattleUtil.GetCounterAttrType(targetAttrType);
                 }
@@ -255,13 +255,13 @@ namespace Battle
                     return true;
 
                 SkillEffectTimeType effectTimeType = infoSkillEffect.effectTimeType;
-                if (effectTimeType == SkillEffectTimeType.permanent)
+                if (effectTimeType == SkillEffectTimeType.Instant)
                     return true;
 
-                if (effectTimeType == SkillEffectTimeType.all_battle)
+                if (effectTimeType == SkillEffectTimeType.Permanent)
                     return false;
 
-                if (effectTimeType == SkillEffectTimeType.extra_turn)
+                if (effectTimeType == SkillEffectTimeType.ExtraTurn)
                     return true;
 
                 return m_ttl <= 0;
@@ -278,13 +278,13 @@ namespace Battle
                 if (!infoSkillEffect)
                     return false;
 
-                if (infoSkillEffect.effectTimeType == SkillEffectTimeType.permanent)
+                if (infoSkillEffect.effectTimeType == SkillEffectTimeType.Instant)
                     return true;
 
-                if (infoSkillEffect.effectTimeType == SkillEffectTimeType.all_battle)
+                if (infoSkillEffect.effectTimeType == SkillEffectTimeType.Permanent)
                     return false;
 
-                if (infoSkillEffect.effectTimeType == SkillEffectTimeType.extra_turn)
+                if (infoSkillEffect.effectTimeType == SkillEffectTimeType.ExtraTurn)
                     return true;
 
                 // Lasts-one-more-turn is true exactly when ttl is 1. permanent and extra_turn
@@ -308,31 +308,31 @@ namespace Battle
 
                 switch (activeCondition)
                 {
-                    case SkillActiveCondition.none:
+                    case SkillActiveCondition.None:
                         return true;
-                    case SkillActiveCondition.hp_ge:
+                    case SkillActiveCondition.HpValueMin:
                         // Each bound is inclusive, so an HP equal to the value passes both the ge
                         // and the le checks.
                         return (activeConditionValue <= battleStatus.hp);
-                    case SkillActiveCondition.hp_le:
+                    case SkillActiveCondition.HpValueMax:
                         return (activeConditionValue >= battleStatus.hp);
-                    case SkillActiveCondition.hp_percent_ge:
+                    case SkillActiveCondition.HpRateMin:
                         return (activeConditionValue <= battleStatus.hpPercent);
-                    case SkillActiveCondition.hp_percent_le:
+                    case SkillActiveCondition.HpRateMax:
                         return (activeConditionValue >= battleStatus.hpPercent);
-                    case SkillActiveCondition.enemy_lost_all_member:
+                    case SkillActiveCondition.OnDead:
                         return (!caster.status.isAlive);
-                    case SkillActiveCondition.last_round:
+                    case SkillActiveCondition.LastPhase:
                         return (battleManager.maxBattlePhase > 1 && battleManager.isLastPhase);
-                    case SkillActiveCondition.caster_hp_ge:
+                    case SkillActiveCondition.CasterHpValueMin:
                         return (activeConditionValue <= caster.status.hp);
-                    case SkillActiveCondition.caster_hp_le:
+                    case SkillActiveCondition.CasterHpValueMax:
                         return (activeConditionValue >= caster.status.hp);
-                    case SkillActiveCondition.caster_hp_per_ge:
+                    case SkillActiveCondition.CasterHpRateMin:
                         return (activeConditionValue <= caster.status.hpPercent);
-                    case SkillActiveCondition.caster_hp_per_le:
+                    case SkillActiveCondition.CasterHpRateMax:
                         return (activeConditionValue >= caster.status.hpPercent);
-                    case SkillActiveCondition.last_round_start:
+                    case SkillActiveCondition.LastPhaseStart:
                         return (battleManager.maxBattlePhase > 1 && battleManager.isLastPhase && battleManager.isPhaseStart);
                     default:
                         return true;
@@ -353,23 +353,23 @@ namespace Battle
 
             switch (activeCondition)
             {
-                case SkillActiveCondition.none:
+                case SkillActiveCondition.None:
                     return true;
-                case SkillActiveCondition.hp_ge:
+                case SkillActiveCondition.HpValueMin:
                     return (activeConditionValue <= battleStatus.hp);
-                case SkillActiveCondition.hp_le:
+                case SkillActiveCondition.HpValueMax:
                     return (activeConditionValue >= battleStatus.hp);
-                case SkillActiveCondition.hp_percent_ge:
+                case SkillActiveCondition.HpRateMin:
                     return (activeConditionValue <= battleStatus.hpPercent);
-                case SkillActiveCondition.hp_percent_le:
+                case SkillActiveCondition.HpRateMax:
                     return (activeConditionValue >= battleStatus.hpPercent);
-                case SkillActiveCondition.target_hp_ge:
+                case SkillActiveCondition.EnemyHpValueMin:
                     return (activeConditionValue <= target.status.hp);
-                case SkillActiveCondition.target_hp_le:
+                case SkillActiveCondition.EnemyHpValueMax:
                     return (activeConditionValue >= target.status.hp);
-                case SkillActiveCondition.target_hp_per_ge:
+                case SkillActiveCondition.EnemyHpRateMin:
                     return (activeConditionValue <= target.status.hpPercent);
-                case SkillActiveCondition.target_hp_per_le:
+                case SkillActiveCondition.EnemyHpRateMax:
                     return (activeConditionValue >= target.status.hpPercent);
                 default:
                     return false;

@@ -164,7 +164,7 @@ namespace Battle {
 				return;
 			}
 
-			traceScreenPosition.target = m_battleCharCtrl.GetEffectDummy(EffectDummyType.BossPoint);
+			traceScreenPosition.target = m_battleCharCtrl.GetEffectDummy(EffectDummyType.d_ui);
 
 			if (m_matchGroup) {
 				bool isZero = true;
@@ -291,8 +291,8 @@ namespace Battle {
 			float dummyHighPos;
 			float dummyLowPos;
 			// get dummy height difference
-			dummyHighPos = NGUITools.FindInParents<BattleUI>(gameObject).GetLocalPosition(m_battleCharCtrl.GetEffectDummy(EffectDummyType.BossPoint)).y;
-			dummyLowPos = NGUITools.FindInParents<BattleUI>(gameObject).GetLocalPosition(m_battleCharCtrl.GetEffectDummy(EffectDummyType.Head)).y;
+			dummyHighPos = NGUITools.FindInParents<BattleUI>(gameObject).GetLocalPosition(m_battleCharCtrl.GetEffectDummy(EffectDummyType.d_ui)).y;
+			dummyLowPos = NGUITools.FindInParents<BattleUI>(gameObject).GetLocalPosition(m_battleCharCtrl.GetEffectDummy(EffectDummyType.d_head)).y;
 
 			var margin = 10f;
 			// Height runs from the head point up to the boss point plus a 10 unit margin, for

@@ -45,7 +45,7 @@ namespace Battle
         private Character oldCharacter4 = new Character();
         private Character oldCharacter5 = new Character();
 
-        public override BattleType battleType { get{ return BattleType.DUNGEON; } }
+        public override BattleType battleType { get{ return BattleType.Dungeon; } }
         public static bool hasInstance { get { return s_instance != null; } }
 
         /// <summary>

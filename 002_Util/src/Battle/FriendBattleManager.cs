@@ -30,7 +30,7 @@ namespace Battle
 
         AnsEnterFriendBattle m_ans;
 
-        public override BattleType battleType { get { return BattleType.FRIEND; } }
+        public override BattleType battleType { get { return BattleType.PvP; } }
         public static bool hasInstance { get { return s_instance != null; } }
 
         public void StartBattle(AnsEnterFriendBattle ansEnterFriendBattle, int enemy_iagsn)

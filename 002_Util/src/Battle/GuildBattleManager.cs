@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System;
 using Data;
 using Msg.Guild;
-using Networks;
-using Enums;
 using Type = System.Type;
-using Fields;
-using Msg.Val;
 using Util;
-using Field;
 using Info;
 
 namespace Battle
@@ -40,7 +35,7 @@ namespace Battle
         int                     m_tid                   = -1;
 
 
-        public override BattleType battleType { get { return BattleType.GuardianBattle; } }
+        public override BattleType battleType { get { return BattleType.Guild; } }
 
         public static bool hasInstance { get { return null != s_instance; } }
 

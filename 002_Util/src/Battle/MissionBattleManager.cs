@@ -468,13 +468,13 @@ namespace Battle
 					{
 						// 아르고 최종 전투 - 아르고 구름중 날아가는 모습..
 						// vfx_story_argo_aura 노출
-						m_enemyCharCtrls[0].AddVFX("vfx_story_argo_aura", EffectDummyType.Chest);
+						m_enemyCharCtrls[0].AddVFX("vfx_story_argo_aura", EffectDummyType.d_body_c);
 
 						// 아르고 수구리기
 						m_enemyCharCtrls[0].Play(AnimationType.Events_2);
 
 						// 카메라 이동 
-						battleField.DoCameraAction(AnimationType.Attacked);
+						battleField.DoCameraAction(AnimationType.attacked);
 
 						// 이펙트 날아가는 것을 보여줌
 						SetTimeout(4f, () =>
@@ -910,7 +910,7 @@ namespace Battle
 							BaseBehaviour.uiManager.OpenUI(
 								state: nextUIState,
 								effect: UIManager.Effect.FadeBlack,
-								beforeOpenCB: delegate (GameObject popup)
+								onLoad: delegate (GameObject popup)
 								{
 									WorldMapUI comp = popup.GetComponent<WorldMapUI>();
 									if (comp != null)
@@ -918,7 +918,7 @@ namespace Battle
 										comp.ShowWorld(m_im, (MissionUtil.Difficulty)m_imd.difficulty, false, false);
 									}
 								},
-								openCB: delegate (GameObject popup)
+								onShow: delegate (GameObject popup)
 								{
 									BaseBehaviour.uiManager.ClearHistory();
 									BaseBehaviour.uiManager.AddHistory(UIManager.State.Main);
@@ -1487,7 +1487,7 @@ namespace Battle
 			}
 			else if (acode == "shake")
 			{
-				battleField.DoCameraAction(AnimationType.Attacked);
+				battleField.DoCameraAction(AnimationType.attacked);
 				return 0f;
 			}
 			else if (acode == "argo_appear")
@@ -1571,7 +1571,7 @@ namespace Battle
 				}
 				m_playerCharCtrls[0].status.Reset();
 				m_playerCharCtrls[0].PlayRevival();
-				GameObject m_temp2 = m_playerCharCtrls[0].AddVFX("vfx_revival", EffectDummyType.Chest);
+				GameObject m_temp2 = m_playerCharCtrls[0].AddVFX("vfx_revival", EffectDummyType.d_body_c);
 				if (m_temp2)
 				{
 					m_temp2.transform.parent = null;
@@ -1600,7 +1600,7 @@ namespace Battle
 			else if (acode == "finish_argo")
 			{
 				m_enemyCharCtrls[0].PlayArgo2Die2();
-				battleField.DoCameraAction(AnimationType.Attacked);
+				battleField.DoCameraAction(AnimationType.attacked);
 				return 2f;
 			}
 			else if (acode == "delay")

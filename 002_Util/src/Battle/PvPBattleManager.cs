@@ -1,7 +1,6 @@
 using UnityEngine;
 using Info;
 using Util;
-using Util.ExMethodsClass;
 
 namespace Battle
 {

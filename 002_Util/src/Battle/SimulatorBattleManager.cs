@@ -3,7 +3,6 @@ using System;
 using Info;
 using Data;
 using Util;
-using Util.ExMethodsClass;
 
 namespace Battle
 {

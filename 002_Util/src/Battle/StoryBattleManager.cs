@@ -3,7 +3,6 @@ using System.Linq;
 using Info;
 using Data;
 using Util;
-using Util.ExMethodsClass;
 
 namespace Battle
 {
@@ -217,7 +216,7 @@ namespace Battle
 				else if (istepData.action_str == "die") {
 					// "die" plays the death animation and moves to the next step after 2.5
 					// seconds, without a command.
-					currentCharacter.Play(AnimationType.Die);
+					currentCharacter.Play(AnimationType.die);
 					SetTimeout(2.5f, () => { GoNextStep(0.0f); });
 				}
 				else if (istepData.action_str == "pass") {
@@ -257,11 +256,11 @@ namespace Battle
 			Command cmd = Command.Attack;
 			BattleCharCtrl target = SelectRandomTarget(currentCharacter, cmd);
 			GameObject soulStone = InstantiatePrefab(null, GetResource("vfx_story_soulstone"));
-			soulStone.transform.position = target.GetEffectDummy(EffectDummyType.Dummy_Bottom).position;
+			soulStone.transform.position = target.GetEffectDummy(EffectDummyType.d_ground).position;
 			resourceManager.ResetShader(soulStone);
 
 			SetActive(soulStone, true);
-			TweenPositionBegin(soulStone, 3.0f, currentCharacter.GetEffectDummy(EffectDummyType.Dummy_Bottom).position, true, UITweener.Method.EaseInOut);
+			TweenPositionBegin(soulStone, 3.0f, currentCharacter.GetEffectDummy(EffectDummyType.d_ground).position, true, UITweener.Method.EaseInOut);
 
 			SetTimeout(2.5f, 
 				() =>
@@ -269,7 +268,7 @@ namespace Battle
 					EffectUtil.FadeOutEffect(soulStone, 0.5f);
 					SetTimeout(0.5f, () => { GameObject.Destroy(soulStone); });
 
-					currentCharacter.AddVFX("vfx_story_argo_aura", EffectDummyType.Dummy_Root);
+					currentCharacter.AddVFX("vfx_story_argo_aura", EffectDummyType.d_ground);
 					currentCharacter.Play(AnimationType.Taunt);
 				
 					battleField.DoCameraAction(AnimationType.CenterZoom);
@@ -297,7 +296,7 @@ namespace Battle
 				// History is reset to Main only, so going back from here skips the battle.
 				uiManager.ClearHistory();
 				uiManager.AddHistory(UIManager.State.Main);
-				StoryUtil.ShowStoryScript(m_is, 4, 2);				
+				StoryUtil.ShowStoryScript(m_is, 4, 2, null, null);				
 			});
 			return true;
 		}

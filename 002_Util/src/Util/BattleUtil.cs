@@ -98,7 +98,7 @@ public abstract class BattleUtil : UtilBase
 	{
 		// The upper bound is exclusive for ints, hence the plus one; this assumes EARTH through
 		// WATER are contiguous enum values.
-		AttrType attrType = (AttrType)UnityEngine.Random.Range((int)AttrType.EARTH, (int)AttrType.WATER + 1);
+		AttrType attrType = (AttrType)UnityEngine.Random.Range((int)AttrType.Earth, (int)AttrType.Water + 1);
 		Debug.Log(string.Format("<b>Select Random AttrType : {0}</b>", attrType));
 		return attrType;
 	}
@@ -111,25 +111,25 @@ public abstract class BattleUtil : UtilBase
 	{
 		AttrType retAttrType;
 
-		if (targetAttrType == AttrType.EARTH)
+		if (targetAttrType == AttrType.Earth)
 		{
-			retAttrType = AttrType.FIRE;
+			retAttrType = AttrType.Fire;
 		}
-		else if (targetAttrType == AttrType.FIRE)
+		else if (targetAttrType == AttrType.Fire)
 		{
-			retAttrType = AttrType.WATER;
+			retAttrType = AttrType.Water;
 		}
-		else if (targetAttrType == AttrType.AIR)
+		else if (targetAttrType == AttrType.Air)
 		{
-			retAttrType = AttrType.FIRE;
+			retAttrType = AttrType.Fire;
 		}
-		else if (targetAttrType == AttrType.WATER)
+		else if (targetAttrType == AttrType.Water)
 		{
-			retAttrType = AttrType.AIR;
+			retAttrType = AttrType.Air;
 		}
 		else
 		{
-			retAttrType = AttrType.NULL;
+			retAttrType = AttrType.None;
 		}
 		Debug.Log(string.Format("<b>Select Counter AttrType : {0}( => {1})</b>", retAttrType, targetAttrType));
 		return retAttrType;
@@ -138,7 +138,7 @@ public abstract class BattleUtil : UtilBase
 	public static bool CheckMissed(BattleCharCtrl attacker, InfoSkill infoSkill, BattleCharCtrl target)
 	{
 		// Cash skills never miss, whatever the levels or rates.
-		if ((NullCheck)infoSkill && infoSkill.skillType == SkillType.CASH)
+		if ((NullCheck)infoSkill && infoSkill.skillType == SkillType.Spell)
 		{
 			return false;
 		}
@@ -170,7 +170,7 @@ public abstract class BattleUtil : UtilBase
 
 	public static bool CheckDodged(BattleCharCtrl attacker, InfoSkill infoSkill, BattleCharCtrl target)
 	{
-		if ((NullCheck)infoSkill && infoSkill.skillType == SkillType.CASH)
+		if ((NullCheck)infoSkill && infoSkill.skillType == SkillType.Spell)
 		{
 			return false;
 		}
@@ -183,7 +183,7 @@ public abstract class BattleUtil : UtilBase
 			return false;
 		}
 
-		if (target.status.HasActiveSkillEffect(SkillEffectType.REFLECT_DAMAGE))
+		if (target.status.HasActiveSkillEffect(SkillEffectType.DmgReflection))
 		{
 			// 반사중인 상태에는 회피 하지 않음
 			return false;
@@ -285,10 +285,10 @@ public abstract class BattleUtil : UtilBase
 
 		switch (attrtype)
 		{
-			case AttrType.EARTH: retValue = attrBonusEarth; break;
-			case AttrType.FIRE: retValue = attrBonusFire; break;
-			case AttrType.AIR: retValue = attrBonusAir; break;
-			case AttrType.WATER: retValue = attrBonusWater; break;
+			case AttrType.Earth: retValue = attrBonusEarth; break;
+			case AttrType.Fire: retValue = attrBonusFire; break;
+			case AttrType.Air: retValue = attrBonusAir; break;
+			case AttrType.Water: retValue = attrBonusWater; break;
 			default: retValue = attrBonusNone; break;
 		}
 
@@ -310,10 +310,10 @@ public abstract class BattleUtil : UtilBase
 	// 원속성이 대상의 상성 속성보다 높은 경우
 	public static bool IsUp(AttrType a, AttrType b)
 	{
-		if (a == AttrType.EARTH && b == AttrType.AIR) return true;
-		if (a == AttrType.FIRE && b == AttrType.EARTH) return true;
-		if (a == AttrType.AIR && b == AttrType.WATER) return true;
-		if (a == AttrType.WATER && b == AttrType.FIRE) return true;
+		if (a == AttrType.Earth && b == AttrType.Air) return true;
+		if (a == AttrType.Fire && b == AttrType.Earth) return true;
+		if (a == AttrType.Air && b == AttrType.Water) return true;
+		if (a == AttrType.Water && b == AttrType.Fire) return true;
 		return false;
 	}
 
@@ -329,17 +329,17 @@ public abstract class BattleUtil : UtilBase
 	// 원속성이 대상의 상성 속성보다 낮은 경우
 	public static bool IsDown(AttrType a, AttrType b)
 	{
-		if (a == AttrType.EARTH && b == AttrType.FIRE) return true;
-		if (a == AttrType.FIRE && b == AttrType.WATER) return true;
-		if (a == AttrType.AIR && b == AttrType.EARTH) return true;
-		if (a == AttrType.WATER && b == AttrType.AIR) return true;
+		if (a == AttrType.Earth && b == AttrType.Fire) return true;
+		if (a == AttrType.Fire && b == AttrType.Water) return true;
+		if (a == AttrType.Air && b == AttrType.Earth) return true;
+		if (a == AttrType.Water && b == AttrType.Air) return true;
 		return false;
 	}
 
 	public static EffectDummyType ParseEffectDummyType(string effectDummyName)
 	{
 		// Enum.Parse throws on an unknown name rather than falling back.
-		var effectDummyType = (EffectDummyType)Enum.Parse(typeof(EffectDummyType), effectDummyName);
+		var effectDummyType = (EffectDummyType)System.Enum.Parse(typeof(EffectDummyType), effectDummyName);
 		return effectDummyType;
 	}
 
@@ -352,13 +352,13 @@ public abstract class BattleUtil : UtilBase
 	{
 		switch (skillType)
 		{
-			case SkillType.AUTO: return AnimationType.ROLL;
-			case SkillType.ACTIVE: return AnimationType.TRICK;
-			case SkillType.ULTIMATE:
+			case SkillType.Attack: return AnimationType.attack;
+			case SkillType.Smash: return AnimationType.skill;
+			case SkillType.Ultimate:
 			// ULTIMATE and FINISH share the special skill animation; any other type keeps the
 			// caller's default.
-			case SkillType.FINISH: return AnimationType.SKILL_SP;
-			case SkillType.CASH: return AnimationType.IDLE_POST;
+			case SkillType.FINISH: return AnimationType.ultimate;
+			case SkillType.Spell: return AnimationType.buff;
 		}
 		return defaultAnimationType;
 	}
@@ -405,8 +405,8 @@ public abstract class BattleUtil : UtilBase
 	{
 		switch(infoSkill.skillTarget)
 		{
-			case SkillTargetType.ENEMY_RANDOM:
-			case SkillTargetType.ENEMY_ALL:
+			case SkillTargetType.RandomEnemy:
+			case SkillTargetType.AllEnemy:
 			return true;
 		}
 		return false;
@@ -483,7 +483,7 @@ public abstract class BattleUtil : UtilBase
 	{
 		// Turning auto on is not saved for arena battles, so PVP always starts manual; turning it
 		// off is still saved.
-		if (value && (battleType == BattleType.AP_ARENA || battleType == BattleType.BP_ARENA))
+		if (value && (battleType == BattleType.PvP))
 		{
 			return; // Don't save auto on PVP
 		}

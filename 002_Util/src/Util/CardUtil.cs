@@ -540,19 +540,19 @@ namespace Util
 
         public static string GetAttributionString(AttrType attrtype)
         {
-            if (attrtype == AttrType.Soil)
+            if (attrtype == AttrType.Earth)
             {
                 return string.Format("[ca9b00]{0}[-]", Localization.instance.Get("SORT_ATTR_EARTH"));
             }
-            else if (attrtype == AttrType.Magma)
+            else if (attrtype == AttrType.Fire)
             {
                 return string.Format("[ff0f0f]{0}[-]", Localization.instance.Get("SORT_ATTR_FIRE"));
             }
-            else if (attrtype == AttrType.Wind)
+            else if (attrtype == AttrType.Air)
             {
                 return string.Format("[11d900]{0}[-]", Localization.instance.Get("SORT_ATTR_AIR"));
             }
-            else if (attrtype == AttrType.Wave)
+            else if (attrtype == AttrType.Water)
             {
                 return string.Format("[0f9cff]{0}[-]", Localization.instance.Get("SORT_ATTR_WATER"));
             }
@@ -561,19 +561,19 @@ namespace Util
         
         public static string GetAttributionIconName(AttrType attrtype)
         {
-            if (attrtype == AttrType.Soil)
+            if (attrtype == AttrType.Earth)
             {
                 return "ico_cardthum_earth";
             }
-            else if (attrtype == AttrType.Magma)
+            else if (attrtype == AttrType.Fire)
             {
                 return "ico_cardthum_fire";
             }
-            else if (attrtype == AttrType.Wind)
+            else if (attrtype == AttrType.Air)
             {
                 return "ico_cardthum_air";
             }
-            else if (attrtype == AttrType.Wave)
+            else if (attrtype == AttrType.Water)
             {
                 return "ico_cardthum_water";
             }
@@ -582,19 +582,19 @@ namespace Util
 
         public static string GetAtkAttributionIconName(AttrType attrtype)
         {
-            if (attrtype == AttrType.Soil)
+            if (attrtype == AttrType.Earth)
             {
                 return "ico_atk_earth";
             }
-            else if (attrtype == AttrType.Magma)
+            else if (attrtype == AttrType.Fire)
             {
                 return "ico_atk_fire";
             }
-            else if (attrtype == AttrType.Wind)
+            else if (attrtype == AttrType.Air)
             {
                 return "ico_atk_air";
             }
-            else if (attrtype == AttrType.Wave)
+            else if (attrtype == AttrType.Water)
             {
                 return "ico_atk_water";
             }
@@ -642,31 +642,31 @@ namespace Util
                 // The mode comparison decides first, and the chosen CARD_SORT only breaks ties.
                 // Modes that are not listed here, and sort keys such as the LOW variants and
                 // CS_GETREVERSETIME, add nothing.
-                if (csp == Enum.CSP_MODE.CSM_GROWTH)
+                if (csp == Enum.CSP_MODE.CSP_BASECARD_GROWTH)
                 {
                     comp = GrowthBSort(x, y);
                 }
-                else if (csp == Enum.CSP_MODE.CSM_MULTIGROWTH)
+                else if (csp == Enum.CSP_MODE.CSP_MCARD_GROWTH)
                 {
                     comp = GrowthMSort_new(x, y);
                 }
-                else if (csp == Enum.CSP_MODE.CSB_STRENGTHEN)
+                else if (csp == Enum.CSP_MODE.CSP_BASECARD_STRENG)
                 {
                     comp = StrengthBSort(x, y);
                 }
-                else if (csp == Enum.CSP_MODE.CSM_STRENGTHEN)
+                else if (csp == Enum.CSP_MODE.CSP_MCARD_STRENG)
                 {
                     comp = StrengthMSort(x, y);
                 }
-                else if (csp == Enum.CSP_MODE.CSB_EVOLUTION)
+                else if (csp == Enum.CSP_MODE.CSP_BASECARD_EVOL)
                 {
                     comp = EvolBSort(x, y);
                 }
-                else if (csp == Enum.CSP_MODE.CSM_EVOLUTION)
+                else if (csp == Enum.CSP_MODE.CSP_MCARD_EVOL)
                 {
                     comp = EvolMSort(x, y);
                 }
-                else if (csp == Enum.CSP_MODE.CSB_AWAKEN)
+                else if (csp == Enum.CSP_MODE.CSP_BASECARD_AWAKE)
                 {
                     comp = AwakeBSort(x, y);
                 }
@@ -848,19 +848,19 @@ namespace Util
                 }
                 else
                 {
-                    if (xInfo.attrtype == AttrType.Soil)
+                    if (xInfo.attrtype == AttrType.Earth)
                     {
                         xAttr = 1;
                     }
-                    else if (xInfo.attrtype == AttrType.Magma)
+                    else if (xInfo.attrtype == AttrType.Fire)
                     {
                         xAttr = 2;
                     }
-                    else if (xInfo.attrtype == AttrType.Wind)
+                    else if (xInfo.attrtype == AttrType.Air)
                     {
                         xAttr = 3;
                     }
-                    else if (xInfo.attrtype == AttrType.Wave)
+                    else if (xInfo.attrtype == AttrType.Water)
                     {
                         xAttr = 4;
                     }
@@ -871,19 +871,19 @@ namespace Util
                 }
                 else
                 {
-                    if (yInfo.attrtype == AttrType.Soil)
+                    if (yInfo.attrtype == AttrType.Earth)
                     {
                         yAttr = 1;
                     }
-                    else if (yInfo.attrtype == AttrType.Magma)
+                    else if (yInfo.attrtype == AttrType.Fire)
                     {
                         yAttr = 2;
                     }
-                    else if (yInfo.attrtype == AttrType.Wind)
+                    else if (yInfo.attrtype == AttrType.Air)
                     {
                         yAttr = 3;
                     }
-                    else if (yInfo.attrtype == AttrType.Wave)
+                    else if (yInfo.attrtype == AttrType.Water)
                     {
                         yAttr = 4;
                     }
@@ -1541,7 +1541,7 @@ namespace Util
             if (info_s)
             {
                 // A skill of the other kind gives null. A card not in myCardMap also gives null.
-                if (bActive && info_s.skillType != Battle.SkillType.Active)
+                if (bActive && info_s.skillType != Battle.SkillType.Smash)
                     info_s = null;
                 if (!bActive && info_s.skillType != Battle.SkillType.Passive)
                     info_s = null;
@@ -1641,8 +1641,8 @@ namespace Util
             {
                 // Gold is tried first. The request carries only the current capacity, and the
                 // server reply decides whether gold or cash was charged.
-                bool useGold = (ieInfo.d_gold > 0 && ItemShopUtil.CheckMoney(Enum.MoneyType.GOLD, ieInfo.d_gold));
-                if (useGold || (ieInfo.d_cash > 0 && ItemShopUtil.CheckMoney(Enum.MoneyType.CASH, ieInfo.d_cash)))
+                bool useGold = (ieInfo.d_gold > 0 && ItemShopUtil.CheckMoney(Enum.MoneyType.Gold, ieInfo.d_gold));
+                if (useGold || (ieInfo.d_cash > 0 && ItemShopUtil.CheckMoney(Enum.MoneyType.Cash, ieInfo.d_cash)))
                 {
                     Msg.Card.ReqExtendMaxCard reqData = new Msg.Card.ReqExtendMaxCard(
                         dataManager.myUser.card_maxcnt);
@@ -1708,7 +1708,7 @@ namespace Util
             return CreateCardByInfoSN(icsn, maxLevel, 0, 1);
         }
 
-        public static Data.Card CreateCardByInfoSN(int icsn, int level, int rank, int skillLevel)
+        public static Data.Card CreateCardByInfoSN(int icsn, int level, int rank = 0, int skillLevel = 1)
         {
             Info.InfoCard infoCard = infoManager.infoCardMap[icsn];
             if (infoCard == null)
@@ -2326,7 +2326,7 @@ namespace Util
         
         public static PrefabManager.UIEffect GetDropEffect(AttrType attr, int effectLevel)
         {
-            if (attr == AttrType.Soil)
+            if (attr == AttrType.Earth)
             {
                 // Only effect levels 1 to 3 have effects. Anything else falls through to None.
                 if (effectLevel == 1)
@@ -2342,7 +2342,7 @@ namespace Util
                     return global::PrefabManager.UIEffect.Battle_UI_SpiritEarth3Effect;
                 }
             }
-            else if (attr == AttrType.Magma)
+            else if (attr == AttrType.Fire)
             {
                 if (effectLevel == 1)
                 {
@@ -2357,7 +2357,7 @@ namespace Util
                     return global::PrefabManager.UIEffect.Battle_UI_SpiritFire3Effect;
                 }
             }
-            else if (attr == AttrType.Wind)
+            else if (attr == AttrType.Air)
             {
                 if (effectLevel == 1)
                 {
@@ -2372,7 +2372,7 @@ namespace Util
                     return global::PrefabManager.UIEffect.Battle_UI_SpiritAir3Effect;
                 }
             }
-            else if (attr == AttrType.Wave)
+            else if (attr == AttrType.Water)
             {
                 if (effectLevel == 1)
                 {
@@ -2392,19 +2392,19 @@ namespace Util
 
         public static PrefabManager.UIEffect GetDropHitEffect(AttrType attr)
         {
-            if (attr == AttrType.Soil)
+            if (attr == AttrType.Earth)
             {
                 return global::PrefabManager.UIEffect.Battle_UI_SpiritEarthHitEffect;
             }
-            else if (attr == AttrType.Magma)
+            else if (attr == AttrType.Fire)
             {
                 return global::PrefabManager.UIEffect.Battle_UI_SpiritFireHitEffect;
             }
-            else if (attr == AttrType.Wind)
+            else if (attr == AttrType.Air)
             {
                 return global::PrefabManager.UIEffect.Battle_UI_SpiritAirHitEffect;
             }
-            else if (attr == AttrType.Wave)
+            else if (attr == AttrType.Water)
             {
                 return global::PrefabManager.UIEffect.Battle_UI_SpiritWaterHitEffect;
             }

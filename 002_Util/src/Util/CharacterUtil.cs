@@ -282,7 +282,7 @@ namespace Util
             if (charCardSlot == null)
                 return null;
 
-            var issn = GetSlotCard(charCardSlot, Battle.SkillType.ACTIVE_SKILL, ihsn, usn);
+            var issn = GetSlotCard(charCardSlot, Battle.SkillType.Smash, ihsn, usn);
             if (issn == null)
             {
                 return null;
@@ -311,7 +311,7 @@ namespace Util
             if (charCardSlot == null)
                 return null;
 
-            var issn = GetSlotCard(charCardSlot, Battle.SkillType.SPELL_SKILL, ihsn, usn);
+            var issn = GetSlotCard(charCardSlot, Battle.SkillType.Spell, ihsn, usn);
             if (issn == null)
             {
                 return null;
@@ -346,7 +346,7 @@ namespace Util
 
             // Despite its name, GetSlotCardNum(Character, SkillType) returns the equipped card's
             // ucsn, not a slot number. That ucsn is then used as the slot key below.
-            var slotNum = CharacterUtil.GetSlotCardNum(chData, Battle.SkillType.ULTIMATE_SKILL);
+            var slotNum = CharacterUtil.GetSlotCardNum(chData, Battle.SkillType.Ultimate);
             var slot = infoManager.infoHeroCardSlotMap[chData.ihsn][slotNum];
             if ((bool)!slot)
                 return false;
@@ -356,17 +356,17 @@ namespace Util
 
         public static Info.InfoHeroCardSlot GetActiveSkillSlotInfo(int iCharSN)
         {
-            return CharacterUtil.GetSkillSlotInfo(iCharSN, Battle.SkillType.ACTIVE_SKILL);
+            return CharacterUtil.GetSkillSlotInfo(iCharSN, Battle.SkillType.Smash);
         }
 
         public static Info.InfoHeroCardSlot GetPassiveSkillSlotInfo(int iCharSN)
         {
-            return CharacterUtil.GetSkillSlotInfo(iCharSN, Battle.SkillType.SPELL_SKILL);
+            return CharacterUtil.GetSkillSlotInfo(iCharSN, Battle.SkillType.Spell);
         }
 
         public static Info.InfoHeroCardSlot GetUltimateSkillSlotInfo(int iCharSN)
         {
-            return CharacterUtil.GetSkillSlotInfo(iCharSN, Battle.SkillType.ULTIMATE_SKILL);
+            return CharacterUtil.GetSkillSlotInfo(iCharSN, Battle.SkillType.Ultimate);
         }
 
         /// <summary>
@@ -427,8 +427,8 @@ namespace Util
         {
             // Only ACTIVE_SKILL and SPELL_SKILL carry card-based skills, so other types return
             // null before any lookup.
-            if (skillType != Battle.SkillType.ACTIVE_SKILL &&
-                skillType != Battle.SkillType.SPELL_SKILL)
+            if (skillType != Battle.SkillType.Smash &&
+                skillType != Battle.SkillType.Spell)
             {
                 return null;
             }
@@ -440,12 +440,12 @@ namespace Util
 
             Info.InfoSkill infoSkill;
 
-            if (skillType == Battle.SkillType.ACTIVE_SKILL)
+            if (skillType == Battle.SkillType.Smash)
             {
                 // The bool argument picks the card's active skill (true) or spell skill (false).
                 infoSkill = CardUtil.GetCardSkill(card.ucsn, true);
             }
-            else if (skillType == Battle.SkillType.SPELL_SKILL)
+            else if (skillType == Battle.SkillType.Spell)
             {
                 infoSkill = CardUtil.GetCardSkill(card.ucsn, false);
             }
@@ -723,20 +723,20 @@ namespace Util
             // Checks the buff skill's effects in order and returns the value of the first HP_POINT
             // effect, read at skill level 1.
             Info.InfoSkillEffect effectInfo = infoManager.infoSkillEffectMap[skillInfo.skillEffectSN1];
-            if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.HP_POINT)
+            if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.MaxHp)
             {
                 return effectInfo.effect_value_growth.GetAt(skillLevel);
             }
 
             effectInfo = infoManager.infoSkillEffectMap[skillInfo.skillEffectSN2];
-            if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.HP_POINT)
+            if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.MaxHp)
             {
                 return effectInfo.effect_value_growth.GetAt(skillLevel);
             }
 
             // This third check reads skillEffectSN2 again, the same as the check above.
             effectInfo = infoManager.infoSkillEffectMap[skillInfo.skillEffectSN2];
-            if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.HP_POINT)
+            if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.MaxHp)
             {
                 return effectInfo.effect_value_growth.GetAt(skillLevel);
             }
@@ -878,7 +878,7 @@ namespace Util
                     return false;
                 }
             }
-            if (infoEffect.eff_attrtype != global::AttrType.NONE &&
+            if (infoEffect.eff_attrtype != global::AttrType.None &&
                 infoEffect.eff_attrtype != cInfo.attrtype)
             {
                 return false;
@@ -896,7 +896,7 @@ namespace Util
         /// </summary>
         public static int GetPassiveSkillHp(Data.Character chData)
         {
-            Data.Card card = GetSkillSlotCard(chData, Battle.SkillType.SPELL_SKILL);
+            Data.Card card = GetSkillSlotCard(chData, Battle.SkillType.Spell);
             if (card == null)
                 return 0;
 
@@ -936,7 +936,7 @@ namespace Util
             if (infoSkillEffect == null)
                 return 0;
 
-            if (infoSkillEffect.skillEffect != Battle.SkillEffectType.HP_POINT)
+            if (infoSkillEffect.skillEffect != Battle.SkillEffectType.MaxHp)
                 return 0;
 
             // Percentage effects scale the hero's base HP plus card HP, without guild buff or
@@ -993,10 +993,10 @@ namespace Util
 
         public static AttrValueSet GetBaseAtk(Info.InfoCharacter infoCharacter, int level)
         {
-            int atkEarth = GetBaseAtk(AttrType.EARTH, infoCharacter, level);
-            int atkFire = GetBaseAtk(AttrType.FIRE, infoCharacter, level);
-            int atkAir = GetBaseAtk(AttrType.AIR, infoCharacter, level);
-            int atkWater = GetBaseAtk(AttrType.WATER, infoCharacter, level);
+            int atkEarth = GetBaseAtk(AttrType.Earth, infoCharacter, level);
+            int atkFire = GetBaseAtk(AttrType.Fire, infoCharacter, level);
+            int atkAir = GetBaseAtk(AttrType.Air, infoCharacter, level);
+            int atkWater = GetBaseAtk(AttrType.Water, infoCharacter, level);
 
             AttrValueSet attrValue = new AttrValueSet(
                 (float)atkEarth,
@@ -1012,16 +1012,16 @@ namespace Util
             int val = 0;
             switch (attrtype)
             {
-                case AttrType.EARTH:
+                case AttrType.Earth:
                     val = chData.atk_earth;
                     break;
-                case AttrType.FIRE:
+                case AttrType.Fire:
                     val = chData.atk_fire;
                     break;
-                case AttrType.AIR:
+                case AttrType.Air:
                     val = chData.atk_air;
                     break;
-                case AttrType.WATER:
+                case AttrType.Water:
                     val = chData.atk_water;
                     break;
             }
@@ -1044,7 +1044,7 @@ namespace Util
             Info.InfoHero2 info = infoManager.infoHeroMap[chInfo.sn];
             switch (attrtype)
             {
-                case AttrType.EARTH:
+                case AttrType.Earth:
                     minVal = GetValueByGrowthType(minLevel, chInfo.maxEarthAtk, chInfo.growthType);
                     maxVal = GetValueByGrowthType(maxLevel, chInfo.maxEarthAtk, chInfo.growthType);
                     if (info != null)
@@ -1053,7 +1053,7 @@ namespace Util
                     }
                     break;
 
-                case AttrType.FIRE:
+                case AttrType.Fire:
                     minVal = GetValueByGrowthType(minLevel, chInfo.maxFireAtk, chInfo.growthType);
                     maxVal = GetValueByGrowthType(maxLevel, chInfo.maxFireAtk, chInfo.growthType);
                     if (info != null)
@@ -1062,7 +1062,7 @@ namespace Util
                     }
                     break;
 
-                case AttrType.AIR:
+                case AttrType.Air:
                     minVal = GetValueByGrowthType(minLevel, chInfo.maxAirAtk, chInfo.growthType);
                     maxVal = GetValueByGrowthType(maxLevel, chInfo.maxAirAtk, chInfo.growthType);
                     if (info != null)
@@ -1071,7 +1071,7 @@ namespace Util
                     }
                     break;
 
-                case AttrType.WATER:
+                case AttrType.Water:
                     minVal = GetValueByGrowthType(minLevel, chInfo.maxWaterAtk, chInfo.growthType);
                     maxVal = GetValueByGrowthType(maxLevel, chInfo.maxWaterAtk, chInfo.growthType);
                     if (info != null)
@@ -1501,7 +1501,7 @@ namespace Util
         /// <param name="uhsn">캐릭터 유저hsn</param>
         /// <param name="exceptSlot">값을 제외할 카드슬롯(카드장착 변경 플로우에서 적용)</param>
         /// <param name="exceptCardSN">값을 제외할 카드유저sn(카드장착 변경 플로우에서 적용)</param>
-        public static int GetCurTotalCost(int uhsn, int exceptSlot, int exceptCardSN)
+        public static int GetCurTotalCost(int uhsn, int exceptSlot = 0, int exceptCardSN = 0)
         {
             var charCardSlot = dataManager.myCharCardSlotMap[uhsn];
             if (charCardSlot == null)
@@ -1742,13 +1742,13 @@ namespace Util
 
             switch (attrType)
             {
-                case AttrType.EARTH:
+                case AttrType.Earth:
                     return charWeaponEffectInfo.effect_earth;
-                case AttrType.FIRE:
+                case AttrType.Fire:
                     return charWeaponEffectInfo.effect_fire;
-                case AttrType.AIR:
+                case AttrType.Air:
                     return charWeaponEffectInfo.effect_air;
-                case AttrType.WATER:
+                case AttrType.Water:
                     return charWeaponEffectInfo.effect_water;
             }
 
@@ -1956,8 +1956,8 @@ namespace Util
 
                 // NONE and RANDOM both impose no attribute condition here. IsSetEffectCard treats
                 // only NONE that way.
-                if (infoEffect.con_attrtype != AttrType.NONE &&
-                    infoEffect.con_attrtype != AttrType.RANDOM &&
+                if (infoEffect.con_attrtype != AttrType.None &&
+                    infoEffect.con_attrtype != AttrType.Random &&
                     infoCard.attrtype != infoEffect.con_attrtype)
                 {
                     return false;

@@ -62,7 +62,7 @@ namespace Util
                             // When the stream cannot report its length, the else branch reads byte
                             // by byte through a shared static queue, which is not safe to call
                             // from more than one thread.
-                            int length = (int) unZip.Length;
+                            int length = unZip.CanSeek ? (int) unZip.Length : 0;
                             if (length > 0)
                             {
                                 sourceBytes = new byte[length];

@@ -164,9 +164,9 @@ namespace Util
 		{
 			switch (unlockType)
 			{
-			case UnlockType.FREE:
+			case UnlockType.None:
 				return true;
-			case UnlockType.COMPLETE_DIFFICULTY:
+			case UnlockType.Mission:
 			{
 				int num = value;
 				InfoMissionDetail infoMissionDetail = infoManager.infoMissionDetailMap_raw[num];
@@ -175,13 +175,13 @@ namespace Util
 				// Clearing on Easy is the only difficulty checked.
 				return MissionUtil.IsCleared(num2, easy);
 			}
-			case UnlockType.OT_OPEN:
+			case UnlockType.NeedHero:
 			{
 				int num3 = value;
 				CharHave charHave = dataManager.myCharHaveMap[num3];
 				return charHave != null;
 			}
-			case UnlockType.CHAR_LEVEL:
+			case UnlockType.Level:
 			{
 				int num4 = value;
 				Character character = HeroUtil.GetCharacter(ihgsn);
@@ -252,7 +252,7 @@ namespace Util
 			{
 				return string.Empty;
 			}
-			return UtilBase.FormatScript((!isUpgrade) ? Script.HERO_BUY_TERMS_LEVEL : Script.HERO_UPGRADE_TERMS_LEVEL, new object[]
+			return UtilBase.FormatScript((!isUpgrade) ? Script.HERO_BUY_TERMS_HEROLEVEL : Script.HERO_UPGRADE_TERMS_HEROLEVEL, new object[]
 			{
 				infoCharacter.name,
 				needLv
@@ -269,7 +269,7 @@ namespace Util
 			}
 			switch (unlockType)
 			{
-			case UnlockType.OT_OPEN:
+			case UnlockType.NeedHero:
 			{
 				int num = value;
 				InfoHero2 infoHero = infoManager.infoHeroMap[num];
@@ -286,7 +286,7 @@ namespace Util
 				// If data is missing, falls through to an empty string.
 				break;
 			}
-			case UnlockType.COMPLETE_DIFFICULTY:
+			case UnlockType.Mission:
 			{
 				int num = value;
 				InfoMissionDetail infoMissionDetail = infoManager.infoMissionDetailMap_raw[num];
@@ -414,11 +414,11 @@ namespace Util
 			// same filter.
 			foreach (InfoHeroCardSlot infoSlot in infoManager.infoHeroCardSlotMap[character.ihsn].Values)
 			{
-				if (infoSlot.skilltype == SkillType.NORMAL1)
+				if (infoSlot.skilltype == SkillType.Smash)
 				{
 					yield return CharacterUtil.GetSlotCard(myCharacterSlot, infoSlot.slot_num, usn);
 				}
-				else if (infoSlot.skilltype == SkillType.NORMAL2)
+				else if (infoSlot.skilltype == SkillType.Spell)
 				{
 					yield return CharacterUtil.GetSlotCard(myCharacterSlot, infoSlot.slot_num, usn);
 				}
@@ -435,11 +435,11 @@ namespace Util
 				while (enumerator.MoveNext())
 				{
 					InfoHeroCardSlot infoHeroCardSlot = enumerator.Current;
-					if (infoHeroCardSlot.skilltype == SkillType.NORMAL1)
+					if (infoHeroCardSlot.skilltype == SkillType.Smash)
 					{
 						num++;
 					}
-					else if (infoHeroCardSlot.skilltype == SkillType.NORMAL2)
+					else if (infoHeroCardSlot.skilltype == SkillType.Spell)
 					{
 						num++;
 					}
@@ -494,7 +494,7 @@ namespace Util
 					InfoHero2 infoHero = enumerator.Current;
 					if (!HeroUtil.HasHero(infoHero.ihsn))
 					{
-						if (infoHero.gold_unlock_type == UnlockType.CHAR_LEVEL)
+						if (infoHero.gold_unlock_type == UnlockType.Level)
 						{
 							if (character.level >= infoHero.gold_unlock_value)
 							{
@@ -530,7 +530,7 @@ namespace Util
 					InfoHero2 infoHero = enumerator.Current;
 					if (!HeroUtil.HasHero(infoHero.ihsn))
 					{
-						if (infoHero.gold_unlock_type == UnlockType.CHAR_LEVEL)
+						if (infoHero.gold_unlock_type == UnlockType.Level)
 						{
 							int @int = UnityEngine.PlayerPrefs.GetInt("UNLOCK_COSTUME_" + UtilBase.dataManager.GetUSN() + "_" + infoHero.ihsn);
 							// Only the value 1 counts as new, so any other positive value written
@@ -565,7 +565,7 @@ namespace Util
 		}
 
 		
-		public static InfoHeroGroup GetIHGByCode(HeroUtil.HERO_BUFF_CODE buffCode, bool isFriend)
+		public static InfoHeroGroup GetIHGByCode(HeroUtil.HERO_BUFF_CODE buffCode, bool isFriend = false)
 		{
 			string buffCodeStr = buffCode.ToString();
 			foreach (InfoHeroGroup infoHeroGroup in infoManager.infoHeroGroupMap.Values)
@@ -582,7 +582,7 @@ namespace Util
 		}
 
 		
-		public static void SetHaveBuffCrit(InfoCharacter ic, UILabel label, GameObject labelBtn, bool hasHero, bool isFriend)
+		public static void SetHaveBuffCrit(InfoCharacter ic, UILabel label, GameObject labelBtn, bool hasHero, bool isFriend = false)
 		{
 			if (!hasHero)
 			{
@@ -651,7 +651,7 @@ namespace Util
 		}
 
 		
-		public static void SetHaveBuffDefence(Character character, UILabel label, GameObject labelBtn, bool hasHero, bool isFriend)
+		public static void SetHaveBuffDefence(Character character, UILabel label, GameObject labelBtn, bool hasHero, bool isFriend = false)
 		{
 			if (!hasHero)
 			{
@@ -698,7 +698,7 @@ namespace Util
 		}
 
 		
-		public static void SetHaveBuffHitRate(InfoCharacter ic, UILabel label, GameObject labelBtn, bool hasHero, bool isFriend)
+		public static void SetHaveBuffHitRate(InfoCharacter ic, UILabel label, GameObject labelBtn, bool hasHero, bool isFriend = false)
 		{
 			if (!hasHero)
 			{

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Collections.Generic;
 
 using Info;
-using Popup;
 
 using Util;
 
@@ -237,7 +236,7 @@ namespace Util {
 			label.text = "Lv." + info.open_lv;
 		}
 		
-		public static bool IsMenuOpen(int imsn, bool showPopup) {
+		public static bool IsMenuOpen(int imsn, bool showPopup = false) {
 			InfoMenu info = infoManager.infoMenuMap[imsn];
 			
 			if(info == null) {

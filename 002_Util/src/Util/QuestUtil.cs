@@ -79,35 +79,35 @@ namespace Util
             int val = 0;
             switch (infoMissionQuest.category)
             {
-                case QuestCategory.TURN:
+                case QuestCategory.PlayerTurnCount:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerTurnCount);
                     break;
-                case QuestCategory.TURN_ALL:
+                case QuestCategory.TotalTurnCount:
                     val = battleStatistics.Get(BattleStatistics.Type.TotalTurnCount);
                     break;
-                case QuestCategory.CHAR_LOST:
+                case QuestCategory.NotDead:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerDeadCount);
                     break;
-                case QuestCategory.HEAL:
+                case QuestCategory.NoHeal:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerHealedAmount);
                     break;
-                case QuestCategory.ALLY:
+                case QuestCategory.NoFriend:
                     val = battleStatistics.Get(BattleStatistics.Type.FriendCharCount);
                     break;
-                case QuestCategory.CHAR:
+                case QuestCategory.CharCount:
                     val = battleStatistics.Sum(
                         BattleStatistics.Type.PlayerCharCount
                         , BattleStatistics.Type.FriendCharCount);
                     break;
-                case QuestCategory.HIT_BY:
+                case QuestCategory.AvoidSpecificMonster:
                     // For HIT_BY, category_val picks which hit counter to read rather than acting
                     // as a limit.
                     val = battleStatistics.Get(BattleStatistics.Type.HitByCount, infoMissionQuest.category_val);
                     break;
-                case QuestCategory.ULTIMATE:
+                case QuestCategory.NoUltimate:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerUseUltimateCount);
                     break;
-                case QuestCategory.SKILL_COUNT:
+                case QuestCategory.NormalAttackOnly:
                     // Common skills, ultimates and item use all count as skill use here, so using
                     // an item also breaks a no-skill quest.
                     val = battleStatistics.Sum(
@@ -115,16 +115,16 @@ namespace Util
                         , BattleStatistics.Type.PlayerUseUltimateCount
                         , BattleStatistics.Type.PlayerUseItemCount);
                     break;
-                case QuestCategory.ELEM_FIRE_ATK:
+                case QuestCategory.NoFireDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerFireDamageAmount);
                     break;
-                case QuestCategory.ELEM_EARTH_ATK:
+                case QuestCategory.NoEarthDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerEarthDamageAmount);
                     break;
-                case QuestCategory.ELEM_WATERS_ATK:
+                case QuestCategory.NoWaterDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerWatersDamageAmount);
                     break;
-                case QuestCategory.ELEM_AIR_ATK:
+                case QuestCategory.NoAirDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerAirDamageAmount);
                     break;
             }
@@ -154,48 +154,48 @@ namespace Util
             bool checkSuccessed = false;
             switch (infoMissionQuest.category)
             {
-                case QuestCategory.TURN:
+                case QuestCategory.PlayerTurnCount:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerTurnCount) <= infoMissionQuest.category_val);
                     break;
-                case QuestCategory.TURN_ALL:
+                case QuestCategory.TotalTurnCount:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.TotalTurnCount) <= infoMissionQuest.category_val);
                     break;
-                case QuestCategory.CHAR_LOST:
+                case QuestCategory.NotDead:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerDeadCount) <= 0);
                     break;
-                case QuestCategory.HEAL:
+                case QuestCategory.NoHeal:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerHealedAmount) <= 0);
                     break;
-                case QuestCategory.ALLY:
+                case QuestCategory.NoFriend:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.FriendCharCount) <= 0);
                     break;
-                case QuestCategory.CHAR:
+                case QuestCategory.CharCount:
                     checkSuccessed = battleStatistics.Sum(
                         BattleStatistics.Type.PlayerCharCount
                         , BattleStatistics.Type.FriendCharCount) == infoMissionQuest.category_val;
                     break;
-                case QuestCategory.HIT_BY:
+                case QuestCategory.AvoidSpecificMonster:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.HitByCount, infoMissionQuest.category_val) <= 0);
                     break;
-                case QuestCategory.ULTIMATE:
+                case QuestCategory.NoUltimate:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerUseUltimateCount) <= 0);
                     break;
-                case QuestCategory.SKILL_COUNT:
+                case QuestCategory.NormalAttackOnly:
                     checkSuccessed = battleStatistics.Sum(
                         BattleStatistics.Type.PlayerUseCommonSkillCount
                         , BattleStatistics.Type.PlayerUseUltimateCount
                         , BattleStatistics.Type.PlayerUseItemCount) <= 0;
                     break;
-                case QuestCategory.ELEM_FIRE_ATK:
+                case QuestCategory.NoFireDamage:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerFireDamageAmount) <= 0);
                     break;
-                case QuestCategory.ELEM_EARTH_ATK:
+                case QuestCategory.NoEarthDamage:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerEarthDamageAmount) <= 0);
                     break;
-                case QuestCategory.ELEM_WATERS_ATK:
+                case QuestCategory.NoWaterDamage:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerWatersDamageAmount) <= 0);
                     break;
-                case QuestCategory.ELEM_AIR_ATK:
+                case QuestCategory.NoAirDamage:
                     checkSuccessed = (battleStatistics.Get(BattleStatistics.Type.PlayerAirDamageAmount) <= 0);
                     break;
             }
@@ -231,7 +231,7 @@ namespace Util
             bool checkFailed = false;
             switch (infoMissionQuest.category)
             {
-                case QuestCategory.TURN:
+                case QuestCategory.PlayerTurnCount:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerTurnCount);
                     // At turn end the current turn is already used up, so reaching the limit
                     // counts as failed. For example, with a limit of 3, a count of 3 at turn end
@@ -239,24 +239,24 @@ namespace Util
                     if (onTurnEnd) checkFailed = (val >= infoMissionQuest.category_val);
                     else checkFailed = (val > infoMissionQuest.category_val);
                     break;
-                case QuestCategory.TURN_ALL:
+                case QuestCategory.TotalTurnCount:
                     val = battleStatistics.Get(BattleStatistics.Type.TotalTurnCount);
                     if (onTurnEnd) checkFailed = (val >= infoMissionQuest.category_val);
                     else checkFailed = (val > infoMissionQuest.category_val);
                     break;
-                case QuestCategory.CHAR_LOST:
+                case QuestCategory.NotDead:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerDeadCount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.HEAL:
+                case QuestCategory.NoHeal:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerHealedAmount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.ALLY:
+                case QuestCategory.NoFriend:
                     val = battleStatistics.Get(BattleStatistics.Type.FriendCharCount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.CHAR:
+                case QuestCategory.CharCount:
                     val = battleStatistics.Sum(
                         BattleStatistics.Type.PlayerCharCount
                         , BattleStatistics.Type.FriendCharCount);
@@ -264,34 +264,34 @@ namespace Util
                     // characters breaks it as surely as having too many.
                     checkFailed = val != infoMissionQuest.category_val;
                     break;
-                case QuestCategory.HIT_BY:
+                case QuestCategory.AvoidSpecificMonster:
                     val = battleStatistics.Get(BattleStatistics.Type.HitByCount, infoMissionQuest.category_val);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.ULTIMATE:
+                case QuestCategory.NoUltimate:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerUseUltimateCount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.SKILL_COUNT:
+                case QuestCategory.NormalAttackOnly:
                     val = battleStatistics.Sum(
                         BattleStatistics.Type.PlayerUseCommonSkillCount
                         , BattleStatistics.Type.PlayerUseUltimateCount
                         , BattleStatistics.Type.PlayerUseItemCount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.ELEM_FIRE_ATK:
+                case QuestCategory.NoFireDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerFireDamageAmount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.ELEM_EARTH_ATK:
+                case QuestCategory.NoEarthDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerEarthDamageAmount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.ELEM_WATERS_ATK:
+                case QuestCategory.NoWaterDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerWatersDamageAmount);
                     checkFailed = (val > 0);
                     break;
-                case QuestCategory.ELEM_AIR_ATK:
+                case QuestCategory.NoAirDamage:
                     val = battleStatistics.Get(BattleStatistics.Type.PlayerAirDamageAmount);
                     checkFailed = (val > 0);
                     break;

@@ -55,7 +55,7 @@ namespace Util
             {
                 return false;
             }
-            return infoSkill.skillType == SkillType.ATTACK;
+            return infoSkill.skillType == SkillType.Attack;
         }
 
         public static bool IsSmashSkill(InfoSkill infoSkill)
@@ -64,7 +64,7 @@ namespace Util
             {
                 return false;
             }
-            return infoSkill.skillType == SkillType.SMASH;
+            return infoSkill.skillType == SkillType.Smash;
         }
 
         public static bool IsSpellSkill(InfoSkill infoSkill)
@@ -73,7 +73,7 @@ namespace Util
             {
                 return false;
             }
-            return infoSkill.skillType == SkillType.SPELL;
+            return infoSkill.skillType == SkillType.Spell;
         }
 
         public static bool IsUltimateSkill(InfoSkill infoSkill)
@@ -82,7 +82,7 @@ namespace Util
             {
                 return false;
             }
-            return infoSkill.skillType == SkillType.ULTIMATE;
+            return infoSkill.skillType == SkillType.Ultimate;
         }
 
         /// <summary>
@@ -203,19 +203,19 @@ namespace Util
             {
                 return false;
             }
-            return infoSkillEffect.applyType == EffectApplyType.PRE;
+            return infoSkillEffect.applyType == EffectApplyType.BeforeSkill;
         }
          
         // 발동 확률을 구함
         public static float GetEffectRate(InfoSkill infoSkill, int skillLevel)
         {
-            return GetEffectRate(infoSkill, skillLevel, SkillEffectType.NONE);
+            return GetEffectRate(infoSkill, skillLevel, SkillEffectType.None);
         }
 
         public static float GetEffectRate(InfoSkill infoSkill, int skillLevel, SkillEffectType skillEffectType)
         {
             int rate = 0;
-            bool checkEffectType = (skillEffectType != SkillEffectType.NONE);
+            bool checkEffectType = (skillEffectType != SkillEffectType.None);
             // Sums across all present effects, or only those of the requested type. NONE means no
             // filter rather than matching effects of type NONE.
             foreach (var infoSkillEffect in GetInfoSkillEffects(infoSkill))
@@ -234,13 +234,13 @@ namespace Util
 
         public static int GetEffectValue(InfoSkill infoSkill, int skillLevel)
         {
-            return GetEffectValue(infoSkill, skillLevel, SkillEffectType.NONE);
+            return GetEffectValue(infoSkill, skillLevel, SkillEffectType.None);
         }
 
         public static int GetEffectValue(InfoSkill infoSkill, int skillLevel, SkillEffectType skillEffectType)
         {
             int value = 0;
-            bool checkEffectType = (skillEffectType != SkillEffectType.NONE);
+            bool checkEffectType = (skillEffectType != SkillEffectType.None);
             foreach (var infoSkillEffect in GetInfoSkillEffects(infoSkill))
             {
                 // checkEffectType가 true일 때, 원하는 효과라면 체크 조건 투과
@@ -423,19 +423,19 @@ namespace Util
                 return string.Empty;
             }
             string thumb;
-            if (infoSkillEffect.attributeType == AttrType.EARTH)
+            if (infoSkillEffect.attributeType == AttrType.Earth)
             {
                 thumb = infoSkillEffect.buffEffect ? infoSkillEffectType.thumb_buff_earth : infoSkillEffectType.thumb_debuff_earth;
             }
-            else if (infoSkillEffect.attributeType == AttrType.FIRE)
+            else if (infoSkillEffect.attributeType == AttrType.Fire)
             {
                 thumb = infoSkillEffect.buffEffect ? infoSkillEffectType.thumb_buff_fire : infoSkillEffectType.thumb_debuff_fire;
             }
-            else if (infoSkillEffect.attributeType == AttrType.AIR)
+            else if (infoSkillEffect.attributeType == AttrType.Air)
             {
                 thumb = infoSkillEffect.buffEffect ? infoSkillEffectType.thumb_buff_air : infoSkillEffectType.thumb_debuff_air;
             }
-            else if (infoSkillEffect.attributeType == AttrType.WATER)
+            else if (infoSkillEffect.attributeType == AttrType.Water)
             {
                 thumb = infoSkillEffect.buffEffect ? infoSkillEffectType.thumb_buff_water : infoSkillEffectType.thumb_debuff_water;
             }
@@ -454,7 +454,7 @@ namespace Util
             }
             // Only continuous effects have a looping effect; one-shot effects always get group 0,
             // meaning none.
-            if(infoSkillEffect.effectTimeType != SkillEffectTimeType.CONTINUOUS)
+            if(infoSkillEffect.effectTimeType != SkillEffectTimeType.Duration)
             {
                 return 0;
             }
@@ -472,19 +472,19 @@ namespace Util
                 return 0;
             }
             int loopFxGroup;
-            if (infoSkillEffect.attributeType == AttrType.EARTH)
+            if (infoSkillEffect.attributeType == AttrType.Earth)
             {
                 loopFxGroup = infoSkillEffect.buffEffect ? infoSkillEffectType.loop_vfxg_buff_earth : infoSkillEffectType.loop_vfxg_debuff_earth;
             }
-            else if (infoSkillEffect.attributeType == AttrType.FIRE)
+            else if (infoSkillEffect.attributeType == AttrType.Fire)
             {
                 loopFxGroup = infoSkillEffect.buffEffect ? infoSkillEffectType.loop_vfxg_buff_fire : infoSkillEffectType.loop_vfxg_debuff_fire;
             }
-            else if (infoSkillEffect.attributeType == AttrType.AIR)
+            else if (infoSkillEffect.attributeType == AttrType.Air)
             {
                 loopFxGroup = infoSkillEffect.buffEffect ? infoSkillEffectType.loop_vfxg_buff_air : infoSkillEffectType.loop_vfxg_debuff_air;
             }
-            else if (infoSkillEffect.attributeType == AttrType.WATER)
+            else if (infoSkillEffect.attributeType == AttrType.Water)
             {
                 loopFxGroup = infoSkillEffect.buffEffect ? infoSkillEffectType.loop_vfxg_buff_water : infoSkillEffectType.loop_vfxg_debuff_water;
             }
@@ -524,13 +524,13 @@ namespace Util
             {
                 infoSkillEffect = new InfoSkillEffect();
                 infoSkillEffect.sn = effectKey;
-                infoSkillEffect.attributeType = AttrType.ALL;
-                infoSkillEffect.skillEffect = SkillEffectType.DAMAGE;
+                infoSkillEffect.attributeType = AttrType.All;
+                infoSkillEffect.skillEffect = SkillEffectType.Damage;
                 infoSkillEffect.activate_ratio_growth = new GrowthValue();
                 // Activation is fixed at 100 percent for a single turn, whatever the source skill
                 // level.
                 infoSkillEffect.activate_ratio_growth.Set(new int[] { 100 });
-                infoSkillEffect.effectTimeType = SkillEffectTimeType.CONTINUOUS;
+                infoSkillEffect.effectTimeType = SkillEffectTimeType.Duration;
                 infoSkillEffect.effect_turn_cnt_growth = new GrowthValue();
                 infoSkillEffect.effect_turn_cnt_growth.Set(new int[] { 1 });
                 int index = 0;
@@ -613,14 +613,14 @@ namespace Util
             switch (skillTargetType)
             {
                 // 파티 대상 스킬 (해당 대상 끼리에만 효과를 줌)
-                case SkillTargetType.SELF:
+                case SkillTargetType.Self:
                 case SkillTargetType.DEAD_SELF:
                 case SkillTargetType.ALL_ALLIES:
-                case SkillTargetType.ALIVE_ALLIES:
-                case SkillTargetType.DEAD_ALLIES:
+                case SkillTargetType.AllParty:
+                case SkillTargetType.AllDeadParty:
                 // Same-team targets only. Note that ALL_OTHERS is neither party nor enemy.
                 case SkillTargetType.ALL_OTHERS_BESIDE_SELF:
-                case SkillTargetType.ALIVE_ALLIES_BESIDE_SELF:
+                case SkillTargetType.AllPartyButMe:
                     return true;
                 default:
                     return false;
@@ -642,8 +642,8 @@ namespace Util
             {
                 // 적 대상 스킬 (상대팀에게만 효과를 줌)
                 case SkillTargetType.ALL_ENEMIES:
-                case SkillTargetType.ALIVE_ENEMIES:
-                case SkillTargetType.DEAD_ENEMIES:
+                case SkillTargetType.AllEnemy:
+                case SkillTargetType.AllDeadEnemy:
                 // ALL_ENEMIES is also counted as a dead target by IsTargetDead, so both checks can
                 // be true for it.
                 case SkillTargetType.REVERSED_SIDE:
@@ -680,9 +680,9 @@ namespace Util
             {
                 // 죽은자 대상 스킬
                 case SkillTargetType.DEAD_SELF:
-                case SkillTargetType.DEAD_ALLIES:
+                case SkillTargetType.AllDeadParty:
                 case SkillTargetType.ALL_ENEMIES:
-                case SkillTargetType.DEAD_ENEMIES:
+                case SkillTargetType.AllDeadEnemy:
                 case SkillTargetType.PURGE:
                 // REVIVE belongs to neither the party list nor the enemy list.
                 case SkillTargetType.REVIVE:

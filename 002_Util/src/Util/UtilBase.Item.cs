@@ -1,13 +1,13 @@
 using Data;
 using Enum;
 using Info;
-using UI;
 using UnityEngine;
 
 namespace Util {
 	/// <summary>앱의 여러 부분에서 유틸리티 함수를 제공합니다. 유틸리티 함수는 TableManager Network와 같은 구체적인 클래스에 대한 참조 없이 처리 되어야 할 경우입니다. 유틸리티 함수는 여러 부분에서 재사용 되는 코드입니다.</summary>
 	public abstract class ItemShopUtil : UtilBase {
 		public enum ItemMoneyType {
+			Undefined = -1,
 			Item = 0,
 			Gold,
 			SoulStone,
@@ -491,7 +491,7 @@ namespace Util {
 			string countString = string.Empty;
 
 			// ㅁ 사용 시간 타입의 아이템인 경우
-			if( infoItem.usetype == ItemUseType.Time )
+			if( infoItem.usetype == ItemUseType.Period )
 			{
                 countString = GetItemPeriodString(infoItem.usehours);
 			}
@@ -602,12 +602,12 @@ namespace Util {
 			if( moneyType == MoneyType.Gold )
 			{
 				message = UtilBase.GetScript( "COMMON_GOLD_NOT_ENOUGH" );
-				shopCategory = ShopCategory.GoldShop;
+				shopCategory = ShopCategory.ChargeGold;
 			}
 			else if( moneyType == MoneyType.Cash )
 			{
 				message = UtilBase.GetScript( "COMMON_CASH_NOT_ENOUGH" );
-				shopCategory = ShopCategory.CashShop;
+				shopCategory = ShopCategory.ChargeCash;
 			}
 			else
 			{
@@ -640,7 +640,7 @@ namespace Util {
 				{
 					foreach(InfoItem each in infoManager.infoItemMap.Values)
 					{
-						if( each.itemeffect == ItemSubType.EluneMedal)
+						if( each.itemeffect == ItemSubType.Elune)
 						{
 							s_infoEluneMedal = each;
 							s_eluneMedalIISN = s_infoEluneMedal.iisn;

@@ -1,0 +1,81 @@
+using UnityEngine;
+using Util;
+
+/// <summary>
+/// Gacha screen (UIManager.State.GachaMain). A result popup hands itself over with SetPrevPopup
+/// and asks for another cash draw with OnGachaOneMore; the old result closes only once the new
+/// one is ready, so the screen never shows an empty gap.
+/// </summary>
+public class GachaMainUI : BaseBehaviour
+{
+	GameObject m_prevPopup;
+
+	public void SetPrevPopup(GameObject popup)
+	{
+		m_prevPopup = popup;
+	}
+
+	/// <summary>
+	/// Draws one more card from the cash gacha at its one-more price, after the player confirms.
+	/// </summary>
+	public void OnGachaOneMore()
+	{
+		GameObject go = popupManager.Show(PopupManager.Popup.Gacha_GachaConfirm);
+		go.GetComponent<GachaConfirmPopup>().ShowUI(Enum.MoneyType.Cash, true, delegate {
+			Msg.ReqGoGacha request = new Msg.ReqGoGacha(GachaUtil.IGSN_CASH, 1, 0, "Y");
+			dataManager.Request<Msg.ReqGoGacha>(request, OnGoGacha);
+		}, null);
+	}
+
+	void OnGoGacha(string serverFile, Msg.ReqGoGacha requestData, string answerData, string error)
+	{
+		Msg.AnsGoGacha answer = Msg.AnsGoGacha.Parse(answerData);
+		if (answer.msgCode > 0)
+		{
+			// d_cnt is what the draw cost and c_cnt the cash left afterwards.
+			if (answer.d_cnt > 0)
+			{
+				UserUtil.updateCash(answer.c_cnt);
+			}
+
+			Data.Card newCard = null;
+			if (answer.cDataMap != null)
+			{
+				foreach (Data.Card card in answer.cDataMap.Values)
+				{
+					if (card.is_new == "Y")
+					{
+						CardUtil.AddCardCollection(card.icsn);
+					}
+					dataManager.myCardMap[card.ucsn] = card;
+					if (newCard == null)
+					{
+						newCard = card;
+					}
+				}
+			}
+
+			GameObject resultPopup = popupManager.Show(PopupManager.Popup.Card_CardResult, delegate (PopupManager.Popup po, GameObject popupObject) {
+				if (m_prevPopup != null)
+				{
+					popupManager.DestroyPopup(m_prevPopup);
+					m_prevPopup = null;
+				}
+
+				popupObject.GetComponent<CardResultPopup>().ShowResult();
+				MailUtil.OnAddMailData(answer.mDataMap);
+				AchievementUtil.OnProcessAchieve(answer.aDataMap);
+				uiManager.headerUI.Refresh();
+			});
+			resultPopup.GetComponent<CardResultPopup>().SetCashGachaResult(newCard, gameObject, false);
+		}
+		else if (UserUtil.isMsgCodeCashNotEnough(answer.msgCode))
+		{
+			ItemShopUtil.OpenMoneyCharageConfirmPopup(Enum.MoneyType.Cash);
+		}
+		else
+		{
+			CommonOkPopup.Show(GetScript("COMMON_ERROR"), answer.msgStr);
+		}
+	}
+}

@@ -1,0 +1,35 @@
+// Stand-in for NGUI's TweenScale: tweens the object's local scale from `from` to `to`.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	public Transform cachedTransform { get { return transform; } }
+
+	public Vector3 scale
+	{
+		get { return transform.localScale; }
+		set { transform.localScale = value; }
+	}
+
+	override protected void OnUpdate(float factor, bool isFinished)
+	{
+		scale = from * (1f - factor) + to * factor;
+	}
+
+	static public TweenScale Begin(GameObject go, float duration, Vector3 scale)
+	{
+		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
+		comp.from = comp.scale;
+		comp.to = scale;
+
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+}

@@ -1,0 +1,54 @@
+// Stand-in for UniWebView's UniWebView component: a web view is a host program and is not rebuilt here, so no
+// page is shown; a load is answered on the next frame as failed, and the other calls keep their values.
+using UnityEngine;
+
+public class UniWebView : MonoBehaviour
+{
+	public delegate void LoadCompleteDelegate(UniWebView webView, bool success, string errorMessage);
+	public delegate void ReceivedMessageDelegate(UniWebView webView, UniWebViewMessage message);
+	public delegate bool WebViewShouldCloseDelegate(UniWebView webView);
+	public delegate void EvalJavaScriptFinishedDelegate(UniWebView webView, string result);
+
+	public event LoadCompleteDelegate OnLoadComplete;
+	public event ReceivedMessageDelegate OnReceivedMessage;
+	public event WebViewShouldCloseDelegate OnWebViewShouldClose;
+	public event EvalJavaScriptFinishedDelegate OnEvalJavaScriptFinished;
+
+	public string url;
+	public UniWebViewEdgeInsets insets = new UniWebViewEdgeInsets(0, 0, 0, 0);
+
+	bool m_loading;
+	bool m_shown;
+
+	public void Load()
+	{
+		m_loading = true;
+	}
+
+	// There is no page cache to clear.
+	public void CleanCache()
+	{
+	}
+
+	public void Show()
+	{
+		m_shown = true;
+	}
+
+	public void Dismiss()
+	{
+		m_shown = false;
+	}
+
+	void Update()
+	{
+		if (m_loading)
+		{
+			m_loading = false;
+			if (OnLoadComplete != null)
+			{
+				OnLoadComplete(this, false, "no web view: " + url);
+			}
+		}
+	}
+}

@@ -16,6 +16,7 @@ using SecureTypeForUnity;
 public class DataManager : NetworkManager<DataManager>
 {
 	public const string SavedBaseUrlKey = "DataManager_SavedBaseUrl";
+	public const string SavedCdsUrlKey = "DataManager_SavedCdsUrl";
 
 	public enum Server
 	{
@@ -309,6 +310,10 @@ public class DataManager : NetworkManager<DataManager>
 	{
 		get
 		{
+			var savedCdsUrl = PlayerPrefs.GetString(SavedCdsUrlKey, string.Empty);
+			if (!string.IsNullOrEmpty(savedCdsUrl))
+				return savedCdsUrl;
+
 			switch (m_server)
 			{
 				case Server.RealServer:

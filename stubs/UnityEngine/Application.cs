@@ -28,7 +28,8 @@ namespace UnityEngine
 			}
 		}
 		public static int targetFrameRate { get; set; } = -1;
-		public static string version { get { return "1.0"; } }
+		// The version of the program that runs the game.
+		public static string version { get { System.Version v = System.Reflection.Assembly.GetEntryAssembly()?.GetName().Version; return v != null ? v.ToString() : "0"; } }
 
 		public static SystemLanguage systemLanguage
 		{
@@ -49,7 +50,6 @@ namespace UnityEngine
 					case "th": return SystemLanguage.Thai;
 					case "vi": return SystemLanguage.Vietnamese;
 					case "id": return SystemLanguage.Indonesian;
-					case "it": return SystemLanguage.Italian;
 					default: return SystemLanguage.English;
 				}
 			}
@@ -119,22 +119,26 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		OSXPlayer,
+		WindowsPlayer,
+		IPhonePlayer,
+		Android,
+		LinuxPlayer
 	}
 
 	public enum SystemLanguage
 	{
-		Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7,
-		Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15,
-		Greek = 16, Hebrew = 17, Hugarian = 18, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22,
-		Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29,
-		Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36,
-		Turkish = 37, Ukrainian = 38, Vietnamese = 39, Unknown = 40
+		Chinese,
+		English,
+		French,
+		German,
+		Indonesian,
+		Japanese,
+		Korean,
+		Portuguese,
+		Russian,
+		Spanish,
+		Thai,
+		Vietnamese
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		}
 
 		public bool Contains(string name) { return true; }
-		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public Object Load(string name, Type type) { return Resources.Load(name, type); }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}

@@ -1,6 +1,5 @@
 // Stand-in for Unity's renderer components (Renderer, MeshRenderer, SkinnedMeshRenderer, MeshFilter) and Mesh:
-// materials and bounds are kept; nothing is drawn.
-using System;
+// materials and mesh data are kept; nothing is drawn.
 
 namespace UnityEngine
 {
@@ -10,7 +9,6 @@ namespace UnityEngine
 		bool m_Enabled = true;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material sharedMaterial
 		{
@@ -67,18 +65,10 @@ namespace UnityEngine
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public Color32[] colors32 { get; set; } = new Color32[0];
-		public Vector4[] tangents { get; set; } = new Vector4[0];
 		public int[] triangles { get; set; } = new int[0];
-		public Bounds bounds { get; set; }
 
-		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; tangents = new Vector4[0]; triangles = new int[0]; }
-		public void RecalculateBounds()
-		{
-			if (vertices.Length == 0) { bounds = new Bounds(); return; }
-			Bounds b = new Bounds(vertices[0], Vector3.zero);
-			foreach (Vector3 v in vertices) b.Encapsulate(v);
-			bounds = b;
-		}
+		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; triangles = new int[0]; }
+		public void RecalculateBounds() { }
 		public void RecalculateNormals() { }
 	}
 }

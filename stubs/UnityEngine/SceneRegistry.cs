@@ -24,8 +24,6 @@ namespace UnityEngine
 
 		internal static void RemoveChild(Transform parent, Transform child) { RemoveRef(parent.m_Children, child); }
 
-		internal static IEnumerable<GameObject> LiveGameObjects() { return s_GameObjects.ToArray(); }
-
 		internal static List<Transform> Subtree(Transform root)
 		{
 			List<Transform> list = new List<Transform>();
@@ -53,11 +51,11 @@ namespace UnityEngine
 
 		static readonly Dictionary<string, Type> s_TypeCache = new Dictionary<string, Type>();
 
-		internal static Type FindTypeByName(string name, Type baseType)
+		// A concrete component type of that name from any loaded assembly.
+		internal static Type FindComponentType(string name)
 		{
-			string key = baseType.FullName + ":" + name;
 			Type found;
-			if (s_TypeCache.TryGetValue(key, out found)) return found;
+			if (s_TypeCache.TryGetValue(name, out found)) return found;
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] types;
@@ -66,17 +64,15 @@ namespace UnityEngine
 				foreach (Type t in types)
 				{
 					if (t == null || t.Name != name || t.IsAbstract || t.IsGenericTypeDefinition) continue;
-					if (!baseType.IsAssignableFrom(t)) continue;
+					if (!typeof(Component).IsAssignableFrom(t)) continue;
 					found = t;
 					break;
 				}
 				if (found != null) break;
 			}
-			s_TypeCache[key] = found;
+			s_TypeCache[name] = found;
 			return found;
 		}
-
-		internal static Type FindComponentType(string name) { return FindTypeByName(name, typeof(Component)); }
 
 		// ---------------------------------------------------------------- messages
 
@@ -102,8 +98,6 @@ namespace UnityEngine
 			foreach (MethodInfo m in Methods(type, name)) if (m.GetParameters().Length == paramCount) return m;
 			return null;
 		}
-
-		internal static bool HasMessage(object target, string name) { return Method(target.GetType(), name, 0) != null; }
 
 		static object Invoke(MethodInfo m, object target, object[] args)
 		{

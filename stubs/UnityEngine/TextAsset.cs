@@ -8,7 +8,6 @@ namespace UnityEngine
 		internal byte[] m_Bytes = new byte[0];
 
 		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
-		public byte[] bytes { get { return m_Bytes; } }
 		public override string ToString() { return text; }
 	}
 }

@@ -1,10 +1,14 @@
 // Stand-in for Unity's UnityEngine.WWW: real HTTP(S) through System.Net.Http, run asynchronously (GET, or
 // POST when a form or bytes are given), and file:// reads. Images are not decoded: texture is a blank Texture2D.
+// The game's servers are stand-ins on this machine serving https with a self-signed certificate, so a server
+// certificate is accepted when the request's host is a loopback address (127.0.0.1, localhost, ::1); every
+// other host keeps normal certificate validation.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Net.Security;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -13,7 +17,11 @@ namespace UnityEngine
 {
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient s_Client = new HttpClient();
+		static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler
+		{
+			ServerCertificateCustomValidationCallback = (request, certificate, chain, errors) =>
+				errors == SslPolicyErrors.None || (request.RequestUri != null && request.RequestUri.IsLoopback)
+		});
 		static readonly List<WWW> s_Pending = new List<WWW>();
 
 		readonly string m_Url;

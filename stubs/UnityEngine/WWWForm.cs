@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.WWWForm: builds a real application/x-www-form-urlencoded body.
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Text;
 

@@ -47,7 +47,6 @@ namespace UnityEngine
 		public AnimationCurve() { }
 		public AnimationCurve(params Keyframe[] keys) { m_Keys.AddRange(keys); Sort(); }
 
-		public Keyframe[] keys { get { return m_Keys.ToArray(); } set { m_Keys = new List<Keyframe>(value); Sort(); } }
 		public int length { get { return m_Keys.Count; } }
 		public Keyframe this[int index] { get { return m_Keys[index]; } }
 
@@ -229,9 +228,16 @@ namespace UnityEngine
 			}
 		}
 
+		// On a blank object or a placeholder (missing art) a name it lacks gets a blank clip of that name.
 		public AnimationState this[string name]
 		{
-			get { foreach (AnimationState s in States) if (s.name == name) return s; return null; }
+			get
+			{
+				foreach (AnimationState s in States) if (s.name == name) return s;
+				if ((object)m_GameObject == null || m_GameObject.m_Blank == GameObject.BlankKind.None) return null;
+				AddClip(new AnimationClip { name = name }, name);
+				return States[States.Count - 1];
+			}
 		}
 
 		public bool isPlaying { get { foreach (AnimationState s in States) if (s.enabled) return true; return false; } }

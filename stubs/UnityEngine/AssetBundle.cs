@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		internal AssetBundle() { }
 
-
 		public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
 		{
 			AssetBundleCreateRequest request = new AssetBundleCreateRequest();

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
 		public float orthographicSize = 5f;
-		public float depth;
 		public int cullingMask = -1;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
@@ -35,7 +34,6 @@ namespace UnityEngine
 		}
 
 		// Only set while a camera renders, which never happens here.
-		public static Camera current { get { return null; } }
 
 		public Rect pixelRect
 		{

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal override string GetObjectName() { return (object)m_GameObject != null ? m_GameObject.name : base.GetObjectName(); }
 		internal override void SetObjectName(string value) { if ((object)m_GameObject != null) m_GameObject.name = value; else base.SetObjectName(value); }
 
-		public Component GetComponent(System.Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }

@@ -24,11 +24,9 @@ namespace UnityEngine
 	{
 	}
 
+	// Loads here finish at once, so a coroutine yielding an operation goes on next frame.
 	public class AsyncOperation : YieldInstruction
 	{
-		internal bool m_IsDone = true;
-		public bool isDone { get { return m_IsDone; } }
-		public float progress { get { return m_IsDone ? 1f : 0f; } }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -44,7 +42,6 @@ namespace UnityEngine
 		internal float m_ResumeTime = -1f;   // WaitForSeconds target (scaled time)
 		internal Coroutine m_WaitCoroutine;
 		internal WWW m_WaitWWW;
-		internal AsyncOperation m_WaitOperation;
 		internal List<Coroutine> m_Waiters;
 
 		internal Coroutine() { }
@@ -61,7 +58,7 @@ namespace UnityEngine
 			if (routine == null) return null;
 			if ((object)owner.m_GameObject == null || !owner.m_GameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
 			Coroutine co = new Coroutine();
@@ -121,13 +118,11 @@ namespace UnityEngine
 			co.m_ResumeTime = -1f;
 			co.m_WaitCoroutine = null;
 			co.m_WaitWWW = null;
-			co.m_WaitOperation = null;
 
 			if (y is WaitForSeconds) co.m_ResumeTime = Time.time + ((WaitForSeconds)y).m_Seconds;
 			else if (y is WaitForEndOfFrame) co.m_Phase = Coroutine.Phase.EndOfFrame;
 			else if (y is WaitForFixedUpdate) co.m_Phase = Coroutine.Phase.Fixed;
 			else if (y is WWW) co.m_WaitWWW = (WWW)y;
-			else if (y is AsyncOperation) co.m_WaitOperation = (AsyncOperation)y;
 			else if (y is Coroutine) WaitFor(co, (Coroutine)y);
 			else if (y is IEnumerator)
 			{
@@ -164,7 +159,6 @@ namespace UnityEngine
 				if (phase != Coroutine.Phase.EndOfFrame && Time.frameCount < co.m_ResumeFrame) continue;
 				if (co.m_ResumeTime >= 0f && Time.time < co.m_ResumeTime) continue;
 				if (co.m_WaitWWW != null && !co.m_WaitWWW.isDone) continue;
-				if (co.m_WaitOperation != null && !co.m_WaitOperation.isDone) continue;
 				Advance(co);
 			}
 		}

@@ -12,6 +12,12 @@ namespace UnityEngine
 		internal bool m_IsAsset;            // a loaded template (Resources), not in the scene
 		internal bool m_DontDestroyOnLoad;
 
+		// Missing art: a blank object (made for an empty serialized field, or a Resources placeholder whose
+		// name is no component) or a placeholder carrying its named game component; see GetComponent.
+		internal enum BlankKind { None, Blank, Placeholder }
+		internal BlankKind m_Blank;
+		internal int m_BlankDepth;
+
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		public GameObject(string name, params Type[] components) : this(name, false)
@@ -58,11 +64,14 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type componentType) { return SceneRegistry.AddComponent(this, componentType); }
 
-		public Component GetComponent(Type type)
+		internal Component FindComponent(Type type)
 		{
 			foreach (Component c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
+
+		// On a blank object (missing art) a component it lacks is answered with a blank one, as SceneRegistry.BlankComponent says.
+		public Component GetComponent(Type type) { return FindComponent(type) ?? SceneRegistry.BlankComponent(this, type); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(string type)
 		{
@@ -77,16 +86,18 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		// Depth first, this object included; only objects active in the hierarchy count.
+		// Depth first, this object included; only objects active in the hierarchy count. When none has one, a
+		// blank object (missing art) answers itself.
 		public T GetComponentInChildren<T>()
 		{
 			foreach (Transform t in SceneRegistry.Subtree(m_Transform))
 			{
 				if (!t.m_GameObject.activeInHierarchy) continue;
-				Component c = t.m_GameObject.GetComponent(typeof(T));
+				Component c = t.m_GameObject.FindComponent(typeof(T));
 				if (c != null) return (T)(object)c;
 			}
-			return default(T);
+			if (!activeInHierarchy) return default(T);
+			return (T)(object)SceneRegistry.BlankComponent(this, typeof(T));
 		}
 
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -116,7 +127,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		// An active object by name, or by path from a root object ("Root/Child").
 		public static GameObject Find(string name) { return SceneRegistry.FindGameObject(name); }

@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public HideFlags hideFlags { get; set; }
 
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_InstanceID; }
 		public override bool Equals(object other)

@@ -30,10 +30,8 @@ namespace UnityEngine
 			if (m_Playing) { m_Playing = false; m_StopTime = Time.time; }
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false);
 		}
-		public void Clear() { Clear(true); }
 		public void Clear(bool withChildren) { m_StopTime = float.NegativeInfinity; if (withChildren) foreach (ParticleSystem p in Children()) p.Clear(false); }
 
-		public bool IsAlive() { return IsAlive(true); }
 		// Alive while emitting, and afterwards for as long as the last particles live.
 		public bool IsAlive(bool withChildren)
 		{

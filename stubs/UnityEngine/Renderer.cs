@@ -3,7 +3,7 @@
 
 namespace UnityEngine
 {
-	public class Renderer : Component
+	public abstract class Renderer : Component
 	{
 		Material[] m_Materials = new Material[0];
 		bool m_Enabled = true;

@@ -2,7 +2,8 @@
 // a prefab path whose last part names a component type gives a GameObject template carrying that component
 // (its serialized engine-object fields holding blank objects); another GameObject path gives an empty
 // GameObject; a texture, sound, font, text or other asset type asked for gives a blank object of that type.
-// Templates are not in the scene; Instantiate makes the scene copy.
+// Templates are not in the scene; Instantiate makes the scene copy. Missing art also answers lookups: a blank
+// object gives a blank component of any type asked of it, a placeholder one of an engine type (GameObject.GetComponent).
 using System;
 using System.Collections.Generic;
 
@@ -32,11 +33,12 @@ namespace UnityEngine
 				{
 					go = new GameObject(last, true);
 					Type named = SceneRegistry.FindComponentType(last);
+					go.m_Blank = named != null ? GameObject.BlankKind.Placeholder : GameObject.BlankKind.Blank;
 					if (named != null && (!typeof(Component).IsAssignableFrom(type) || type.IsAssignableFrom(named))) AddPlaceholderComponent(go, named);
 					s_Loaded["|" + path] = go;
 				}
 				if (!typeof(Component).IsAssignableFrom(type)) return go;
-				Component c = go.GetComponent(type);
+				Component c = go.FindComponent(type);
 				if (c == null && !type.IsAbstract && type != typeof(Transform)) c = AddPlaceholderComponent(go, type);
 				return c;
 			}

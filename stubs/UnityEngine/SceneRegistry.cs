@@ -165,6 +165,14 @@ namespace UnityEngine
 
 		internal static Component AddComponent(GameObject go, Type type)
 		{
+			Component c = CreateComponent(go, type);
+			if ((object)c != null) Wake(c);
+			return c;
+		}
+
+		// Attaches a new component (and the ones it requires) without waking it yet.
+		static Component CreateComponent(GameObject go, Type type)
+		{
 			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
 			{
 				Debug.LogError("AddComponent: cannot add " + (type != null ? type.Name : "null") + " to " + go.name);
@@ -174,23 +182,23 @@ namespace UnityEngine
 			{
 				foreach (Type rt in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
 				{
-					if (rt == null || rt == type || rt.IsAbstract || go.GetComponent(rt) != null) continue;
+					if (rt == null || rt == type || rt.IsAbstract || go.FindComponent(rt) != null) continue;
 					AddComponent(go, rt);
 				}
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
-			if (!go.m_IsAsset)
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if ((object)mb != null)
-				{
-					s_Behaviours.Add(mb);
-					RefreshBehaviour(mb);
-				}
-			}
 			return c;
+		}
+
+		// Awake / OnEnable as the object's state asks (nothing for a template).
+		static void Wake(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			if ((object)mb == null || c.m_GameObject.m_IsAsset) return;
+			s_Behaviours.Add(mb);
+			RefreshBehaviour(mb);
 		}
 
 		// Sends Awake / OnEnable / OnDisable to every script under go whose state changed.
@@ -459,6 +467,8 @@ namespace UnityEngine
 			dst.layer = src.layer;
 			dst.tag = src.tag;
 			dst.m_ActiveSelf = src.m_ActiveSelf;
+			dst.m_Blank = src.m_Blank;
+			dst.m_BlankDepth = src.m_BlankDepth;
 			dst.m_Transform.CopyLocalFrom(src.m_Transform);
 			map[src] = dst;
 			map[src.m_Transform] = dst.m_Transform;
@@ -565,57 +575,109 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- blank objects for missing art
 
+		// Blank objects are filled down to this depth (a blank component's own fields get blanks, theirs not).
 		const int kMaxBlankDepth = 2;
 
 		// Gives every component under go (not the stand-in's own) blank objects in its empty serialized
-		// fields of engine object types, and empty arrays/lists/strings where the engine would.
+		// fields of engine object types (and in the empty elements of such arrays and lists), and empty
+		// arrays/lists/strings where the engine would. Fields hidden from the editor ([HideInInspector]) are
+		// left alone: a prefab holds nothing there.
 		internal static void FillBlanks(GameObject go, int depth)
 		{
-			foreach (Component c in go.m_Components.ToArray())
+			foreach (Component c in go.m_Components.ToArray()) FillComponent(c, depth);
+		}
+
+		static void FillComponent(Component c, int depth)
+		{
+			if (c is Transform || IsEngineType(c.GetType())) return;
+			GameObject go = c.m_GameObject;
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
-				if (c is Transform || IsEngineType(c.GetType())) continue;
-				foreach (FieldInfo f in SerializedFields(c.GetType()))
+				if (f.IsDefined(typeof(HideInInspector), true)) continue;
+				Type ft = f.FieldType;
+				object value = f.GetValue(c);
+				if (typeof(Object).IsAssignableFrom(ft))
 				{
-					Type ft = f.FieldType;
-					object value = f.GetValue(c);
-					if (typeof(Object).IsAssignableFrom(ft))
-					{
-						if ((Object)value) continue;
-						Object blank = MakeBlank(ft, go, f.Name, depth);
-						if ((object)blank != null) f.SetValue(c, blank);
-					}
-					else if (value != null) continue;
-					else if (ft == typeof(string)) f.SetValue(c, "");
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+					if ((Object)value) continue;
+					Object blank = MakeBlank(ft, go, f.Name, depth);
+					if ((object)blank != null) f.SetValue(c, blank);
 				}
+				else if (value is IList && (ft.IsArray || ft.IsGenericType))
+				{
+					IList list = (IList)value;
+					Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+					if (!typeof(Object).IsAssignableFrom(et)) continue;
+					for (int i = 0; i < list.Count; i++)
+					{
+						if ((Object)list[i]) continue;
+						Object blank = MakeBlank(et, go, f.Name + "[" + i + "]", depth);
+						if ((object)blank != null) list[i] = blank;
+					}
+				}
+				else if (value != null) continue;
+				else if (ft == typeof(string)) f.SetValue(c, "");
+				else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 			}
 		}
 
-		static GameObject NewChild(GameObject parent, string name)
+		static GameObject NewChild(GameObject parent, string name, int depth)
 		{
 			GameObject child = new GameObject(name, parent.m_IsAsset);
+			child.m_Blank = GameObject.BlankKind.Blank;
+			child.m_BlankDepth = depth;
 			child.m_Transform.m_Parent = parent.m_Transform;
 			parent.m_Transform.m_Children.Add(child.m_Transform);
 			return child;
 		}
 
+		// The concrete kind a blank stands in for when an abstract engine type is asked for.
+		static Type PlainKind(Type type)
+		{
+			if (type == typeof(Collider)) return typeof(BoxCollider);
+			if (type == typeof(Renderer)) return typeof(MeshRenderer);
+			return type;
+		}
+
 		static Object MakeBlank(Type type, GameObject owner, string fieldName, int depth)
 		{
-			if (type == typeof(GameObject)) return NewChild(owner, fieldName);
-			if (type == typeof(Transform)) return NewChild(owner, fieldName).m_Transform;
+			if (type == typeof(GameObject)) return NewChild(owner, fieldName, depth + 1);
+			if (type == typeof(Transform)) return NewChild(owner, fieldName, depth + 1).m_Transform;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				type = PlainKind(type);
 				if (type.IsAbstract || type == typeof(Component)) return null;
-				GameObject child = NewChild(owner, fieldName);
-				Component c = AddComponent(child, type);
-				if (depth + 1 < kMaxBlankDepth) FillBlanks(child, depth + 1);
-				return c;
+				return AddBlankComponent(NewChild(owner, fieldName, depth + 1), type);
 			}
 			if (type.IsAbstract || type == typeof(Object)) return null;
 			Object blank = (Object)Activator.CreateInstance(type, true);
 			blank.name = fieldName;
 			return blank;
+		}
+
+		// A blank component on a blank object: its own fields get blanks (down to the depth limit), a renderer
+		// gets a blank material; then it wakes up.
+		static Component AddBlankComponent(GameObject go, Type type)
+		{
+			Component c = CreateComponent(go, type);
+			if ((object)c == null) return null;
+			Renderer r = c as Renderer;
+			if ((object)r != null) r.sharedMaterial = new Material { name = type.Name };
+			if (go.m_BlankDepth < kMaxBlankDepth) FillComponent(c, go.m_BlankDepth);
+			Wake(c);
+			return c;
+		}
+
+		// Missing art answers a lookup: a blank object gets a blank component of any asked type it lacks, a
+		// placeholder carrying a game component one of an engine type. Otherwise null.
+		internal static Component BlankComponent(GameObject go, Type type)
+		{
+			if (go.m_Blank == GameObject.BlankKind.None || go.m_Destroyed) return null;
+			if (go.m_Blank == GameObject.BlankKind.Placeholder && !IsEngineType(type)) return null;
+			type = PlainKind(type);
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform) ||
+				type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+			return AddBlankComponent(go, type);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace Game.Tests
 
 			Assert.False(ans.Load("{\"msgCode\":0,"));
 			Assert.Equal(-7296, ans.msgCode);
-			Assert.Equal("COMMON_ERROR_MSG", ans.msgStr);
+			Assert.Equal(JsonClassUtil.FormatScript("COMMON_ERROR_MSG", -7296), ans.msgStr);
 			Assert.Null(AnsRequestFriend.Parse("null"));
 		}
 

@@ -1290,7 +1290,7 @@ namespace Battle
                 {
                     damageSet.Clear();
                 }
-                AddDamage(damageSet, battleCharCtrl);
+                AddDamage(damageSet, attacker);
 
                 // Endure keeps the fighter at 1 HP after any lethal hit. Its active state is read
                 // before the damage is applied.

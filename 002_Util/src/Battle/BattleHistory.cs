@@ -154,7 +154,7 @@ namespace Battle
 			if(!infoSkillEffect) return;
 			
 			m_changed = true;
-			m_historySB.AppendFormat("se\t{0}\t{1}\t{2}", attacker.uid, infoSkillEffect.sn, skillLevel);
+			m_historySB.AppendFormat("se\t{0}\t{1}\t{2}\t", attacker.uid, infoSkillEffect.sn, skillLevel);
 			bool first = true;
 			foreach(BattleCharCtrl skillEffectTarget in skillEffectTargets)
 			{

@@ -1137,10 +1137,8 @@ namespace Battle {
 				// returns 0 and the monster falls through to Attack.
 				Debug.Log("Use default AI");
 				BattleSkillData attackSkillData = battleCharCtrl.attackSkillData;
-				// This branch reads card slot 1 and 2 data as smash and spell, whereas the
-				// AI-table branch uses smashSkillData and spellSkillData.
-				BattleSkillData smashSkillData = battleCharCtrl.cardSkill_1_Data;
-				BattleSkillData spellSkillData = battleCharCtrl.cardSkill_2_Data;
+				BattleSkillData smashSkillData = battleCharCtrl.smashSkillData;
+				BattleSkillData spellSkillData = battleCharCtrl.spellSkillData;
 				BattleSkillData ultimateSkillData = battleCharCtrl.ultimateSkillData;
 				int maxRatio_smash = smashSkillData.canAutoUse ? infoCharacter.smash_ratio : 0;
 				int maxRatio_spell = maxRatio_smash + (spellSkillData.canAutoUse ? infoCharacter.spell_ratio : 0);

@@ -104,8 +104,7 @@ public abstract class BattleUtil : UtilBase
 	}
 
 	/// <summary>
-	/// Returns the attribute that IsUp rates above the target, except for AIR, where FIRE is only
-	/// neutral. Unknown input gives NULL.
+	/// Returns the attribute that IsUp rates above the target. Unknown input gives NULL.
 	/// </summary>
 	public static AttrType GetCounterAttrType(AttrType targetAttrType)
 	{
@@ -121,7 +120,7 @@ public abstract class BattleUtil : UtilBase
 		}
 		else if (targetAttrType == AttrType.Air)
 		{
-			retAttrType = AttrType.Fire;
+			retAttrType = AttrType.Earth;
 		}
 		else if (targetAttrType == AttrType.Water)
 		{

@@ -356,15 +356,14 @@ namespace Util
 
         /// <summary>
         /// This walks the level table until exp falls below the accumulated exp for level i, and
-        /// returns i-1. The loop bound comes from infoCardMap.Count, while the rows come from
-        /// infoCardLevelMap. If no threshold is reached, size is returned. A rarity outside 1..6
+        /// returns i-1. If no threshold is reached, size is returned. A rarity outside 1..6
         /// never matches any threshold.
         /// </summary>
         public static int GetCardLevel(int exp, int rarity)
         {
-            int size = infoManager.infoCardMap.Count;
+            int size = infoManager.infoCardLevelMap.Count;
             int i = 1;
-            for (; i < size; i++)
+            for (; i <= size; i++)
             {
                 Info.InfoCardLevel info_cl = infoManager.infoCardLevelMap[i];
                 if (info_cl == null)
@@ -383,7 +382,7 @@ namespace Util
                 else if (rarity == 6 && exp < info_cl.exp6)
                     return i - 1;
             }
-            return i;
+            return size;
         }
         
         /// <summary>

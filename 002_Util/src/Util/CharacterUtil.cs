@@ -734,8 +734,7 @@ namespace Util
                 return effectInfo.effect_value_growth.GetAt(skillLevel);
             }
 
-            // This third check reads skillEffectSN2 again, the same as the check above.
-            effectInfo = infoManager.infoSkillEffectMap[skillInfo.skillEffectSN2];
+            effectInfo = infoManager.infoSkillEffectMap[skillInfo.skillEffectSN3];
             if (effectInfo && effectInfo.skillEffect == Battle.SkillEffectType.MaxHp)
             {
                 return effectInfo.effect_value_growth.GetAt(skillLevel);

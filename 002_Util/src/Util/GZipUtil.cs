@@ -74,9 +74,8 @@ namespace Util
                             {
                                 s_bufferQueue.Clear();
                                 int b;
-                                // The loop stops at end of stream (-1) and also at any zero byte,
-                                // so text with a NUL character is cut short there.
-                                while ((b = unZip.ReadByte()) > 0)
+                                // The loop stops at end of stream (-1).
+                                while ((b = unZip.ReadByte()) >= 0)
                                 {
                                     s_bufferQueue.Enqueue((byte)b);
                                 }

@@ -720,7 +720,7 @@ namespace Util
 			if (guardian_sn <= 0)
 				return null;
 			
-			Info.InfoGuildGuardian guild_char = infoManager.infoGuildGuardianMap[guardian_sn];
+			Info.InfoGuildGuardian guild_char = infoManager.infoGuildGuardianMap[icsn];
 			Info.InfoSkill skill = infoManager.infoSkillMap[guild_char.default_buff_issn];
 
 			return skill;

@@ -1,0 +1,248 @@
+// Stand-in for the game's server: answers each request from the data folder, nothing canned.
+//   main.php / info.php (form: req, data, usn, ts, k, token, lang):
+//     req=ReqGetInfoVersion -> answers/ReqGetInfoVersion.json (the server's settings) with msgCode, server_time,
+//                              language, infoVersions (each asked table that info/<Name>.json holds) and langVersion
+//                              filled in; a version is the file's last-write time (Unix seconds)
+//     req=ReqGetInfo        -> infoData (each asked table, gzip+Base64 when compress=Y), infoVersions, and the
+//                              language script lang/<language>.txt as langDataStr when langVersion > 0
+//     any other req         -> answers/<req>.json if there is one, else a plain success {"msgCode":1,"msgStr":""}
+//   /mcc/...  (CDS)          -> cds.xml, with {host} replaced by the address the request came to
+//   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info, GVS file info/version.gvs)
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+
+namespace GameServer
+{
+	public class Answers
+	{
+		public struct Answer
+		{
+			public bool found;
+			public string name;
+			public string contentType;
+			public byte[] body;
+		}
+
+		static readonly Regex s_plainName = new Regex("^[A-Za-z0-9_]+$");
+		static readonly JsonSerializerOptions s_plainText = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+		readonly string m_dataDir;
+
+		public Answers(string dataDir)
+		{
+			m_dataDir = dataDir;
+		}
+
+		public static Dictionary<string, string> ParseForm(string text)
+		{
+			Dictionary<string, string> form = new Dictionary<string, string>();
+			foreach (string pair in text.Split('&', StringSplitOptions.RemoveEmptyEntries))
+			{
+				int eq = pair.IndexOf('=');
+				string name = WebUtility.UrlDecode(eq < 0 ? pair : pair.Substring(0, eq));
+				form[name] = eq < 0 ? string.Empty : WebUtility.UrlDecode(pair.Substring(eq + 1));
+			}
+			return form;
+		}
+
+		public Answer Get(string method, string path, Dictionary<string, string> form, string host)
+		{
+			string file = path.Substring(path.LastIndexOf('/') + 1);
+			if (file == "main.php" || file == "info.php")
+			{
+				string req;
+				form.TryGetValue("req", out req);
+				string dataText;
+				form.TryGetValue("data", out dataText);
+				JsonObject data = null;
+				try { data = JsonNode.Parse(string.IsNullOrEmpty(dataText) ? "{}" : dataText) as JsonObject; } catch (Exception) { }
+				string lang;
+				form.TryGetValue("lang", out lang);
+				return Request(req ?? string.Empty, data ?? new JsonObject(), lang);
+			}
+			if (path.StartsWith("/mcc/"))
+			{
+				string cds = Read("cds.xml");
+				if (cds == null) return NotFound();
+				return Text("cds.xml", "text/xml; charset=utf-8", cds.Replace("{host}", host));
+			}
+			if (path.StartsWith("/cdn/"))
+			{
+				string cdnDir = Path.Combine(m_dataDir, "cdn");
+				string full = Path.GetFullPath(Path.Combine(cdnDir, WebUtility.UrlDecode(path.Substring(5))));
+				if (full.StartsWith(cdnDir + Path.DirectorySeparatorChar) && File.Exists(full))
+				{
+					Answer answer = new Answer();
+					answer.found = true;
+					answer.name = Path.GetRelativePath(m_dataDir, full);
+					answer.contentType = "application/octet-stream";
+					answer.body = File.ReadAllBytes(full);
+					return answer;
+				}
+			}
+			return NotFound();
+		}
+
+		Answer Request(string req, JsonObject data, string formLang)
+		{
+			JsonObject answer;
+			string name;
+			if (req == "ReqGetInfoVersion")
+			{
+				answer = ReadObject("answers/ReqGetInfoVersion.json") ?? new JsonObject();
+				string language = Language(Str(data["language"]) ?? formLang, answer);
+				JsonObject versions = new JsonObject();
+				foreach (string table in AskedTables(data))
+				{
+					versions[table] = Version("info/" + table + ".json");
+				}
+				answer["language"] = language;
+				answer["infoVersions"] = versions;
+				answer["langVersion"] = Version("lang/" + language + ".txt");
+				answer["server_time"] = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				name = "ReqGetInfoVersion (answers/ReqGetInfoVersion.json, " + versions.Count + " tables)";
+			}
+			else if (req == "ReqGetInfo")
+			{
+				answer = new JsonObject();
+				bool compress = Str(data["compress"]) == "Y";
+				string language = Language(Str(data["language"]) ?? formLang, ReadObject("answers/ReqGetInfoVersion.json"));
+				JsonObject infoData = new JsonObject();
+				JsonObject versions = new JsonObject();
+				foreach (string table in AskedTables(data))
+				{
+					string text = Read("info/" + table + ".json");
+					infoData[table] = compress ? GZip(text) : text;
+					versions[table] = Version("info/" + table + ".json");
+				}
+				answer["infoData"] = infoData;
+				answer["infoVersions"] = versions;
+				int langVersion = 0;
+				int askedLangVersion;
+				if (int.TryParse(Str(data["langVersion"]), out askedLangVersion) && askedLangVersion > 0)
+				{
+					string script = Read("lang/" + language + ".txt");
+					if (script != null)
+					{
+						answer["langDataStr"] = compress ? GZip(script) : script;
+						langVersion = Version("lang/" + language + ".txt");
+					}
+				}
+				answer["langVersion"] = langVersion;
+				name = "ReqGetInfo (" + infoData.Count + " tables" + (langVersion > 0 ? ", lang/" + language + ".txt)" : ")");
+			}
+			else if (s_plainName.IsMatch(req) && File.Exists(Path.Combine(m_dataDir, "answers", req + ".json")))
+			{
+				answer = ReadObject("answers/" + req + ".json");
+				name = "answers/" + req + ".json";
+			}
+			else
+			{
+				answer = new JsonObject();
+				answer["msgStr"] = string.Empty;
+				name = "success";
+			}
+			if (answer["msgCode"] == null) answer["msgCode"] = 1;
+			return Text(name, "text/html; charset=utf-8", answer.ToJsonString(s_plainText));
+		}
+
+		// The asked names that the data folder holds; all of its tables when the request names none.
+		IEnumerable<string> AskedTables(JsonObject data)
+		{
+			List<string> tables = new List<string>();
+			JsonArray names = data["infoNames"] as JsonArray;
+			if (names == null)
+			{
+				if (data.ContainsKey("infoNames")) return tables;
+				foreach (string file in Directory.GetFiles(Path.Combine(m_dataDir, "info"), "*.json"))
+				{
+					tables.Add(Path.GetFileNameWithoutExtension(file));
+				}
+				return tables;
+			}
+			foreach (JsonNode node in names)
+			{
+				string table = Str(node);
+				if (table != null && s_plainName.IsMatch(table) && File.Exists(Path.Combine(m_dataDir, "info", table + ".json")) && !tables.Contains(table))
+				{
+					tables.Add(table);
+				}
+			}
+			return tables;
+		}
+
+		// The asked language when the folder has its script, else the server's own (its settings' "language", or "en").
+		string Language(string asked, JsonObject settings)
+		{
+			if (!string.IsNullOrEmpty(asked) && s_plainName.IsMatch(asked) && File.Exists(Path.Combine(m_dataDir, "lang", asked + ".txt")))
+			{
+				return asked;
+			}
+			string own = settings != null ? Str(settings["language"]) : null;
+			return string.IsNullOrEmpty(own) ? "en" : own;
+		}
+
+		static string Str(JsonNode node)
+		{
+			if (node == null) return null;
+			string text;
+			return node is JsonValue && node.AsValue().TryGetValue(out text) ? text : node.ToJsonString();
+		}
+
+		int Version(string relativePath)
+		{
+			string full = Path.Combine(m_dataDir, relativePath);
+			if (!File.Exists(full)) return 0;
+			return (int)new DateTimeOffset(File.GetLastWriteTimeUtc(full)).ToUnixTimeSeconds();
+		}
+
+		string Read(string relativePath)
+		{
+			string full = Path.Combine(m_dataDir, relativePath);
+			return File.Exists(full) ? File.ReadAllText(full, Encoding.UTF8) : null;
+		}
+
+		JsonObject ReadObject(string relativePath)
+		{
+			string text = Read(relativePath);
+			return text != null ? JsonNode.Parse(text) as JsonObject : null;
+		}
+
+		// gzip, then Base64: the form Util.GZipUtil.Decompress reads.
+		static string GZip(string text)
+		{
+			MemoryStream output = new MemoryStream();
+			using (GZipStream zip = new GZipStream(output, CompressionLevel.Optimal, true))
+			{
+				byte[] bytes = Encoding.UTF8.GetBytes(text);
+				zip.Write(bytes, 0, bytes.Length);
+			}
+			return Convert.ToBase64String(output.ToArray());
+		}
+
+		static Answer Text(string name, string contentType, string text)
+		{
+			Answer answer = new Answer();
+			answer.found = true;
+			answer.name = name;
+			answer.contentType = contentType;
+			answer.body = Encoding.UTF8.GetBytes(text);
+			return answer;
+		}
+
+		static Answer NotFound()
+		{
+			Answer answer = Text("not found", "text/plain; charset=utf-8", "Not Found");
+			answer.found = false;
+			return answer;
+		}
+	}
+}

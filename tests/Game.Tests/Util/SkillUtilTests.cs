@@ -1,0 +1,26 @@
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// SkillUtil: a card's skill text with its numbers at the card's skill level.
+	public class SkillUtilTests
+	{
+		[Fact]
+		public void SkillTextShowsTheEffectNumbersAtTheCardsSkillLevel()
+		{
+			GameFixture.LoadTablesAndUser();
+			var im = BaseBehaviour.infoManager;
+			using (new T1Rows().Load(im.infoCardMap, "InfoCard").Load(im.infoSkillMap, "InfoSkill")
+				.Load(im.infoSkillEffectMap, "InfoSkillEffect"))
+			{
+				// As the card screens show a War Cry card whose skill is at level 2.
+				Data.Card card = CardUtil.CreateCardByInfoSN(9503, 1, 0, 2);
+
+				Assert.Equal("War Cry", CardUtil.GetSkillName(card));
+				Assert.Equal("Attack +20 and +25% for 3 turns, 40% chance to stun. Cooldown 3.",
+					CardUtil.GetSkillDescription(card));
+			}
+		}
+	}
+}

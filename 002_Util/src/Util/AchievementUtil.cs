@@ -9,14 +9,12 @@ namespace Util
         public const int IACSN_ALLCAT = 0;
 		
 		/// <summary>
-		/// Returns -1 when iasn is not a key of the achievement map, 1 when ccode_val is above val
-		/// and the achievement is not complete, and 0 otherwise.
+		/// Returns -1 when no achievement has this iasn, 1 when ccode_val is above val and the
+		/// achievement is not complete, and 0 otherwise.
 		/// </summary>
 		public static int CheckAchievement(int iasn, int val)
         {
-			// This checks the top-level keys of infoAchievementMap, which GetTotalAchievementCnt
-			// and GetCompleteAchieveByCategory treat as category numbers.
-			if(infoManager.infoAchievementMap.ContainsKey(iasn)==false)
+			if(GetInfoAchievementByInfoSN(iasn)==null)
             {
 				return -1;
 			}

@@ -1,0 +1,83 @@
+using Data.Arena;
+using UnityEngine;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// ArenaUtil: the arena season running now and the grade a player's ranking earns.
+	public class ArenaUtilTests
+	{
+		[Fact]
+		public void CurrentSeasonIsTheOneWhoseWindowHoldsNow()
+		{
+			GameFixture.LoadTablesAndUser();
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaMap, "InfoArena"))
+			{
+				Assert.Equal(902, ArenaUtil.GetCurrentSeason());
+
+				BaseBehaviour.infoManager.infoArenaMap.Remove(902);
+
+				Assert.Null(ArenaUtil.GetInfoCurrentSeason());
+				Assert.Equal(0, ArenaUtil.GetCurrentSeason());
+			}
+		}
+
+		[Fact]
+		public void GradeIsTheFirstWhoseRankOrShareCapHoldsThePlayer()
+		{
+			GameFixture.LoadTablesAndUser();
+			ArenaRecord record = BaseBehaviour.dataManager.myArenaRecord;
+			var held = new ArenaRecord();
+			held.CopyFrom(record);
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaMap, "InfoArena")
+				.Load(BaseBehaviour.infoManager.infoArenaGradeMap, "InfoArenaGrade")
+				.Undo(() => record.CopyFrom(held)))
+			{
+				// As the login answer's arena record is taken in and the arena tab shows its grade.
+				var loaded = new ArenaRecord();
+				Assert.True(loaded.Load(T2Rows.Text("ArenaRecord")));
+				record.CopyFrom(loaded);
+				Assert.Equal(901, ArenaUtil.GetRankingGrade(record).iagsn);
+
+				record.rank = 40;
+				record.rank_ratio = 0.237f;
+				Assert.Equal(903, ArenaUtil.GetRankingGrade(record).iagsn);
+				record.rank_ratio = 0.05f;
+				Assert.Equal(902, ArenaUtil.GetRankingGrade(record).iagsn);
+				record.rank_ratio = 0.5f;
+				Assert.Equal(904, ArenaUtil.GetRankingGrade(record).iagsn);
+			}
+		}
+
+		[Fact]
+		public void RankingIsAskedOnceWhileARequestIsOnItsWay()
+		{
+			GameFixture.LoadTablesAndUser();
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaMap, "InfoArena"))
+			{
+				// As the arena tab asks for the rankings; a second ask before the server answers is dropped.
+				int loads = 0;
+				ArenaUtil.GetArenaRanking(true, 0, 0, result => loads++);
+				ArenaUtil.GetArenaRanking(true, 0, 0, result => loads++);
+				FrameLoop.Run(900, () => !ArenaUtil.m_isLoading);
+
+				Assert.False(ArenaUtil.m_isLoading);
+				Assert.Equal(1, loads);
+				Assert.Equal(0, ArenaUtil.myTotalRanking);
+			}
+		}
+
+		[Fact]
+		public void TutorialOrUnrankedPlayerGetsTheLastGrade()
+		{
+			GameFixture.LoadTablesAndUser();
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaGradeMap, "InfoArenaGrade"))
+			{
+				Assert.Equal(904, ArenaUtil.GetRankingGrade(true, 1, 0.001f).iagsn);
+				Assert.Equal(904, ArenaUtil.GetRankingGrade(new ArenaSeasonResult(902, 0, 0, 0, 0, 0, 3, 0.001f)).iagsn);
+				Assert.Equal(901, ArenaUtil.GetRankingGrade(new ArenaSeasonResult(902, 0, 0, 0, 3, 0, 3, 0.001f)).iagsn);
+			}
+		}
+	}
+}

@@ -1,0 +1,155 @@
+using System;
+using Data;
+using Info;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// GuildUtil: the guild's guardian, its battles, the members' donation rewards and the emblem parts open to it.
+	public class GuildUtilTests
+	{
+		// The player's guild as the login answer brings it (guardian at level 25), put back when the test ends.
+		static T2Rows JoinGuild()
+		{
+			DataManager dm = BaseBehaviour.dataManager;
+			var heldGuild = new Guild();
+			heldGuild.CopyFrom(dm.myGuild);
+			int heldGsn = dm.myUser.gsn;
+			var rows = new T2Rows().Undo(() => { dm.myGuild.CopyFrom(heldGuild); dm.myUser.gsn = heldGsn; });
+			dm.myGuild.CopyFrom(Guild.Parse(T2Rows.Text("Guild")));
+			dm.myUser.gsn = dm.myGuild.gsn;
+			return rows;
+		}
+
+		[Fact]
+		public void GuardianExpBarCountsFromTheStartOfItsLevelToTheNext()
+		{
+			GameFixture.LoadTablesAndUser();
+			var guardians = new CharacterMap();
+			Assert.True(guardians.Load(T2Rows.Text("Character")));
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuardianLevelMap, "InfoGuildGuardianLevel"))
+			{
+				// As the guardian's exp bar reads it: level 2 runs from 100 to 300 exp.
+				Assert.Equal(50, GuildUtil.GetCurrentExp(guardians[9201]));
+				Assert.Equal(200, GuildUtil.GetNextExp(guardians[9201]));
+				Assert.Equal(0.25f, GuildUtil.GetExpRatio(guardians[9201]));
+
+				Assert.Equal(0, GuildUtil.GetCurrentExp(guardians[9202]));
+				Assert.Equal(0f, GuildUtil.GetExpRatio(guardians[9202]));
+			}
+		}
+
+		[Fact]
+		public void GuardiansBuffIsTheDefaultSkillOfItsGuardianRow()
+		{
+			GameFixture.LoadTablesAndUser();
+			InfoManager im = BaseBehaviour.infoManager;
+			using (new T2Rows().Load(im.infoGuildGuardianMap, "InfoGuildGuardian").Load(im.infoSkillMap, "InfoSkill"))
+			{
+				// As the hero's hit points take the guild guardian's buff; rows are keyed by the guardian's character.
+				Assert.Equal("Ward III", GuildUtil.GetGuildBuff(99003).name);
+				Assert.Null(GuildUtil.GetGuildBuff(99004));
+				Assert.True(GuildUtil.IsGuardian(99003));
+				Assert.False(GuildUtil.IsGuardian(3));
+			}
+		}
+
+		[Fact]
+		public void TicketRewardAddsTheSpiritAndGoldDonationRanksRewards()
+		{
+			GameFixture.LoadTablesAndUser();
+			DataManager dm = BaseBehaviour.dataManager;
+			using (JoinGuild().Load(dm.myGuildUserMap, "GuildUser").Load(BaseBehaviour.infoManager.infoGuildSpiritDonateMap, "InfoGuildSpiritDonate")
+				.Load(BaseBehaviour.infoManager.infoGuildGoldDonateMap, "InfoGuildGoldDonate"))
+			{
+				// Equal donations rank the higher role first, then the earlier donor.
+				Assert.Equal(3, GuildUtil.GetMyGuildSpiritRank());
+				Assert.Equal(2, GuildUtil.GetMyGuildGoldRank());
+				Assert.Equal(3 + 2, GuildUtil.GetMyRewardGuildTicketCnt());
+
+				dm.myGuildUserMap[1].donate_spirit = 0;
+				Assert.Equal(0, GuildUtil.GetMyGuildSpiritRank());
+				Assert.Equal(2, GuildUtil.GetMyRewardGuildTicketCnt());
+			}
+		}
+
+		[Fact]
+		public void BattleCountsAsAppliedUntilTheAppliedStepsStartHour()
+		{
+			GameFixture.LoadTablesAndUser();
+			int held = GuildUtil.battleApplyInfo;
+			using (new ServerClock(2024, 1, 10, 12, 0))
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuildBattleMap, "InfoGuildBattle").Undo(() => GuildUtil.battleApplyInfo = held))
+			{
+				// day * 10 + step; today is the 10th, the steps start at 9, 13, 18 and 22 o'clock.
+				Assert.Equal(new[] { true, false, true, false, false }, Array.ConvertAll(new[] { 102, 101, 111, 94, 105 }, applied =>
+				{
+					GuildUtil.battleApplyInfo = applied;
+					return GuildUtil.IsBattleApplied();
+				}));
+			}
+		}
+
+		[Fact]
+		public void NextBattleIsTheNextStartHourTodayElseTheFirstTomorrow()
+		{
+			GameFixture.LoadTablesAndUser();
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuildBattleMap, "InfoGuildBattle"))
+			{
+				using (new ServerClock(2024, 1, 10, 12, 0))
+				{
+					Info.InfoGuildBattle season = GuildUtil.GetCurrSeason();
+					Assert.Equal(901, season.igbsn);
+					Assert.Equal(13, GuildUtil.GetNextBattleTime(season));
+					Assert.Equal(2, GuildUtil.GetNextBattleTimeStep(season));
+					Assert.Equal(new DateTime(2024, 1, 10, 13, 0, 0), GuildUtil.GetNextBattleTimeStamp(season));
+				}
+				using (new ServerClock(2024, 1, 10, 22, 30))
+				{
+					Info.InfoGuildBattle season = GuildUtil.GetCurrSeason();
+					Assert.Equal(9, GuildUtil.GetNextBattleTime(season));
+					Assert.Equal(1, GuildUtil.GetNextBattleTimeStep(season));
+					Assert.Equal(new DateTime(2024, 1, 11, 9, 0, 0), GuildUtil.GetNextBattleTimeStamp(season));
+				}
+			}
+		}
+
+		[Fact]
+		public void ComboBonusTakesTheHighestTierTheBattlingMembersReach()
+		{
+			GameFixture.LoadTablesAndUser();
+			DataManager dm = BaseBehaviour.dataManager;
+			int heldMembers = dm.myGuildBattle.member_cnt;
+			using (JoinGuild().Load(BaseBehaviour.infoManager.infoCharacterMap, "InfoCharacter")
+				.Load(BaseBehaviour.infoManager.infoGuardianBattleMap, "InfoGuardianBattle")
+				.Undo(() => dm.myGuildBattle.member_cnt = heldMembers))
+			{
+				// A level 25 guardian is of grade 3; the battling members arrive as the chat's '|' list.
+				Assert.Equal(3, GuildUtil.GetGuardianGrade());
+				GuildUtil.OnUpdateBattleUsnStr("1|9101|x|9102");
+				Assert.Equal(3, dm.myGuildBattle.member_cnt);
+				Assert.Equal(1.1f, GuildUtil.GetComboBonus());
+				GuildUtil.OnUpdateBattleUsnStr("1|2|3|4|5|6|7|8");
+				Assert.Equal(1.5f, GuildUtil.GetComboBonus());
+				GuildUtil.OnUpdateBattleUsnStr("1");
+				Assert.Equal(1f, GuildUtil.GetComboBonus());
+			}
+		}
+
+		[Fact]
+		public void EmblemPartsUnlockByGuardianLevelWinsOrMatchesOnlyInAGuild()
+		{
+			GameFixture.LoadTablesAndUser();
+			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuildEmblemFlagMap, "InfoGuildEmblemFlag"))
+			{
+				Assert.Equal(new[] { true, false, false, false }, Array.ConvertAll(new[] { 1, 2, 3, 4 }, GuildUtil.IsAvailableIGEF));
+				using (JoinGuild())
+				{
+					// Guardian level 25, 3 wins and 8 losses.
+					Assert.Equal(new[] { true, true, false, true }, Array.ConvertAll(new[] { 1, 2, 3, 4 }, GuildUtil.IsAvailableIGEF));
+				}
+			}
+		}
+	}
+}

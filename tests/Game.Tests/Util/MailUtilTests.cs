@@ -1,0 +1,31 @@
+using Data;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// MailUtil: the mail box kept in the user data as new mail arrives.
+	public class MailUtilTests
+	{
+		[Fact]
+		public void ArrivingMailIsAddedAndReplacesMailHeldUnderTheSameNumber()
+		{
+			GameFixture.LoadTablesAndUser();
+			Mail2Map box = BaseBehaviour.dataManager.myMail2Map;
+			using (new T2Rows().Load(box, "Mail2Held"))
+			{
+				int held = box.Count;
+				var arrived = new Mail2Map();
+				Assert.True(arrived.Load(T2Rows.Text("Mail2")));
+
+				// As a screen hands on the mail an answer brings.
+				MailUtil.OnAddMailData(arrived);
+
+				Assert.Equal(held + 1, box.Count);
+				Assert.Equal("Welcome back", box[90001].rstr);
+				Assert.Equal(1, box[90001].iisn_cnt);
+				Assert.Equal(5, box[90002].iisn_cnt);
+			}
+		}
+	}
+}

@@ -26,12 +26,9 @@ namespace Battle
 		OnePartyButMe = 18,
 		AllPartyButMe = 19,
 		DEAD_SELF = 20,
-		ALL_ALLIES = 21,
-		ALL_OTHERS_BESIDE_SELF = 22,
-		ALL_ENEMIES = 23,
-		REVERSED_SIDE = 24,
-		PURGE = 25,
-		REVIVE = 26,
-		ALL_OTHERS = 27,
+		REVERSED_SIDE = 21,
+		PURGE = 22,
+		REVIVE = 23,
+		ALL_OTHERS = 24,
 	}
 }

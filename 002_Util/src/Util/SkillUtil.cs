@@ -615,12 +615,12 @@ namespace Util
                 // 파티 대상 스킬 (해당 대상 끼리에만 효과를 줌)
                 case SkillTargetType.Self:
                 case SkillTargetType.DEAD_SELF:
-                case SkillTargetType.ALL_ALLIES:
                 case SkillTargetType.AllParty:
+                case SkillTargetType.OneParty:
                 case SkillTargetType.AllDeadParty:
                 // Same-team targets only. Note that ALL_OTHERS is neither party nor enemy.
-                case SkillTargetType.ALL_OTHERS_BESIDE_SELF:
                 case SkillTargetType.AllPartyButMe:
+                case SkillTargetType.OnePartyButMe:
                     return true;
                 default:
                     return false;
@@ -641,11 +641,9 @@ namespace Util
             switch (skillTargetType)
             {
                 // 적 대상 스킬 (상대팀에게만 효과를 줌)
-                case SkillTargetType.ALL_ENEMIES:
                 case SkillTargetType.AllEnemy:
+                case SkillTargetType.OneEnemy:
                 case SkillTargetType.AllDeadEnemy:
-                // ALL_ENEMIES is also counted as a dead target by IsTargetDead, so both checks can
-                // be true for it.
                 case SkillTargetType.REVERSED_SIDE:
                 case SkillTargetType.PURGE:
                     return true;
@@ -681,7 +679,6 @@ namespace Util
                 // 죽은자 대상 스킬
                 case SkillTargetType.DEAD_SELF:
                 case SkillTargetType.AllDeadParty:
-                case SkillTargetType.ALL_ENEMIES:
                 case SkillTargetType.AllDeadEnemy:
                 case SkillTargetType.PURGE:
                 // REVIVE belongs to neither the party list nor the enemy list.

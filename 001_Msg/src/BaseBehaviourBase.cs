@@ -1571,9 +1571,8 @@ public class BaseBehaviourBase : MonoBehaviour
     #region List
 
     /// <summary>
-    /// Runs from the back so RemoveAt does not shift entries still to be checked. Null is compared
-    /// through T, so destroyed Unity objects stay in the list unless T is a UnityEngine.Object
-    /// type.
+    /// Runs from the back so RemoveAt does not shift entries still to be checked. The null test on
+    /// an unconstrained T is a plain reference test, so destroyed Unity objects stay in the list.
     /// </summary>
     public static void RemoveNull<T>(IList<T> list)
     {

@@ -535,8 +535,7 @@ public class CMsgCtrl
             idx = data.IndexOf("|", idx);
             if (idx < 0)
             {
-                next = data;
-                data = string.Empty;
+                next = data.Substring(startIdx);
                 next = next.Replace("\\\\", "\\");
                 next = next.Replace("\\|", "|");
                 return next;

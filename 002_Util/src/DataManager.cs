@@ -520,6 +520,7 @@ public class DataManager : NetworkManager<DataManager>
 			var time = Time.time;
 			if (progress != www.progress)
 			{
+				progress = www.progress;
 				startTime = time;
 			}
 			else

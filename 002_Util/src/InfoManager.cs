@@ -620,9 +620,9 @@ public class InfoManager : ManagerBase<InfoManager>
 	{
 		string msg = null;
 		var ans = new AnsGetInfo();
-		// When the answer fails to parse, no tables are loaded, but completion is still reported
-		// with the error.
-		if( ans.Load( answerData ) ) {
+		// When the answer fails to parse or is an error answer, no tables are loaded, but completion
+		// is still reported with the error.
+		if( ans.Load( answerData ) && ans.msgCode > 0 ) {
 			float sTime = Time.realtimeSinceStartup;
 			int infoLoadCount = 0;
 			int infoNameCount = ans.infoData.Count;

@@ -21,7 +21,6 @@ namespace GameServer
 	public static class Program
 	{
 		static X509Certificate2 s_certificate;
-		static Answers s_answers;
 
 		public static int Main(string[] args)
 		{
@@ -47,8 +46,8 @@ namespace GameServer
 		// Starts listening on 127.0.0.1 (port 0: a free one) and serves in the background; returns the port.
 		public static int Start(int port, string dataDir)
 		{
-			s_answers = new Answers(dataDir);
-			s_certificate = MakeCertificate();
+			Answers answers = new Answers(dataDir);
+			if (s_certificate == null) s_certificate = MakeCertificate();
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
@@ -59,7 +58,7 @@ namespace GameServer
 				while (true)
 				{
 					TcpClient client = listener.AcceptTcpClient();
-					Task.Run(() => Serve(client));
+					Task.Run(() => Serve(client, answers));
 				}
 			});
 			accept.IsBackground = true;
@@ -93,7 +92,7 @@ namespace GameServer
 		}
 
 		// One request a connection: a first byte of 0x16 (TLS handshake) means HTTPS.
-		static async Task Serve(TcpClient client)
+		static async Task Serve(TcpClient client, Answers answers)
 		{
 			using (client)
 			{
@@ -111,7 +110,7 @@ namespace GameServer
 					}
 					using (stream)
 					{
-						await Handle(stream, https);
+						await Handle(stream, https, answers);
 					}
 				}
 				catch (Exception e)
@@ -121,7 +120,7 @@ namespace GameServer
 			}
 		}
 
-		static async Task Handle(Stream stream, bool https)
+		static async Task Handle(Stream stream, bool https, Answers answers)
 		{
 			// Request line and headers, up to the blank line.
 			MemoryStream head = new MemoryStream();
@@ -173,7 +172,7 @@ namespace GameServer
 				foreach (KeyValuePair<string, string> field in Answers.ParseForm(Encoding.UTF8.GetString(body))) form[field.Key] = field.Value;
 			}
 
-			Answers.Answer answer = s_answers.Get(method, path, form, host);
+			Answers.Answer answer = answers.Get(method, path, form, host);
 			string status = answer.found ? "200 OK" : "404 Not Found";
 			string header = "HTTP/1.1 " + status + "\r\nContent-Type: " + answer.contentType + "\r\nContent-Length: " + answer.body.Length + "\r\nConnection: close\r\n\r\n";
 			byte[] headerBytes = Encoding.ASCII.GetBytes(header);

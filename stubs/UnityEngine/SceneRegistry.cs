@@ -40,6 +40,12 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_GameObjects.ToArray())
 				if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null) DestroyNow(go);
+			// Objects that the teardown's own messages made go with the scene too, without messages.
+			foreach (GameObject go in s_GameObjects.ToArray())
+			{
+				go.m_Destroyed = true;
+				foreach (Component c in go.m_Components) c.m_Destroyed = true;
+			}
 			s_GameObjects.Clear();
 			s_Behaviours.Clear();
 			s_Destroying.Clear();

@@ -25,8 +25,6 @@ public class LifeCycleEventListener : MonoBehaviour
 	/// </summary>
 	static public LifeCycleEventListener Get(GameObject go)
 	{
-		LifeCycleEventListener listener = go.GetComponent<LifeCycleEventListener>();
-		if (listener == null) listener = go.AddComponent<LifeCycleEventListener>();
-		return listener;
+		return BaseBehaviourBase.GetOrAddComponent<LifeCycleEventListener>(go);
 	}
 }

@@ -44,8 +44,6 @@ public class LongClickEventListener : MonoBehaviour
 	/// </summary>
 	static public LongClickEventListener Get(GameObject go)
 	{
-		LongClickEventListener listener = go.GetComponent<LongClickEventListener>();
-		if (listener == null) listener = go.AddComponent<LongClickEventListener>();
-		return listener;
+		return BaseBehaviourBase.GetOrAddComponent<LongClickEventListener>(go);
 	}
 }

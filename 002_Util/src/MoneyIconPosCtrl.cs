@@ -15,15 +15,7 @@ public class MoneyIconPosCtrl : MonoBehaviour
 		float width = label.relativeSize.x * label.transform.localScale.x;
 
 		// The label's position is its pivot, so the text's left edge is found from the pivot side.
-		float left = label.transform.localPosition.x;
-		if (label.pivot == UIWidget.Pivot.Right || label.pivot == UIWidget.Pivot.TopRight || label.pivot == UIWidget.Pivot.BottomRight)
-		{
-			left -= width;
-		}
-		else if (label.pivot == UIWidget.Pivot.Center || label.pivot == UIWidget.Pivot.Top || label.pivot == UIWidget.Pivot.Bottom)
-		{
-			left -= width / 2f;
-		}
+		float left = label.transform.localPosition.x + label.pivotOffset.x * width;
 
 		m_icon.localPosition = new Vector3(left - m_gap, m_icon.localPosition.y, m_icon.localPosition.z);
 	}

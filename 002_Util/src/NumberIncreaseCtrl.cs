@@ -15,7 +15,6 @@ public class NumberIncreaseCtrl : BaseBehaviour
 	string m_prefix;
 	string m_suffix;
 	string m_scriptKey;
-	GameObject m_parent;
 	bool m_destroyOnFinish;
 	bool m_playing = false;
 
@@ -26,8 +25,7 @@ public class NumberIncreaseCtrl : BaseBehaviour
 	/// </summary>
 	public static NumberIncreaseCtrl GO(UILabel label, int start, int end, float duration, bool useComma = true, GameObject parent = null, bool useScript = false, string scriptKey = null)
 	{
-		NumberIncreaseCtrl ctrl = label.gameObject.GetComponent<NumberIncreaseCtrl>();
-		if (ctrl == null) ctrl = label.gameObject.AddComponent<NumberIncreaseCtrl>();
+		NumberIncreaseCtrl ctrl = GetOrAddComponent<NumberIncreaseCtrl>(label.gameObject);
 
 		ctrl.m_scriptKey = useScript ? scriptKey : null;
 		ctrl.Go(start, end, duration, useComma, string.Empty, string.Empty, parent);
@@ -36,8 +34,9 @@ public class NumberIncreaseCtrl : BaseBehaviour
 
 	/// <summary>
 	/// Starts the count. The text is prefix + number + suffix, the number with digit grouping when
-	/// useComma is set (12345 shows as 12,345). When the count ends, parent (if any) gets the
-	/// message OnNumberIncreaseFinish, and with destroyOnFinish this counter removes itself.
+	/// useComma is set (12345 shows as 12,345). With destroyOnFinish this counter removes itself when
+	/// the count ends. parent (the screen that starts the count) is not used: nothing in the game
+	/// waits for the end of a count.
 	/// </summary>
 	public void Go(int start, int end, float duration, bool useComma, string prefix, string suffix, GameObject parent, bool destroyOnFinish = false)
 	{
@@ -47,9 +46,8 @@ public class NumberIncreaseCtrl : BaseBehaviour
 		m_duration = duration;
 		m_elapsed = 0f;
 		m_useComma = useComma;
-		m_prefix = prefix ?? string.Empty;
-		m_suffix = suffix ?? string.Empty;
-		m_parent = parent;
+		m_prefix = prefix;
+		m_suffix = suffix;
 		m_destroyOnFinish = destroyOnFinish;
 		m_playing = true;
 
@@ -73,10 +71,6 @@ public class NumberIncreaseCtrl : BaseBehaviour
 		m_playing = false;
 		SetNumber(m_to);
 
-		if (m_parent != null)
-		{
-			m_parent.SendMessage("OnNumberIncreaseFinish", gameObject, SendMessageOptions.DontRequireReceiver);
-		}
 		if (m_destroyOnFinish)
 		{
 			Destroy(this);

@@ -9,7 +9,6 @@ public class UICamera : MonoBehaviour
 	{
 		None,
 		Always,
-		BasedOnDelta,
 	}
 
 	/// <summary>

@@ -7,7 +7,6 @@ public class UIPopupList : MonoBehaviour
 {
 	public delegate void OnSelectionChange(string item);
 
-	public List<string> items = new List<string>();
 	public OnSelectionChange onSelectionChange;
 
 	[HideInInspector, SerializeField] string mSelectedItem;

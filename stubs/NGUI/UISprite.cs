@@ -41,41 +41,19 @@ public class UISprite : UIWidget
 	public UIAtlas atlas
 	{
 		get { return mAtlas; }
-		set
-		{
-			if (mAtlas != value)
-			{
-				RemoveFromPanel();
-				mAtlas = value;
-				MarkAsChanged();
-			}
-		}
+		set { mAtlas = value; }
 	}
 
 	public string spriteName
 	{
 		get { return mSpriteName; }
-		set
-		{
-			if (mSpriteName != value)
-			{
-				mSpriteName = value;
-				MarkAsChanged();
-			}
-		}
+		set { mSpriteName = value; }
 	}
 
 	public Type type
 	{
 		get { return mType; }
-		set
-		{
-			if (mType != value)
-			{
-				mType = value;
-				MarkAsChanged();
-			}
-		}
+		set { mType = value; }
 	}
 
 	/// <summary>
@@ -84,15 +62,7 @@ public class UISprite : UIWidget
 	public float fillAmount
 	{
 		get { return mFillAmount; }
-		set
-		{
-			float val = Mathf.Clamp01(value);
-			if (mFillAmount != val)
-			{
-				mFillAmount = val;
-				mChanged = true;
-			}
-		}
+		set { mFillAmount = Mathf.Clamp01(value); }
 	}
 
 	/// <summary>
@@ -101,14 +71,7 @@ public class UISprite : UIWidget
 	public Vector2 cropSize
 	{
 		get { return mCropSize; }
-		set
-		{
-			if (!mCropSize.Equals(value))
-			{
-				mCropSize = value;
-				mChanged = true;
-			}
-		}
+		set { mCropSize = value; }
 	}
 
 	/// <summary>
@@ -117,17 +80,8 @@ public class UISprite : UIWidget
 	public Vector2 cropOffset
 	{
 		get { return mCropOffset; }
-		set
-		{
-			if (!mCropOffset.Equals(value))
-			{
-				mCropOffset = value;
-				mChanged = true;
-			}
-		}
+		set { mCropOffset = value; }
 	}
-
-	public override Material material { get { return (mAtlas != null) ? mAtlas.spriteMaterial : null; } }
 
 	/// <summary>
 	/// The atlas entry of the sprite name, or null when the atlas has none.

@@ -37,7 +37,6 @@ public class UITexture : UIWidget
 			{
 				mTexture = value;
 				if (mMat != null) mMat.mainTexture = value;
-				MarkAsChanged();
 			}
 		}
 	}
@@ -51,7 +50,6 @@ public class UITexture : UIWidget
 			{
 				mShader = value;
 				mMat = null;
-				MarkAsChanged();
 			}
 		}
 	}
@@ -65,7 +63,6 @@ public class UITexture : UIWidget
 			{
 				mRectUV = value;
 				mRect = value;
-				MarkAsChanged();
 			}
 		}
 	}

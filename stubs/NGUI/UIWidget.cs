@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIWidget: base of the drawable UI elements. Keeps color, alpha, depth and pivot;
-// its size is its transform's scale times relativeSize. Changes mark the widget changed. Nothing is drawn.
+// its size is its transform's scale times relativeSize. Nothing is drawn, so mChanged (which tells the
+// renderer to rebuild a widget) is only set, by MarkAsChanged and the project's widgets, never read.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -31,25 +32,13 @@ public class UIWidget : MonoBehaviour
 	public Color color
 	{
 		get { return mColor; }
-		set
-		{
-			if (!mColor.Equals(value))
-			{
-				mColor = value;
-				mChanged = true;
-			}
-		}
+		set { mColor = value; }
 	}
 
 	public float alpha
 	{
 		get { return mColor.a; }
-		set
-		{
-			Color c = mColor;
-			c.a = value;
-			color = c;
-		}
+		set { mColor.a = value; }
 	}
 
 	/// <summary>
@@ -58,40 +47,19 @@ public class UIWidget : MonoBehaviour
 	public float colorPower
 	{
 		get { return mColorPower; }
-		set
-		{
-			if (mColorPower != value)
-			{
-				mColorPower = value;
-				mChanged = true;
-			}
-		}
+		set { mColorPower = value; }
 	}
 
 	public int depth
 	{
 		get { return mDepth; }
-		set
-		{
-			if (mDepth != value)
-			{
-				mDepth = value;
-				mChanged = true;
-			}
-		}
+		set { mDepth = value; }
 	}
 
 	public Pivot pivot
 	{
 		get { return mPivot; }
-		set
-		{
-			if (mPivot != value)
-			{
-				mPivot = value;
-				mChanged = true;
-			}
-		}
+		set { mPivot = value; }
 	}
 
 	/// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for UniWebView's UniWebView component: a web view is a host program and is not rebuilt here, so no
-// page is shown; a load is answered on the next frame as failed, and the other calls keep their values.
+// page is shown (Show and Dismiss have nothing to do); a load is answered on the next frame as failed.
 using UnityEngine;
 
 public class UniWebView : MonoBehaviour
@@ -18,7 +18,6 @@ public class UniWebView : MonoBehaviour
 	public UniWebViewEdgeInsets insets = new UniWebViewEdgeInsets(0, 0, 0, 0);
 
 	bool m_loading;
-	bool m_shown;
 
 	public void Load()
 	{
@@ -32,12 +31,10 @@ public class UniWebView : MonoBehaviour
 
 	public void Show()
 	{
-		m_shown = true;
 	}
 
 	public void Dismiss()
 	{
-		m_shown = false;
 	}
 
 	void Update()

@@ -6,10 +6,7 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
 		internal AndroidJavaObject() { }
-
-		internal string ClassName { get; set; }
 
 		static T Default<T>()
 		{
@@ -27,6 +24,6 @@ namespace UnityEngine
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) { ClassName = className; }
+		public AndroidJavaClass(string className) { }
 	}
 }

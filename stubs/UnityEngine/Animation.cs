@@ -147,7 +147,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class AnimationState : TrackedReference
+	public sealed class AnimationState
 	{
 		internal Animation m_Animation;
 		internal bool m_FirstStep;
@@ -178,6 +178,8 @@ namespace UnityEngine
 			}
 		}
 
+		public static implicit operator bool(AnimationState exists) { return exists != null; }
+
 		internal WrapMode EffectiveWrap
 		{
 			get
@@ -188,11 +190,6 @@ namespace UnityEngine
 				return WrapMode.Once;
 			}
 		}
-	}
-
-	public class TrackedReference
-	{
-		public static implicit operator bool(TrackedReference exists) { return exists != null; }
 	}
 
 	public sealed class Animation : Behaviour, IEnumerable
@@ -418,14 +415,11 @@ namespace UnityEngine
 			foreach (Component c in gameObject.m_Components.ToArray())
 			{
 				if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
-				for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (MethodInfo m in SceneRegistry.Methods(c.GetType(), e.functionName))
 				{
-					MethodInfo m = null;
-					foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (mi.Name == e.functionName && mi.GetParameters().Length <= 1) { m = mi; break; }
-					if (m == null) continue;
 					object[] args = null;
 					ParameterInfo[] ps = m.GetParameters();
+					if (ps.Length > 1) continue;
 					if (ps.Length == 1)
 					{
 						Type pt = ps[0].ParameterType;
@@ -435,8 +429,7 @@ namespace UnityEngine
 						else continue;
 					}
 					received = true;
-					try { m.Invoke(c, args); }
-					catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
+					SceneRegistry.Invoke(m, c, args);
 					break;
 				}
 			}

@@ -15,12 +15,12 @@ namespace UnityEngine
 			return request;
 		}
 
-		public bool Contains(string name) { return true; }
 		public Object Load(string name, Type type) { return Resources.Load(name, type); }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}
 
-	public sealed class AssetBundleCreateRequest : AsyncOperation
+	// Loads here finish at once, so a coroutine yielding the request goes on next frame.
+	public sealed class AssetBundleCreateRequest : YieldInstruction
 	{
 		public AssetBundle assetBundle { get; internal set; }
 	}

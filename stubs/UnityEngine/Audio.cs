@@ -23,12 +23,12 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (m_Playing && !loop && (clip == null || (Time.unscaledTime - m_StartedAt) * Mathf.Abs(pitch) >= clip.length)) m_Playing = false;
+				if (m_Playing && !loop && (clip == null || (Time.realtimeSinceStartup - m_StartedAt) * Mathf.Abs(pitch) >= clip.length)) m_Playing = false;
 				return m_Playing;
 			}
 		}
 
-		public void Play() { m_Playing = clip != null; m_StartedAt = Time.unscaledTime; }
+		public void Play() { m_Playing = clip != null; m_StartedAt = Time.realtimeSinceStartup; }
 		public void Stop() { m_Playing = false; }
 	}
 

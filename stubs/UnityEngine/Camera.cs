@@ -33,8 +33,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Only set while a camera renders, which never happens here.
-
 		public Rect pixelRect
 		{
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }

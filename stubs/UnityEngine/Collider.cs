@@ -4,8 +4,7 @@ namespace UnityEngine
 {
 	public abstract class Collider : Component
 	{
-		bool m_Enabled = true;
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool enabled { get; set; } = true;
 	}
 
 	public class BoxCollider : Collider

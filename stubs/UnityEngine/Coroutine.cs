@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutine types (YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate, AsyncOperation) and the scheduler that resumes them each frame.
+// WaitForFixedUpdate) and the scheduler that resumes them each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,11 +21,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
-	// Loads here finish at once, so a coroutine yielding an operation goes on next frame.
-	public class AsyncOperation : YieldInstruction
 	{
 	}
 
@@ -141,12 +136,6 @@ namespace UnityEngine
 			co.m_WaitCoroutine = target;
 			if (target.m_Waiters == null) target.m_Waiters = new List<Coroutine>();
 			target.m_Waiters.Add(co);
-		}
-
-		internal static bool HasPendingWWW()
-		{
-			foreach (Coroutine co in s_Running) if (co.m_WaitWWW != null && !co.m_WaitWWW.isDone) return true;
-			return false;
 		}
 
 		internal static void ResumePhase(Coroutine.Phase phase)

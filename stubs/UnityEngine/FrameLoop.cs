@@ -61,7 +61,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(name);
 			go.m_ActiveSelf = false;
 			foreach (Type t in components) go.AddComponent(t);
-			SceneRegistry.FillBlanks(go, 0);
+			SceneRegistry.FillBlanks(go);
 			go.SetActive(true);
 			return go;
 		}

@@ -85,7 +85,6 @@ namespace UnityEngine
 
 	public enum HideFlags
 	{
-		None = 0,
 		HideAndDontSave = 61
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.ParticleSystem: play/stop state and lifetime in simulated time; no particles are drawn.
+// Stand-in for Unity's UnityEngine.ParticleSystem: play state and lifetime in simulated time; no particles are drawn.
 namespace UnityEngine
 {
 	public sealed class ParticleSystem : Component
@@ -14,9 +14,8 @@ namespace UnityEngine
 		public bool enableEmission = true;
 		bool m_Playing;
 		float m_StartTime;
-		float m_StopTime = float.NegativeInfinity;
 
-		public bool isPlaying { get { return m_Playing && IsAlive(false); } }
+		public bool isPlaying { get { return IsAlive(false); } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren)
@@ -24,24 +23,11 @@ namespace UnityEngine
 			m_Playing = true; m_StartTime = Time.time;
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false);
 		}
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren)
-		{
-			if (m_Playing) { m_Playing = false; m_StopTime = Time.time; }
-			if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false);
-		}
-		public void Clear(bool withChildren) { m_StopTime = float.NegativeInfinity; if (withChildren) foreach (ParticleSystem p in Children()) p.Clear(false); }
 
-		// Alive while emitting, and afterwards for as long as the last particles live.
+		// Alive from Play for as long as it emits and its last particles live (for ever when it loops).
 		public bool IsAlive(bool withChildren)
 		{
-			bool alive;
-			if (m_Playing)
-			{
-				float elapsed = Time.time - m_StartTime;
-				alive = loop || elapsed < startDelay + duration + startLifetime;
-			}
-			else alive = Time.time - m_StopTime < startLifetime;
+			bool alive = m_Playing && (loop || Time.time - m_StartTime < startDelay + duration + startLifetime);
 			if (!alive && withChildren)
 				foreach (ParticleSystem p in Children()) if (p.IsAlive(false)) return true;
 			return alive;

@@ -7,10 +7,8 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
@@ -25,26 +23,23 @@ namespace UnityEngine
 				BoxCollider box = (BoxCollider)o;
 				if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
 				float t;
-				Vector3 normal;
-				if (!HitBox(ray, box, out t, out normal) || t > distance) continue;
+				if (!HitBox(ray, box, out t) || t > distance) continue;
 				if (found && t >= hitInfo.distance) continue;
-				hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = normal, distance = t, collider = box };
+				hitInfo = new RaycastHit { point = ray.GetPoint(t), distance = t, collider = box };
 				found = true;
 			}
 			return found;
 		}
 
 		// Slab test in the box's local space.
-		static bool HitBox(Ray ray, BoxCollider box, out float distance, out Vector3 normal)
+		static bool HitBox(Ray ray, BoxCollider box, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			Transform t = box.transform;
 			Vector3 o = t.InverseTransformPoint(ray.origin) - box.center;
 			Vector3 d = t.InverseTransformPoint(ray.origin + ray.direction) - box.center - o;
 			Vector3 e = box.size * 0.5f;
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-			int axis = -1;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(d[i]) < 1E-12f)
@@ -54,19 +49,13 @@ namespace UnityEngine
 				}
 				float t1 = (-e[i] - o[i]) / d[i], t2 = (e[i] - o[i]) / d[i];
 				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-				if (t1 > tmin) { tmin = t1; axis = i; }
+				if (t1 > tmin) tmin = t1;
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
 			if (tmax < 0f) return false;
 			// d is one world unit of the ray expressed locally, so the parameter is the world distance.
 			distance = tmin >= 0f ? tmin : 0f;
-			if (axis >= 0)
-			{
-				Vector3 n = Vector3.zero;
-				n[axis] = d[axis] > 0f ? -1f : 1f;
-				normal = t.rotation * n;
-			}
 			return true;
 		}
 	}

@@ -6,9 +6,8 @@ namespace UnityEngine
 	public abstract class Renderer : Component
 	{
 		Material[] m_Materials = new Material[0];
-		bool m_Enabled = true;
 
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool enabled { get; set; } = true;
 
 		public Material sharedMaterial
 		{
@@ -49,14 +48,12 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public Mesh sharedMesh { get; set; }
 	}
 
 	public sealed class MeshFilter : Component
 	{
-		Mesh m_Mesh;
-		public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
-		public Mesh mesh { get { if (m_Mesh == null) m_Mesh = new Mesh(); return m_Mesh; } set { m_Mesh = value; } }
+		public Mesh sharedMesh { get; set; }
+		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public sealed class Mesh : Object

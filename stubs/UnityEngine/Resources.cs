@@ -56,7 +56,7 @@ namespace UnityEngine
 		static Component AddPlaceholderComponent(GameObject go, Type type)
 		{
 			Component c = SceneRegistry.AddComponent(go, type);
-			SceneRegistry.FillBlanks(go, 0);
+			SceneRegistry.FillBlanks(go);
 			return c;
 		}
 

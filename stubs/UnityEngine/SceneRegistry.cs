@@ -85,7 +85,7 @@ namespace UnityEngine
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> s_Methods = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
 
 		// Methods of that name, most derived first (private ones of base classes included).
-		static MethodInfo[] Methods(Type type, string name)
+		internal static MethodInfo[] Methods(Type type, string name)
 		{
 			Dictionary<string, MethodInfo[]> byName;
 			if (!s_Methods.TryGetValue(type, out byName)) s_Methods[type] = byName = new Dictionary<string, MethodInfo[]>();
@@ -105,7 +105,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		static object Invoke(MethodInfo m, object target, object[] args)
+		internal static object Invoke(MethodInfo m, object target, object[] args)
 		{
 			try
 			{
@@ -186,11 +186,9 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type rt in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-				{
-					if (rt == null || rt == type || rt.IsAbstract || go.FindComponent(rt) != null) continue;
-					AddComponent(go, rt);
-				}
+				Type rt = req.m_Type;
+				if (rt == null || rt == type || rt.IsAbstract || go.FindComponent(rt) != null) continue;
+				AddComponent(go, rt);
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
@@ -453,7 +451,7 @@ namespace UnityEngine
 			List<GameObject> created = new List<GameObject>();
 			GameObject root = CopyTree(srcGo, map, created);
 			foreach (KeyValuePair<object, object> kv in new List<KeyValuePair<object, object>>(map))
-				if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
+				if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map);
 
 			root.name = srcGo.name + "(Clone)";
 			foreach (GameObject g in created)
@@ -540,7 +538,7 @@ namespace UnityEngine
 			return IsSerializableType(t);
 		}
 
-		static void CopyFields(object src, object dst, Dictionary<object, object> map, bool component)
+		static void CopyFields(object src, object dst, Dictionary<object, object> map)
 		{
 			foreach (FieldInfo f in SerializedFields(src.GetType()))
 				f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
@@ -588,9 +586,9 @@ namespace UnityEngine
 		// fields of engine object types (and in the empty elements of such arrays and lists), and empty
 		// arrays/lists/strings where the engine would. Fields hidden from the editor ([HideInInspector]) are
 		// left alone: a prefab holds nothing there.
-		internal static void FillBlanks(GameObject go, int depth)
+		internal static void FillBlanks(GameObject go)
 		{
-			foreach (Component c in go.m_Components.ToArray()) FillComponent(c, depth);
+			foreach (Component c in go.m_Components.ToArray()) FillComponent(c, 0);
 		}
 
 		static void FillComponent(Component c, int depth)

@@ -28,14 +28,12 @@ namespace UnityEngine
 
 	public enum FilterMode
 	{
-		Point = 0,
 		Bilinear = 1,
 		Trilinear = 2
 	}
 
 	public enum TextureWrapMode
 	{
-		Repeat = 0,
 		Clamp = 1
 	}
 }

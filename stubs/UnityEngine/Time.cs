@@ -3,14 +3,13 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float s_Time, s_DeltaTime, s_UnscaledTime, s_UnscaledDeltaTime, s_Realtime, s_LevelLoadTime;
+		static float s_Time, s_DeltaTime, s_Realtime, s_LevelLoadTime;
 		static int s_FrameCount;
 		static float s_TimeScale = 1f;
 
 		public static float time { get { return s_Time; } }
 		public static float deltaTime { get { return s_DeltaTime; } }
 		public static float smoothDeltaTime { get { return s_DeltaTime; } }
-		internal static float unscaledTime { get { return s_UnscaledTime; } }
 		public static float realtimeSinceStartup { get { return s_Realtime; } }
 		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
 		public static int frameCount { get { return s_FrameCount; } }
@@ -23,8 +22,6 @@ namespace UnityEngine
 		internal static void Advance(float realDelta)
 		{
 			s_FrameCount++;
-			s_UnscaledDeltaTime = realDelta;
-			s_UnscaledTime += realDelta;
 			s_Realtime += realDelta;
 			s_DeltaTime = realDelta * s_TimeScale;
 			s_Time += s_DeltaTime;
@@ -34,7 +31,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_Realtime = s_LevelLoadTime = 0f;
+			s_Time = s_DeltaTime = s_Realtime = s_LevelLoadTime = 0f;
 			s_FrameCount = 0;
 			s_TimeScale = 1f;
 		}

@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Reflection;
 using Newtonsoft.Json.Linq;
 using Player;
 using UnityEngine;
@@ -15,12 +13,9 @@ namespace Game.Tests
 		[Fact]
 		public void TheIntroLoadsTheTablesAndTheGuestLoginOpensTheMainScreen()
 		{
-			FrameLoop.Reset();
-			Boot.Prepare(Boot.StartServer());
-			Boot.CreateFirstScene();
-			Boot.OpenFirstScreen();
+			GameFixture.FirstScene();
+			GameFixture.OpenFirstScreen();
 
-			FrameLoop.Run(3000, () => Boot.IntroWaitingForTap() != null);
 			IntroUI intro = Boot.IntroWaitingForTap();
 			Assert.NotNull(intro);
 
@@ -28,24 +23,24 @@ namespace Game.Tests
 			InfoManager info = InfoManager.instance;
 			Assert.True(info.isInfoLoaded);
 			Assert.NotNull(info.infoGame);
-			Assert.Equal(Rows("InfoCard"), info.infoCardMap.Count);
-			Assert.Equal(Rows("InfoSkill"), info.infoSkillMap.Count);
-			Assert.Equal(Rows("InfoCharacter"), info.infoCharacterMap.Count);
-			Assert.Equal(Rows("InfoHero2"), info.infoHeroMap.Count);
-			Assert.Equal(Rows("InfoHeroGroup"), info.infoHeroGroupMap.Count);
-			Assert.Equal(Rows("InfoGacha"), info.infoGachaMap.Count);
-			Assert.Equal(Rows("InfoMenu"), info.infoMenuMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoCard"), info.infoCardMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoSkill"), info.infoSkillMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoCharacter"), info.infoCharacterMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoHero2"), info.infoHeroMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoHeroGroup"), info.infoHeroGroupMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoGacha"), info.infoGachaMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoMenu"), info.infoMenuMap.Count);
 
 			// The player taps the Intro screen: the login popup opens.
 			UICamera.Notify(intro.gameObject, "OnClick", null);
 			LoginSelectPopup select = RunUntilFound<LoginSelectPopup>();
-			GameObject guestButton = SerializedObject(select, "m_guestLoginBtn");
+			GameObject guestButton = GameFixture.Field<GameObject>(select, "m_guestLoginBtn");
 			Assert.True(guestButton.activeInHierarchy);
 
 			// Guest login, then OK in the guest login popup.
 			UICamera.Notify(guestButton, "OnClick", null);
 			GuestLoginPopup guest = RunUntilFound<GuestLoginPopup>();
-			UICamera.Notify(SerializedObject(guest, "m_okBtn"), "OnClick", null);
+			UICamera.Notify(GameFixture.Field<GameObject>(guest, "m_okBtn"), "OnClick", null);
 
 			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main);
 			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
@@ -55,25 +50,12 @@ namespace Game.Tests
 			Assert.Equal((string)login["uData"]["nick"], DataManager.instance.myUser.nick);
 		}
 
-		// Rows of a table in the server stand-in's data.
-		static int Rows(string table)
-		{
-			return JArray.Parse(File.ReadAllText(Path.Combine(GameServer.Program.DefaultDataDir, "info", table + ".json"))).Count;
-		}
-
 		static T RunUntilFound<T>() where T : Component
 		{
 			FrameLoop.Run(60, () => UnityEngine.Object.FindObjectOfType(typeof(T)) != null);
 			T found = (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 			Assert.NotNull(found);
 			return found;
-		}
-
-		// The object a popup's serialized field holds (the button the player sees).
-		static GameObject SerializedObject(Component component, string field)
-		{
-			FieldInfo f = component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			return (GameObject)f.GetValue(component);
 		}
 	}
 }

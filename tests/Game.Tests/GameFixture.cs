@@ -1,17 +1,27 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using Msg;
+using Newtonsoft.Json.Linq;
 using Player;
 using UnityEngine;
+using Util;
+using Xunit;
 
 namespace Game.Tests
 {
-	// The game's tables and the player's data, loaded as the game loads them: the server stand-in (started once in
-	// this process, answering from stubs/GameServer/data), the first scene and the managers as the start program
-	// brings them up, the tables through InfoManager.LoadInfoData (the Intro screen asks for them), and the user data
-	// through the login request and its answer in DataManager.
+	// What the tests share: the game as the start brings it up against the server stand-in (started once in this
+	// process, answering from stubs/GameServer/data), with the tables loaded through InfoManager.LoadInfoData (the
+	// Intro screen asks for them) and the user data through the login request and its answer in DataManager; a
+	// first scene pointed at other servers through the settings the start keeps for them; and what the tests look
+	// at in the scene.
 	public static class GameFixture
 	{
 		static InfoManager s_loaded;
+		static int s_testServerPort;
 
 		// Returns once the tables and the user data are loaded; loads them again only when the scene was cleared
 		// since (e.g. by the boot test).
@@ -22,13 +32,8 @@ namespace Game.Tests
 				return;
 			}
 
-			// The start as the program runs it: the Intro screen loads the tables through InfoManager.LoadInfoData,
-			// then waits for the tap, or logs in by itself when the platform SDK kept an earlier sign-in.
-			FrameLoop.Reset();
-			Boot.Prepare(Boot.StartServer());
-			Boot.CreateFirstScene();
-			Boot.OpenFirstScreen();
-			FrameLoop.Run(3000, () => Boot.IntroWaitingForTap() != null || UIManager.instance.currentState == UIManager.State.Main);
+			FirstScene();
+			OpenFirstScreen();
 			InfoManager infoManager = InfoManager.instance;
 			if (!infoManager.isInfoLoaded)
 			{
@@ -68,6 +73,148 @@ namespace Game.Tests
 			}
 
 			s_loaded = infoManager;
+		}
+
+		// The first scene as the start makes it, with the settings it keeps for its servers (one of them changed
+		// when a key is given), after its first frame.
+		public static void FirstScene(string settingKey = null, string value = null)
+		{
+			FrameLoop.Reset();
+			Boot.Prepare(Boot.StartServer());
+			if (settingKey != null) PlayerPrefs.SetString(settingKey, value);
+			Boot.CreateFirstScene();
+			FrameLoop.Run(1);
+		}
+
+		// The first screen asked for as the start asks for it; returns once the Intro screen has loaded the tables
+		// and waits for the tap, or has logged in by itself when the platform SDK kept an earlier sign-in.
+		public static void OpenFirstScreen()
+		{
+			Boot.OpenFirstScreen();
+			FrameLoop.Run(3000, () => Boot.IntroWaitingForTap() != null || UIManager.instance.currentState == UIManager.State.Main);
+		}
+
+		// The settings as the start keeps them.
+		public static void RestoreSettings()
+		{
+			Boot.Prepare(Boot.StartServer());
+		}
+
+		// A game-server stand-in answering from tests/Game.Tests/data/t4/Server (one a process): its server
+		// settings (cds.xml, naming itself as game and content server, which has no game data and no resource
+		// list), other server-settings answers (cdn/cds/) and version files (cdn/<name>/info/version.gvs); its port.
+		public static int TestServer()
+		{
+			if (s_testServerPort == 0)
+			{
+				s_testServerPort = GameServer.Program.Start(0, Path.Combine(AppContext.BaseDirectory, "data", "t4", "Server"));
+			}
+			return s_testServerPort;
+		}
+
+		// Rows of a table in the start's server stand-in's data.
+		public static int ServerRows(string table)
+		{
+			return JArray.Parse(File.ReadAllText(Path.Combine(GameServer.Program.DefaultDataDir, "info", table + ".json"))).Count;
+		}
+
+		// The popups with a message and an OK button that are in the scene now.
+		public static CommonOkPopup[] OkPopups()
+		{
+			return UnityEngine.Object.FindObjectsOfType(typeof(CommonOkPopup)).OfType<CommonOkPopup>().ToArray();
+		}
+
+		// What a component's serialized field (e.g. the button the player sees) or a manager's own field holds.
+		public static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+		}
+	}
+
+	// Rows a test adds from tests/Game.Tests/data/<name>.json (e.g. "t2/InfoArena"), loaded as InfoManager and
+	// DataManager load a table or user data (map.Load(text)). When the test ends, every key a tracked map did not
+	// hold before is taken out again (also those the code under test added) and the other changes registered with
+	// Keep or Undo are undone, the last first.
+	sealed class TestRows : IDisposable
+	{
+		readonly List<Action> m_undo = new List<Action>();
+		readonly HashSet<object> m_tracked = new HashSet<object>();
+
+		public static string Text(string name)
+		{
+			return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", name + ".json"));
+		}
+
+		public TestRows Load(IJsonClassMap map, string name)
+		{
+			Track((IDictionary)map);
+			Assert.True(map.Load(Text(name)));
+			return this;
+		}
+
+		public TestRows Track(IDictionary map)
+		{
+			if (m_tracked.Add(map))
+			{
+				var before = new HashSet<object>(map.Keys.Cast<object>());
+				m_undo.Add(() =>
+				{
+					foreach (object key in map.Keys.Cast<object>().Where(k => !before.Contains(k)).ToList())
+					{
+						map.Remove(key);
+					}
+				});
+			}
+			return this;
+		}
+
+		// A record of the user data is put back as it is now.
+		public TestRows Keep<T>(T record) where T : IJsonClass, new()
+		{
+			T held = new T();
+			held.CopyFrom(record);
+			return Undo(() => record.CopyFrom(held));
+		}
+
+		public TestRows Undo(Action undo)
+		{
+			m_undo.Add(undo);
+			return this;
+		}
+
+		public void Dispose()
+		{
+			for (int i = m_undo.Count - 1; i >= 0; i--)
+			{
+				m_undo[i]();
+			}
+		}
+	}
+
+	// The server clock (TimeUtil) for a test, put back as it was (the login sets it) when the test ends; set to a
+	// wall-clock time in server time zone 0 when one is given.
+	sealed class ServerClock : IDisposable
+	{
+		readonly int m_gap = TimeUtil.now - UnixNow();
+		readonly int m_zone = (int)Math.Round((TimeUtil.GetNowDateTime(global::DateTimeKind.Server) - TimeUtil.GetNowDateTime(global::DateTimeKind.Utc)).TotalHours);
+
+		public ServerClock()
+		{
+		}
+
+		public ServerClock(int year, int month, int day, int hour, int minute)
+		{
+			TimeUtil.SetServerTime(TimeUtil.DateTime2TimeStamp(new DateTime(year, month, day, hour, minute, 0, System.DateTimeKind.Utc)), 0);
+		}
+
+		static int UnixNow()
+		{
+			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		public void Dispose()
+		{
+			TimeUtil.SetServerTime(UnixNow() + m_gap, m_zone);
 		}
 	}
 }

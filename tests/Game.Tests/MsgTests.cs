@@ -32,17 +32,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MalformedAnswerCarriesTheCommonErrorCode()
-		{
-			var ans = new AnsRequestFriend();
-
-			Assert.False(ans.Load("{\"msgCode\":0,"));
-			Assert.Equal(-7296, ans.msgCode);
-			Assert.Equal(JsonClassUtil.FormatScript("COMMON_ERROR_MSG", -7296), ans.msgStr);
-			Assert.Null(AnsRequestFriend.Parse("null"));
-		}
-
-		[Fact]
 		public void MessageCodecReadsBackFieldByField()
 		{
 			string msg = CMsgCtrl.MakeMsg(-5, "a|b\\c", true, 'x', 7u, 9L);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Battle;
@@ -79,7 +78,7 @@ namespace Game.Tests
 	// the tables the battle reads loaded from data/t3. Disposing takes the rows and the objects away.
 	sealed class T3Battle : BattleManager, IDisposable
 	{
-		T3Rows m_rows;
+		TestRows m_rows;
 
 		public override BattleType battleType { get { return BattleType.Simulator; } }
 
@@ -89,8 +88,10 @@ namespace Game.Tests
 			// After the login the startup checks find the tutorial complete (UserUtil.CheckStartup).
 			if (BaseBehaviour.tutorialManager.currState == TutorialManager.State.None) BaseBehaviour.tutorialManager.TutorialStartup();
 			var im = BaseBehaviour.infoManager;
-			T3Rows rows = new T3Rows().Load(InfoMap("InfoBattle"), "InfoBattle").Load(im.infoCharacterMap, "InfoCharacter")
-				.Load(im.infoSkillMap, "InfoSkill").Load(im.infoSkillEffectMap, "InfoSkillEffect");
+			// InfoManager loads each table into the map it keeps under the table's name.
+			var byName = GameFixture.Field<Dictionary<string, IJsonClassMap>>(im, "m_infoMapByName");
+			TestRows rows = new TestRows().Load(byName["InfoBattle"], "t3/InfoBattle").Load(im.infoCharacterMap, "t3/InfoCharacter")
+				.Load(im.infoSkillMap, "t3/InfoSkill").Load(im.infoSkillEffectMap, "t3/InfoSkillEffect");
 			T3Battle battle = new GameObject("T3Battle").AddComponent<T3Battle>();
 			battle.m_rows = rows;
 			return battle;
@@ -167,44 +168,8 @@ namespace Game.Tests
 		public static Data.Character Monster(int uhsn)
 		{
 			var map = new Data.CharacterMap();
-			Assert.True(map.Load(Text("Character")));
+			Assert.True(map.Load(TestRows.Text("t3/Character")));
 			return map[uhsn];
-		}
-
-		public static string Text(string name)
-		{
-			return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "t3", name + ".json"));
-		}
-
-		// InfoManager loads each table into the map it keeps under the table's name.
-		static IJsonClassMap InfoMap(string name)
-		{
-			var byName = (Dictionary<string, IJsonClassMap>)typeof(InfoManager)
-				.GetField("m_infoMapByName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(BaseBehaviour.infoManager);
-			return byName[name];
-		}
-	}
-
-	// Rows a test adds to a table (map.Load(text), as InfoManager loads one), removed again at the end.
-	sealed class T3Rows : IDisposable
-	{
-		readonly List<Action> m_undo = new List<Action>();
-
-		public T3Rows Load(object map, string name)
-		{
-			var dict = (System.Collections.IDictionary)map;
-			var before = new HashSet<object>(dict.Keys.Cast<object>());
-			Assert.True(((IJsonClassMap)map).Load(T3Battle.Text(name)));
-			foreach (object key in dict.Keys.Cast<object>().Where(k => !before.Contains(k)).ToList())
-			{
-				m_undo.Add(() => dict.Remove(key));
-			}
-			return this;
-		}
-
-		public void Dispose()
-		{
-			foreach (Action undo in m_undo) undo();
 		}
 	}
 }

@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using Msg.Friend;
-using Player;
 using UnityEngine;
 using Xunit;
 
@@ -45,7 +42,7 @@ namespace Game.Tests
 				}
 				finally
 				{
-					ManagerScene.RestoreSettings();
+					GameFixture.RestoreSettings();
 				}
 			}
 		}
@@ -68,7 +65,7 @@ namespace Game.Tests
 
 					// Retry: the same request goes again, and its answer reaches the caller.
 					server.Answer("200 OK", "{\"msgCode\":1,\"msgStr\":\"\"}");
-					UICamera.Notify(ManagerScene.Field<GameObject>(UIManager.instance.loadingUI.GetComponent<LoadingUI>(), "m_retryBtn"), "OnClick", null);
+					UICamera.Notify(GameFixture.Field<GameObject>(UIManager.instance.loadingUI.GetComponent<LoadingUI>(), "m_retryBtn"), "OnClick", null);
 					FrameLoop.Run(300, () => answered.count > 0);
 					Assert.Equal(2, server.requests);
 					Assert.Equal(1, answered.count);
@@ -79,7 +76,7 @@ namespace Game.Tests
 				}
 				finally
 				{
-					ManagerScene.RestoreSettings();
+					GameFixture.RestoreSettings();
 				}
 			}
 		}
@@ -107,7 +104,7 @@ namespace Game.Tests
 				finally
 				{
 					Time.timeScale = 1f;
-					ManagerScene.RestoreSettings();
+					GameFixture.RestoreSettings();
 				}
 			}
 		}
@@ -130,7 +127,7 @@ namespace Game.Tests
 		// A first scene whose game server (the setting the start keeps for it) is the given one.
 		static DataManager StartAgainst(FailingServer server)
 		{
-			ManagerScene.FirstScene(DataManager.SavedBaseUrlKey, "127.0.0.1:" + server.port + "/");
+			GameFixture.FirstScene(DataManager.SavedBaseUrlKey, "127.0.0.1:" + server.port + "/");
 			return DataManager.instance;
 		}
 
@@ -145,53 +142,7 @@ namespace Game.Tests
 
 		static GameObject TimeOutPopup()
 		{
-			return ManagerScene.Field<GameObject>(UIManager.instance.loadingUI.GetComponent<LoadingUI>(), "m_timeOutPopup");
-		}
-	}
-
-	// What the tests of the managers share: servers on data folders of their own, a first scene pointed at one
-	// of them through the settings the start keeps, and the start's settings put back.
-	static class ManagerScene
-	{
-		static int s_port;
-
-		// A game-server stand-in answering from tests/Game.Tests/data/t4/Server (one a process): its server
-		// settings (cds.xml, naming itself as game and content server, which has no game data and no resource
-		// list), other server-settings answers (cdn/cds/) and version files (cdn/<name>/info/version.gvs); its port.
-		public static int Server()
-		{
-			if (s_port == 0)
-			{
-				s_port = GameServer.Program.Start(0, Path.Combine(AppContext.BaseDirectory, "data", "t4", "Server"));
-			}
-			return s_port;
-		}
-
-		// The first scene as the start makes it, with one of the settings it keeps for its servers changed.
-		public static void FirstScene(string settingKey, string value)
-		{
-			FrameLoop.Reset();
-			Boot.Prepare(Boot.StartServer());
-			if (settingKey != null) PlayerPrefs.SetString(settingKey, value);
-			Boot.CreateFirstScene();
-			FrameLoop.Run(1);
-		}
-
-		// The settings as the start keeps them.
-		public static void RestoreSettings()
-		{
-			Boot.Prepare(Boot.StartServer());
-		}
-
-		// The popups with a message and an OK button that are in the scene now.
-		public static CommonOkPopup[] OkPopups()
-		{
-			return UnityEngine.Object.FindObjectsOfType(typeof(CommonOkPopup)).OfType<CommonOkPopup>().ToArray();
-		}
-
-		public static T Field<T>(object target, string name)
-		{
-			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+			return GameFixture.Field<GameObject>(UIManager.instance.loadingUI.GetComponent<LoadingUI>(), "m_timeOutPopup");
 		}
 	}
 

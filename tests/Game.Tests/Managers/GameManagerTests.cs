@@ -14,7 +14,7 @@ namespace Game.Tests
 			{
 				foreach (string answer in new[] { "error.xml", "not-xml.xml" })
 				{
-					ManagerScene.FirstScene(DataManager.SavedCdsUrlKey, "http://127.0.0.1:" + ManagerScene.Server() + "/cdn/cds/" + answer);
+					GameFixture.FirstScene(DataManager.SavedCdsUrlKey, "http://127.0.0.1:" + GameFixture.TestServer() + "/cdn/cds/" + answer);
 					string gameServer = DataManager.instance.baseUrl;
 					string contentServer = ResourceManager.instance.baseUrl;
 
@@ -26,7 +26,7 @@ namespace Game.Tests
 					Assert.False(GameManager.instance.cdsChecked);
 					Assert.Equal(gameServer, DataManager.instance.baseUrl);
 					Assert.Equal(contentServer, ResourceManager.instance.baseUrl);
-					CommonOkPopup popup = Assert.Single(ManagerScene.OkPopups());
+					CommonOkPopup popup = Assert.Single(GameFixture.OkPopups());
 					if (answer == "error.xml")
 					{
 						Assert.Equal("The game is not served in your country.", popup.text);
@@ -39,7 +39,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				ManagerScene.RestoreSettings();
+				GameFixture.RestoreSettings();
 			}
 		}
 
@@ -49,24 +49,24 @@ namespace Game.Tests
 			List<string> log = new List<string>();
 			try
 			{
-				ManagerScene.FirstScene(ResourceManager.SavedGvsBaseUrlKey, "http://127.0.0.1:" + ManagerScene.Server() + "/cdn/newer/");
+				GameFixture.FirstScene(ResourceManager.SavedGvsBaseUrlKey, "http://127.0.0.1:" + GameFixture.TestServer() + "/cdn/newer/");
 				List<bool> ends = new List<bool>();
 				GameManager.instance.CheckGVS(ends.Add);
 				FrameLoop.Run(300, () => ends.Count > 0);
 
 				Assert.Equal(new[] { true }, ends);
-				CommonOkPopup popup = Assert.Single(ManagerScene.OkPopups());
+				CommonOkPopup popup = Assert.Single(GameFixture.OkPopups());
 				Assert.Equal("Version 999.0 is released.\nPlease update the game.", popup.text);
 
 				// OK opens the store page (the Unity stand-in logs the address it is asked to open).
 				Application.RegisterLogCallback((condition, stackTrace, type) => log.Add(condition));
-				UICamera.Notify(ManagerScene.Field<GameObject>(popup, "m_okBtn"), "OnClick", null);
+				UICamera.Notify(GameFixture.Field<GameObject>(popup, "m_okBtn"), "OnClick", null);
 				Assert.Contains("Application.OpenURL: " + InfoManager.instance.android_url, log);
 			}
 			finally
 			{
 				Application.RegisterLogCallback(null);
-				ManagerScene.RestoreSettings();
+				GameFixture.RestoreSettings();
 			}
 		}
 
@@ -77,19 +77,19 @@ namespace Game.Tests
 			{
 				foreach (string folder in new[] { "missing", "unreadable" })
 				{
-					ManagerScene.FirstScene(ResourceManager.SavedGvsBaseUrlKey, "http://127.0.0.1:" + ManagerScene.Server() + "/cdn/" + folder + "/");
+					GameFixture.FirstScene(ResourceManager.SavedGvsBaseUrlKey, "http://127.0.0.1:" + GameFixture.TestServer() + "/cdn/" + folder + "/");
 					List<bool> ends = new List<bool>();
 					GameManager.instance.CheckGVS(ends.Add);
 					FrameLoop.Run(300, () => ends.Count > 0);
 
 					Assert.Equal(new[] { true }, ends);
-					CommonOkPopup popup = Assert.Single(ManagerScene.OkPopups());
+					CommonOkPopup popup = Assert.Single(GameFixture.OkPopups());
 					Assert.Equal(folder == "missing" ? "Version file is not exist!\nCheck version server!!!" : "Version file is wrong!\nCheck version server!!!", popup.text);
 				}
 			}
 			finally
 			{
-				ManagerScene.RestoreSettings();
+				GameFixture.RestoreSettings();
 			}
 		}
 	}

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Newtonsoft.Json.Linq;
-using Player;
 using UnityEngine;
 using Xunit;
 
@@ -18,15 +15,12 @@ namespace Game.Tests
 			GameFixture.LoadTablesAndUser();
 
 			// The second start: a new scene, the texts not known yet.
-			FrameLoop.Reset();
+			GameFixture.FirstScene();
 			Localization.instance.LoadFromStr("en", string.Empty);
-			Boot.Prepare(Boot.StartServer());
-			Boot.CreateFirstScene();
 			List<string> loads = new List<string>();
 			string loadError = "not released";
 			InfoManager.instance.onLoadInfoData += (msg, error) => { loads.Add(msg); loadError = error; };
-			Boot.OpenFirstScreen();
-			FrameLoop.Run(3000, () => Boot.IntroWaitingForTap() != null || UIManager.instance.currentState == UIManager.State.Main);
+			GameFixture.OpenFirstScreen();
 
 			// Every table and the script were current in the cache: no download was asked for.
 			Assert.Equal(new[] { "All info data caches are latest." }, loads);
@@ -34,8 +28,8 @@ namespace Game.Tests
 			InfoManager info = InfoManager.instance;
 			Assert.True(info.isInfoLoaded);
 			Assert.NotNull(info.infoGame);
-			Assert.Equal(Rows("InfoCard"), info.infoCardMap.Count);
-			Assert.Equal(Rows("InfoHeroCardSlot"), CountSlots(info));
+			Assert.Equal(GameFixture.ServerRows("InfoCard"), info.infoCardMap.Count);
+			Assert.Equal(GameFixture.ServerRows("InfoHeroCardSlot"), CountSlots(info));
 			Assert.Equal("Tap to start", BaseBehaviour.GetScript("DOWNLOAD_END"));
 		}
 
@@ -46,7 +40,7 @@ namespace Game.Tests
 			{
 				try
 				{
-					ManagerScene.FirstScene(DataManager.SavedBaseUrlKey, "127.0.0.1:" + server.port + "/");
+					GameFixture.FirstScene(DataManager.SavedBaseUrlKey, "127.0.0.1:" + server.port + "/");
 					InfoManager info = InfoManager.instance;
 					List<string> errors = new List<string>();
 					Action<string, string> caller = (msg, error) => errors.Add(error);
@@ -73,7 +67,7 @@ namespace Game.Tests
 				}
 				finally
 				{
-					ManagerScene.RestoreSettings();
+					GameFixture.RestoreSettings();
 				}
 			}
 		}
@@ -83,11 +77,6 @@ namespace Game.Tests
 			int count = 0;
 			foreach (var hero in info.infoHeroCardSlotMap.Values) count += hero.Count;
 			return count;
-		}
-
-		static int Rows(string table)
-		{
-			return JArray.Parse(File.ReadAllText(Path.Combine(GameServer.Program.DefaultDataDir, "info", table + ".json"))).Count;
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Game.Tests
 		[Fact]
 		public void PopupsCloseOneAfterAnotherAndClearingThemSparesTheTutorialUnlessAsked()
 		{
-			ManagerScene.FirstScene(null, null);
+			GameFixture.FirstScene();
 			PopupManager popups = PopupManager.instance;
 			List<string> closed = new List<string>();
 			GameObject ok = popups.Show(PopupManager.Popup.Common_CommonOk, go => closed.Add("ok"));

@@ -14,29 +14,29 @@ namespace Game.Tests
 			try
 			{
 				// The server settings (CDS) name a game and content server that has no resource list.
-				ManagerScene.FirstScene(DataManager.SavedCdsUrlKey, "http://127.0.0.1:" + ManagerScene.Server() + "/mcc/mcc_check_v2.php");
+				GameFixture.FirstScene(DataManager.SavedCdsUrlKey, "http://127.0.0.1:" + GameFixture.TestServer() + "/mcc/mcc_check_v2.php");
 				UIManager ui = UIManager.instance;
 				Boot.OpenFirstScreen();
-				FrameLoop.Run(3000, () => ManagerScene.OkPopups().Length > 0);
-				CommonOkPopup error = Assert.Single(ManagerScene.OkPopups());
+				FrameLoop.Run(3000, () => GameFixture.OkPopups().Length > 0);
+				CommonOkPopup error = Assert.Single(GameFixture.OkPopups());
 				Assert.Equal("Version file is not exist!\nCheck download server!!!", error.text);
 				Assert.Equal(UIManager.State.Intro, ui.currentState);
 				Assert.Equal(2, ui.historyCount);
 
 				// OK: one screen back, the Splash, with nothing left under it; it opens the Intro again, which
 				// runs its checks again.
-				UICamera.Notify(ManagerScene.Field<GameObject>(error, "m_okBtn"), "OnClick", null);
+				UICamera.Notify(GameFixture.Field<GameObject>(error, "m_okBtn"), "OnClick", null);
 				FrameLoop.Run(300, () => ui.currentState == UIManager.State.Splash);
 				Assert.Equal(UIManager.State.Splash, ui.currentState);
 				Assert.Equal(1, ui.historyCount);
-				FrameLoop.Run(3000, () => ManagerScene.OkPopups().Any(popup => popup != error));
+				FrameLoop.Run(3000, () => GameFixture.OkPopups().Any(popup => popup != error));
 				Assert.Equal(UIManager.State.Intro, ui.currentState);
 				Assert.Equal(2, ui.historyCount);
-				Assert.Equal(error.text, ManagerScene.OkPopups().Single(popup => popup != error).text);
+				Assert.Equal(error.text, GameFixture.OkPopups().Single(popup => popup != error).text);
 			}
 			finally
 			{
-				ManagerScene.RestoreSettings();
+				GameFixture.RestoreSettings();
 			}
 		}
 

@@ -48,7 +48,10 @@ namespace Game.Tests
 				var ans = new AnsRequestFriend();
 
 				Assert.False(ans.Load("{\"msgCode\":"));
+				Assert.Equal(-7296, ans.msgCode);
 				Assert.Equal("Network error (-7296)", ans.msgStr);
+				// An answer of null is no answer.
+				Assert.Null(AnsRequestFriend.Parse("null"));
 
 				// Before the game has set the script, the key stands in for the text.
 				JsonClassUtil.GetScript = null;

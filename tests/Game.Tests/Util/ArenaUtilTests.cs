@@ -12,7 +12,7 @@ namespace Game.Tests
 		public void CurrentSeasonIsTheOneWhoseWindowHoldsNow()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaMap, "InfoArena"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaMap, "t2/InfoArena"))
 			{
 				Assert.Equal(902, ArenaUtil.GetCurrentSeason());
 
@@ -28,15 +28,12 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			ArenaRecord record = BaseBehaviour.dataManager.myArenaRecord;
-			var held = new ArenaRecord();
-			held.CopyFrom(record);
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaMap, "InfoArena")
-				.Load(BaseBehaviour.infoManager.infoArenaGradeMap, "InfoArenaGrade")
-				.Undo(() => record.CopyFrom(held)))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaMap, "t2/InfoArena")
+				.Load(BaseBehaviour.infoManager.infoArenaGradeMap, "t2/InfoArenaGrade").Keep(record))
 			{
 				// As the login answer's arena record is taken in and the arena tab shows its grade.
 				var loaded = new ArenaRecord();
-				Assert.True(loaded.Load(T2Rows.Text("ArenaRecord")));
+				Assert.True(loaded.Load(TestRows.Text("t2/ArenaRecord")));
 				record.CopyFrom(loaded);
 				Assert.Equal(901, ArenaUtil.GetRankingGrade(record).iagsn);
 
@@ -54,7 +51,7 @@ namespace Game.Tests
 		public void RankingIsAskedOnceWhileARequestIsOnItsWay()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaMap, "InfoArena"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaMap, "t2/InfoArena"))
 			{
 				// As the arena tab asks for the rankings; a second ask before the server answers is dropped.
 				int loads = 0;
@@ -72,7 +69,7 @@ namespace Game.Tests
 		public void TutorialOrUnrankedPlayerGetsTheLastGrade()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoArenaGradeMap, "InfoArenaGrade"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaGradeMap, "t2/InfoArenaGrade"))
 			{
 				Assert.Equal(904, ArenaUtil.GetRankingGrade(true, 1, 0.001f).iagsn);
 				Assert.Equal(904, ArenaUtil.GetRankingGrade(new ArenaSeasonResult(902, 0, 0, 0, 0, 0, 3, 0.001f)).iagsn);

@@ -14,7 +14,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var im = BaseBehaviour.infoManager;
-			using (new T1Rows().Load(im.infoSkillMap, "InfoSkill").Load(im.infoSkillEffectMap, "InfoSkillEffect"))
+			using (new TestRows().Load(im.infoSkillMap, "t1/InfoSkill").Load(im.infoSkillEffectMap, "t1/InfoSkillEffect"))
 			{
 				// As BattleSkillData sums Flame Cut's effects at skill level 2 on the hero's attack
 				// (fire 110): a fire direct hit of 20% + 10, the same as a deflation, and an attack

@@ -31,13 +31,13 @@ namespace Game.Tests
 			var im = BaseBehaviour.infoManager;
 			var dm = BaseBehaviour.dataManager;
 			// The guardian's buff skill has attack, defence and then max HP +10% as its third effect.
-			using (new T1Rows().Load(im.infoSkillMap, "InfoSkill").Load(im.infoSkillEffectMap, "InfoSkillEffect")
-				.Load(im.infoGuildGuardianMap, "InfoGuildGuardian").Undo(() => dm.myGuild.Clear()))
+			using (new TestRows().Load(im.infoSkillMap, "t1/InfoSkill").Load(im.infoSkillEffectMap, "t1/InfoSkillEffect")
+				.Load(im.infoGuildGuardianMap, "t1/InfoGuildGuardian").Undo(() => dm.myGuild.Clear()))
 			{
 				Data.Character hero = CharacterUtil.GetMainCharacter();
 				Assert.Equal(590, CharacterUtil.GetTotalHp(hero, 0, 0));
 
-				Assert.True(dm.myGuild.Load(T1Rows.Text("Guild")));
+				Assert.True(dm.myGuild.Load(TestRows.Text("t1/Guild")));
 
 				Assert.Equal(10, CharacterUtil.GetGuildBuffHP());
 				// As the card slot screens show the HP with a card taken off: 500 + 40 (Smash) + 10%.

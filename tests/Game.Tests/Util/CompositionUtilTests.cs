@@ -11,7 +11,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var im = BaseBehaviour.infoManager;
-			using (new T1Rows().Load(im.infoCardStrengthenChanceMap, "InfoCardStrengthenChance"))
+			using (new TestRows().Load(im.infoCardStrengthenChanceMap, "t1/InfoCardStrengthenChance"))
 			{
 				// As the strengthen screen shows Smash (fire) with Fire Bolt (fire) or Strike (earth).
 				Assert.Equal(60, CompositionUtil.GetStrengthenBaseSuccessRate(2, 3));
@@ -26,7 +26,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var im = BaseBehaviour.infoManager;
-			using (new T1Rows().Load(im.infoCardGrowthGoldMap, "InfoCardGrowthGold"))
+			using (new TestRows().Load(im.infoCardGrowthGoldMap, "t1/InfoCardGrowthGold"))
 			{
 				// Rarity 1 costs 500 plus 100 a level for each material card.
 				Assert.Equal(1700, CompositionUtil.GetGrowthPrice(1, 3, 4));
@@ -39,7 +39,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var im = BaseBehaviour.infoManager;
-			using (new T1Rows().Load(im.infoCardMap, "InfoCard").Load(im.infoCardAwakeningMap, "InfoCardAwakening"))
+			using (new TestRows().Load(im.infoCardMap, "t1/InfoCard").Load(im.infoCardAwakeningMap, "t1/InfoCardAwakening"))
 			{
 				// Ember awakens into Blaze, the last step of a chain with no third step.
 				Data.Card ember = CardUtil.CreateCardByInfoSN(9501);

@@ -17,13 +17,13 @@ namespace Game.Tests
 			{
 				// As the login answer's daily missions are taken in: both were cleared on an earlier day.
 				var missions = new Data.DailyMission();
-				Assert.True(missions.Load(T2Rows.Text("DailyMission")));
+				Assert.True(missions.Load(TestRows.Text("t2/DailyMission")));
 				dm.DailyMissionToList(missions);
 				Assert.False(DailyMissionUtil.IsAllDMissionClear());
 
 				// As a battle answer's mission results are handed on: 902 is cleared now, 901 only counts up.
 				var results = new Data.DMissionDataMap();
-				Assert.True(results.Load(T2Rows.Text("DMissionData")));
+				Assert.True(results.Load(TestRows.Text("t2/DMissionData")));
 				DailyMissionUtil.UpdateDailyMission(results);
 
 				Assert.Equal(1, dm.myDailyMissionList[0].cnt);

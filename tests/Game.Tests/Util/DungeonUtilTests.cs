@@ -16,10 +16,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			User user = BaseBehaviour.dataManager.myUser;
-			var held = new User();
-			held.CopyFrom(user);
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoChargeDKeyMap, "InfoChargeDKey").Undo(() => user.CopyFrom(held)))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoChargeDKeyMap, "t2/InfoChargeDKey").Keep(user))
 			{
 				// As the dungeon entrance shows the keys left and the buy popup the next key's price.
 				user.dkey = 2;
@@ -44,7 +42,7 @@ namespace Game.Tests
 		public void DungeonIsOpenOnItsWeekdaysAndWithinItsHoursAndDates()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoDungeon2Map, "InfoDungeon2"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoDungeon2Map, "t2/InfoDungeon2"))
 			{
 				using (new ServerClock(2024, 1, 10, 12, 0))
 				{
@@ -71,7 +69,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			InfoDungeon2Map dungeons = BaseBehaviour.infoManager.infoDungeon2Map;
-			using (new T2Rows().Load(dungeons, "InfoDungeon2"))
+			using (new TestRows().Load(dungeons, "t2/InfoDungeon2"))
 			{
 				using (new ServerClock(2024, 1, 10, 12, 0))
 				{
@@ -97,8 +95,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoDungeon2Map, "InfoDungeon2")
-				.Load(BaseBehaviour.dataManager.myDungeonMap, "UserDungeon"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoDungeon2Map, "t2/InfoDungeon2")
+				.Load(BaseBehaviour.dataManager.myDungeonMap, "t2/UserDungeon"))
 			{
 				Assert.Equal(902, DungeonUtil.GetLastPlayableNDungeon().idsn);
 
@@ -113,8 +111,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			InfoManager im = BaseBehaviour.infoManager;
-			using (new T2Rows().Load(im.infoDungeon2Map, "InfoDungeon2").Load(im.infoDungeonRoom2Map, "InfoDungeonRoom2")
-				.Load(im.infoDungeonRewardChest2Map, "InfoDungeonRewardChest2").Load(im.infoTreasurePkgCardMap, "InfoTreasurePkgCard"))
+			using (new TestRows().Load(im.infoDungeon2Map, "t2/InfoDungeon2").Load(im.infoDungeonRoom2Map, "t2/InfoDungeonRoom2")
+				.Load(im.infoDungeonRewardChest2Map, "t2/InfoDungeonRewardChest2").Load(im.infoTreasurePkgCardMap, "t2/InfoTreasurePkgCard"))
 			{
 				string chest;
 				int chestRoom;

@@ -15,7 +15,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.dataManager.fDataMap, "FriendData"))
+			using (new TestRows().Load(BaseBehaviour.dataManager.fDataMap, "t2/FriendData"))
 			{
 				Assert.True(FriendUtil.CanBattle(9001));
 				Assert.False(FriendUtil.CanBattle(9002));
@@ -30,7 +30,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.dataManager.fDataMap, "FriendData"))
+			using (new TestRows().Load(BaseBehaviour.dataManager.fDataMap, "t2/FriendData"))
 			{
 				// As the party screen lists the friends who may help (the player's best hero is level 1, the gap 10).
 				var friends = FriendUtil.GetPartyFriendList(3);
@@ -44,9 +44,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			User user = BaseBehaviour.dataManager.myUser;
-			int giftTime = user.es_gift_time, giftCnt = user.today_es_cnt;
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.dataManager.fDataMap, "FriendData").Undo(() => { user.es_gift_time = giftTime; user.today_es_cnt = giftCnt; }))
+			using (new TestRows().Load(BaseBehaviour.dataManager.fDataMap, "t2/FriendData").Keep(user))
 			{
 				Assert.Equal(2, FriendUtil.GetGiveFpCnt());
 
@@ -62,7 +61,7 @@ namespace Game.Tests
 		public void FriendIsNewUntilFirstShownAndAgainAfterBeingDeleted()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.dataManager.fDataMap, "FriendData").Undo(() => FriendUtil.DeleteFriend(9001)))
+			using (new TestRows().Load(BaseBehaviour.dataManager.fDataMap, "t2/FriendData").Undo(() => FriendUtil.DeleteFriend(9001)))
 			{
 				FriendUtil.DeleteFriend(9001);
 				int unseen = FriendUtil.NewFriendCount();

@@ -13,11 +13,11 @@ namespace Game.Tests
 			var im = BaseBehaviour.infoManager;
 			var dm = BaseBehaviour.dataManager;
 			// The gacha costs 200 friend points; the Scouts group takes 25% off for its owners.
-			using (var rows = new T1Rows().Load(im.infoHeroGroupMap, "InfoHeroGroup").Load(im.infoHeroMap, "InfoHero2"))
+			using (var rows = new TestRows().Load(im.infoHeroGroupMap, "t1/InfoHeroGroup").Load(im.infoHeroMap, "t1/InfoHero2"))
 			{
 				Assert.Equal(200, GachaUtil.GetFPGachaPrice());
 
-				rows.Load(dm.myCharacterMap, "Character");
+				rows.Load(dm.myCharacterMap, "t1/Character");
 
 				Assert.Equal(150, GachaUtil.GetFPGachaPrice());
 			}

@@ -10,14 +10,11 @@ namespace Game.Tests
 	public class GuildUtilTests
 	{
 		// The player's guild as the login answer brings it (guardian at level 25), put back when the test ends.
-		static T2Rows JoinGuild()
+		static TestRows JoinGuild()
 		{
 			DataManager dm = BaseBehaviour.dataManager;
-			var heldGuild = new Guild();
-			heldGuild.CopyFrom(dm.myGuild);
-			int heldGsn = dm.myUser.gsn;
-			var rows = new T2Rows().Undo(() => { dm.myGuild.CopyFrom(heldGuild); dm.myUser.gsn = heldGsn; });
-			dm.myGuild.CopyFrom(Guild.Parse(T2Rows.Text("Guild")));
+			TestRows rows = new TestRows().Keep(dm.myGuild).Keep(dm.myUser);
+			dm.myGuild.CopyFrom(Guild.Parse(TestRows.Text("t2/Guild")));
 			dm.myUser.gsn = dm.myGuild.gsn;
 			return rows;
 		}
@@ -27,8 +24,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var guardians = new CharacterMap();
-			Assert.True(guardians.Load(T2Rows.Text("Character")));
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuardianLevelMap, "InfoGuildGuardianLevel"))
+			Assert.True(guardians.Load(TestRows.Text("t2/Character")));
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoGuardianLevelMap, "t2/InfoGuildGuardianLevel"))
 			{
 				// As the guardian's exp bar reads it: level 2 runs from 100 to 300 exp.
 				Assert.Equal(50, GuildUtil.GetCurrentExp(guardians[9201]));
@@ -45,7 +42,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			InfoManager im = BaseBehaviour.infoManager;
-			using (new T2Rows().Load(im.infoGuildGuardianMap, "InfoGuildGuardian").Load(im.infoSkillMap, "InfoSkill"))
+			using (new TestRows().Load(im.infoGuildGuardianMap, "t2/InfoGuildGuardian").Load(im.infoSkillMap, "t2/InfoSkill"))
 			{
 				// As the hero's hit points take the guild guardian's buff; rows are keyed by the guardian's character.
 				Assert.Equal("Ward III", GuildUtil.GetGuildBuff(99003).name);
@@ -60,8 +57,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			DataManager dm = BaseBehaviour.dataManager;
-			using (JoinGuild().Load(dm.myGuildUserMap, "GuildUser").Load(BaseBehaviour.infoManager.infoGuildSpiritDonateMap, "InfoGuildSpiritDonate")
-				.Load(BaseBehaviour.infoManager.infoGuildGoldDonateMap, "InfoGuildGoldDonate"))
+			using (JoinGuild().Load(dm.myGuildUserMap, "t2/GuildUser").Load(BaseBehaviour.infoManager.infoGuildSpiritDonateMap, "t2/InfoGuildSpiritDonate")
+				.Load(BaseBehaviour.infoManager.infoGuildGoldDonateMap, "t2/InfoGuildGoldDonate"))
 			{
 				// Equal donations rank the higher role first, then the earlier donor.
 				Assert.Equal(3, GuildUtil.GetMyGuildSpiritRank());
@@ -80,7 +77,7 @@ namespace Game.Tests
 			GameFixture.LoadTablesAndUser();
 			int held = GuildUtil.battleApplyInfo;
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuildBattleMap, "InfoGuildBattle").Undo(() => GuildUtil.battleApplyInfo = held))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoGuildBattleMap, "t2/InfoGuildBattle").Undo(() => GuildUtil.battleApplyInfo = held))
 			{
 				// day * 10 + step; today is the 10th, the steps start at 9, 13, 18 and 22 o'clock.
 				Assert.Equal(new[] { true, false, true, false, false }, Array.ConvertAll(new[] { 102, 101, 111, 94, 105 }, applied =>
@@ -95,7 +92,7 @@ namespace Game.Tests
 		public void NextBattleIsTheNextStartHourTodayElseTheFirstTomorrow()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuildBattleMap, "InfoGuildBattle"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoGuildBattleMap, "t2/InfoGuildBattle"))
 			{
 				using (new ServerClock(2024, 1, 10, 12, 0))
 				{
@@ -120,10 +117,9 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			DataManager dm = BaseBehaviour.dataManager;
-			int heldMembers = dm.myGuildBattle.member_cnt;
-			using (JoinGuild().Load(BaseBehaviour.infoManager.infoCharacterMap, "InfoCharacter")
-				.Load(BaseBehaviour.infoManager.infoGuardianBattleMap, "InfoGuardianBattle")
-				.Undo(() => dm.myGuildBattle.member_cnt = heldMembers))
+			using (JoinGuild().Load(BaseBehaviour.infoManager.infoCharacterMap, "t2/InfoCharacter")
+				.Load(BaseBehaviour.infoManager.infoGuardianBattleMap, "t2/InfoGuardianBattle")
+				.Keep(dm.myGuildBattle))
 			{
 				// A level 25 guardian is of grade 3; the battling members arrive as the chat's '|' list.
 				Assert.Equal(3, GuildUtil.GetGuardianGrade());
@@ -141,7 +137,7 @@ namespace Game.Tests
 		public void EmblemPartsUnlockByGuardianLevelWinsOrMatchesOnlyInAGuild()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoGuildEmblemFlagMap, "InfoGuildEmblemFlag"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoGuildEmblemFlagMap, "t2/InfoGuildEmblemFlag"))
 			{
 				Assert.Equal(new[] { true, false, false, false }, Array.ConvertAll(new[] { 1, 2, 3, 4 }, GuildUtil.IsAvailableIGEF));
 				using (JoinGuild())

@@ -14,7 +14,7 @@ namespace Game.Tests
 			var im = BaseBehaviour.infoManager;
 			// Two costumes of the player's hero group: 9201 unlocks for gold at hero level 5 (never
 			// for soul stones); 9202 is free but needs 9201 first.
-			using (new T1Rows().Load(im.infoHeroMap, "InfoHero2"))
+			using (new TestRows().Load(im.infoHeroMap, "t1/InfoHero2"))
 			{
 				InfoHero2 byLevel = im.infoHeroMap[9201];
 				InfoHero2 afterIt = im.infoHeroMap[9202];

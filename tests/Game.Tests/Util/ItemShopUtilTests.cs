@@ -11,9 +11,9 @@ namespace Game.Tests
 	// Times are against a server clock of 2024-01-10 12:00 (1704888000) where a test sets it.
 	public class ItemShopUtilTests
 	{
-		static T2Rows LoadItems()
+		static TestRows LoadItems()
 		{
-			return new T2Rows().Load(BaseBehaviour.infoManager.infoItemMap, "InfoItem").Load(BaseBehaviour.dataManager.itemMap, "Item");
+			return new TestRows().Load(BaseBehaviour.infoManager.infoItemMap, "t2/InfoItem").Load(BaseBehaviour.dataManager.itemMap, "t2/Item");
 		}
 
 		[Fact]
@@ -130,7 +130,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			using (new ServerClock(2024, 1, 10, 12, 0))
-			using (new T2Rows().Load(BaseBehaviour.infoManager.infoItemMap, "InfoItem").Load(BaseBehaviour.infoManager.infoShopMap, "InfoShop"))
+			using (new TestRows().Load(BaseBehaviour.infoManager.infoItemMap, "t2/InfoItem").Load(BaseBehaviour.infoManager.infoShopMap, "t2/InfoShop"))
 			{
 				InfoShop booster = BaseBehaviour.infoManager.infoShopMap[901];
 				InfoShop stones = BaseBehaviour.infoManager.infoShopMap[902];

@@ -12,11 +12,11 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			Mail2Map box = BaseBehaviour.dataManager.myMail2Map;
-			using (new T2Rows().Load(box, "Mail2Held"))
+			using (new TestRows().Load(box, "t2/Mail2Held"))
 			{
 				int held = box.Count;
 				var arrived = new Mail2Map();
-				Assert.True(arrived.Load(T2Rows.Text("Mail2")));
+				Assert.True(arrived.Load(TestRows.Text("t2/Mail2")));
 
 				// As a screen hands on the mail an answer brings.
 				MailUtil.OnAddMailData(arrived);

@@ -13,7 +13,7 @@ namespace Game.Tests
 		public void MissionOpensOnceThePreviousOneIsClearedAndNormalAfterTheLastEasyOne()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (T2Rows rows = MissionTables.Load())
+			using (MissionTables.Load())
 			{
 				InfoMission2 m1 = MissionUtil.GetInfoMissionByInfoSN(1);
 				InfoMission2 m4 = MissionUtil.GetInfoMissionByInfoSN(4);
@@ -41,7 +41,7 @@ namespace Game.Tests
 		public void NextMissionSkipsOnesPlayedToTheirLimitAndGoesOnToTheNextAreaAndWorld()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (T2Rows rows = MissionTables.Load())
+			using (MissionTables.Load())
 			{
 				Assert.Equal(3, MissionUtil.GetNextMission(MissionUtil.GetInfoMissionByInfoSN(1), Difficulty.Easy).imsn);
 				Assert.Equal(2, MissionUtil.GetNextMission(MissionUtil.GetInfoMissionByInfoSN(1), Difficulty.Normal).imsn);
@@ -54,7 +54,7 @@ namespace Game.Tests
 		public void AreaQuestProgressCountsClearedStepsOutOfEveryStagesQuests()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (T2Rows rows = MissionTables.Load())
+			using (MissionTables.Load())
 			{
 				Assert.Equal(1, MissionUtil.GetFinishedQuestCnt(1, Difficulty.Easy));
 				Assert.Equal(6, MissionUtil.GetTotalQuestCnt(1, Difficulty.Easy));
@@ -66,14 +66,14 @@ namespace Game.Tests
 	// The mission tables (worlds, areas, missions, their difficulties and quests) and the player's progress on them.
 	static class MissionTables
 	{
-		public static T2Rows Load()
+		public static TestRows Load()
 		{
 			InfoManager im = BaseBehaviour.infoManager;
 			DataManager dm = BaseBehaviour.dataManager;
-			T2Rows rows = new T2Rows().Load(im.infoMissionWorldMap, "InfoMissionWorld").Load(im.infoMissionArea2Map, "InfoMissionArea2")
-				.Load(im.infoMissionMap_raw, "InfoMission2").Load(im.infoMissionDetailMap, "InfoMissionDetail")
-				.Load(im.infoMissionQuestMap, "InfoMissionQuest")
-				.Load(dm.myMissionMap, "UserMission").Load(dm.myMissionQuestMap, "MissionQuest")
+			TestRows rows = new TestRows().Load(im.infoMissionWorldMap, "t2/InfoMissionWorld").Load(im.infoMissionArea2Map, "t2/InfoMissionArea2")
+				.Load(im.infoMissionMap_raw, "t2/InfoMission2").Load(im.infoMissionDetailMap, "t2/InfoMissionDetail")
+				.Load(im.infoMissionQuestMap, "t2/InfoMissionQuest")
+				.Load(dm.myMissionMap, "t2/UserMission").Load(dm.myMissionQuestMap, "t2/MissionQuest")
 				.Track(im.infoMission2Map).Track(im.infoMissionArea2Map_raw).Track(im.infoMissionDetailMap_raw);
 
 			// Once the tables are in, InfoManager indexes the missions by world, area and order (OnLoadInfoData); it is

@@ -12,8 +12,8 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var im = BaseBehaviour.infoManager;
-			using (new T1Rows().Load(im.infoCardMap, "InfoCard").Load(im.infoSkillMap, "InfoSkill")
-				.Load(im.infoSkillEffectMap, "InfoSkillEffect"))
+			using (new TestRows().Load(im.infoCardMap, "t1/InfoCard").Load(im.infoSkillMap, "t1/InfoSkill")
+				.Load(im.infoSkillEffectMap, "t1/InfoSkillEffect"))
 			{
 				// As the card screens show a War Cry card whose skill is at level 2.
 				Data.Card card = CardUtil.CreateCardByInfoSN(9503, 1, 0, 2);

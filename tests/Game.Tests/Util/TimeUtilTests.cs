@@ -47,17 +47,5 @@ namespace Game.Tests
 				Assert.Equal("2 days", TimeUtil.GetRemainingTimeText(now + 2 * 86400 + 30));
 			}
 		}
-
-		// Puts the server clock back as the login left it.
-		sealed class ServerClock : IDisposable
-		{
-			readonly int m_gap = TimeUtil.now - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			readonly int m_zone = (int)Math.Round((TimeUtil.GetNowDateTime(DateTimeKind.Server) - TimeUtil.GetNowDateTime(DateTimeKind.Utc)).TotalHours);
-
-			public void Dispose()
-			{
-				TimeUtil.SetServerTime((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + m_gap, m_zone);
-			}
-		}
 	}
 }

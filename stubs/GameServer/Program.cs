@@ -47,7 +47,6 @@ namespace GameServer
 		public static int Start(int port, string dataDir)
 		{
 			Answers answers = new Answers(dataDir);
-			if (s_certificate == null) s_certificate = MakeCertificate();
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
@@ -72,6 +71,12 @@ namespace GameServer
 			if (i >= 0 && i + 1 < args.Length) return args[i + 1];
 			string env = Environment.GetEnvironmentVariable(envName);
 			return string.IsNullOrEmpty(env) ? defaultValue : env;
+		}
+
+		// The self-signed certificate the HTTPS side serves, made once a process.
+		public static X509Certificate2 Certificate
+		{
+			get { lock (typeof(Program)) { return s_certificate ?? (s_certificate = MakeCertificate()); } }
 		}
 
 		static X509Certificate2 MakeCertificate()
@@ -105,7 +110,7 @@ namespace GameServer
 					if (https)
 					{
 						SslStream ssl = new SslStream(stream);
-						await ssl.AuthenticateAsServerAsync(s_certificate);
+						await ssl.AuthenticateAsServerAsync(Certificate);
 						stream = ssl;
 					}
 					using (stream)

@@ -4,8 +4,6 @@ using System.IO;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using Msg.Friend;
@@ -152,8 +150,6 @@ namespace Game.Tests
 	// one port.
 	sealed class FailingServer : IDisposable
 	{
-		static X509Certificate2 s_certificate;
-
 		struct Reply
 		{
 			public string status;
@@ -231,7 +227,7 @@ namespace Game.Tests
 				if (client.Client.Receive(first, SocketFlags.Peek) == 1 && first[0] == 0x16)
 				{
 					SslStream ssl = new SslStream(stream);
-					ssl.AuthenticateAsServer(Certificate());
+					ssl.AuthenticateAsServer(GameServer.Program.Certificate);
 					stream = ssl;
 				}
 				ReadRequest(stream);
@@ -251,25 +247,6 @@ namespace Game.Tests
 			}
 			catch (IOException) { }
 			catch (ObjectDisposedException) { }
-		}
-
-		static X509Certificate2 Certificate()
-		{
-			lock (typeof(FailingServer))
-			{
-				if (s_certificate == null)
-				{
-					using (ECDsa key = ECDsa.Create(ECCurve.NamedCurves.nistP256))
-					{
-						CertificateRequest request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256);
-						using (X509Certificate2 certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(1)))
-						{
-							s_certificate = X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pkcs12), null);
-						}
-					}
-				}
-				return s_certificate;
-			}
 		}
 
 		// The request line, the headers and as many bytes of body as Content-Length says.

@@ -5,7 +5,9 @@
 //                              filled in; a version is the file's last-write time (Unix seconds)
 //     req=ReqGetInfo        -> infoData (each asked table, gzip+Base64 when compress=Y), infoVersions, and the
 //                              language script lang/<language>.txt as langDataStr when langVersion > 0
-//     any other req         -> answers/<req>.json if there is one, else a plain success {"msgCode":1,"msgStr":""}
+//     any other req         -> answers/<req>.json if there is one (one answer, or cases chosen by the request's
+//                              fields; "$data.<path>" strings become the request's values), else a plain success
+//                              {"msgCode":1,"msgStr":""}
 //   /mcc/...  (CDS)          -> cds.xml, with {host} replaced by the address the request came to
 //   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info, GVS file info/version.gvs)
 using System;
@@ -141,8 +143,9 @@ namespace GameServer
 			}
 			else if (s_plainName.IsMatch(req) && File.Exists(Path.Combine(m_dataDir, "answers", req + ".json")))
 			{
-				answer = ReadObject("answers/" + req + ".json");
-				name = "answers/" + req + ".json";
+				int chosen;
+				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, out chosen), data) as JsonObject ?? new JsonObject();
+				name = "answers/" + req + ".json" + (chosen > 0 ? " case " + chosen : string.Empty);
 			}
 			else
 			{
@@ -152,6 +155,71 @@ namespace GameServer
 			}
 			if (answer["msgCode"] == null) answer["msgCode"] = 1;
 			return Text(name, "text/html; charset=utf-8", answer.ToJsonString(s_plainText));
+		}
+
+		// An answer file holds one answer, or a list of cases {"if": {field: value, ...}, "answer": {...}}: the first
+		// case whose fields all equal the request's (compared as text; a case with no "if" always matches) answers;
+		// chosen is its number from 1 (0: a single answer).
+		static JsonNode Choose(JsonNode file, JsonObject data, out int chosen)
+		{
+			chosen = 0;
+			JsonArray cases = file as JsonArray;
+			if (cases == null) return file;
+			foreach (JsonNode item in cases)
+			{
+				chosen++;
+				JsonObject condition = item["if"] as JsonObject;
+				bool match = true;
+				if (condition != null)
+				{
+					foreach (KeyValuePair<string, JsonNode> field in condition)
+					{
+						match &= Str(field.Value) == Str(At(data, field.Key));
+					}
+				}
+				if (match) return item["answer"];
+			}
+			return null;
+		}
+
+		// A copy of the answer in which each string "$data.<path>", value or key, is the request's data at that path
+		// (names and list indexes joined by dots, e.g. "$data.csnList.0"): the chosen card, item or friend comes back.
+		static JsonNode Fill(JsonNode node, JsonObject data)
+		{
+			if (node is JsonObject obj)
+			{
+				JsonObject filled = new JsonObject();
+				foreach (KeyValuePair<string, JsonNode> field in obj)
+				{
+					string key = field.Key.StartsWith("$data.") ? Str(At(data, field.Key.Substring(6))) ?? field.Key : field.Key;
+					filled[key] = Fill(field.Value, data);
+				}
+				return filled;
+			}
+			if (node is JsonArray list)
+			{
+				JsonArray filled = new JsonArray();
+				foreach (JsonNode item in list) filled.Add(Fill(item, data));
+				return filled;
+			}
+			string text = Str(node);
+			if (node is JsonValue && text != null && text.StartsWith("$data."))
+			{
+				JsonNode value = At(data, text.Substring(6));
+				return value != null ? value.DeepClone() : null;
+			}
+			return node != null ? node.DeepClone() : null;
+		}
+
+		static JsonNode At(JsonNode node, string path)
+		{
+			foreach (string step in path.Split('.'))
+			{
+				int index;
+				if (node is JsonArray list && int.TryParse(step, out index)) node = index < list.Count ? list[index] : null;
+				else node = node is JsonObject obj ? obj[step] : null;
+			}
+			return node;
 		}
 
 		// The asked names that the data folder holds; all of its tables when the request names none.

@@ -9,7 +9,8 @@
 //                              fields; "$data.<path>" strings become the request's values), else a plain success
 //                              {"msgCode":1,"msgStr":""}
 //   /mcc/...  (CDS)          -> cds.xml, with {host} replaced by the address the request came to
-//   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info, GVS file info/version.gvs)
+//   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info and packages *.pck, both
+//                              built at start by Packages.cs; GVS file info/version.gvs)
 using System;
 using System.Collections.Generic;
 using System.IO;

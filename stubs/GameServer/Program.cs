@@ -46,6 +46,7 @@ namespace GameServer
 		// Starts listening on 127.0.0.1 (port 0: a free one) and serves in the background; returns the port.
 		public static int Start(int port, string dataDir)
 		{
+			Packages.Build(dataDir);
 			Answers answers = new Answers(dataDir);
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);

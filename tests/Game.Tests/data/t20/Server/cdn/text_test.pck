@@ -1,0 +1,2 @@
+text/test/hello.txt|1|6|hello
+|

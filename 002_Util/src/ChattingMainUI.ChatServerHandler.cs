@@ -215,7 +215,7 @@ public partial class ChattingMainUI {
                     }
                 }
             }
-            catch (ThreadAbortException)
+            catch (ThreadInterruptedException)
             {
                 Debug.Log("Chatting Receive Thread Aborted.");
                 Disconnect();
@@ -227,6 +227,7 @@ public partial class ChattingMainUI {
             if (m_receiveThread == null)
             {
                 m_receiveThread = new Thread(Receive);
+                m_receiveThread.IsBackground = true;
                 m_receiveThread.Start();
             }
         }
@@ -247,7 +248,7 @@ public partial class ChattingMainUI {
         {
             if (m_receiveThread != null)
             {
-                m_receiveThread.Abort();
+                m_receiveThread.Interrupt();
                 m_receiveThread = null;
             }
             

@@ -2,13 +2,37 @@ using UnityEngine;
 using Util;
 
 /// <summary>
-/// Gacha screen (UIManager.State.GachaMain). A result popup hands itself over with SetPrevPopup
-/// and asks for another cash draw with OnGachaOneMore; the old result closes only once the new
-/// one is ready, so the screen never shows an empty gap.
+/// Gacha screen (UIManager.State.GachaMain): one card from the cash gacha, or as many cards as the
+/// player's friend points buy from the FP gacha (at least one). A result popup hands itself over
+/// with SetPrevPopup and asks for another cash draw with OnGachaOneMore; the old result closes only
+/// once the new one is ready, so the screen never shows an empty gap.
 /// </summary>
 public class GachaMainUI : BaseBehaviour
 {
+	[SerializeField] GameObject m_cashGachaBtn;
+	[SerializeField] GameObject m_fpGachaBtn;
+
 	GameObject m_prevPopup;
+
+	void Awake()
+	{
+		AddOnClick(m_cashGachaBtn, OnClickCashGacha);
+		AddOnClick(m_fpGachaBtn, OnClickFpGacha);
+	}
+
+	void OnClickCashGacha(GameObject go)
+	{
+		GameObject popup = popupManager.Show(PopupManager.Popup.Gacha_GachaConfirm);
+		popup.GetComponent<GachaConfirmPopup>().ShowUI(Enum.MoneyType.Cash, false, delegate {
+			dataManager.Request<Msg.ReqGoGacha>(new Msg.ReqGoGacha(GachaUtil.IGSN_CASH, 1, 0, "N"), OnGoGacha);
+		}, null);
+	}
+
+	void OnClickFpGacha(GameObject go)
+	{
+		int cnt = Mathf.Max(1, dataManager.myUser.fp / GachaUtil.GetFPGachaPrice());
+		dataManager.Request<Msg.ReqGoGacha>(new Msg.ReqGoGacha(GachaUtil.IGSN_FP, cnt, 0, "N"), OnGoGacha);
+	}
 
 	public void SetPrevPopup(GameObject popup)
 	{
@@ -32,12 +56,18 @@ public class GachaMainUI : BaseBehaviour
 		Msg.AnsGoGacha answer = Msg.AnsGoGacha.Parse(answerData);
 		if (answer.msgCode > 0)
 		{
-			// d_cnt is what the draw cost and c_cnt the cash left afterwards.
-			if (answer.d_cnt > 0)
+			// d_cnt is what the draw cost and c_cnt the cash (friend points for the FP gacha) left
+			// afterwards.
+			if (answer.d_cnt > 0 && requestData.igsn == GachaUtil.IGSN_FP)
+			{
+				dataManager.myUser.fp = answer.c_cnt;
+			}
+			else if (answer.d_cnt > 0)
 			{
 				UserUtil.updateCash(answer.c_cnt);
 			}
 
+			System.Collections.Generic.List<Data.Card> cards = new System.Collections.Generic.List<Data.Card>();
 			Data.Card newCard = null;
 			if (answer.cDataMap != null)
 			{
@@ -48,6 +78,7 @@ public class GachaMainUI : BaseBehaviour
 						CardUtil.AddCardCollection(card.icsn);
 					}
 					dataManager.myCardMap[card.ucsn] = card;
+					cards.Add(card);
 					if (newCard == null)
 					{
 						newCard = card;
@@ -67,7 +98,13 @@ public class GachaMainUI : BaseBehaviour
 				AchievementUtil.OnProcessAchieve(answer.aDataMap);
 				uiManager.headerUI.Refresh();
 			});
-			resultPopup.GetComponent<CardResultPopup>().SetCashGachaResult(newCard, gameObject, false);
+			CardResultPopup result = resultPopup.GetComponent<CardResultPopup>();
+			if (requestData.igsn != GachaUtil.IGSN_FP)
+				result.SetCashGachaResult(newCard, gameObject, false);
+			else if (cards.Count > 1)
+				result.SetFPGachaResult(cards);
+			else
+				result.SetFPGachaResult(newCard, gameObject);
 		}
 		else if (UserUtil.isMsgCodeCashNotEnough(answer.msgCode))
 		{

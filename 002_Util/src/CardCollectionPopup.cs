@@ -137,7 +137,7 @@ public class CardCollectionPopup : PopupObject {
 	}
 
 	/// <summary>
-	/// Expects cards sorted by attribute in AttrType order, starting at FIRE. Each attribute change
+	/// Expects cards sorted by attribute in AttrType order, starting at EARTH. Each attribute change
 	/// closes the partial row and then inserts one empty row as a header spacer. This assumes
 	/// consecutive attribute values with none skipped, since type only advances by one. m_attrCnt
 	/// receives one count per attribute, with the last one added after the loop.
@@ -148,7 +148,7 @@ public class CardCollectionPopup : PopupObject {
 		List<ListPanelItemDetail> cardRowList = new List<ListPanelItemDetail>();
 		
 		int cardCnt = 0;
-		AttrType type = AttrType.Fire;
+		AttrType type = AttrType.Earth;
 
 		List<Data.Card> rowList = new List<Data.Card> ();
 

@@ -15,6 +15,11 @@ public class CardRowForCardCollection : CardThumbnailRow {
 
 	private	CardCollectionThumbnailUI[] m_cardCollectionThumb = new CardCollectionThumbnailUI[NUM_OF_CARD_IN_ROW];
 
+	// The row's prefab holds six empty-slot frames; the base class sizes its array for four.
+	CardRowForCardCollection() {
+		m_emptySlot = new GameObject[NUM_OF_CARD_IN_ROW];
+	}
+
 	public override void SetSelect (List<ListPanelItemDetail> selectedList) {
 		// Do Nothing
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Util;
 using Xunit;
 
@@ -11,7 +12,10 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			var im = BaseBehaviour.infoManager;
-			using (new TestRows().Load(im.infoCardLevelMap, "t1/InfoCardLevel")
+			// The level table is the test's own six rows, in place of the server's.
+			var levels = im.infoCardLevelMap.Values.ToList();
+			im.infoCardLevelMap.Clear();
+			using (new TestRows().Undo(() => levels.ForEach(l => im.infoCardLevelMap[l.lv] = l)).Load(im.infoCardLevelMap, "t1/InfoCardLevel")
 				.Load(im.infoCardGrowthRateMap, "t1/InfoCardGrowthRate")
 				.Load(im.infoCardMaxStrengthenMap, "t1/InfoCardMaxStrengthen"))
 			{

@@ -26,12 +26,21 @@ namespace Game.Tests
 				GameFixture.FirstScene();
 				FileManager.DeleteDlcFile(DownloadManager.VER_FILE);
 				Application.RegisterLogCallback((condition, stackTrace, type) => log.Add(condition));
-				GameFixture.OpenFirstScreen();
+				List<string> shown = new List<string>();
+				Boot.OpenFirstScreen();
+				FrameLoop.Run(3000, () =>
+				{
+					IntroUI intro = UIManager.instance.currentUI ? UIManager.instance.currentUI.GetComponent<IntroUI>() : null;
+					string text = intro ? GameFixture.Field<UILabel>(intro, "m_infoLabel").text : null;
+					if (!string.IsNullOrEmpty(text) && !shown.Contains(text)) shown.Add(text);
+					return Boot.IntroWaitingForTap() != null || UIManager.instance.currentState == UIManager.State.Main;
+				});
 
 				string[] list = File.ReadAllLines(Path.Combine(GameServer.Program.DefaultDataDir, "cdn", DownloadManager.VER_FILE));
 				string[] packages = list.Select(line => line.Split(':')[0]).Where(path => path.EndsWith(".pck")).ToArray();
 				Assert.NotEmpty(packages);
 				Assert.All(packages, package => Assert.Equal(1, downloads(package)));
+				Assert.Equal(packages.Select((package, i) => "Downloading (" + (i + 1) + "/" + packages.Length + ")"), shown.Where(text => text.StartsWith("Downloading")));
 				Assert.Equal(list.OrderBy(line => line), FileManager.GetFileText(DownloadManager.VER_FILE).Split('\n').OrderBy(line => line));
 				foreach (string line in list)
 				{

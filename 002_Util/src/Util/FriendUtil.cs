@@ -26,7 +26,7 @@ namespace Util
 
         public static List<FriendData> s_recommendList = new List<FriendData>();
         private const float s_refreshDuration = 300f; //5분
-        private static float s_listLoadTime = 0;
+        private static float s_listLoadTime = -s_refreshDuration;
 
         public static List<FriendData> m_currRFList = new List<FriendData>();
         public static List<FriendData> partyRFList = new List<FriendData>();
@@ -246,9 +246,9 @@ namespace Util
                         }
                         else
                         {
-                            // Resetting the load time to zero makes the next call go to the server
+                            // Resetting the load time to a full period back makes the next call go to the server
                             // even within the 300-second window.
-                            s_listLoadTime = 0;     // 서버와 통신 실패시 업데이트를 시도한다.
+                            s_listLoadTime = -s_refreshDuration;     // 서버와 통신 실패시 업데이트를 시도한다.
                         }
 
                         // OnUpdate is called on every path, including the server-failure path, so

@@ -2,8 +2,9 @@
 // the game its server settings, creates the first scene's objects, asks for the first screen the way the code
 // does, and runs the Unity stand-in's frame loop until the Intro screen waits for the player's tap or the frame
 // limit is reached, and says which. Along the way it reports each manager as it comes up (the managers live under
-// the "Manager" object), and at the end the tables InfoManager holds.
-//   dotnet run --project player [-- --frames N]
+// the "Manager" object), and at the end the tables InfoManager holds. Then it takes the player's actions (Actions.cs)
+// from standard input, one a line, until its end, and prints the report after each.
+//   dotnet run --project player [-- --frames N] [< actions.txt]
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,10 +39,36 @@ namespace Player
 			{
 				ReportTables();
 				Console.WriteLine("Player: the Intro screen waits for the tap (frame {0}, {1:0.0} s game time)", frames, Time.time);
+				ReadActions();
+				// The player quits as a device's does: the scripts get OnApplicationQuit, then the process ends
+				// with every thread the game started (the chat's receiver runs until then).
+				Application.Quit();
+				FrameLoop.Run(0);
+				Environment.Exit(0);
 				return 0;
 			}
 			Console.WriteLine("Player: frame limit {0} reached; the Intro screen does not wait for the tap", maxFrames);
 			return 1;
+		}
+
+		// The player's actions from standard input, one a line, until its end; the report after each.
+		static void ReadActions()
+		{
+			if (!Console.IsInputRedirected) return;
+			string line;
+			while ((line = Console.In.ReadLine()) != null)
+			{
+				if (line.Trim().Length == 0) continue;
+				Console.WriteLine("Player: > " + line);
+				try
+				{
+					Console.WriteLine("Player: " + Actions.Do(line));
+				}
+				catch (ArgumentException e)
+				{
+					Console.WriteLine("Player: " + e.Message);
+				}
+			}
 		}
 
 		// The tables InfoManager holds (its public maps that have rows).

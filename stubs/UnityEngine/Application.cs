@@ -14,7 +14,11 @@ namespace UnityEngine
 		internal static LogCallback s_LogCallback;
 		internal static bool s_QuitRequested;
 
+		internal static LogCallback s_LogCallbackThreaded;
+
 		public static void RegisterLogCallback(LogCallback handler) { s_LogCallback = handler; }
+		// A second handler, called on the thread that logs (the engine's RegisterLogCallbackThreaded).
+		public static void RegisterLogCallbackThreaded(LogCallback handler) { s_LogCallbackThreaded = handler; }
 
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }

@@ -86,8 +86,8 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		// Depth first, this object included; only objects active in the hierarchy count. When none has one, a
-		// blank object (missing art) answers itself.
+		// Depth first, this object included; only objects active in the hierarchy count. When none has one,
+		// missing art answers with a blank one (SceneRegistry.BlankInChildren).
 		public T GetComponentInChildren<T>()
 		{
 			foreach (Transform t in SceneRegistry.Subtree(m_Transform))
@@ -97,9 +97,10 @@ namespace UnityEngine
 				if (c != null) return (T)(object)c;
 			}
 			if (!activeInHierarchy) return default(T);
-			return (T)(object)SceneRegistry.BlankComponent(this, typeof(T));
+			return (T)(object)SceneRegistry.BlankInChildren(this, typeof(T));
 		}
 
+		// When none has one, missing art answers with a blank one, as above.
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -108,6 +109,11 @@ namespace UnityEngine
 			{
 				if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
 				list.AddRange(t.m_GameObject.GetComponents<T>());
+			}
+			if (list.Count == 0 && activeInHierarchy)
+			{
+				Component blank = SceneRegistry.BlankInChildren(this, typeof(T));
+				if ((object)blank != null) list.Add((T)(object)blank);
 			}
 			return list.ToArray();
 		}

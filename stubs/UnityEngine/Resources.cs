@@ -3,7 +3,8 @@
 // (its serialized engine-object fields holding blank objects); another GameObject path gives an empty
 // GameObject; a texture, sound, font, text or other asset type asked for gives a blank object of that type.
 // Templates are not in the scene; Instantiate makes the scene copy. Missing art also answers lookups: a blank
-// object gives a blank component of any type asked of it, a placeholder one of an engine type (GameObject.GetComponent).
+// object gives a blank component of any type asked of it, a placeholder one of an engine type (GameObject.GetComponent),
+// and either one asked for components in its children gives a blank one.
 using System;
 using System.Collections.Generic;
 

@@ -635,13 +635,29 @@ namespace UnityEngine
 			return child;
 		}
 
-		// The concrete kind a blank stands in for when an abstract engine type is asked for.
+		// The concrete kind a blank stands in for: for an abstract engine type a plain kind of it; for a type that
+		// has one concrete subclass only (the code made it to cast to), that subclass, as the art would carry.
 		static Type PlainKind(Type type)
 		{
 			if (type == typeof(Collider)) return typeof(BoxCollider);
 			if (type == typeof(Renderer)) return typeof(MeshRenderer);
-			return type;
+			Type only;
+			if (!s_OnlySubclass.TryGetValue(type, out only))
+			{
+				List<Type> found = new List<Type>();
+				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					Type[] types;
+					try { types = asm.GetTypes(); }
+					catch (ReflectionTypeLoadException e) { types = e.Types; }
+					foreach (Type t in types)
+						if (t != null && !t.IsAbstract && !t.IsGenericTypeDefinition && t.IsSubclassOf(type)) found.Add(t);
+				}
+				s_OnlySubclass[type] = only = found.Count == 1 ? found[0] : type;
+			}
+			return only;
 		}
+		static readonly Dictionary<Type, Type> s_OnlySubclass = new Dictionary<Type, Type>();
 
 		static Object MakeBlank(Type type, GameObject owner, string fieldName, int depth)
 		{
@@ -682,6 +698,16 @@ namespace UnityEngine
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform) ||
 				type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
 			return AddBlankComponent(go, type);
+		}
+
+		// Missing art answers a lookup in its children: a blank object with a blank component of its own, a
+		// placeholder (whose art would have them in its children) with a blank child carrying one.
+		internal static Component BlankInChildren(GameObject go, Type type)
+		{
+			if (go.m_Blank != GameObject.BlankKind.Placeholder) return BlankComponent(go, type);
+			if (go.m_Destroyed || !typeof(Component).IsAssignableFrom(PlainKind(type))) return null;
+			GameObject child = NewChild(go, type.Name, 1);
+			return BlankComponent(child, type);
 		}
 	}
 }

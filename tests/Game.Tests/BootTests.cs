@@ -50,6 +50,17 @@ namespace Game.Tests
 			Assert.Equal((string)login["uData"]["nick"], DataManager.instance.myUser.nick);
 		}
 
+		// From the Main screen as the player reaches it, with no popup left by the login: a button of the Main
+		// screen opens its popup and the popup's close button returns to the Main screen, with no exception in
+		// the game's log.
+		[Fact]
+		public void TheOptionButtonOpensItsPopupAndItsCloseButtonReturnsToTheMainScreen()
+		{
+			GameFixture.MainScreen();
+			Assert.Equal("Screen: Main (MainUI); popups: Option_Option (OptionPopup)", GameFixture.Do("tap MainUI.m_optionBtn"));
+			Assert.Equal("Screen: Main (MainUI); popups: none", GameFixture.Do("tap OptionPopup.m_closeBtn"));
+		}
+
 		static T RunUntilFound<T>() where T : Component
 		{
 			FrameLoop.Run(60, () => UnityEngine.Object.FindObjectOfType(typeof(T)) != null);

@@ -75,6 +75,61 @@ namespace Game.Tests
 			s_loaded = infoManager;
 		}
 
+		// The Main screen as the player reaches it: a fresh start (the first scene, the Intro), the tap on the Intro,
+		// the guest login and OK, as the boot test goes; on every call, so that the user data is the login
+		// answer's and no popup is open. Fails on an exception the game logged on the way.
+		public static void MainScreen()
+		{
+			// What the previous scene's teardown logged is not this start's.
+			FrameLoop.Reset();
+			Exceptions();
+			FirstScene();
+			OpenFirstScreen();
+			NoExceptions("the start", Actions.Report());
+			if (UIManager.instance.currentState != UIManager.State.Main)
+			{
+				Do("tap IntroUI");
+				Do("tap LoginSelectPopup.m_guestLoginBtn");
+				Do("tap GuestLoginPopup.m_okBtn");
+			}
+			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main && !UIManager.instance.isChangingUI);
+			Do("wait 1");
+			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
+			Assert.Equal(0, PopupManager.instance.popupCount);
+		}
+
+		// One player action (Player.Actions: tap, type, wait) and its report; fails on an exception the game logged
+		// since the previous call.
+		public static string Do(string line)
+		{
+			string report = Actions.Do(line);
+			NoExceptions("\"" + line + "\"", report);
+			return report;
+		}
+
+		static void NoExceptions(string after, string report)
+		{
+			string[] exceptions = Exceptions();
+			Assert.True(exceptions.Length == 0, "After " + after + " (" + report + ") the game logged:\n" + string.Join("\n", exceptions));
+		}
+
+		static readonly List<string> s_exceptions = new List<string>();
+
+		// The exceptions logged since the previous call.
+		static string[] Exceptions()
+		{
+			Application.RegisterLogCallbackThreaded((condition, stackTrace, type) =>
+			{
+				if (type == LogType.Exception) lock (s_exceptions) s_exceptions.Add(condition + "\n" + stackTrace);
+			});
+			lock (s_exceptions)
+			{
+				string[] logged = s_exceptions.ToArray();
+				s_exceptions.Clear();
+				return logged;
+			}
+		}
+
 		// The first scene as the start makes it, with the settings it keeps for its servers (one of them changed
 		// when a key is given), after its first frame.
 		public static void FirstScene(string settingKey = null, string value = null)

@@ -4,8 +4,8 @@ using Util;
 /// <summary>
 /// Gacha screen (UIManager.State.GachaMain): one card from the cash gacha, or as many cards as the
 /// player's friend points buy from the FP gacha (at least one). A result popup hands itself over
-/// with SetPrevPopup and asks for another cash draw with OnGachaOneMore; the old result closes only
-/// once the new one is ready, so the screen never shows an empty gap.
+/// with SetPrevPopup and asks for another cash draw with OnGachaOneMore (or FP draw with OnGachaFP);
+/// the old result closes only once the new one is ready, so the screen never shows an empty gap.
 /// </summary>
 public class GachaMainUI : BaseBehaviour
 {
@@ -17,7 +17,7 @@ public class GachaMainUI : BaseBehaviour
 	void Awake()
 	{
 		AddOnClick(m_cashGachaBtn, OnClickCashGacha);
-		AddOnClick(m_fpGachaBtn, OnClickFpGacha);
+		AddOnClick(m_fpGachaBtn, delegate { OnGachaFP(); });
 	}
 
 	void OnClickCashGacha(GameObject go)
@@ -28,7 +28,10 @@ public class GachaMainUI : BaseBehaviour
 		}, null);
 	}
 
-	void OnClickFpGacha(GameObject go)
+	/// <summary>
+	/// Draws as many cards from the FP gacha as the player's friend points buy, at least one.
+	/// </summary>
+	public void OnGachaFP()
 	{
 		int cnt = Mathf.Max(1, dataManager.myUser.fp / GachaUtil.GetFPGachaPrice());
 		dataManager.Request<Msg.ReqGoGacha>(new Msg.ReqGoGacha(GachaUtil.IGSN_FP, cnt, 0, "N"), OnGoGacha);

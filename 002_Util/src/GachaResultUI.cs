@@ -98,7 +98,7 @@ public class GachaResultUI : CardResultUIObj
 	void OnClickFpGacha(GameObject go)
 	{
 		m_parentUI.GetComponent<GachaMainUI>().SetPrevPopup(m_parent);
-		m_parentUI.GetComponent<GachaMainUI>().OnGachaOneMore();
+		m_parentUI.GetComponent<GachaMainUI>().OnGachaFP();
 	}
 
 	void OnClickRetry(GameObject go)

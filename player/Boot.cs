@@ -13,26 +13,30 @@ namespace Player
 		static int s_port;
 		static string s_dataDir;
 
-		// Starts the game-server stand-in in this process (once) on a free port of 127.0.0.1; returns the port.
+		// Starts the game-server stand-in in this process (once) on a free port of 127.0.0.1, and the chat-server
+		// stand-in (Social.StartChatServer); returns the game server's port.
 		public static int StartServer()
 		{
 			if (s_port == 0)
 			{
 				s_port = GameServer.Program.Start(0, GameServer.Program.DefaultDataDir);
+				Social.StartChatServer(GameServer.Program.DefaultDataDir);
 			}
 			return s_port;
 		}
 
-		// A fresh data folder for the Unity stand-in (PlayerPrefs, caches, downloads, logs), one a process as one
-		// device (the game keeps its folders once found, and a later start in the same process finds what an
-		// earlier one saved, as a second start on a device does), and the settings the game keeps for its servers,
+		// A fresh data folder for the Unity stand-in (PlayerPrefs, caches, downloads, logs), or the one named by
+		// UNITY_STANDIN_DATA when it is set (a device that ran the game before), one a process as one device (the
+		// game keeps its folders once found, and a later start in the same process finds what an earlier one
+		// saved, as a second start on a device does), and the settings the game keeps for its servers,
 		// set as a device would have them saved: the game server, the CDS, the resource server and the version
 		// server (GVS), all the server stand-in.
 		public static void Prepare(int port)
 		{
 			if (s_dataDir == null)
 			{
-				s_dataDir = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
+				s_dataDir = Environment.GetEnvironmentVariable("UNITY_STANDIN_DATA");
+				if (string.IsNullOrEmpty(s_dataDir)) s_dataDir = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
 				Directory.CreateDirectory(s_dataDir);
 				Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", s_dataDir);
 			}
@@ -52,8 +56,11 @@ namespace Player
 		//   uses it, it would ask the server for no tables. The other managers are made on first use.
 		// - UIManager and PopupManager set their instances only in their own Awake and are given their panels;
 		//   UIManager finds the UI camera, whose "Center" child it places the 3D UI camera by.
+		// Before them, the prefabs' templates are given what their code implies (Social, Shop).
 		public static void CreateFirstScene()
 		{
+			Social.ArrangeViews();
+			Shop.ArrangeView();
 			new GameObject("RuntimeDebugger").AddComponent<RuntimeDebugger>();
 
 			GameObject manager = new GameObject("Manager");

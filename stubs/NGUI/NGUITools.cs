@@ -10,10 +10,11 @@ static public class NGUITools
 		if (go == null) return null;
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
-			T comp = t.GetComponent<T>();
-			if (comp != null) return comp;
+			T[] comps = t.GetComponents<T>();
+			if (comps.Length > 0) return comps[0];
 		}
-		return null;
+		// None carries one: missing art answers with a blank one of its own, as GetComponent does.
+		return go.GetComponent<T>();
 	}
 
 	/// <summary>

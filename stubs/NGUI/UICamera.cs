@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UICamera: the camera that delivers touch messages (OnClick, OnPress, OnDrag...) to objects.
-// There is no touch input here; a test or start program delivers them with UICamera.Notify.
+// There is no touch input here; a test or start program delivers them with UICamera.Notify (and says where the
+// finger is with Input.touching).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -40,10 +41,17 @@ public class UICamera : MonoBehaviour
 	void OnDisable() { mList.Remove(this); }
 
 	/// <summary>
-	/// Casts a ray from the screen position through each UI camera; the first hit is kept in lastHit.
+	/// Casts a ray from the screen position through each UI camera; the first hit is kept in lastHit. While a
+	/// finger is on an object (Input.touching), the ray hits that object's collider.
 	/// </summary>
 	static public bool Raycast(Vector3 inPos, out RaycastHit hit)
 	{
+		if (Input.touching != null)
+		{
+			hit = new RaycastHit { collider = Input.touching.GetComponent<Collider>() };
+			lastHit = hit;
+			return hit.collider != null;
+		}
 		foreach (UICamera uiCam in mList)
 		{
 			Camera cam = uiCam.GetComponent<Camera>();

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Application: paths are real folders under one data directory
 // ($UNITY_STANDIN_DATA, else <temp>/unity-standin), created on demand; Quit stops the FrameLoop; LoadLevel
-// clears the scene at the end of the frame.
+// clears the scene at the end of the frame and has the start build the named one (FrameLoop.levelBuilder).
 using System;
 using System.Globalization;
 using System.IO;
@@ -116,8 +116,10 @@ namespace UnityEngine
 		{
 			if (s_PendingLevel == null) return;
 			SceneRegistry.UnloadScene();
+			string level = s_PendingLevel;
 			s_PendingLevel = null;
 			Time.LevelLoaded();
+			if (FrameLoop.levelBuilder != null) FrameLoop.levelBuilder(level);
 		}
 	}
 

@@ -61,9 +61,20 @@ namespace UnityEngine
 			GameObject go = new GameObject(name);
 			go.m_ActiveSelf = false;
 			foreach (Type t in components) go.AddComponent(t);
-			SceneRegistry.FillBlanks(go);
+			FillBlanks(go);
 			go.SetActive(true);
 			return go;
 		}
+
+		// The blank objects of missing art in the empty serialized fields of the object's components, as a scene
+		// file read before the objects wake up would hold (for a scene object built inactive, then activated).
+		public static void FillBlanks(GameObject go)
+		{
+			SceneRegistry.FillBlanks(go);
+		}
+
+		// The scene files are not here: the start builds the scene Application.LoadLevel names, after the old one
+		// is gone at the end of the frame (nothing is built while this is null).
+		public static Action<string> levelBuilder;
 	}
 }

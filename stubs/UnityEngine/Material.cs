@@ -15,7 +15,8 @@ namespace UnityEngine
 			name = source.name;
 			m_Properties = new Dictionary<string, object>(source.m_Properties);
 		}
-		internal Material() { }
+		// A blank material (missing art) has a shader, as every material has.
+		internal Material() { shader = Shader.Find(""); }
 
 		internal override Object CloneAsset()
 		{

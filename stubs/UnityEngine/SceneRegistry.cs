@@ -579,16 +579,29 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- blank objects for missing art
 
-		// Blank objects are filled down to this depth (a blank component's own fields get blanks, theirs not).
-		const int kMaxBlankDepth = 2;
+		// Blank objects are filled down to this depth (a blank component's own fields get blanks, and theirs, ...).
+		const int kMaxBlankDepth = 5;
 
 		// Gives every component under go (not the stand-in's own) blank objects in its empty serialized
 		// fields of engine object types (and in the empty elements of such arrays and lists), and empty
-		// arrays/lists/strings where the engine would. Fields hidden from the editor ([HideInInspector]) are
-		// left alone: a prefab holds nothing there.
+		// arrays/lists/strings and default instances of [Serializable] classes where the engine would. Left
+		// alone: fields hidden from the editor ([HideInInspector]; a prefab holds nothing there) unless a custom
+		// inspector sets them ([SerializeField] too) to a component or material (a sprite's atlas, a label's
+		// font, an atlas's material), but not to another of the field's own kind (an atlas's replacement); and
+		// fields of the game's own [Serializable] components, the data a script makes for itself on its own object.
 		internal static void FillBlanks(GameObject go)
 		{
 			foreach (Component c in go.m_Components.ToArray()) FillComponent(c, 0);
+		}
+
+		static bool LeftEmpty(FieldInfo f, Type type)
+		{
+			if (f.IsDefined(typeof(HideInInspector), true))
+			{
+				if (!f.IsDefined(typeof(SerializeField), true) || type == f.DeclaringType) return true;
+				if (!(typeof(Component).IsAssignableFrom(type) && type != typeof(Transform)) && type != typeof(Material)) return true;
+			}
+			return typeof(Component).IsAssignableFrom(type) && !IsEngineType(type) && type.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static void FillComponent(Component c, int depth)
@@ -597,20 +610,21 @@ namespace UnityEngine
 			GameObject go = c.m_GameObject;
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
-				if (f.IsDefined(typeof(HideInInspector), true)) continue;
 				Type ft = f.FieldType;
 				object value = f.GetValue(c);
 				if (typeof(Object).IsAssignableFrom(ft))
 				{
-					if ((Object)value) continue;
+					if ((Object)value || LeftEmpty(f, ft)) continue;
 					Object blank = MakeBlank(ft, go, f.Name, depth);
 					if ((object)blank != null) f.SetValue(c, blank);
 				}
+				else if (f.IsDefined(typeof(HideInInspector), true) && !f.IsDefined(typeof(SerializeField), true)) continue;
 				else if (value is IList && (ft.IsArray || ft.IsGenericType))
 				{
 					IList list = (IList)value;
 					Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
-					if (!typeof(Object).IsAssignableFrom(et)) continue;
+					if (!typeof(Object).IsAssignableFrom(et)) { FillSerializable(list, 0); continue; }
+					if (LeftEmpty(f, et)) continue;
 					for (int i = 0; i < list.Count; i++)
 					{
 						if ((Object)list[i]) continue;
@@ -618,11 +632,44 @@ namespace UnityEngine
 						if ((object)blank != null) list[i] = blank;
 					}
 				}
-				else if (value != null) continue;
+				else if (value != null) FillSerializable(value, 0);
 				else if (ft == typeof(string)) f.SetValue(c, "");
 				else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				else if (IsSerializableClass(ft)) f.SetValue(c, FillSerializable(Activator.CreateInstance(ft, true), 0));
 			}
+		}
+
+		// As the engine's serializer, which leaves no serialized field or array/list element of a [Serializable]
+		// class null (7 levels deep): default instances where they are null, and the same inside them.
+		static object FillSerializable(object value, int level)
+		{
+			if (value == null || level > 7) return value;
+			Type t = value.GetType();
+			IList list = value as IList;
+			if (list != null)
+			{
+				Type et = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : null;
+				if (et == null || !IsSerializableClass(et)) return value;
+				for (int i = 0; i < list.Count; i++)
+					list[i] = FillSerializable(list[i] ?? Activator.CreateInstance(et, true), level + 1);
+				return value;
+			}
+			if (!IsSerializableClass(t)) return value;
+			foreach (FieldInfo f in SerializedFields(t))
+			{
+				object v = f.GetValue(value);
+				if (v == null && IsSerializableClass(f.FieldType)) f.SetValue(value, v = Activator.CreateInstance(f.FieldType, true));
+				FillSerializable(v, level + 1);
+			}
+			return value;
+		}
+
+		static bool IsSerializableClass(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && !t.IsGenericType && t != typeof(string) && !typeof(Object).IsAssignableFrom(t)
+				&& t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly
+				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
 		static GameObject NewChild(GameObject parent, string name, int depth)
@@ -697,7 +744,28 @@ namespace UnityEngine
 			type = PlainKind(type);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform) ||
 				type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour)) return null;
+			foreach (Component c in go.m_Components)
+				if (SameFamily(c.GetType(), type)) return null;
 			return AddBlankComponent(go, type);
+		}
+
+		// Two different scripts with a common base class of the game's own (two tabs of one popup, a label and a
+		// sprite): an object carrying one of them is not the other.
+		static bool SameFamily(Type have, Type asked)
+		{
+			if (have.IsAssignableFrom(asked) || asked.IsAssignableFrom(have)) return false;
+			for (Type b = have.BaseType; b != null && !IsEngineType(b); b = b.BaseType)
+				if (b.IsAssignableFrom(asked)) return true;
+			return false;
+		}
+
+		// Missing art answers a lookup by name: a blank object or a placeholder lacking a child of that name gets
+		// a blank one.
+		internal static Transform BlankChild(Transform parent, string name)
+		{
+			GameObject go = parent.m_GameObject;
+			if (go.m_Blank == GameObject.BlankKind.None || go.m_Destroyed) return null;
+			return NewChild(go, name, go.m_BlankDepth + 1).m_Transform;
 		}
 
 		// Missing art answers a lookup in its children: a blank object with a blank component of its own, a

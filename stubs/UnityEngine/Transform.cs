@@ -109,6 +109,7 @@ namespace UnityEngine
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
 
+		// By path ("a/b"); missing art (a blank or placeholder) answers a part it lacks with a blank child.
 		public Transform Find(string name)
 		{
 			Transform cur = this;
@@ -117,6 +118,7 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in cur.m_Children) if (c.name == part) { next = c; break; }
+				if ((object)next == null) next = SceneRegistry.BlankChild(cur, part);
 				if ((object)next == null) return null;
 				cur = next;
 			}

@@ -77,12 +77,11 @@ namespace Game.Tests
 
 		// The Main screen as the player reaches it: a fresh start (the first scene, the Intro), the tap on the Intro,
 		// the guest login and OK, as the boot test goes; on every call, so that the user data is the login
-		// answer's and no popup is open. Fails on an exception the game logged on the way.
+		// answer's and no popup is open (and LoadTablesAndUser logs in afresh after it). Fails on an exception the
+		// game logged on the way.
 		public static void MainScreen()
 		{
-			// What the previous scene's teardown logged is not this start's.
-			FrameLoop.Reset();
-			Exceptions();
+			s_loaded = null;
 			FirstScene();
 			OpenFirstScreen();
 			NoExceptions("the start", Actions.Report());
@@ -135,6 +134,10 @@ namespace Game.Tests
 		public static void FirstScene(string settingKey = null, string value = null)
 		{
 			FrameLoop.Reset();
+			// What the previous scene's teardown logged is not this start's; the loading overlay's count (a
+			// static) starts at 0 as in a new process.
+			Exceptions();
+			typeof(LoadingUI).GetField("m_nLoadingCnt", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 			Boot.Prepare(Boot.StartServer());
 			if (settingKey != null) PlayerPrefs.SetString(settingKey, value);
 			Boot.CreateFirstScene();

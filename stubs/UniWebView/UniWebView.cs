@@ -1,5 +1,6 @@
 // Stand-in for UniWebView's UniWebView component: a web view is a host program and is not rebuilt here, so no
-// page is shown (Show and Dismiss have nothing to do); a load is answered on the next frame as failed.
+// page is shown (Show and Dismiss have nothing to do); a load is answered on the next frame: loaded for a page in a
+// file on this machine that is there (file://), failed for any other.
 using UnityEngine;
 
 public class UniWebView : MonoBehaviour
@@ -44,7 +45,8 @@ public class UniWebView : MonoBehaviour
 			m_loading = false;
 			if (OnLoadComplete != null)
 			{
-				OnLoadComplete(this, false, "no web view: " + url);
+				bool found = url != null && url.StartsWith("file://") && System.IO.File.Exists(url.Substring(7));
+				OnLoadComplete(this, found, found ? null : "no web view: " + url);
 			}
 		}
 	}

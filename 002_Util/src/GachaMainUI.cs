@@ -18,6 +18,7 @@ public class GachaMainUI : BaseBehaviour
 	{
 		AddOnClick(m_cashGachaBtn, OnClickCashGacha);
 		AddOnClick(m_fpGachaBtn, delegate { OnGachaFP(); });
+		SetTimeoutFrame(1, uiManager.ShowUI);
 	}
 
 	void OnClickCashGacha(GameObject go)

@@ -16,7 +16,10 @@ namespace UnityEngine
 
 		internal static LogCallback s_LogCallbackThreaded;
 
-		public static void RegisterLogCallback(LogCallback handler) { s_LogCallback = handler; }
+		internal static System.Threading.Thread s_LogCallbackThread;
+
+		// Called only for messages logged on the thread that registered it (the main thread), as the engine does.
+		public static void RegisterLogCallback(LogCallback handler) { s_LogCallback = handler; s_LogCallbackThread = System.Threading.Thread.CurrentThread; }
 		// A second handler, called on the thread that logs (the engine's RegisterLogCallbackThreaded).
 		public static void RegisterLogCallbackThreaded(LogCallback handler) { s_LogCallbackThreaded = handler; }
 

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Debug: writes to the console and passes each message to the callback
-// registered with Application.RegisterLogCallback and the one registered with RegisterLogCallbackThreaded.
+// registered with Application.RegisterLogCallback (for the main thread's messages) and the one registered with
+// RegisterLogCallbackThreaded (for every thread's).
 using System;
 
 namespace UnityEngine
@@ -33,7 +34,7 @@ namespace UnityEngine
 				case LogType.Warning: Console.WriteLine("Warning: " + text); break;
 				default: Console.Error.WriteLine((type == LogType.Exception ? "Exception: " : "Error: ") + (stackTrace ?? text)); break;
 			}
-			Application.LogCallback callback = Application.s_LogCallback + Application.s_LogCallbackThreaded;
+			Application.LogCallback callback = (System.Threading.Thread.CurrentThread == Application.s_LogCallbackThread ? Application.s_LogCallback : null) + Application.s_LogCallbackThreaded;
 			if (callback == null || s_InCallback) return;
 			s_InCallback = true;
 			try

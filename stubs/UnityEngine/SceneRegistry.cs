@@ -583,7 +583,8 @@ namespace UnityEngine
 		const int kMaxBlankDepth = 5;
 
 		// Gives every component under go (not the stand-in's own) blank objects in its empty serialized
-		// fields of engine object types (and in the empty elements of such arrays and lists), and empty
+		// fields of engine object types (and in the empty elements of such arrays and lists), or the component
+		// of a field's game type that the object's parents carry (a prefab's part linked to its root), and empty
 		// arrays/lists/strings and default instances of [Serializable] classes where the engine would. Left
 		// alone: fields hidden from the editor ([HideInInspector]; a prefab holds nothing there) unless a custom
 		// inspector sets them ([SerializeField] too) to a component or material (a sprite's atlas, a label's
@@ -615,7 +616,7 @@ namespace UnityEngine
 				if (typeof(Object).IsAssignableFrom(ft))
 				{
 					if ((Object)value || LeftEmpty(f, ft)) continue;
-					Object blank = MakeBlank(ft, go, f.Name, depth);
+					Object blank = Ancestor(go, ft) ?? MakeBlank(ft, go, f.Name, depth);
 					if ((object)blank != null) f.SetValue(c, blank);
 				}
 				else if (f.IsDefined(typeof(HideInInspector), true) && !f.IsDefined(typeof(SerializeField), true)) continue;
@@ -638,6 +639,19 @@ namespace UnityEngine
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 				else if (IsSerializableClass(ft)) f.SetValue(c, FillSerializable(Activator.CreateInstance(ft, true), 0));
 			}
+		}
+
+		// A part of a prefab linked back to the object it sits in: the component of that game type which the
+		// object's parents carry.
+		static Component Ancestor(GameObject go, Type type)
+		{
+			if (!typeof(Component).IsAssignableFrom(type) || IsEngineType(type)) return null;
+			for (Transform t = go.m_Transform.m_Parent; (object)t != null; t = t.m_Parent)
+			{
+				Component c = t.m_GameObject.FindComponent(type);
+				if ((object)c != null) return c;
+			}
+			return null;
 		}
 
 		// As the engine's serializer, which leaves no serialized field or array/list element of a [Serializable]
@@ -749,6 +763,14 @@ namespace UnityEngine
 			return AddBlankComponent(go, type);
 		}
 
+		// A script of the game's own: one deriving from the base class of the game's scripts (BaseBehaviour).
+		static bool IsGameScript(Type type)
+		{
+			for (Type b = type; b != null; b = b.BaseType)
+				if (b.Name == "BaseBehaviour") return true;
+			return false;
+		}
+
 		// Two different scripts with a common base class of the game's own (two tabs of one popup, a label and a
 		// sprite): an object carrying one of them is not the other.
 		static bool SameFamily(Type have, Type asked)
@@ -769,9 +791,11 @@ namespace UnityEngine
 		}
 
 		// Missing art answers a lookup in its children: a blank object with a blank component of its own, a
-		// placeholder (whose art would have them in its children) with a blank child carrying one.
+		// placeholder (whose art would have them in its children) with a blank child carrying one; not for a
+		// script of the game's own, which comes with a prefab of its own that the code loads when none is found.
 		internal static Component BlankInChildren(GameObject go, Type type)
 		{
+			if (IsGameScript(type)) return null;
 			if (go.m_Blank != GameObject.BlankKind.Placeholder) return BlankComponent(go, type);
 			if (go.m_Destroyed || !typeof(Component).IsAssignableFrom(PlainKind(type))) return null;
 			GameObject child = NewChild(go, type.Name, 1);

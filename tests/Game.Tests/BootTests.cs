@@ -13,8 +13,6 @@ namespace Game.Tests
 		[Fact]
 		public void TheIntroLoadsTheTablesAndTheGuestLoginOpensTheMainScreen()
 		{
-			// A device with no sign-in kept by the platform SDK (an earlier test's login would sign in by itself).
-			PlayerPrefs.DeleteKey("C2SModule_loginType");
 			GameFixture.FirstScene();
 			GameFixture.OpenFirstScreen();
 

@@ -138,6 +138,8 @@ namespace Game.Tests
 			// static) starts at 0 as in a new process.
 			Exceptions();
 			typeof(LoadingUI).GetField("m_nLoadingCnt", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+			// No sign-in kept by the platform SDK (an earlier test's login would sign the Intro in by itself).
+			PlayerPrefs.DeleteKey("C2SModule_loginType");
 			Boot.Prepare(Boot.StartServer());
 			if (settingKey != null) PlayerPrefs.SetString(settingKey, value);
 			Boot.CreateFirstScene();

@@ -771,14 +771,12 @@ namespace UnityEngine
 			return false;
 		}
 
-		// Two different scripts with a common base class of the game's own (two tabs of one popup, a label and a
-		// sprite): an object carrying one of them is not the other.
+		// Two different scripts of the game's own (two tabs of one popup): an object carrying one of them is not
+		// the other. (Art is not so: one object carries several tweens.)
 		static bool SameFamily(Type have, Type asked)
 		{
 			if (have.IsAssignableFrom(asked) || asked.IsAssignableFrom(have)) return false;
-			for (Type b = have.BaseType; b != null && !IsEngineType(b); b = b.BaseType)
-				if (b.IsAssignableFrom(asked)) return true;
-			return false;
+			return IsGameScript(have) && IsGameScript(asked);
 		}
 
 		// Missing art answers a lookup by name: a blank object or a placeholder lacking a child of that name gets

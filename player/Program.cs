@@ -4,7 +4,8 @@
 // limit is reached, and says which. Along the way it reports each manager as it comes up (the managers live under
 // the "Manager" object), and at the end the tables InfoManager holds. Then it takes the player's actions (Actions.cs)
 // from standard input, one a line, until its end, and prints the report after each.
-//   dotnet run --project player [-- --frames N] [< actions.txt]
+// With --scene <name> it creates that development scene (Scenes.cs) instead, lets it settle, and takes the actions.
+//   dotnet run --project player [-- --frames N | --scene NAME] [< actions.txt]
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,15 @@ namespace Player
 
 			int port = Boot.StartServer();
 			Boot.Prepare(port);
+			i = Array.IndexOf(args, "--scene");
+			if (i >= 0 && i + 1 < args.Length)
+			{
+				// A development scene (Scenes.cs) instead of the first scene; then the player's actions.
+				Scenes.Create(args[i + 1]);
+				Actions.Settle();
+				Console.WriteLine("Player: scene {0}: {1}", args[i + 1], Actions.Report());
+				Quit();
+			}
 			Console.WriteLine("Player: first scene: RuntimeDebugger, Manager/InfoManager, UI (UIManager, PopupManager) with Camera/Center/Panel, PopupPanel");
 			Boot.CreateFirstScene();
 			Console.WriteLine("Player: the first screen asked for (UIManager.OpenIntro)");
@@ -39,16 +49,20 @@ namespace Player
 			{
 				ReportTables();
 				Console.WriteLine("Player: the Intro screen waits for the tap (frame {0}, {1:0.0} s game time)", frames, Time.time);
-				ReadActions();
-				// The player quits as a device's does: the scripts get OnApplicationQuit, then the process ends
-				// with every thread the game started (the chat's receiver runs until then).
-				Application.Quit();
-				FrameLoop.Run(0);
-				Environment.Exit(0);
-				return 0;
+				Quit();
 			}
 			Console.WriteLine("Player: frame limit {0} reached; the Intro screen does not wait for the tap", maxFrames);
 			return 1;
+		}
+
+		// The player's actions, then the player quits as a device's does: the scripts get OnApplicationQuit, then
+		// the process ends with every thread the game started (the chat's receiver runs until then).
+		static void Quit()
+		{
+			ReadActions();
+			Application.Quit();
+			FrameLoop.Run(0);
+			Environment.Exit(0);
 		}
 
 		// The player's actions from standard input, one a line, until its end; the report after each.

@@ -130,8 +130,8 @@ namespace Game.Tests
 		}
 
 		// The first scene as the start makes it, with the settings it keeps for its servers (one of them changed
-		// when a key is given), after its first frame.
-		public static void FirstScene(string settingKey = null, string value = null)
+		// when a key is given), after its first frame; or the development scene named (as `--scene` makes it).
+		public static void FirstScene(string settingKey = null, string value = null, string scene = null)
 		{
 			FrameLoop.Reset();
 			// What the previous scene's teardown logged is not this start's; the loading overlay's count (a
@@ -142,7 +142,8 @@ namespace Game.Tests
 			PlayerPrefs.DeleteKey("C2SModule_loginType");
 			Boot.Prepare(Boot.StartServer());
 			if (settingKey != null) PlayerPrefs.SetString(settingKey, value);
-			Boot.CreateFirstScene();
+			if (scene != null) Scenes.Create(scene);
+			else Boot.CreateFirstScene();
 			FrameLoop.Run(1);
 		}
 

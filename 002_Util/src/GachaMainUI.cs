@@ -21,6 +21,12 @@ public class GachaMainUI : BaseBehaviour
 		SetTimeoutFrame(1, uiManager.ShowUI);
 	}
 
+	void Start()
+	{
+		// The screen change waits for this, as for the other screens.
+		SetTimeoutFrame(1, uiManager.ShowUI);
+	}
+
 	void OnClickCashGacha(GameObject go)
 	{
 		GameObject popup = popupManager.Show(PopupManager.Popup.Gacha_GachaConfirm);

@@ -1,0 +1,70 @@
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The event shop, the popup shop and the roulette from the Main screen.
+	public class EventShopJobTests
+	{
+		[Fact]
+		public void EventItemsAreTradedForAnItem()
+		{
+			ShopTaps.MainScreen();
+			GameFixture.Do("tap MainUI.m_eventShopBtn");
+			GameFixture.Do("tap EventShopItem#0");
+			GameFixture.Do("tap EventShopConfirmPopup.m_buyBtn");
+
+			Assert.Equal(5, ItemShopUtil.GetItemCount(301));
+			Assert.Equal(5, ItemShopUtil.GetItemCount(57));
+			Assert.Equal("You received 2 Stamina Stones.", ShopTaps.Message());
+		}
+
+		[Fact]
+		public void TooFewEventItemsTradeNothing()
+		{
+			ShopTaps.MainScreen();
+			GameFixture.Do("tap MainUI.m_eventShopBtn");
+			int cards = DataManager.instance.myCardMap.Count;
+			GameFixture.Do("tap EventShopItem#1");
+			GameFixture.Do("tap EventShopConfirmPopup.m_buyBtn");
+
+			Assert.Equal("You do not have enough event items.", ShopTaps.Message());
+			Assert.Equal(10, ItemShopUtil.GetItemCount(301));
+			Assert.Equal(cards, DataManager.instance.myCardMap.Count);
+		}
+
+		[Fact]
+		public void APopupShopPackageBoughtWithMoneyStaysUnpaid()
+		{
+			ShopTaps.MainScreen();
+			GameFixture.Do("tap MainUI.m_eventBtn");
+			GameFixture.Do("tap PopupShopPackage.m_buyBtn");
+			Assert.Equal("Buy Beginner's Offer for $ 2.99?", ShopTaps.Question());
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+
+			Assert.Equal(3, ItemShopUtil.GetItemCount(57));
+			Assert.False(DataManager.instance.myPSItemMap.ContainsKey(2));
+			Assert.Null(ShopTaps.Message());
+		}
+
+		[Fact]
+		public void TheRouletteOfTheHourSpinsOnceAndSendsItsPrizeByMail()
+		{
+			ShopTaps.MainScreen();
+			using (new ServerClock(2024, 1, 1, 12, 30))
+			{
+				// The Main screen looks for a roulette each time it opens.
+				GameFixture.Do("tap MainUI.m_gachaBtn");
+				string report = GameFixture.Do("tap HeaderUI.m_backBtn");
+				Assert.Contains("Roulette_Roulette", report);
+				GameFixture.Do("tap RoulettePopup.m_receiveBtn");
+				Assert.Equal(TimeUtil.now, DataManager.instance.myUser.last_roulette_time);
+
+				// The prize comes by mail once the popup is closed.
+				GameFixture.Do("wait 600");
+				GameFixture.Do("tap RoulettePopup.m_closeBtn");
+				Assert.Contains(DataManager.instance.myMail2Map.Values, mail => mail.iisn == 93 && mail.iisn_cnt == 500);
+			}
+		}
+	}
+}

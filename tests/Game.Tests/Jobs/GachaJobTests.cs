@@ -1,0 +1,36 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	// The gacha from the Main screen: a single soulstone draw and a friend-point bundle, the cards received into
+	// the user's cards.
+	public class GachaJobTests
+	{
+		[Fact]
+		public void ASoulstoneDrawPaysAndAddsOneCard()
+		{
+			ShopTaps.MainScreen();
+			GameFixture.Do("tap MainUI.m_gachaBtn");
+			GameFixture.Do("tap GachaMainUI.m_cashGachaBtn");
+			string report = GameFixture.Do("tap GachaConfirmPopup.m_okBtn");
+
+			Assert.Equal(70, DataManager.instance.myUser.cash);
+			Assert.True(DataManager.instance.myCardMap.ContainsKey(101));
+			Assert.Contains("Card_CardResult", report);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GachaResultUI)));
+		}
+
+		[Fact]
+		public void AFriendPointDrawTakesAsManyCardsAsThePointsBuyAndShowsThemOneByOne()
+		{
+			ShopTaps.MainScreen();
+			GameFixture.Do("tap MainUI.m_gachaBtn");
+			GameFixture.Do("tap GachaMainUI.m_fpGachaBtn");
+
+			Assert.Equal(0, DataManager.instance.myUser.fp);
+			Assert.True(DataManager.instance.myCardMap.ContainsKey(102));
+			Assert.True(DataManager.instance.myCardMap.ContainsKey(103));
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GachaBundleResultUI)));
+		}
+	}
+}

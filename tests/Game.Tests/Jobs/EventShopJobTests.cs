@@ -34,6 +34,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnEventItemBoughtAsOftenAsItMayBeIsSoldOut()
+		{
+			ShopTaps.MainScreen();
+			DataManager.instance.myEventShopItemMap[2] = new Data.UserESItem(2, TimeUtil.now, 1);
+			GameFixture.Do("tap MainUI.m_eventShopBtn");
+			string report = GameFixture.Do("tap EventShopItem#1");
+
+			Assert.Equal("You have bought as many as you can.", ShopTaps.Message());
+			Assert.DoesNotContain("EventBuyConfirm", report);
+		}
+
+		[Fact]
 		public void APopupShopPackageBoughtWithMoneyStaysUnpaid()
 		{
 			ShopTaps.MainScreen();

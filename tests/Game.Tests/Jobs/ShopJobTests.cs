@@ -112,5 +112,20 @@ namespace Game.Tests
 			Assert.Equal(30, UserUtil.GetCurrentStamina());
 			Assert.Equal(1, ItemShopUtil.GetItemCount(57));
 		}
+
+		[Fact]
+		public void TooFewSoulstonesForStaminaChargeNothingAndOfferTheSoulstoneShop()
+		{
+			ShopTaps.MainScreen();
+			User.stamina = 10;
+			User.last_stamina_time = TimeUtil.now;
+			User.cash = 5;
+			GameFixture.Do("tap HeaderUI.m_chargeStaminaBtn");
+			GameFixture.Do("tap StaminaChargePopup.m_cashBtn");
+
+			Assert.Equal("You do not have enough soul stones.", ShopTaps.Question());
+			Assert.Equal(10, UserUtil.GetCurrentStamina());
+			Assert.Equal(5, User.cash);
+		}
 	}
 }

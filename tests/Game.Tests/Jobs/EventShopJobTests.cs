@@ -9,7 +9,7 @@ namespace Game.Tests
 		[Fact]
 		public void EventItemsAreTradedForAnItem()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_eventShopBtn");
 			GameFixture.Do("tap EventShopItem#0");
 			GameFixture.Do("tap EventShopConfirmPopup.m_buyBtn");
@@ -22,7 +22,7 @@ namespace Game.Tests
 		[Fact]
 		public void TooFewEventItemsTradeNothing()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_eventShopBtn");
 			int cards = DataManager.instance.myCardMap.Count;
 			GameFixture.Do("tap EventShopItem#1");
@@ -36,7 +36,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnEventItemBoughtAsOftenAsItMayBeIsSoldOut()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			DataManager.instance.myEventShopItemMap[2] = new Data.UserESItem(2, TimeUtil.now, 1);
 			GameFixture.Do("tap MainUI.m_eventShopBtn");
 			string report = GameFixture.Do("tap EventShopItem#1");
@@ -48,7 +48,7 @@ namespace Game.Tests
 		[Fact]
 		public void APopupShopPackageBoughtWithMoneyStaysUnpaid()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_eventBtn");
 			GameFixture.Do("tap PopupShopPackage.m_buyBtn");
 			Assert.Equal("Buy Beginner's Offer for $ 2.99?", ShopTaps.Question());
@@ -62,7 +62,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRouletteOfTheHourSpinsOnceAndSendsItsPrizeByMail()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			using (new ServerClock(2024, 1, 1, 12, 30))
 			{
 				// The Main screen looks for a roulette each time it opens.

@@ -9,7 +9,7 @@ namespace Game.Tests
 		[Fact]
 		public void ASoulstoneDrawPaysAndAddsOneCard()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_gachaBtn");
 			GameFixture.Do("tap GachaMainUI.m_cashGachaBtn");
 			string report = GameFixture.Do("tap GachaConfirmPopup.m_okBtn");
@@ -23,7 +23,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFriendPointDrawTakesAsManyCardsAsThePointsBuyAndShowsThemOneByOne()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_gachaBtn");
 			GameFixture.Do("tap GachaMainUI.m_fpGachaBtn");
 

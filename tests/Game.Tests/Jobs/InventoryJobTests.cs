@@ -9,7 +9,7 @@ namespace Game.Tests
 		[Fact]
 		public void ABattleItemIsSoldForItsGold()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_invenBtn");
 			GameFixture.Do("tap InventoryPopup.m_btnBattle");
 			GameFixture.Do("tap InventoryListItem#0");
@@ -23,7 +23,7 @@ namespace Game.Tests
 		[Fact]
 		public void AStaminaStoneUsedRecoversStamina()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			DataManager.instance.myUser.stamina = 10;
 			DataManager.instance.myUser.last_stamina_time = TimeUtil.now;
 			GameFixture.Do("tap MainUI.m_invenBtn");
@@ -38,7 +38,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheCardListIsExpandedForSoulstones()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap HeaderUI.m_cardBtn[0]");
 			GameFixture.Do("tap CardListPopup.m_extensionBtn");
 			GameFixture.Do("tap CommonChargePopup.m_okBtn");

@@ -14,7 +14,7 @@ namespace Game.Tests
 		// The shop opens on the tab it was left on; the item tab's kinds are tabs of their own.
 		static void OpenShopTab(string tabButton)
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_shopBtn");
 			if (tabButton.StartsWith("ShopTab_Item.")) GameFixture.Do("tap ShopMainPopup.m_itemTabButton");
 			GameFixture.Do("tap " + tabButton);
@@ -89,6 +89,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SoulstonesGivenToAFriendStayUnpaid()
+		{
+			OpenShopTab("ShopMainPopup.m_chargeCashTabButton");
+			GameFixture.Do("tap ShopTab_ChargeCashItem#1");
+			GameFixture.Do("tap ShopGiftCashListItem#0.m_giftButton");
+			Data.FriendData friend = DataManager.instance.fDataMap.Values.First();
+			Assert.Equal("Send 27 soulstones to " + friend.f_nick + "?", GameFixture.Field<UILabel>(Object.FindObjectOfType(typeof(ShopGiftCashConfirmPopup)), "m_confirmLabel").text);
+			string report = GameFixture.Do("tap ShopGiftCashConfirmPopup.m_okButton");
+
+			Assert.Equal(100, User.cash);
+			Assert.DoesNotContain("Common_CommonOk", report);
+		}
+
+		[Fact]
 		public void MedalsAreExchangedForAnItemSentByMail()
 		{
 			OpenShopTab("ShopMainPopup.m_exchangeTabButton");
@@ -103,7 +117,7 @@ namespace Game.Tests
 		[Fact]
 		public void StaminaIsChargedWithStaminaStones()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			User.stamina = 10;
 			User.last_stamina_time = TimeUtil.now;
 			GameFixture.Do("tap HeaderUI.m_chargeStaminaBtn");
@@ -116,7 +130,7 @@ namespace Game.Tests
 		[Fact]
 		public void TooFewSoulstonesForStaminaChargeNothingAndOfferTheSoulstoneShop()
 		{
-			ShopTaps.MainScreen();
+			GameFixture.MainScreen();
 			User.stamina = 10;
 			User.last_stamina_time = TimeUtil.now;
 			User.cash = 5;

@@ -6,13 +6,6 @@ namespace Game.Tests
 	// What the shop's jobs show: the text of the message popup or the question popup in front.
 	static class ShopTaps
 	{
-		// The Main screen as GameFixture brings it up, with the shop window's view arranged as the start does.
-		public static void MainScreen()
-		{
-			GameFixture.MainScreen();
-			Player.Shop.ArrangeView();
-		}
-
 		public static string Message()
 		{
 			CommonOkPopup popup = GameFixture.OkPopups().LastOrDefault();

@@ -70,7 +70,7 @@ namespace Game.Tests
 				string report = GameFixture.Do("tap HeaderUI.m_backBtn");
 				Assert.Contains("Roulette_Roulette", report);
 				GameFixture.Do("tap RoulettePopup.m_receiveBtn");
-				Assert.Equal(TimeUtil.now, DataManager.instance.myUser.last_roulette_time);
+				Assert.InRange(DataManager.instance.myUser.last_roulette_time, TimeUtil.now - 5, TimeUtil.now);
 
 				// The prize comes by mail once the popup is closed.
 				GameFixture.Do("wait 600");

@@ -23,9 +23,7 @@ namespace Game.Tests
 		[Fact]
 		public void AStaminaStoneUsedRecoversStamina()
 		{
-			GameFixture.MainScreen();
-			DataManager.instance.myUser.stamina = 10;
-			DataManager.instance.myUser.last_stamina_time = TimeUtil.now;
+			ShopTaps.MainScreenWithStamina(10);
 			GameFixture.Do("tap MainUI.m_invenBtn");
 			GameFixture.Do("tap InventoryListItem#0");
 			GameFixture.Do("tap InventoryListPanel.m_BtnUse");

@@ -115,24 +115,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StaminaIsChargedWithStaminaStones()
+		public void StaminaIsChargedWithSoulstones()
 		{
-			GameFixture.MainScreen();
-			User.stamina = 10;
-			User.last_stamina_time = TimeUtil.now;
+			ShopTaps.MainScreenWithStamina(10);
 			GameFixture.Do("tap HeaderUI.m_chargeStaminaBtn");
-			GameFixture.Do("tap StaminaChargePopup.m_staminaStoneBtn");
+			GameFixture.Do("tap StaminaChargePopup.m_cashBtn");
 
 			Assert.Equal(30, UserUtil.GetCurrentStamina());
-			Assert.Equal(1, ItemShopUtil.GetItemCount(57));
+			Assert.Equal(90, User.cash);
+			Assert.Equal(3, ItemShopUtil.GetItemCount(57));
 		}
 
 		[Fact]
 		public void TooFewSoulstonesForStaminaChargeNothingAndOfferTheSoulstoneShop()
 		{
-			GameFixture.MainScreen();
-			User.stamina = 10;
-			User.last_stamina_time = TimeUtil.now;
+			ShopTaps.MainScreenWithStamina(10);
 			User.cash = 5;
 			GameFixture.Do("tap HeaderUI.m_chargeStaminaBtn");
 			GameFixture.Do("tap StaminaChargePopup.m_cashBtn");

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Input and Touch: there is no screen or keyboard here; the start says which
-// object the player's finger is on (touching), and while it is, a key counts as held (anyKey), and as pressed in
-// the first frame after it went down (anyKeyDown). No key is ever pressed otherwise.
+// object the player's finger is on (touching), and while it is, one touch is on the screen (at its centre), a key
+// counts as held (anyKey), and as pressed in the first frame after it went down (anyKeyDown). No key is ever
+// pressed otherwise.
 namespace UnityEngine
 {
 	public static class Input
@@ -15,7 +16,13 @@ namespace UnityEngine
 			set { s_Touching = value; s_DownFrame = Time.frameCount + 1; }
 		}
 
-		public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
+		// The finger on an object touches the screen's centre.
+		public static int touchCount { get { return (object)s_Touching != null ? 1 : 0; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index != 0 || (object)s_Touching == null) throw new System.ArgumentException("Index out of bounds.");
+			return new Touch { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
+		}
 		public static string inputString { get { return ""; } }
 		public static bool anyKey { get { return (object)s_Touching != null; } }
 		public static bool anyKeyDown { get { return (object)s_Touching != null && Time.frameCount == s_DownFrame; } }

@@ -9,8 +9,8 @@ using Xunit;
 namespace Game.Tests
 {
 	// The Intro's resource step: the packages of the content server's list downloaded, unpacked into the game's
-	// folders and their versions kept (DownloadManager, FileManager), and the game's images and sounds loaded from
-	// what was unpacked (ResourceManager, AudioManager).
+	// folders and their versions kept (DownloadManager, FileManager), and the game's images, sounds and asset bundles
+	// loaded from what was unpacked (ResourceManager, AudioManager).
 	public class ResourcePackageTests
 	{
 		static int s_serverPort;
@@ -48,16 +48,21 @@ namespace Game.Tests
 					Assert.Equal(packages.Contains(entry[0]) ? -1 : long.Parse(entry[2]), FileManager.GetFileSize(entry[0]));
 				}
 
+				Assert.NotNull(UIManager.instance.GetLangAtlas().spriteMaterial.mainTexture);
+
 				UITexture card = new GameObject("Card").AddComponent<UITexture>();
 				List<bool> set = new List<bool>();
 				ResourceManager.instance.SetImage(card, "card_001.png", (filename, success) => set.Add(success));
 				AudioManager.instance.PlaySE(AudioManager.SE_SOUND.ui_tap_02);
 				SafeDictionary<string, AudioClip> sounds = GameFixture.Field<SafeDictionary<string, AudioClip>>(AudioManager.instance, "m_dicSoundEffect");
-				FrameLoop.Run(30, () => set.Count > 0 && sounds.ContainsKey("ui_tap_02"));
+				List<UnityEngine.Object> models = new List<UnityEngine.Object>();
+				ResourceManager.instance.LoadModelingPrefab(card.gameObject, InfoManager.instance.infoCharacterMap[1].modeling, (name, asset) => models.Add(asset));
+				FrameLoop.Run(30, () => set.Count > 0 && sounds.ContainsKey("ui_tap_02") && models.Count > 0);
 				Assert.Equal(new[] { true }, set);
 				Assert.NotNull(ResourceManager.instance.m_texturePool["card_001.png"]);
 				Assert.Same(ResourceManager.instance.m_texturePool["card_001.png"], card.mainTexture);
 				Assert.NotNull(sounds["ui_tap_02"]);
+				Assert.True(Assert.Single(models));
 
 				// A second start in the same data folder downloads nothing.
 				log.Clear();

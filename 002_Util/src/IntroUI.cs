@@ -447,8 +447,8 @@ public class IntroUI : BaseBehaviour
 			uint version = 0u;
 			uint size = 0u;
 			int idx = 0;
-			// Starts at 1 and is pre-incremented, so the per-package bar counts from 2.
-			int count = 1;
+			// The files unpacked so far: the per-package bar shows count of countInPackage.
+			int count = 0;
 			int countInPackage = DownloadManager.GetCountInPackage(package);
 			float sTime = Time.realtimeSinceStartup;
 

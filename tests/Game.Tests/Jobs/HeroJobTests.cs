@@ -39,5 +39,54 @@ namespace Game.Tests
 			Assert.Equal("Meteor", Text(screen, "m_activeNameLabel"));
 			Assert.Equal("Focus", Text(screen, "m_passiveNameLabel"));
 		}
+
+		[Fact]
+		public void TheArcherIsBoughtWithGoldAndTheMageMadeTheMainHero()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			CharacterMainUI screen = Shown<CharacterMainUI>();
+			var dm = BaseBehaviour.dataManager;
+
+			// The archer (not owned) costs 500 gold: the buy popup, its gold button, ReqBuyCharacter.
+			GameFixture.Do("tap CharacterItem#2");
+			Assert.Equal("500", Text(screen, "m_goldLabel"));
+			GameFixture.Do("tap CharacterMainUI.m_goldBuyBtn");
+			GameFixture.Do("tap CommonBuyPopup.m_goldBtn");
+			Assert.Equal(5, dm.myCharacterMap[3].ihsn);
+			Assert.True(Util.HeroUtil.HasHero(5));
+			Assert.NotNull(dm.myCharCardSlotMap[3]);
+			Assert.Equal(500, dm.myUser.gold);
+			Assert.True(GameFixture.Field<UnityEngine.GameObject>(screen, "m_mainCharBtn").activeSelf);
+
+			// The mage becomes the main hero: ReqSetMainChar, and its item shows the main mark.
+			GameFixture.Do("tap CharacterItem#1");
+			GameFixture.Do("tap CharacterMainUI.m_mainCharBtn");
+			Assert.Equal(2, dm.myUser.main_uhsn);
+			Assert.True(GameFixture.Field<UnityEngine.GameObject>(UnityEngine.Object.FindObjectsOfType(typeof(CharacterItem))[1], "m_mainCharSprite").activeSelf);
+		}
+
+		[Fact]
+		public void AnOwnedCostumeIsPutOnAndOneThatCostsMoreGoldThanThePlayerHasIsRefused()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			CharacterMainUI screen = Shown<CharacterMainUI>();
+			GameFixture.Do("tap CharacterMainUI.m_costumeBtn");
+
+			// The knight armour (owned, hp +100): ReqUseHero, the hero is now that costume, as the screen shows.
+			GameFixture.Do("tap CostumeItem#1.m_changeCostumeBtn");
+			Data.Character hero = BaseBehaviour.dataManager.myCharacterMap[1];
+			Assert.Equal(2, hero.ihsn);
+			Assert.Equal(2, BaseBehaviour.dataManager.myCharCardSlotMap[1].ihsn);
+			Assert.Equal("Hero (Knight)", Text(screen, "m_heroTitleLabel"));
+			Assert.Equal("600", Text(screen, "m_hpLabel"));
+
+			// The royal robes cost 5,000 gold, the player has 1,000: the game's own message, nothing sent.
+			GameFixture.Do("tap CostumeItem#2.m_buyGoldBtn");
+			CommonYesNoPopup refusal = Shown<CommonYesNoPopup>();
+			Assert.Equal("You do not have enough gold.", Text(refusal, "m_textLabel"));
+			Assert.False(Util.HeroUtil.HasHero(3));
+		}
 	}
 }

@@ -88,5 +88,34 @@ namespace Game.Tests
 			Assert.Equal("You do not have enough gold.", Text(refusal, "m_textLabel"));
 			Assert.False(Util.HeroUtil.HasHero(3));
 		}
+
+		[Fact]
+		public void ACardIsTakenOffAndTheBestFreeCardEquippedUntilNoSlotIsLeft()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			GameFixture.Do("tap CharacterMainUI.m_editSlotBtn");
+			var dm = BaseBehaviour.dataManager;
+			Data.Character hero = dm.myCharacterMap[1];
+
+			// The popup's second slot (the screen's six slots come first): its Smash comes off by ReqChangeCharCard.
+			GameFixture.Do("tap CardSlotItem#7");
+			GameFixture.Do("tap CardSlotCardList.m_equipBtn");
+			Assert.Equal(0, dm.myCharCardSlotMap[1].slot_ucsn2);
+			Assert.Equal(0, Util.CardUtil.GetEquipmentCardChar(2));
+			Assert.Equal("550", Text(Shown<CardSlotPopup>(), "m_hpLabel"));
+
+			// Auto equip fills the open slot with a free card, the stats follow; with no open slot left, the game's message.
+			GameFixture.Do("tap CardSlotPopup.m_leftArrowBtn");
+			GameFixture.Do("tap CardSlotPopup.m_autoEquipBtn");
+			int equipped = dm.myCharCardSlotMap[1].slot_ucsn2;
+			Assert.NotEqual(0, equipped);
+			Assert.Equal(1, Util.CardUtil.GetEquipmentCardChar(equipped));
+			Assert.Equal(Util.CharacterUtil.GetTotalHp(hero).ToString(), Text(Shown<CardSlotPopup>(), "m_hpLabel"));
+			Assert.Equal(Util.CharacterUtil.GetTotalHp(hero) - hero.hp, int.Parse(Text(Shown<CharacterMainUI>(), "m_cardHpLabel")));
+
+			GameFixture.Do("tap CardSlotPopup.m_autoEquipBtn");
+			Assert.Equal("There is no card to equip.", Text(Shown<CommonOkPopup>(), "m_textLabel"));
+		}
 	}
 }

@@ -117,5 +117,29 @@ namespace Game.Tests
 			GameFixture.Do("tap CardSlotPopup.m_autoEquipBtn");
 			Assert.Equal("There is no card to equip.", Text(Shown<CommonOkPopup>(), "m_textLabel"));
 		}
+
+		[Fact]
+		public void ACardOnAnotherHeroMovesToTheChosenSlotOnlyAfterThePlayerAgrees()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			GameFixture.Do("tap CharacterMainUI.m_editSlotBtn");
+			var dm = BaseBehaviour.dataManager;
+
+			// The Mage in the popup's hero list, its first slot, then Strike from the card list (the twelve slot cards
+			// come first), which the Hero wears in its first slot: equipping it asks first.
+			GameFixture.Do("tap CharacterThumbItem#1");
+			GameFixture.Do("tap CardSlotItem#6");
+			GameFixture.Do("tap CardThumbnailUI#12");
+			GameFixture.Do("tap CardInfoPopup.m_equipCardBtn");
+			Assert.Equal("This card is on Heroes. Move it here?", Text(Shown<CommonYesNoPopup>(), "m_textLabel"));
+			Assert.Equal(1, dm.myCharCardSlotMap[1].slot_ucsn1);
+
+			// Yes: ReqChangeCharCard for the Mage, and the card leaves the Hero, so no card is on two heroes.
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Equal(1, dm.myCharCardSlotMap[2].slot_ucsn1);
+			Assert.Equal(0, dm.myCharCardSlotMap[1].slot_ucsn1);
+			Assert.Equal(2, Util.CardUtil.GetEquipmentCardChar(1));
+		}
 	}
 }

@@ -1,0 +1,65 @@
+using System.Linq;
+using Battle;
+using UnityEngine;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The missions from the Main screen: the world map, an area's mission list, the party and the battle to its result.
+	public class MissionJobTests
+	{
+		[Fact]
+		public void TheWorldMapOpensTheFirstAreasMissionsWithOnlyTheFirstPlayable()
+		{
+			OpenFirstArea();
+			MissionListItem[] items = UnityEngine.Object.FindObjectsOfType(typeof(MissionListItem)).Cast<MissionListItem>()
+				.Where(i => i.gameObject.activeInHierarchy).OrderBy(i => i.im.sort).ToArray();
+			Assert.Equal(new[] { 1, 2 }, items.Select(i => i.im.imsn));
+			Assert.Equal(new[] { true, false }, items.Select(i => GameFixture.Field<bool>(i, "m_canPlay")));
+		}
+
+		[Fact]
+		public void AMissionIsPlayedFromThePartyToItsResultAndTheNextMissionOpens()
+		{
+			OpenFirstArea();
+			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
+			GameFixture.Do("tap PartyMyHeroItem#0");
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			Assert.Equal(25, UserUtil.GetCurrentStamina());
+
+			// Each wave: the player's attack chosen and aimed at the enemy when the hero's turn comes.
+			for (int wave = 1; wave <= 2; wave++)
+			{
+				HerosTurn();
+				Assert.Equal(wave, BattleManager.currentInstance.battlePhase);
+				GameFixture.Do("tap BattleUI.m_attackButton");
+				GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			}
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
+			Assert.Equal(1150, BaseBehaviour.dataManager.myUser.gold);
+
+			GameFixture.Do("tap BattleResultRewards.m_nextBtn");
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.Do("tap BattleResultCharacters.m_goToListBtn"));
+			Assert.True(MissionUtil.CanPlay(MissionUtil.GetInfoMissionByInfoSN(2), MissionUtil.Difficulty.Easy));
+		}
+
+		static void OpenFirstArea()
+		{
+			GameFixture.MainScreen();
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: none", GameFixture.Do("tap MainUI.m_missionBtn"));
+			// The first visit plays the world's opening: the areas open when it ends.
+			GameFixture.Do("wait 60");
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.Do("tap MissionAreaItem#0"));
+		}
+
+		// The enemies' turns and the waves' openings play until the battle waits for the player's command.
+		static void HerosTurn()
+		{
+			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			Assert.True(BattleManager.currentInstance.waitForCommand);
+		}
+	}
+}

@@ -17,10 +17,7 @@ namespace Game.Tests
 		[Fact]
 		public void ChatSendsALineChangesChannelAndServer()
 		{
-			GameFixture.MainScreen();
-			ChattingMainUI chat = Object.FindObjectOfType(typeof(ChattingMainUI)) as ChattingMainUI;
-			RunUntil(() => chat.CurrentChannel == 1);
-			GameFixture.Do("tap HeaderUI.m_chattingBtn[0]");
+			ChattingMainUI chat = OpenChat();
 			Assert.True(chat.IsExtend);
 
 			GameFixture.Do("type ChattingMainUI.m_chatInput hello you IDIOT");
@@ -43,10 +40,7 @@ namespace Game.Tests
 		[Fact]
 		public void AChannelOutOfRangeIsRefused()
 		{
-			GameFixture.MainScreen();
-			ChattingMainUI chat = Object.FindObjectOfType(typeof(ChattingMainUI)) as ChattingMainUI;
-			RunUntil(() => chat.CurrentChannel == 1);
-			GameFixture.Do("tap HeaderUI.m_chattingBtn[0]");
+			ChattingMainUI chat = OpenChat();
 			ChangeChannel("10000");
 			Assert.Equal("Choose a channel from 1 to 9999.", OkText());
 			Assert.Equal(1, chat.CurrentChannel);
@@ -207,6 +201,16 @@ namespace Game.Tests
 			FriendHomePopup home = (FriendHomePopup)Object.FindObjectOfType(typeof(FriendHomePopup));
 			Assert.Equal("Alice", GameFixture.Field<UILabel>(home, "m_friendNameLabel").text);
 			Assert.Equal(5, Data.friendHomeCharacterMap[21].level);
+		}
+
+		// The Main screen once the chat has joined its first channel, and the chat opened from the header.
+		static ChattingMainUI OpenChat()
+		{
+			GameFixture.MainScreen();
+			ChattingMainUI chat = Object.FindObjectOfType(typeof(ChattingMainUI)) as ChattingMainUI;
+			RunUntil(() => chat.CurrentChannel == 1);
+			GameFixture.Do("tap HeaderUI.m_chattingBtn[0]");
+			return chat;
 		}
 
 		static void ChangeChannel(string channel)

@@ -56,12 +56,13 @@ namespace Player
 		//   uses it, it would ask the server for no tables. The other managers are made on first use.
 		// - UIManager and PopupManager set their instances only in their own Awake and are given their panels;
 		//   UIManager finds the UI camera, whose "Center" child it places the 3D UI camera by.
-		// Before them, the prefabs' templates are given what their code implies (Social, Shop, Cards).
+		// Before them, the prefabs' templates are given what their code implies (Social, Shop, Cards, Screens).
 		public static void CreateFirstScene()
 		{
 			Social.ArrangeViews();
 			Shop.ArrangeView();
 			Cards.ArrangeView();
+			Screens.ArrangeViews();
 			new GameObject("RuntimeDebugger").AddComponent<RuntimeDebugger>();
 
 			GameObject manager = new GameObject("Manager");

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources. The game's art is not here, so a load gives a blank placeholder:
-// a prefab path whose last part names a component type gives a GameObject template carrying that component
-// (its serialized engine-object fields holding blank objects); another GameObject path gives an empty
-// GameObject; a texture, sound, font, text or other asset type asked for gives a blank object of that type.
+// a prefab path whose last part names a component type (or ends with one's name: a variant) gives a GameObject
+// template carrying that component (its serialized engine-object fields holding blank objects); another GameObject
+// path gives an empty GameObject; a texture, sound, font, text or other asset type asked for gives a blank object of that type.
 // Templates are not in the scene; Instantiate makes the scene copy. Missing art also answers lookups: a blank
 // object gives a blank component of any type asked of it, a placeholder one of an engine type (GameObject.GetComponent),
 // and either one asked for components in its children gives a blank one.
@@ -33,7 +33,7 @@ namespace UnityEngine
 				if (go == null)
 				{
 					go = new GameObject(last, true);
-					Type named = SceneRegistry.FindComponentType(last);
+					Type named = SceneRegistry.PrefabComponentType(last);
 					go.m_Blank = named != null ? GameObject.BlankKind.Placeholder : GameObject.BlankKind.Blank;
 					if (named != null && (!typeof(Component).IsAssignableFrom(type) || type.IsAssignableFrom(named))) AddPlaceholderComponent(go, named);
 					s_Loaded["|" + path] = go;

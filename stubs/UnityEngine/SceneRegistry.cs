@@ -80,6 +80,16 @@ namespace UnityEngine
 			return found;
 		}
 
+		// The component type a prefab's name names: the type of that name, or else the longest one whose name the
+		// prefab's name ends with, after a capital (a variant: "XmasEventShopPopup" carries an EventShopPopup).
+		internal static Type PrefabComponentType(string name)
+		{
+			Type found = FindComponentType(name);
+			for (int i = 1; found == null && i < name.Length; i++)
+				if (char.IsUpper(name[i])) found = FindComponentType(name.Substring(i));
+			return found;
+		}
+
 		// ---------------------------------------------------------------- messages
 
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> s_Methods = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();

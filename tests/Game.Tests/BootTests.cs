@@ -48,17 +48,37 @@ namespace Game.Tests
 			JObject login = JObject.Parse(File.ReadAllText(Path.Combine(GameServer.Program.DefaultDataDir, "answers", "ReqLogin.json")));
 			Assert.Equal((int)login["usn"], DataManager.instance.usn);
 			Assert.Equal((string)login["uData"]["nick"], DataManager.instance.myUser.nick);
+
+			// No popup is left, and a button of the Main screen opens its popup with no exception in the log.
+			Assert.Equal("Screen: Main (MainUI); popups: Option_Option (OptionPopup)", GameFixture.Do("tap MainUI.m_optionBtn"));
 		}
 
-		// From the Main screen as the player reaches it, with no popup left by the login: a button of the Main
-		// screen opens its popup and the popup's close button returns to the Main screen, with no exception in
-		// the game's log.
-		[Fact]
-		public void TheOptionButtonOpensItsPopupAndItsCloseButtonReturnsToTheMainScreen()
+		// From the Main screen as the player reaches it, with no popup left by the login: each button of the Main
+		// screen opens its screen or popup, and the screen's back button or the popup's close button returns to the
+		// Main screen, with no exception in the game's log.
+		[Theory]
+		[InlineData("m_pvpBtn", "PvPMain (PvPMainUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_cardCompositionBtn", "CardComposition (CardCompositionUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_gachaBtn", "GachaMain (GachaMainUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_characterBtn", "CharacterMain (CharacterMainUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_guildBtn", "Guild (GuildUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_dungeonBtn", "DungeonEntrance (DungeonEntranceUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_missionBtn", "WorldMap (WorldMapUI); popups: none", "HeaderUI.m_backBtn")]
+		[InlineData("m_optionBtn", "Main (MainUI); popups: Option_Option (OptionPopup)", "OptionPopup.m_closeBtn")]
+		[InlineData("m_achievementBtn", "Main (MainUI); popups: Achievement_Achievement (AchievementPopup)", "AchievementPopup.m_closeBtn")]
+		[InlineData("m_invenBtn", "Main (MainUI); popups: Inventory_Inventory (InventoryPopup)", "InventoryPopup.m_btnClose")]
+		[InlineData("m_mailBtn", "Main (MainUI); popups: Mail_Mail (MailPopup)", "MailPopup.m_closeBtn")]
+		[InlineData("m_friendBtn", "Main (MainUI); popups: Friend_Friend (FriendPopup)", "FriendPopup.m_closeBtn")]
+		[InlineData("m_dailyMissionBtn", "Main (MainUI); popups: DailyMission_DailyMission (DailyMissionPopup)", "DailyMissionPopup.m_closeBtn")]
+		[InlineData("m_shopBtn", "Main (MainUI); popups: Shop_ShopMain (ShopMainPopup)", "ShopMainPopup.m_closeButton")]
+		[InlineData("m_ccBtn", "Main (MainUI); popups: Card_CardCollection (CardCollectionPopup)", "CardCollectionPopup.m_closeBtn")]
+		[InlineData("m_eventBtn", "Main (MainUI); popups: PopupShop_PopupShop (PopupShopPopup)", "PopupShopContent.m_closeBtn")]
+		[InlineData("m_eventShopBtn", "Main (MainUI); popups: Event_XmasEventShop (XmasEventShopPopup)", "EventShopPopup.m_closeBtn")]
+		public void AMainScreenButtonOpensItsScreenOrPopupAndItsBackOrCloseButtonReturnsToTheMainScreen(string button, string opened, string back)
 		{
 			GameFixture.MainScreen();
-			Assert.Equal("Screen: Main (MainUI); popups: Option_Option (OptionPopup)", GameFixture.Do("tap MainUI.m_optionBtn"));
-			Assert.Equal("Screen: Main (MainUI); popups: none", GameFixture.Do("tap OptionPopup.m_closeBtn"));
+			Assert.Equal("Screen: " + opened, GameFixture.Do("tap MainUI." + button));
+			Assert.Equal("Screen: Main (MainUI); popups: none", GameFixture.Do("tap " + back));
 		}
 
 		static T RunUntilFound<T>() where T : Component

@@ -1,3 +1,4 @@
+using System.Linq;
 using Data.Arena;
 using UnityEngine;
 using Util;
@@ -12,7 +13,11 @@ namespace Game.Tests
 		public void CurrentSeasonIsTheOneWhoseWindowHoldsNow()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaMap, "t2/InfoArena"))
+			// Only the test's seasons (the server's current one is put back after).
+			var seasons = BaseBehaviour.infoManager.infoArenaMap;
+			var serverSeasons = seasons.ToList();
+			seasons.Clear();
+			using (new TestRows().Undo(() => { foreach (var season in serverSeasons) seasons[season.Key] = season.Value; }).Load(seasons, "t2/InfoArena"))
 			{
 				Assert.Equal(902, ArenaUtil.GetCurrentSeason());
 

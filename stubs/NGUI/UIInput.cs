@@ -1,8 +1,8 @@
 // Stand-in for NGUI's UIInput: a text field. Keeps its text (at most maxChars characters when maxChars > 0)
 // and shows it, or defaultText while empty and not selected, on its label. Typed characters come as the
 // OnInput message (UICamera.Notify(go, "OnInput", "text\n")) and, while selected, from Input.inputString:
-// backspace deletes, Enter submits, calling onSubmit and sending OnSubmit to the object; each typed change
-// sends OnInputChanged to the object.
+// backspace deletes, Enter submits, calling onSubmit, sending functionName with the text to eventReceiver and
+// OnSubmit to the object; each typed change sends OnInputChanged to the object.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -16,6 +16,8 @@ public class UIInput : MonoBehaviour
 	public string defaultText = "";
 	public bool useLabelTextAtStart = false;
 	public OnSubmit onSubmit;
+	public GameObject eventReceiver;
+	public string functionName = "OnSubmit";
 
 	string mText = "";
 
@@ -91,6 +93,7 @@ public class UIInput : MonoBehaviour
 	void Submit()
 	{
 		if (onSubmit != null) onSubmit(mText);
+		if (eventReceiver != null) eventReceiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
 		SendMessage("OnSubmit", SendMessageOptions.DontRequireReceiver);
 	}
 

@@ -23,9 +23,7 @@ namespace Game.Tests
 		public void AMissionIsPlayedFromThePartyToItsResultAndTheNextMissionOpens()
 		{
 			OpenFirstArea();
-			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
-			GameFixture.Do("tap PartyMyHeroItem#0");
-			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			PartyWithTheHero();
 			GameFixture.Do("tap PartyPopup.m_startBtn");
 			Assert.Equal(25, UserUtil.GetCurrentStamina());
 
@@ -44,6 +42,32 @@ namespace Game.Tests
 			GameFixture.Do("tap BattleResultRewards.m_nextBtn");
 			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.Do("tap BattleResultCharacters.m_goToListBtn"));
 			Assert.True(MissionUtil.CanPlay(MissionUtil.GetInfoMissionByInfoSN(2), MissionUtil.Difficulty.Easy));
+		}
+
+		[Fact]
+		public void TooLittleStaminaOpensItsChargePopupAndStartsNoBattle()
+		{
+			OpenFirstArea();
+			PartyWithTheHero();
+			// The first mission costs 5.
+			UserUtil.ResetStamina(4);
+
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup), Party_Party (PartyPopup), Shop_StaminaCharge (StaminaChargePopup)",
+				GameFixture.Do("tap PartyPopup.m_startBtn"));
+			Assert.Equal(4, UserUtil.GetCurrentStamina());
+		}
+
+		// The party popup of the first mission, the hero put in the first place unless the party kept from an earlier
+		// start has it there.
+		static void PartyWithTheHero()
+		{
+			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
+			if (PartyUtil.missionParty[0] == 0)
+			{
+				GameFixture.Do("tap PartyMyHeroItem#0");
+				GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			}
+			Assert.Equal(1, PartyUtil.missionParty[0]);
 		}
 
 		static void OpenFirstArea()

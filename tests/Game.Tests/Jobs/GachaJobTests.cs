@@ -32,5 +32,21 @@ namespace Game.Tests
 			Assert.True(DataManager.instance.myCardMap.ContainsKey(103));
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GachaBundleResultUI)));
 		}
+
+		[Fact]
+		public void TheFriendPointResultDrawsAgainFromTheFriendPointGacha()
+		{
+			GameFixture.MainScreen();
+			DataManager.instance.myUser.fp = 200;
+			GameFixture.Do("tap MainUI.m_gachaBtn");
+			GameFixture.Do("tap GachaMainUI.m_fpGachaBtn");
+			Assert.True(DataManager.instance.myCardMap.Remove(104));
+
+			string report = GameFixture.Do("tap GachaResultUI.m_fpGachaBtn");
+
+			Assert.DoesNotContain("Gacha_GachaConfirm", report);
+			Assert.True(DataManager.instance.myCardMap.ContainsKey(104));
+			Assert.Equal(100, DataManager.instance.myUser.cash);
+		}
 	}
 }

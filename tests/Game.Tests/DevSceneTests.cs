@@ -11,11 +11,7 @@ namespace Game.Tests
 	{
 		static void Start(string scene)
 		{
-			// FirstScene clears what the previous test's scene left (its teardown's exceptions included).
-			GameFixture.FirstScene();
-			FrameLoop.Reset();
-			Boot.Prepare(Boot.StartServer());
-			Scenes.Create(scene);
+			GameFixture.FirstScene(scene: scene);
 			GameFixture.Do("wait 2");
 		}
 

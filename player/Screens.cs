@@ -8,7 +8,12 @@ namespace Player
 	{
 		// The prefabs' templates (Resources) given what their code implies, before anything loads them:
 		// - the guild screen carries the AnimateEach that GuildUI asks its own object for, to play its pages'
-		//   opening (a placeholder answers only engine components of its own).
+		//   opening (a placeholder answers only engine components of its own);
+		// - the guild join screen's inputs send their text on submit to their page's handler (NGUI's
+		//   eventReceiver/functionName): the search to GuildSearchUI.OnSearch, the guild's name, introduction
+		//   and guardian's name to GuildCreateUI.OnSubmitGuildName, OnSubmitIntroduce, OnSubmitGuardianName;
+		// - the guild emblem's flag model (the server data's InfoGuildEmblemFlag row, emblem_flag_01) has the four
+		//   material slots GuildEmblemModel paints: flag, pattern highlight, pattern, symbol.
 		public static void ArrangeViews()
 		{
 			// (UIManager loads the screens from UIPrefab/UI/ or, in low graphics quality, UIPrefab/UI_l/.)
@@ -17,6 +22,22 @@ namespace Player
 				GameObject guild = (GameObject)Resources.Load(folder + "GuildUI", typeof(GameObject));
 				guild.AddComponent<AnimateEach>();
 			}
+			GuildJoinUI join = Social.Template<GuildJoinUI>("UIPrefab/Prefab/Guild/GuildJoinUI");
+			GuildSearchUI search = ((GameObject)Social.Field(join, "m_searchUI")).GetComponent<GuildSearchUI>();
+			Submits(search, "m_searchInput", "OnSearch");
+			GuildCreateUI create = ((GameObject)Social.Field(join, "m_createUI")).GetComponent<GuildCreateUI>();
+			Submits(create, "m_guildNameInput", "OnSubmitGuildName");
+			Submits(create, "m_introduceInput", "OnSubmitIntroduce");
+			Submits(create, "m_guardianNameInput", "OnSubmitGuardianName");
+			GuildEmblemModel emblem = ((GameObject)Resources.Load("emblem_flag_01", typeof(GameObject))).GetComponent<GuildEmblemModel>();
+			((Renderer)Social.Field(emblem, "m_flag")).sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
+		}
+
+		static void Submits(Component page, string input, string handler)
+		{
+			UIInput field = (UIInput)Social.Field(page, input);
+			field.eventReceiver = page.gameObject;
+			field.functionName = handler;
 		}
 	}
 }

@@ -51,12 +51,12 @@ namespace Player
 			Part((Component)Field(friends, "m_searchTab"), "m_friendListItemRowItem").gameObject.GetComponent<FriendListItemRow>();
 		}
 
-		static T Template<T>(string path) where T : Component
+		internal static T Template<T>(string path) where T : Component
 		{
 			return ((GameObject)Resources.Load(path, typeof(GameObject))).GetComponent<T>();
 		}
 
-		static object Field(Component owner, string field)
+		internal static object Field(Component owner, string field)
 		{
 			return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 		}

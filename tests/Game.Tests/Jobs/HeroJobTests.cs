@@ -141,5 +141,29 @@ namespace Game.Tests
 			Assert.Equal(0, dm.myCharCardSlotMap[1].slot_ucsn1);
 			Assert.Equal(2, Util.CardUtil.GetEquipmentCardChar(1));
 		}
+
+		[Fact]
+		public void TheHeroAndTheMageFightInTheirChosenPlacesAndTheNextPartyPopupShowsThem()
+		{
+			// The party of the first mission: the Hero in the first place, the Mage in the third.
+			MissionJobTests.OpenFirstArea();
+			MissionJobTests.PartyWithTheHero();
+			GameFixture.Do("tap PartyMyHeroItem#1");
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[2]");
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			Data.Character[] fighting = GameFixture.Field<Data.Character[]>(Battle.BattleManager.currentInstance, "m_playerCharData");
+			Assert.Equal(new[] { 1, 0, 2, 0, 0 }, System.Array.ConvertAll(fighting, c => c == null ? 0 : c.uhsn));
+
+			// A new start: the party popup shows the party kept, the Mage's model in the third place and its item taken.
+			MissionJobTests.OpenFirstArea();
+			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
+			UnityEngine.GameObject[] models = GameFixture.Field<UnityEngine.GameObject[]>(Shown<PartyPopup>(), "m_model");
+			Assert.Equal(new[] { "cha_001", null, "cha_004", null }, System.Array.ConvertAll(models, m => m == null ? null : m.name));
+			Assert.False(((PartyMyHeroItem)UnityEngine.Object.FindObjectsOfType(typeof(PartyMyHeroItem))[1]).selectable);
+
+			// A tap on the Mage's place takes it out of the party, which is kept so.
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[2]");
+			Assert.Equal(0, Util.PartyUtil.missionParty[2]);
+		}
 	}
 }

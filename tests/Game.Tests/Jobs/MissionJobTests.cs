@@ -59,7 +59,7 @@ namespace Game.Tests
 
 		// The party popup of the first mission, the hero put in the first place unless the party kept from an earlier
 		// start has it there.
-		static void PartyWithTheHero()
+		internal static void PartyWithTheHero()
 		{
 			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
 			if (PartyUtil.missionParty[0] == 0)
@@ -70,7 +70,7 @@ namespace Game.Tests
 			Assert.Equal(1, PartyUtil.missionParty[0]);
 		}
 
-		static void OpenFirstArea()
+		internal static void OpenFirstArea()
 		{
 			GameFixture.MainScreen();
 			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: none", GameFixture.Do("tap MainUI.m_missionBtn"));
@@ -80,7 +80,7 @@ namespace Game.Tests
 		}
 
 		// The enemies' turns and the waves' openings play until the battle waits for the player's command.
-		static void HerosTurn()
+		internal static void HerosTurn()
 		{
 			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
 			Assert.True(BattleManager.currentInstance.waitForCommand);

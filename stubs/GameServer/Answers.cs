@@ -6,7 +6,8 @@
 //     req=ReqGetInfo        -> infoData (each asked table, gzip+Base64 when compress=Y), infoVersions, and the
 //                              language script lang/<language>.txt as langDataStr when langVersion > 0
 //     any other req         -> answers/<req>.json if there is one (one answer, or cases chosen by the request's
-//                              fields; "$data.<path>" strings become the request's values), else a plain success
+//                              fields; "$data.<path>" strings become the request's values, "$now" the time,
+//                              "$login.<list>.<field>=$data.<path>" a row of the login answer), else a plain success
 //                              {"msgCode":1,"msgStr":""}
 //   /mcc/...  (CDS)          -> cds.xml, with {host} replaced by the address the request came to
 //   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info and packages *.pck, both
@@ -35,6 +36,7 @@ namespace GameServer
 		}
 
 		static readonly Regex s_plainName = new Regex("^[A-Za-z0-9_]+$");
+		static readonly Regex s_loginRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$data\.(.+)$");
 		static readonly JsonSerializerOptions s_plainText = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		readonly string m_dataDir;
@@ -145,7 +147,7 @@ namespace GameServer
 			else if (s_plainName.IsMatch(req) && File.Exists(Path.Combine(m_dataDir, "answers", req + ".json")))
 			{
 				int chosen;
-				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, out chosen), data) as JsonObject ?? new JsonObject();
+				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, out chosen), data, this) as JsonObject ?? new JsonObject();
 				name = "answers/" + req + ".json" + (chosen > 0 ? " case " + chosen : string.Empty);
 			}
 			else
@@ -185,7 +187,9 @@ namespace GameServer
 
 		// A copy of the answer in which each string "$data.<path>", value or key, is the request's data at that path
 		// (names and list indexes joined by dots, e.g. "$data.csnList.0"): the chosen card, item or friend comes back.
-		static JsonNode Fill(JsonNode node, JsonObject data)
+		// "$now" is the server's time (Unix seconds); "$login.<list>.<field>=$data.<path>" is the row of the login
+		// answer's list (of any of its cases) whose field equals the request's value, or null: the chosen hero's row.
+		static JsonNode Fill(JsonNode node, JsonObject data, Answers server)
 		{
 			if (node is JsonObject obj)
 			{
@@ -193,14 +197,14 @@ namespace GameServer
 				foreach (KeyValuePair<string, JsonNode> field in obj)
 				{
 					string key = field.Key.StartsWith("$data.") ? Str(At(data, field.Key.Substring(6))) ?? field.Key : field.Key;
-					filled[key] = Fill(field.Value, data);
+					filled[key] = Fill(field.Value, data, server);
 				}
 				return filled;
 			}
 			if (node is JsonArray list)
 			{
 				JsonArray filled = new JsonArray();
-				foreach (JsonNode item in list) filled.Add(Fill(item, data));
+				foreach (JsonNode item in list) filled.Add(Fill(item, data, server));
 				return filled;
 			}
 			string text = Str(node);
@@ -208,6 +212,23 @@ namespace GameServer
 			{
 				JsonNode value = At(data, text.Substring(6));
 				return value != null ? value.DeepClone() : null;
+			}
+			if (node is JsonValue && text == "$now") return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			Match row = node is JsonValue && text != null ? s_loginRow.Match(text) : Match.Empty;
+			if (row.Success)
+			{
+				string wanted = Str(At(data, row.Groups[3].Value));
+				JsonNode login = JsonNode.Parse(server.Read("answers/ReqLogin.json") ?? "{}");
+				foreach (JsonNode answer in login is JsonArray cases ? (IEnumerable<JsonNode>)cases : new[] { login })
+				{
+					JsonNode rows = answer is JsonObject ? (answer["answer"] ?? answer)[row.Groups[1].Value] : null;
+					if (!(rows is JsonArray)) continue;
+					foreach (JsonNode item in (JsonArray)rows)
+					{
+						if (item != null && wanted != null && Str(item[row.Groups[2].Value]) == wanted) return item.DeepClone();
+					}
+				}
+				return null;
 			}
 			return node != null ? node.DeepClone() : null;
 		}

@@ -15,6 +15,7 @@ namespace UnityEngine
 
 		struct PendingDestroy { public Object obj; public float time; }
 		static readonly List<PendingDestroy> s_PendingDestroy = new List<PendingDestroy>();
+		static readonly List<GameObject> s_BlankCopies = new List<GameObject>();
 
 		const BindingFlags kInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -50,6 +51,7 @@ namespace UnityEngine
 			s_Behaviours.Clear();
 			s_Destroying.Clear();
 			s_PendingDestroy.Clear();
+			s_BlankCopies.Clear();
 			CoroutineScheduler.Reset();
 		}
 
@@ -304,6 +306,21 @@ namespace UnityEngine
 				else i++;
 			}
 			foreach (Object o in due) if (!o.m_Destroyed) DestroyNow(o);
+			EndBlankOneShots();
+		}
+
+		// Missing art that stands alone: a copy of a blank prefab (one whose path names no component) left at the
+		// scene's root at the end of the frame it was made, with no script of the game's own on it, is a one-shot
+		// piece of art (a cut-scene, an effect) that ends itself when it has played; missing, it has nothing to
+		// play, and it is gone then. A map carrying the game's BattleField, a model or effect placed under a
+		// parent, stays.
+		static void EndBlankOneShots()
+		{
+			GameObject[] copies = s_BlankCopies.ToArray();
+			s_BlankCopies.Clear();
+			foreach (GameObject go in copies)
+				if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_Components.Exists(c => IsGameScript(c.GetType())))
+					DestroyNow(go);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -471,6 +488,7 @@ namespace UnityEngine
 				foreach (Component c in g.m_Components) if (c is MonoBehaviour) s_Behaviours.Add((MonoBehaviour)c);
 			}
 			RefreshActivation(root);
+			if (srcGo.m_IsAsset && srcGo.m_Blank == GameObject.BlankKind.Blank) s_BlankCopies.Add(root);
 			return (Object)map[original];
 		}
 
@@ -706,12 +724,14 @@ namespace UnityEngine
 			return child;
 		}
 
-		// The concrete kind a blank stands in for: for an abstract engine type a plain kind of it; for a type that
-		// has one concrete subclass only (the code made it to cast to), that subclass, as the art would carry.
+		// The concrete kind a blank stands in for: for an abstract engine type a plain kind of it; for an art type
+		// that has one concrete subclass only (the code made it to cast to), that subclass, as the art would carry.
+		// A concrete script of the game's own is the script asked for (a popup's prefab carries its own script).
 		static Type PlainKind(Type type)
 		{
 			if (type == typeof(Collider)) return typeof(BoxCollider);
 			if (type == typeof(Renderer)) return typeof(MeshRenderer);
+			if (!type.IsAbstract && IsGameScript(type)) return type;
 			Type only;
 			if (!s_OnlySubclass.TryGetValue(type, out only))
 			{
@@ -747,13 +767,16 @@ namespace UnityEngine
 		}
 
 		// A blank component on a blank object: its own fields get blanks (down to the depth limit), a renderer
-		// gets a blank material; then it wakes up.
+		// gets a blank material, a particle system no particles; then it wakes up.
 		static Component AddBlankComponent(GameObject go, Type type)
 		{
 			Component c = CreateComponent(go, type);
 			if ((object)c == null) return null;
 			Renderer r = c as Renderer;
 			if ((object)r != null) r.sharedMaterial = new Material { name = type.Name };
+			// Missing art has no particles: a blank particle system emits nothing and is not alive.
+			ParticleSystem p = c as ParticleSystem;
+			if ((object)p != null) { p.duration = 0f; p.startLifetime = 0f; p.loop = false; }
 			if (go.m_BlankDepth < kMaxBlankDepth) FillComponent(c, go.m_BlankDepth);
 			Wake(c);
 			return c;

@@ -113,6 +113,13 @@ namespace Game.Tests
 		}
 
 		static readonly List<string> s_exceptions = new List<string>();
+		static readonly Dictionary<string, string> s_sent = new Dictionary<string, string>();
+
+		// The data of the last request of that name the game sent (DataManager logs each: "<name> <data>").
+		public static string Sent(string req)
+		{
+			lock (s_sent) return s_sent.TryGetValue(req, out string data) ? data : null;
+		}
 
 		// The exceptions logged since the previous call.
 		static string[] Exceptions()
@@ -120,6 +127,11 @@ namespace Game.Tests
 			Application.RegisterLogCallbackThreaded((condition, stackTrace, type) =>
 			{
 				if (type == LogType.Exception) lock (s_exceptions) s_exceptions.Add(condition + "\n" + stackTrace);
+				if (condition.StartsWith("<b>Request</b>"))
+				{
+					string[] nameAndData = condition.Substring(condition.IndexOf('\n') + 1).Split(' ', 2);
+					lock (s_sent) s_sent[nameAndData[0]] = nameAndData.Length > 1 ? nameAndData[1] : "";
+				}
 			});
 			lock (s_exceptions)
 			{

@@ -1,5 +1,6 @@
 using System.Linq;
 using Battle;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Util;
 using Xunit;
@@ -27,7 +28,8 @@ namespace Game.Tests
 			GameFixture.Do("tap PartyPopup.m_startBtn");
 			Assert.Equal(25, UserUtil.GetCurrentStamina());
 
-			// Each wave: the player's attack chosen and aimed at the enemy when the hero's turn comes.
+			// Each wave: the player's attack chosen and aimed at the enemy when the hero's turn comes. The second is
+			// the boss's, after its entrance.
 			for (int wave = 1; wave <= 2; wave++)
 			{
 				HerosTurn();
@@ -35,7 +37,10 @@ namespace Game.Tests
 				GameFixture.Do("tap BattleUI.m_attackButton");
 				GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
 			}
+			Assert.NotNull(BattleManager.currentInstance.enemyBoss);
 			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+			// A boss won: the end request carries the battle's log.
+			Assert.NotEmpty((string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["bh"]);
 			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
 			Assert.Equal(1150, BaseBehaviour.dataManager.myUser.gold);
 

@@ -1,0 +1,158 @@
+using System.Linq;
+using Battle;
+using UnityEngine;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The dungeons from the Main screen's dungeon button: the lists and the time table by the server's time, the keys,
+	// a dungeon's rooms, battle and chest, and the infinite dungeon.
+	public class DungeonJobTests
+	{
+		[Fact]
+		public void TheTimeTableAndTheEventListFollowTheServersDayAndHour()
+		{
+			OpenEntrance();
+			// 2024-01-01 is a Monday: the festival runs all week, the gold mine on Mondays from 12 to 14.
+			using (new ServerClock(2024, 1, 1, 12, 0))
+			{
+				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_DungeonTimeTable (DungeonTimeTablePopup)", GameFixture.Do("tap DungeonEntranceUI.m_timeTableBtn"));
+				TimeTableItem monday = Active<TimeTableItem>().Single(i => i.name == "1");
+				Assert.Equal(7, Active<TimeTableItem>().Length);
+				Assert.True(GameFixture.Field<GameObject>(monday, "m_todayBadge").activeSelf);
+				Assert.Equal(new[] { "Harvest Festival", "Monday Gold Mine" }, monday.GetComponentsInChildren<TimeTableDetail>().Select(d => GameFixture.Field<UILabel>(d, "m_titleLabel").text));
+				GameFixture.Do("tap DungeonTimeTablePopup.m_closeBtn");
+
+				Assert.Equal(new[] { "Harvest Festival", "Monday Gold Mine" }, ListedDungeons("m_eventBtn"));
+				GameFixture.Do("tap DungeonListPopup");
+				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("wait 30"));
+			}
+			using (new ServerClock(2024, 1, 1, 14, 0))
+			{
+				Assert.Equal(new[] { "Harvest Festival" }, ListedDungeons("m_eventBtn"));
+			}
+		}
+
+		[Fact]
+		public void ADoorOpenedTakesAKeyAndAKeyIsBoughtWithGold()
+		{
+			OpenEntrance();
+			EnterGoblinCave();
+			Assert.Equal(5, DungeonUtil.GetKeyCnt());
+			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Equal(4, DungeonUtil.GetKeyCnt());
+			Assert.Equal("Y", BaseBehaviour.dataManager.myDungeonMap[1].is_open);
+
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Common_CommonBuy (CommonBuyPopup)", GameFixture.Do("tap DungeonEntranceUI.m_keyChargeBtn"));
+			GameFixture.Do("tap CommonBuyPopup.m_goldBtn");
+			Assert.Equal(5, DungeonUtil.GetKeyCnt());
+			Assert.Equal(900, BaseBehaviour.dataManager.myUser.gold);
+			Assert.Equal(1, BaseBehaviour.dataManager.myUser.dkey_buycnt);
+		}
+
+		[Fact]
+		public void ARoomIsWonItsChestKeptAndReceivedWhenThePlayerLeaves()
+		{
+			OpenEntrance();
+			EnterGoblinCave();
+			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
+			PartyWithTheHero();
+			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+			Assert.Equal(27, UserUtil.GetCurrentStamina());
+
+			WinTheWave();
+			Assert.Equal(1100, BaseBehaviour.dataManager.myUser.gold);
+			Assert.Equal(2, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
+			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].cleared_room_no);
+			// The room's chest is the player's to keep (BattleResultDungeonKey), then the next room's door.
+			GameFixture.Do("tap BattleResultCharacters.m_dungeonListBtn");
+			FrameLoop.Run(120, () => Active<BattleResultDungeonKey>().Any(k => GameFixture.Field<GameObject>(k, "m_nextBtn").activeSelf));
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("tap BattleResultDungeonKey.m_nextBtn"));
+			Assert.Equal("Boss Room", GameFixture.Field<Info.InfoDungeonRoom2>(Object.FindObjectOfType(typeof(DungeonEntranceUI)), "m_idr").title);
+
+			GameFixture.Do("tap DungeonEntranceUI.m_receiveBtn");
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
+			Assert.Equal(1, BaseBehaviour.dataManager.myCardMap[201].icsn);
+			Assert.Equal(1050, BaseBehaviour.dataManager.myUser.gold);
+			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
+			Assert.Equal("N", BaseBehaviour.dataManager.myDungeonMap[1].is_open);
+		}
+
+		[Fact]
+		public void ADungeonClosedMeanwhileOrNoKeyLeftGivesTheGamesMessage()
+		{
+			OpenEntrance();
+			using (new ServerClock(2024, 1, 1, 13, 59))
+			{
+				Assert.Equal(new[] { "Harvest Festival", "Monday Gold Mine" }, ListedDungeons("m_eventBtn"));
+			}
+			using (new ServerClock(2024, 1, 1, 14, 0))
+			{
+				GameFixture.Do("tap DungeonListItem#1.m_enterEventBtn");
+				Assert.Equal("This dungeon is closed now.", ShopTaps.Message());
+				Assert.Empty(Active<PartyPopup>());
+				GameFixture.Do("tap CommonOkPopup.m_okBtn");
+			}
+
+			EnterGoblinCave();
+			BaseBehaviour.dataManager.myUser.dkey = 0;
+			BaseBehaviour.dataManager.myUser.last_dkey_time = TimeUtil.now;
+			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Equal("You have no dungeon key left.", ShopTaps.Message());
+			Assert.Equal("N", BaseBehaviour.dataManager.myDungeonMap[1].is_open);
+		}
+
+		static void OpenEntrance()
+		{
+			GameFixture.MainScreen();
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("tap MainUI.m_dungeonBtn"));
+		}
+
+		// The Goblin Cave, the player's normal dungeon, shown from its list at its first room.
+		static void EnterGoblinCave()
+		{
+			Assert.Equal(new[] { "Goblin Cave", "Dragon Lair" }, ListedDungeons("m_normalBtn"));
+			GameFixture.Do("tap DungeonListItem#0.m_enterBtn");
+			// The list fades out before the dungeon shows.
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("wait 30"));
+		}
+
+		// The titles of the dungeons the list of a category button shows.
+		static string[] ListedDungeons(string categoryButton)
+		{
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_DungeonList (DungeonListPopup)", GameFixture.Do("tap DungeonEntranceUI." + categoryButton));
+			return Active<DungeonListItem>().Select(i => GameFixture.Field<Info.InfoDungeon2>(i, "m_id").title).ToArray();
+		}
+
+		// The hero put in the dungeon party's first place unless the party kept from an earlier start has it there.
+		static void PartyWithTheHero()
+		{
+			if (PartyUtil.dungeonParty[0] == 0)
+			{
+				GameFixture.Do("tap PartyMyHeroItem#0");
+				GameFixture.Do("tap PartyPopup.m_modelClickBtn5[0]");
+			}
+			Assert.Equal(1, PartyUtil.dungeonParty[0]);
+		}
+
+		// The enemy's turns play until the hero's, whose attack ends the wave, and the result opens.
+		static void WinTheWave()
+		{
+			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			FrameLoop.Run(900, () => Active<BattleResultCharacters>().Length > 0);
+			Assert.NotEmpty(Active<BattleResultCharacters>());
+		}
+
+		static T[] Active<T>() where T : Component
+		{
+			return Object.FindObjectsOfType(typeof(T)).Cast<T>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+		}
+	}
+}

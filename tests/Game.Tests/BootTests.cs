@@ -45,7 +45,9 @@ namespace Game.Tests
 			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main);
 			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
 			Assert.NotNull(UIManager.instance.currentUI.GetComponent<MainUI>());
-			JObject login = JObject.Parse(File.ReadAllText(Path.Combine(GameServer.Program.DefaultDataDir, "answers", "ReqLogin.json")));
+			JToken file = JToken.Parse(File.ReadAllText(Path.Combine(GameServer.Program.DefaultDataDir, "answers", "ReqLogin.json")));
+			// The file may hold cases chosen by the request's fields; the last is the default answer, the guest's.
+			JToken login = file is JArray cases ? cases.Last["answer"] : file;
 			Assert.Equal((int)login["usn"], DataManager.instance.usn);
 			Assert.Equal((string)login["uData"]["nick"], DataManager.instance.myUser.nick);
 

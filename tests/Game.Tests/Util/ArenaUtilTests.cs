@@ -33,8 +33,7 @@ namespace Game.Tests
 		{
 			GameFixture.LoadTablesAndUser();
 			ArenaRecord record = BaseBehaviour.dataManager.myArenaRecord;
-			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaMap, "t2/InfoArena")
-				.Load(BaseBehaviour.infoManager.infoArenaGradeMap, "t2/InfoArenaGrade").Keep(record))
+			using (OnlyTestGrades().Load(BaseBehaviour.infoManager.infoArenaMap, "t2/InfoArena").Keep(record))
 			{
 				// As the login answer's arena record is taken in and the arena tab shows its grade.
 				var loaded = new ArenaRecord();
@@ -70,11 +69,20 @@ namespace Game.Tests
 			}
 		}
 
+		// Only the test's grades (the server's are put back after).
+		static TestRows OnlyTestGrades()
+		{
+			var grades = BaseBehaviour.infoManager.infoArenaGradeMap;
+			var serverGrades = grades.ToList();
+			grades.Clear();
+			return new TestRows().Undo(() => { foreach (var grade in serverGrades) grades[grade.Key] = grade.Value; }).Load(grades, "t2/InfoArenaGrade");
+		}
+
 		[Fact]
 		public void TutorialOrUnrankedPlayerGetsTheLastGrade()
 		{
 			GameFixture.LoadTablesAndUser();
-			using (new TestRows().Load(BaseBehaviour.infoManager.infoArenaGradeMap, "t2/InfoArenaGrade"))
+			using (OnlyTestGrades())
 			{
 				Assert.Equal(904, ArenaUtil.GetRankingGrade(true, 1, 0.001f).iagsn);
 				Assert.Equal(904, ArenaUtil.GetRankingGrade(new ArenaSeasonResult(902, 0, 0, 0, 0, 0, 3, 0.001f)).iagsn);

@@ -1,0 +1,153 @@
+using System.Linq;
+using Battle;
+using Player;
+using UnityEngine;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The arena and friend battles from the Main screen's PvP button, against the server stand-in's answers: the
+	// login's arena party (the Hero) and record (rank 12, Silver), the opponent Dora, the friend Alice.
+	public class ArenaJobTests
+	{
+		static DataManager Data { get { return DataManager.instance; } }
+
+		static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
+
+		// The arena tab: the season, the player's grade, rank and record from the login, the party's hero, the
+		// ranking's rows and the tickets.
+		[Fact]
+		public void TheArenaTabShowsTheGradeRankPartyRankingAndTickets()
+		{
+			OpenArena();
+			Assert.Equal("Season 2 ranking", Text("PvPMainUIArenaTab.m_seasonLabel"));
+			Assert.Equal("Silver", Text("PvPMainUIArenaTab.m_rankNameLabel"));
+			Assert.Equal("Rank 12", Text("PvPMainUIArenaTab.m_rankLabel"));
+			Assert.Equal("Attack: 3 won, 1 lost (75%)", Text("PvPMainUIArenaTab.m_attackRecordLabel"));
+			Assert.Equal("Tickets 3/5", Text("PvPMainUIArenaTab.m_arenaTicketLabel"));
+			Assert.Equal(1, GameFixture.Field<Data.Character>(GameFixture.Field<CharacterThumbnail[]>(Actions.Find("PvPMainUIArenaTab").GetComponent<PvPMainUIArenaTab>(), "m_partyThumbnail")[0], "m_character").uhsn);
+			Assert.Equal(new[] { "Dora", "Eve" }, Object.FindObjectsOfType(typeof(ArenaRankingItem)).Cast<ArenaRankingItem>()
+				.Select(i => GameFixture.Field<UILabel>(i, "m_nickLabel").text).OrderBy(n => n));
+		}
+
+		// The battle against the answer's opponent won by the player's attack: a ticket taken, the result's score,
+		// rank and grade in the user data, the gold; back on the arena tab the winning streak popup (3 in a row).
+		[Fact]
+		public void AnArenaBattleIsWonAndItsPointsGradeAndStreakAreTaken()
+		{
+			OpenArena();
+			GameFixture.Do("tap PvPMainUIArenaTab.m_enterArenaButton");
+			Assert.Equal(2, ItemShopUtil.GetItemCount(5));
+			Assert.Equal("Dora", GameFixture.Field<string>(ArenaBattleManager.instance, "m_enemy_nick"));
+			WinByAttack();
+
+			Assert.Equal(1080, Data.myArenaRecord.score);
+			Assert.Equal(9, Data.myArenaRecord.rank);
+			Assert.Equal("Gold", ArenaUtil.GetRankingGrade(Data.myArenaRecord).title);
+			Assert.Equal(1200, Data.myUser.gold);
+			Assert.Equal("You beat Dora!", Text("BattleResultPVP.m_titleLabel"));
+			Assert.Equal("(+20)", Text("BattleResultPVP.m_dScoreUpLabel"));
+
+			FrameLoop.Run(300, () => Actions.Find("BattleResultPVP.m_okBtn").activeInHierarchy);
+			GameFixture.Do("tap BattleResultPVP.m_okBtn");
+			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: PvP_ArenaWinningStreak (ArenaWinningStreakPopup)", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
+			Assert.Equal("3 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("You earned Arena Ticket!", Text("ArenaWinningStreakPopup.m_textLabel"));
+			Assert.Equal("Rank 9", Text("PvPMainUIArenaTab.m_rankLabel"));
+		}
+
+		// The arena's popups: the battle log with its row's friend request, the grades, last season's hall of fame,
+		// the ranking rewards with the player's own marked.
+		[Fact]
+		public void TheArenaPopupsShowTheLogHallOfFameAndRewards()
+		{
+			OpenArena();
+			Assert.Contains("PvP_ArenaBattleLog", GameFixture.Do("tap PvPMainUIArenaTab.m_battleLogPopupButton"));
+			Assert.Equal("Eve", Text("ArenaBattleLogItem#0.m_enemyNicknameLabel"));
+			Assert.Equal("Won(+20)", Text("ArenaBattleLogItem#0.m_resultLabel"));
+			GameFixture.Do("tap ArenaBattleLogItem#0.m_requestFriendButton");
+			Assert.Equal("Eve", Data.frDataMap[1007].f_nick);
+			GameFixture.Do("tap ArenaBattleLogPopup.m_closeButton");
+
+			Assert.Contains("PvP_ArenaGrade", GameFixture.Do("tap PvPMainUIArenaTab.m_gradePopupButton"));
+			GameFixture.Do("tap ArenaGradePopup.m_closeButton");
+
+			Assert.Contains("PvP_ArenaHallOfFame", GameFixture.Do("tap PvPMainUIArenaTab.m_hallOfFameButton"));
+			Assert.Equal("Season 1", Text("ArenaHallOfFamePopup.m_seasonNameLabel"));
+			Assert.Equal(new[] { "Dora", "Eve" }, Object.FindObjectsOfType(typeof(ArenaHallOfFameItem)).Cast<ArenaHallOfFameItem>()
+				.Where(i => i.gameObject.activeInHierarchy).Select(i => GameFixture.Field<UILabel>(i, "m_nickLabel").text).OrderBy(n => n));
+			GameFixture.Do("tap ArenaHallOfFamePopup.m_closeButton");
+
+			Assert.Contains("PvP_ArenaRankingReward", GameFixture.Do("tap PvPMainUIArenaTab.m_rankingRewardButton"));
+			GameFixture.Do("tap ArenaRankingRewardPopup.m_friendTabButton");
+			RankRewardItem[] rewards = GameFixture.Field<UIGrid>(Actions.Find("ArenaRankingRewardPopup").GetComponent<ArenaRankingRewardPopup>(), "m_friendTabGrid").GetComponentsInChildren<RankRewardItem>();
+			Assert.True(GameFixture.Field<GameObject>(rewards.Single(), "m_myRewardMark").activeSelf);
+		}
+
+		// The first ranking of a new season brings the last season's result: its popup and the reward by mail.
+		[Fact]
+		public void TheNewSeasonsFirstRankingShowsTheSeasonEnd()
+		{
+			GameFixture.MainScreen();
+			var seasons = BaseBehaviour.infoManager.infoArenaMap;
+			int end = seasons[2].seasonEndTime, start = seasons[3].seasonStartTime;
+			using (new TestRows().Undo(() => { seasons[2].seasonEndTime = end; seasons[3].seasonStartTime = start; }))
+			{
+				seasons[2].seasonEndTime = seasons[3].seasonStartTime = TimeUtil.now - 1;
+				Assert.Equal("Screen: PvPMain (PvPMainUI); popups: PvP_ArenaSeasonEnd (ArenaSeasonEndPopup)", GameFixture.Do("tap MainUI.m_pvpBtn"));
+				Assert.Equal("Season 2", Text("ArenaSeasonEndPopup.m_seasonEndLabel"));
+				Assert.Equal("Silver", Text("ArenaSeasonEndPopup.m_gradeNameLabel"));
+				Assert.Equal(2000, Data.myMail2Map[2].iisn_cnt);
+			}
+		}
+
+		// No ticket left: the game's question, no request; its yes opens the shop.
+		[Fact]
+		public void NoTicketLeftAsksToGoToTheShop()
+		{
+			OpenArena();
+			Data.itemMap.Values.First(i => i.iisn == 5).cnt = 0;
+			Assert.Contains("Common_CommonYesNo", GameFixture.Do("tap PvPMainUIArenaTab.m_enterArenaButton"));
+			Assert.Equal("You have no arena ticket left. Buy one in the shop?", Text("CommonYesNoPopup.m_textLabel"));
+			Assert.Equal(UIManager.State.PvPMain, UIManager.instance.currentState);
+			Assert.Contains("Shop_ShopMain", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
+		}
+
+		// A friend battle from the friend tab: the friend chosen, the battle won, the friend points and gold taken,
+		// and the friend fought today.
+		[Fact]
+		public void AFriendBattleIsWonAndTheFriendIsFoughtToday()
+		{
+			OpenArena();
+			GameFixture.Do("tap PvPMainUI.m_friendTabButton");
+			// Alice logged in today.
+			Data.fDataMap[2].last_login_time = TimeUtil.now;
+			GameFixture.Do("tap FriendBattleItem#0");
+			Assert.Equal("Fight Alice?", Text("PvPMainUIFriendTab.m_friendInfoLabel1_canBattle"));
+			GameFixture.Do("tap PvPMainUIFriendTab.m_battleButton");
+			WinByAttack();
+
+			Assert.Equal(420, Data.myUser.fp);
+			Assert.Equal(1100, Data.myUser.gold);
+			Assert.Equal(FriendUtil.FriendBattleState.AlreadyBattleToday, FriendUtil.CheckBattle(Data.fDataMap[2]));
+			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
+		}
+
+		static void OpenArena()
+		{
+			GameFixture.MainScreen();
+			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap MainUI.m_pvpBtn"));
+		}
+
+		// The one enemy's turn passes until the hero's, whose attack aimed at it ends the battle with its result.
+		static void WinByAttack()
+		{
+			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultPVP)) != null || Object.FindObjectOfType(typeof(BattleResultCharacters)) != null);
+			Assert.Contains("Battle_BattleResult", GameFixture.Do("wait 1"));
+		}
+	}
+}

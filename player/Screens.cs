@@ -11,7 +11,8 @@ namespace Player
 		//   opening (a placeholder answers only engine components of its own);
 		// - the guild join screen's inputs send their text on submit to their page's handler (NGUI's
 		//   eventReceiver/functionName): the search to GuildSearchUI.OnSearch, the guild's name, introduction
-		//   and guardian's name to GuildCreateUI.OnSubmitGuildName, OnSubmitIntroduce, OnSubmitGuardianName;
+		//   and guardian's name to GuildCreateUI.OnSubmitGuildName, OnSubmitIntroduce, OnSubmitGuardianName; on
+		//   the guild's admin page, the notice and introduction to Guild_AdminUI.OnSubmitNotice, OnSubmitIntroduce;
 		// - the guild emblem's flag model (the server data's InfoGuildEmblemFlag row, emblem_flag_01) has the four
 		//   material slots GuildEmblemModel paints: flag, pattern highlight, pattern, symbol.
 		public static void ArrangeViews()
@@ -29,6 +30,10 @@ namespace Player
 			Submits(create, "m_guildNameInput", "OnSubmitGuildName");
 			Submits(create, "m_introduceInput", "OnSubmitIntroduce");
 			Submits(create, "m_guardianNameInput", "OnSubmitGuardianName");
+			GuildMainUI pages = Social.Template<GuildMainUI>("UIPrefab/Prefab/Guild/GuildMainUI");
+			Guild_AdminUI admin = ((GameObject)Social.Field(pages, "m_adminUI")).GetComponent<Guild_AdminUI>();
+			Submits(admin, "m_noticeInput", "OnSubmitNotice");
+			Submits(admin, "m_introduceInput", "OnSubmitIntroduce");
 			GuildEmblemModel emblem = ((GameObject)Resources.Load("emblem_flag_01", typeof(GameObject))).GetComponent<GuildEmblemModel>();
 			((Renderer)Social.Field(emblem, "m_flag")).sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
 		}

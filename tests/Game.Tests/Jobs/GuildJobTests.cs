@@ -93,5 +93,100 @@ namespace Game.Tests
 			Assert.Equal(500, data.myUser.gold);
 			Assert.NotNull(Actions.Find("GuildMainUI"));
 		}
+
+		// In the guild founded, the admin page's join requests (the list comes on its refresh button).
+		static void JoinRequests()
+		{
+			FoundGuild();
+			GameFixture.Do("tap GuildMainUI.m_adminTab");
+			GameFixture.Do("tap Guild_AdminUI.m_refreshBtn");
+			Assert.Equal("Carol", Text("GuildJoinUserItem#0.m_applyNickLabel"));
+		}
+
+		[Fact]
+		public void TheAdminAnswersRequestsChangesTheNoticeAndInvites()
+		{
+			JoinRequests();
+			GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
+			GameFixture.Do("tap GuildJoinUserItem#0.m_rejectBtn");
+			DataManager data = DataManager.instance;
+			Assert.Equal("Carol", data.myGuildUserMap[3].nick);
+			Assert.Null(data.myGuildUserMap[4]);
+			Assert.Equal(2, data.myGuild.member_cnt);
+			Assert.Empty(data.myGuildJoinUserMap.CastValues());
+
+			GameFixture.Do("type Guild_AdminUI.m_noticeInput Battle at nine");
+			Assert.Equal("The notice is changed.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Battle at nine", data.myGuild.notice);
+			Assert.Equal("Battle at nine", Text("GuildMainUI.m_noticeLabel"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+			GameFixture.Do("tap Guild_AdminUI.m_inviteBtn");
+			GameFixture.Do("type GuildInvitePopup.m_nickNameInput Erin");
+			GameFixture.Do("tap GuildInvitePopup.m_inviteBtn");
+			Assert.Equal("Erin is invited.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Erin", Text("GuildJoinUserItem#0.m_inviteNickLabel"));
+		}
+
+		[Fact]
+		public void TheMasterNamesASubmasterExpelsAMemberAndCannotLeave()
+		{
+			JoinRequests();
+			GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
+			GameFixture.Do("tap GuildMainUI.m_infoTab");
+			GameFixture.Do("tap Guild_InfoUI.m_memberTab");
+			GameFixture.Do("tap GuildMemberItem#1");
+			GameFixture.Do("tap Guild_InfoUI.m_subMasterBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Equal("Carol is a submaster now.", Text("CommonOkPopup.m_textLabel"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+			DataManager data = DataManager.instance;
+			Assert.Equal(2, data.myGuildUserMap[3].role);
+			Assert.Equal("Carol", Text("Guild_InfoUI.m_subMasterName1Label"));
+
+			GameFixture.Do("tap GuildMemberItem#1");
+			GameFixture.Do("tap Guild_InfoUI.m_kickMemberBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Null(data.myGuildUserMap[3]);
+			Assert.Equal(1, data.myGuild.member_cnt);
+
+			GameFixture.Do("tap Guild_InfoUI.m_leaveBtn");
+			Assert.Equal("The guild master cannot leave the guild.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal(2, data.myUser.gsn);
+		}
+
+		[Fact]
+		public void GoldIsGivenToTheGuild()
+		{
+			FoundGuild();
+			GameFixture.Do("tap GuildMainUI.m_infoTab");
+			GameFixture.Do("tap Guild_InfoUI.m_donateGoldBtn");
+			GameFixture.Do("type GuildGiveGoodsPopup.m_goldInput 100");
+			GameFixture.Do("tap GuildGiveGoodsPopup.m_goldBtn");
+			Assert.Equal("Give 100 gold to the guild?", Text("CommonYesNoPopup.m_textLabel"));
+			Assert.Contains("GuildGiveGoodsConfirmPopup", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
+
+			DataManager data = DataManager.instance;
+			Assert.Equal(400, data.myUser.gold);
+			Assert.Equal(100, data.myGuild.gold);
+			// the founder's 500 gold (the answer's d_gold) and the 100 given
+			Assert.Equal(500 + 100, data.myGuildUser.donate_gold);
+		}
+
+		[Fact]
+		public void APostIsWrittenAndTheNewsRead()
+		{
+			FoundGuild();
+			GameFixture.Do("tap GuildMainUI.m_boardTab");
+			GameFixture.Do("tap Guild_BoardUI.m_writeBtn");
+			GameFixture.Do("type GuildWritePostPopup.m_textInput Hello guild");
+			GameFixture.Do("tap GuildWritePostPopup.m_confirmBtn");
+			Assert.Equal("Hello guild", DataManager.instance.myGuildPostMap[1].msg);
+			Assert.NotNull(Actions.Find("GuildBoardItem#0"));
+
+			GameFixture.Do("tap GuildMainUI.m_guardianTab");
+			Assert.Contains("GuildNewsPopup", GameFixture.Do("tap Guild_GuardianNormalUI.m_guildNewsBtn"));
+			Assert.EndsWith(" : Guest founded the guild.\n", Text("GuildNewsPopup.m_guildNewsLabel"));
+		}
 	}
 }

@@ -57,13 +57,29 @@ namespace Game.Tests
 			Assert.Equal("Rank 9", Text("PvPMainUIArenaTab.m_rankLabel"));
 		}
 
-		// The arena's popups: the battle log with its row's friend request, the grades, last season's hall of fame,
-		// the ranking rewards with the player's own marked.
+		// The arena party edited: the Mage put in the second place and saved (ReqSetArenaParty), the tab shows it.
+		[Fact]
+		public void TheArenaPartyIsEditedAndSaved()
+		{
+			OpenArena();
+			GameFixture.Do("tap PvPMainUIArenaTab.m_editPartyButton");
+			GameFixture.Do("tap PartyMyHeroItem#1");
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[1]");
+			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+			Assert.Equal(2, Data.myArenaParty.uhsn2);
+			CharacterThumbnail[] party = GameFixture.Field<CharacterThumbnail[]>(Actions.Find("PvPMainUIArenaTab").GetComponent<PvPMainUIArenaTab>(), "m_partyThumbnail");
+			Assert.Equal(2, GameFixture.Field<Data.Character>(party[1], "m_character").uhsn);
+		}
+
+		// The arena's popups: the battle log (the battle against a player, not the one against the arena's dummy)
+		// with its row's friend request, the grades, last season's hall of fame, the ranking rewards with the
+		// player's own marked.
 		[Fact]
 		public void TheArenaPopupsShowTheLogHallOfFameAndRewards()
 		{
 			OpenArena();
 			Assert.Contains("PvP_ArenaBattleLog", GameFixture.Do("tap PvPMainUIArenaTab.m_battleLogPopupButton"));
+			Assert.Single(Object.FindObjectsOfType(typeof(ArenaBattleLogItem)).Cast<ArenaBattleLogItem>().Where(i => i.gameObject.activeInHierarchy));
 			Assert.Equal("Eve", Text("ArenaBattleLogItem#0.m_enemyNicknameLabel"));
 			Assert.Equal("Won(+20)", Text("ArenaBattleLogItem#0.m_resultLabel"));
 			GameFixture.Do("tap ArenaBattleLogItem#0.m_requestFriendButton");
@@ -100,6 +116,17 @@ namespace Game.Tests
 				Assert.Equal("Silver", Text("ArenaSeasonEndPopup.m_gradeNameLabel"));
 				Assert.Equal(2000, Data.myMail2Map[2].iisn_cnt);
 			}
+		}
+
+		// A player still in the arena's first battles (preStage 5) gets, for the battle log, the battles left.
+		[Fact]
+		public void TheBattleLogInTheFirstBattlesTellsTheBattlesLeft()
+		{
+			OpenArena();
+			Data.myArenaRecord.is_tutorial = true;
+			Assert.Contains("Common_CommonOk", GameFixture.Do("tap PvPMainUIArenaTab.m_battleLogPopupButton"));
+			// 3 won and 1 lost of 5.
+			Assert.Equal("Fight 1 more battles to see your battle log.", Text("CommonOkPopup.m_textLabel"));
 		}
 
 		// No ticket left: the game's question, no request; its yes opens the shop.

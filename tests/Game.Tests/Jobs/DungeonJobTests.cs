@@ -107,6 +107,81 @@ namespace Game.Tests
 			Assert.Equal("N", BaseBehaviour.dataManager.myDungeonMap[1].is_open);
 		}
 
+		[Fact]
+		public void TheInfiniteDungeonShowsTheLastSeasonsEndTheRankingAndTheRewardOfTheRankReached()
+		{
+			OpenInfiniteDungeon();
+			IDungeonSeasonEndPopup seasonEnd = Active<IDungeonSeasonEndPopup>().Single();
+			Assert.Equal("Endless Tower: the first season is over.", GameFixture.Field<UILabel>(seasonEnd, "m_seasonEndLabel").text);
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("tap IDungeonSeasonEndPopup.m_okBtn"));
+
+			InfiniteDungeon tower = Active<InfiniteDungeon>().Single();
+			Assert.Equal(new[] { "Alice", "Guest" }, Active<IDungeonRankItem>().Select(r => GameFixture.Field<UILabel>(r, "m_nickLabel").text));
+			Assert.Equal("2", GameFixture.Field<UILabel>(tower.GetComponentInChildren<IDungeonGrade>(), "m_phaseLabel").text);
+
+			// The reward popup marks the reward of the player's rank 2 and of the grade (phase 2) reached.
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_IDungeonRankingReward (IDungeonRankingRewardPopup)", GameFixture.Do("tap InfiniteDungeon.m_rewardBtn"));
+			Assert.Equal(new[] { "2nd-10th" }, MarkedRewards("m_allTabGrid"));
+			GameFixture.Do("tap IDungeonRankingRewardPopup.m_phaseTabButton");
+			Assert.Equal(new[] { "Phase 2-3" }, MarkedRewards("m_phaseTabGrid"));
+		}
+
+		[Fact]
+		public void ARunOfTheInfiniteDungeonGoesOnToItsNextPhaseAndEndsWithItsResult()
+		{
+			OpenInfiniteDungeon();
+			GameFixture.Do("tap IDungeonSeasonEndPopup.m_okBtn");
+			GameFixture.Do("tap InfiniteDungeon.m_enterBtn");
+			if (PartyUtil.infiniteParty[0] == 0)
+			{
+				GameFixture.Do("tap PartyMyHeroItem#0");
+				GameFixture.Do("tap PartyPopup.m_modelClickBtn5[0]");
+			}
+			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+
+			HerosTurn();
+			Assert.Equal(1, BattleManager.currentInstance.battlePhase);
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			HerosTurn();
+			Assert.Equal(2, BattleManager.currentInstance.battlePhase);
+			// The second phase's goblin, as the start of the run gave it.
+			Assert.Equal(1002, GameFixture.Field<BattleCharCtrl[]>(BattleManager.currentInstance, "m_enemyCharCtrls")[0].character.ihsn);
+
+			// The player leaves during the second phase: the run ends there and its result shows.
+			GameFixture.Do("tap BattleUI.m_optionButton");
+			GameFixture.Do("tap BattleOptionPopup.m_exitButton");
+			Assert.Equal("Screen: Battle (BattleUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
+			Assert.Equal(2, BaseBehaviour.dataManager.myIDungeon.last_phase);
+			Assert.Equal(1030, BaseBehaviour.dataManager.myUser.gold);
+			GameFixture.Do("tap BattleResultCharacters.m_dungeonListBtn");
+			Assert.Single(Active<BattleResultInfinite>());
+			Assert.StartsWith("Screen: DungeonEntrance (DungeonEntranceUI)", GameFixture.Do("tap BattleResultInfinite.m_nextBtn"));
+			Assert.True(Object.FindObjectOfType(typeof(DungeonEntranceUI)) is DungeonEntranceUI entrance && entrance.isInfinite);
+		}
+
+		// The infinite dungeon from the entrance, its ranking asked afresh (the game keeps it a minute).
+		static void OpenInfiniteDungeon()
+		{
+			OpenEntrance();
+			DungeonUtil.s_allRanking = null;
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_IDungeonSeasonEnd (IDungeonSeasonEndPopup)", GameFixture.Do("tap DungeonEntranceUI.m_infiniteBtn"));
+		}
+
+		// The rewards (InfoInfiniteDungeonRanking) a tab's grid of the reward popup marks as the player's.
+		static string[] MarkedRewards(string grid)
+		{
+			IDungeonRankingRewardPopup popup = Active<IDungeonRankingRewardPopup>().Single();
+			return GameFixture.Field<UIGrid>(popup, grid).GetComponentsInChildren<RankRewardItem>().Where(r => GameFixture.Field<GameObject>(r, "m_myRewardMark").activeSelf)
+				.Select(r => GameFixture.Field<UILabel>(r, "m_rankElseLabel").text).ToArray();
+		}
+
+		static void HerosTurn()
+		{
+			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			Assert.True(BattleManager.currentInstance.waitForCommand);
+		}
+
 		static void OpenEntrance()
 		{
 			GameFixture.MainScreen();
@@ -143,7 +218,7 @@ namespace Game.Tests
 		// The enemy's turns play until the hero's, whose attack ends the wave, and the result opens.
 		static void WinTheWave()
 		{
-			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			HerosTurn();
 			GameFixture.Do("tap BattleUI.m_attackButton");
 			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
 			FrameLoop.Run(900, () => Active<BattleResultCharacters>().Length > 0);

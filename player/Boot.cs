@@ -75,7 +75,10 @@ namespace Player
 
 			GameObject camera = new GameObject("Camera");
 			camera.transform.parent = ui.transform;
-			camera.AddComponent<Camera>();
+			// The UI camera as NGUI sets it up: orthographic, one unit a pixel of the screen's height.
+			Camera uiCamera = camera.AddComponent<Camera>();
+			uiCamera.orthographic = true;
+			uiCamera.orthographicSize = Screen.height / 2f;
 			camera.AddComponent<UICamera>();
 
 			GameObject center = new GameObject("Center");

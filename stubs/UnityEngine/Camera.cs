@@ -72,7 +72,7 @@ namespace UnityEngine
 			return transform.TransformPoint(new Vector3(x * w, y * h, z));
 		}
 
-		Vector3 ViewportToScreenPoint(Vector3 position)
+		public Vector3 ViewportToScreenPoint(Vector3 position)
 		{
 			Rect r = pixelRect;
 			return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);

@@ -355,6 +355,7 @@ public class Guild_InfoUI : BaseBehaviour
 			dataManager.myUser.gsn = 0;
 			dataManager.myGuild.Clear();
 			dataManager.myGuildUserMap.Clear();
+			dataManager.myGuildJoinUserMap.Clear();
 			// Records the leave time locally.
 			dataManager.myUser.guild_out_time = Util.TimeUtil.now;
 			uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().CheckGuildTab();

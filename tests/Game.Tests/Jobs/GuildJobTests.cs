@@ -1,3 +1,4 @@
+using System.Linq;
 using Player;
 using Xunit;
 
@@ -104,7 +105,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheAdminAnswersRequestsChangesTheNoticeAndInvites()
+		public void TheAdminAnswersRequestsChangesTheNoticeInvitesAndExpels()
 		{
 			JoinRequests();
 			GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
@@ -113,7 +114,7 @@ namespace Game.Tests
 			Assert.Equal("Carol", data.myGuildUserMap[3].nick);
 			Assert.Null(data.myGuildUserMap[4]);
 			Assert.Equal(2, data.myGuild.member_cnt);
-			Assert.Empty(data.myGuildJoinUserMap.CastValues());
+			Assert.Equal(new[] { "Gina", "Hank" }, data.myGuildJoinUserMap.CastValues().Select(u => u.nick));
 
 			GameFixture.Do("type Guild_AdminUI.m_noticeInput Battle at nine");
 			Assert.Equal("The notice is changed.", Text("CommonOkPopup.m_textLabel"));
@@ -126,10 +127,19 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildInvitePopup.m_inviteBtn");
 			Assert.Equal("Erin is invited.", Text("CommonOkPopup.m_textLabel"));
 			Assert.Equal("Erin", Text("GuildJoinUserItem#0.m_inviteNickLabel"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+			GameFixture.Do("tap GuildMainUI.m_infoTab");
+			GameFixture.Do("tap Guild_InfoUI.m_memberTab");
+			GameFixture.Do("tap GuildMemberItem#1");
+			GameFixture.Do("tap Guild_InfoUI.m_kickMemberBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Null(data.myGuildUserMap[3]);
+			Assert.Equal(1, data.myGuild.member_cnt);
 		}
 
 		[Fact]
-		public void TheMasterNamesASubmasterExpelsAMemberAndCannotLeave()
+		public void TheMasterNamesASubmasterHandsTheGuildOnAndLeaves()
 		{
 			JoinRequests();
 			GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
@@ -144,33 +154,54 @@ namespace Game.Tests
 			Assert.Equal(2, data.myGuildUserMap[3].role);
 			Assert.Equal("Carol", Text("Guild_InfoUI.m_subMasterName1Label"));
 
-			GameFixture.Do("tap GuildMemberItem#1");
-			GameFixture.Do("tap Guild_InfoUI.m_kickMemberBtn");
-			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
-			Assert.Null(data.myGuildUserMap[3]);
-			Assert.Equal(1, data.myGuild.member_cnt);
-
 			GameFixture.Do("tap Guild_InfoUI.m_leaveBtn");
 			Assert.Equal("The guild master cannot leave the guild.", Text("CommonOkPopup.m_textLabel"));
-			Assert.Equal(2, data.myUser.gsn);
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+			GameFixture.Do("tap GuildMemberItem#1");
+			GameFixture.Do("tap Guild_InfoUI.m_delegateMasterBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+			Assert.Equal(3, data.myGuildUserMap[3].role);
+			Assert.Equal(1, data.myGuildUser.role);
+
+			GameFixture.Do("tap Guild_InfoUI.m_leaveBtn");
+			Assert.Contains("Main (MainUI)", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
+			Assert.Equal(0, data.myUser.gsn);
+			Assert.Empty(data.myGuildUserMap);
 		}
 
+		// The guild's shop: a buff bought with the guild's gold, which needs five members and the price given.
 		[Fact]
-		public void GoldIsGivenToTheGuild()
+		public void AGuildBuffIsBoughtWithTheGuildsGold()
 		{
-			FoundGuild();
+			JoinRequests();
+			for (int i = 0; i < 4; i++) GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
 			GameFixture.Do("tap GuildMainUI.m_infoTab");
+			GameFixture.Do("tap Guild_InfoUI.m_buyBuffBtn");
+			GameFixture.Do("tap GuildBuffItem#0.m_buyBtn");
+			Assert.Equal("The guild does not have enough gold.", Text("CommonOkPopup.m_textLabel"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+			GameFixture.Do("tap GuildBuffBuyPopup.m_closeBtn");
+
 			GameFixture.Do("tap Guild_InfoUI.m_donateGoldBtn");
 			GameFixture.Do("type GuildGiveGoodsPopup.m_goldInput 100");
 			GameFixture.Do("tap GuildGiveGoodsPopup.m_goldBtn");
-			Assert.Equal("Give 100 gold to the guild?", Text("CommonYesNoPopup.m_textLabel"));
-			Assert.Contains("GuildGiveGoodsConfirmPopup", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
-
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("tap GuildGiveGoodsConfirmPopup.m_confirmBtn");
 			DataManager data = DataManager.instance;
 			Assert.Equal(400, data.myUser.gold);
 			Assert.Equal(100, data.myGuild.gold);
 			// the founder's 500 gold (the answer's d_gold) and the 100 given
 			Assert.Equal(500 + 100, data.myGuildUser.donate_gold);
+
+			GameFixture.Do("tap Guild_InfoUI.m_buyBuffBtn");
+			GameFixture.Do("tap GuildBuffItem#0.m_buyBtn");
+			GameFixture.Do("tap CommonBuyPopup.m_goldBtn");
+			Assert.Equal("[Iron Wall] bought.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal(903, data.myGuild.buff_issn);
+			Assert.Equal(0, data.myGuild.gold);
+			Assert.Equal("Iron Wall", Text("Guild_InfoUI.m_buffNameLabel"));
 		}
 
 		[Fact]

@@ -157,8 +157,26 @@ namespace Game.Tests
 
 			Assert.Equal(420, Data.myUser.fp);
 			Assert.Equal(1100, Data.myUser.gold);
-			Assert.Equal(FriendUtil.FriendBattleState.AlreadyBattleToday, FriendUtil.CheckBattle(Data.fDataMap[2]));
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
+			GameFixture.Do("tap FriendBattleItem#0");
+			Assert.Equal("You fought Alice today.", Text("PvPMainUIFriendTab.m_friendInfoLabel_alreadyBattle"));
+		}
+
+		// The streak popup counts the wins of the streak's round of 3: the 4th win is the next round's first, the
+		// 6th ends it with the bonus.
+		[Fact]
+		public void TheStreakPopupCountsTheWinsOfItsRound()
+		{
+			OpenArena();
+			ArenaWinningStreakPopup popup = PopupManager.instance.Show(PopupManager.Popup.PvP_ArenaWinningStreak).GetComponent<ArenaWinningStreakPopup>();
+			Data.myArenaRecord.swin = 4;
+			popup.Set(true, 3);
+			Assert.Equal("1 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("2 more wins for Arena Ticket.", Text("ArenaWinningStreakPopup.m_textLabel"));
+			Data.myArenaRecord.swin = 6;
+			popup.Set(true, 5);
+			Assert.Equal("3 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("You earned Arena Ticket!", Text("ArenaWinningStreakPopup.m_textLabel"));
 		}
 
 		static void OpenArena()

@@ -14,7 +14,9 @@ namespace Player
 		//   and guardian's name to GuildCreateUI.OnSubmitGuildName, OnSubmitIntroduce, OnSubmitGuardianName; on
 		//   the guild's admin page, the notice and introduction to Guild_AdminUI.OnSubmitNotice, OnSubmitIntroduce;
 		// - the guild emblem's flag model (the server data's InfoGuildEmblemFlag row, emblem_flag_01) has the four
-		//   material slots GuildEmblemModel paints: flag, pattern highlight, pattern, symbol.
+		//   material slots GuildEmblemModel paints: flag, pattern highlight, pattern, symbol;
+		// - the dungeon entrance's key, flown to the door once the door's opening is granted, opens it when its
+		//   flight, played only then, ends (DungeonEntranceUI.StartOpenDoor: the door's effect, then the party popup).
 		public static void ArrangeViews()
 		{
 			// (UIManager loads the screens from UIPrefab/UI/ or, in low graphics quality, UIPrefab/UI_l/.)
@@ -22,6 +24,11 @@ namespace Player
 			{
 				GameObject guild = (GameObject)Resources.Load(folder + "GuildUI", typeof(GameObject));
 				guild.AddComponent<AnimateEach>();
+				DungeonEntranceUI entrance = Social.Template<DungeonEntranceUI>(folder + "DungeonEntranceUI");
+				TweenPosition keyFlight = ((GameObject)Social.Field(entrance, "m_keyObj")).GetComponent<TweenPosition>();
+				keyFlight.eventReceiver = entrance.gameObject;
+				keyFlight.callWhenFinished = "StartOpenDoor";
+				keyFlight.enabled = false;
 			}
 			GuildJoinUI join = Social.Template<GuildJoinUI>("UIPrefab/Prefab/Guild/GuildJoinUI");
 			GuildSearchUI search = ((GameObject)Social.Field(join, "m_searchUI")).GetComponent<GuildSearchUI>();

@@ -40,10 +40,10 @@ namespace Game.Tests
 			OpenEntrance();
 			EnterGoblinCave();
 			Assert.Equal(5, DungeonUtil.GetKeyCnt());
-			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
-			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			OpenTheDoor();
 			Assert.Equal(4, DungeonUtil.GetKeyCnt());
 			Assert.Equal("Y", BaseBehaviour.dataManager.myDungeonMap[1].is_open);
+			GameFixture.Do("tap PartyPopup.m_closeBtn");
 
 			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Common_CommonBuy (CommonBuyPopup)", GameFixture.Do("tap DungeonEntranceUI.m_keyChargeBtn"));
 			GameFixture.Do("tap CommonBuyPopup.m_goldBtn");
@@ -57,9 +57,7 @@ namespace Game.Tests
 		{
 			OpenEntrance();
 			EnterGoblinCave();
-			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
-			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
-			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
+			OpenTheDoor();
 			PartyWithTheHero();
 			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
 			Assert.Equal(27, UserUtil.GetCurrentStamina());
@@ -139,11 +137,11 @@ namespace Game.Tests
 			}
 			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
 
-			HerosTurn();
+			MissionJobTests.HerosTurn();
 			Assert.Equal(1, BattleManager.currentInstance.battlePhase);
 			GameFixture.Do("tap BattleUI.m_attackButton");
 			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
-			HerosTurn();
+			MissionJobTests.HerosTurn();
 			Assert.Equal(2, BattleManager.currentInstance.battlePhase);
 			// The second phase's goblin, as the start of the run gave it.
 			Assert.Equal(1002, GameFixture.Field<BattleCharCtrl[]>(BattleManager.currentInstance, "m_enemyCharCtrls")[0].character.ihsn);
@@ -176,12 +174,6 @@ namespace Game.Tests
 				.Select(r => GameFixture.Field<UILabel>(r, "m_rankElseLabel").text).ToArray();
 		}
 
-		static void HerosTurn()
-		{
-			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
-			Assert.True(BattleManager.currentInstance.waitForCommand);
-		}
-
 		static void OpenEntrance()
 		{
 			GameFixture.MainScreen();
@@ -195,6 +187,14 @@ namespace Game.Tests
 			GameFixture.Do("tap DungeonListItem#0.m_enterBtn");
 			// The list fades out before the dungeon shows.
 			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("wait 30"));
+		}
+
+		// The door opened with a key: the key flies to it, the door opens and the party popup shows.
+		static void OpenTheDoor()
+		{
+			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Party_Party (PartyPopup)", GameFixture.Do("wait 90"));
 		}
 
 		// The titles of the dungeons the list of a category button shows.
@@ -218,7 +218,7 @@ namespace Game.Tests
 		// The enemy's turns play until the hero's, whose attack ends the wave, and the result opens.
 		static void WinTheWave()
 		{
-			HerosTurn();
+			MissionJobTests.HerosTurn();
 			GameFixture.Do("tap BattleUI.m_attackButton");
 			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
 			FrameLoop.Run(900, () => Active<BattleResultCharacters>().Length > 0);

@@ -11,6 +11,13 @@ namespace Game.Tests
 			return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 		}
 
+		static void AttackOnTheHerosTurn()
+		{
+			MissionJobTests.HerosTurn();
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+		}
+
 		static string Text(object screen, string label)
 		{
 			return GameFixture.Field<UILabel>(screen, label).text;
@@ -151,6 +158,7 @@ namespace Game.Tests
 			GameFixture.Do("tap PartyMyHeroItem#1");
 			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[2]");
 			GameFixture.Do("tap PartyPopup.m_startBtn");
+			Assert.Contains("\"uhsn1\":1,\"uhsn2\":2,\"uhsn3\":0", GameFixture.Sent("ReqStartMissionBattle"));
 			Data.Character[] fighting = GameFixture.Field<Data.Character[]>(Battle.BattleManager.currentInstance, "m_playerCharData");
 			Assert.Equal(new[] { 1, 0, 2, 0, 0 }, System.Array.ConvertAll(fighting, c => c == null ? 0 : c.uhsn));
 
@@ -164,6 +172,43 @@ namespace Game.Tests
 			// A tap on the Mage's place takes it out of the party, which is kept so.
 			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[2]");
 			Assert.Equal(0, Util.PartyUtil.missionParty[2]);
+		}
+
+		[Fact]
+		public void ALostMissionEndsWithTheAdviceWhoseButtonOpensTheScreenItAdvises()
+		{
+			// Mission 1 won, then mission 2, whose boss is too strong for the Hero.
+			MissionJobTests.OpenFirstArea();
+			MissionJobTests.PartyWithTheHero();
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			AttackOnTheHerosTurn();
+			AttackOnTheHerosTurn();
+			UnityEngine.FrameLoop.Run(900, () => Shown<BattleResultRewards>() != null);
+			GameFixture.Do("tap BattleResultRewards.m_nextBtn");
+			GameFixture.Do("tap BattleResultCharacters.m_goNextStageBtn");
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			AttackOnTheHerosTurn();
+
+			// The hero falls: the continue refused and confirmed, the loss sent, and back to the list with the advice.
+			UnityEngine.FrameLoop.Run(900, () => Shown<BattleContinuePopup>() != null);
+			GameFixture.Do("tap BattleContinuePopup.m_noButton");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Contains("\"clear\":\"N\"", GameFixture.Sent("ReqEndMissionBattle"));
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup), Battle_BeStrong (BeStrongPopup)",
+				GameFixture.Do("tap BattleResultCharacters.m_goBackBtn"));
+
+			// One of four advices, drawn at random: its text, and its button opens its screen.
+			BeStrongPopup advice = Shown<BeStrongPopup>();
+			int content = GameFixture.Field<int>(advice, "m_contentNumber");
+			Assert.Equal(BaseBehaviour.GetScript("BESTRONG_TEXT_" + content), Text(advice, "m_mainTextLabel"));
+			UIManager.State[] screens = { UIManager.State.GachaMain, UIManager.State.CardComposition, UIManager.State.CharacterMain, UIManager.State.CardComposition };
+			CardCompositionUI.COMP_MODE[] modes = { CardCompositionUI.COMP_MODE.CM_NONE, CardCompositionUI.COMP_MODE.CM_GROWTH, CardCompositionUI.COMP_MODE.CM_NONE, CardCompositionUI.COMP_MODE.CM_STRENGTHEN };
+			GameFixture.Do("tap BeStrongPopup.m_GoBtns[" + content + "]");
+			Assert.Equal(screens[content], UIManager.instance.currentState);
+			if (modes[content] != CardCompositionUI.COMP_MODE.CM_NONE)
+			{
+				Assert.Equal(modes[content], GameFixture.Field<CardCompositionUI.COMP_MODE>(Shown<CardCompositionUI>(), "m_currMode"));
+			}
 		}
 	}
 }

@@ -732,10 +732,17 @@ namespace UnityEngine
 			if (type == typeof(Collider)) return typeof(BoxCollider);
 			if (type == typeof(Renderer)) return typeof(MeshRenderer);
 			if (!type.IsAbstract && IsGameScript(type)) return type;
-			Type only;
-			if (!s_OnlySubclass.TryGetValue(type, out only))
+			List<Type> kinds = Subclasses(type);
+			return kinds.Count == 1 ? kinds[0] : type;
+		}
+
+		// The concrete subclasses of a type, by name.
+		static List<Type> Subclasses(Type type)
+		{
+			List<Type> found;
+			if (!s_Subclasses.TryGetValue(type, out found))
 			{
-				List<Type> found = new List<Type>();
+				found = new List<Type>();
 				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					Type[] types;
@@ -744,11 +751,12 @@ namespace UnityEngine
 					foreach (Type t in types)
 						if (t != null && !t.IsAbstract && !t.IsGenericTypeDefinition && t.IsSubclassOf(type)) found.Add(t);
 				}
-				s_OnlySubclass[type] = only = found.Count == 1 ? found[0] : type;
+				found.Sort((a, b) => string.CompareOrdinal(a.FullName, b.FullName));
+				s_Subclasses[type] = found;
 			}
-			return only;
+			return found;
 		}
-		static readonly Dictionary<Type, Type> s_OnlySubclass = new Dictionary<Type, Type>();
+		static readonly Dictionary<Type, List<Type>> s_Subclasses = new Dictionary<Type, List<Type>>();
 
 		static Object MakeBlank(Type type, GameObject owner, string fieldName, int depth)
 		{
@@ -757,6 +765,8 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				type = PlainKind(type);
+				// A field of an abstract art type of several kinds (a tween) holds one of them, the first by name.
+				if (type.IsAbstract && !IsGameScript(type) && Subclasses(type).Count > 0) type = Subclasses(type)[0];
 				if (type.IsAbstract || type == typeof(Component)) return null;
 				return AddBlankComponent(NewChild(owner, fieldName, depth + 1), type);
 			}

@@ -145,6 +145,8 @@ namespace Game.Tests
 		// when a key is given), after its first frame; or the development scene named (as `--scene` makes it).
 		public static void FirstScene(string settingKey = null, string value = null, string scene = null)
 		{
+			// A fresh scene: the tables and user loaded before are gone with the old one.
+			s_loaded = null;
 			FrameLoop.Reset();
 			// What the previous scene's teardown logged is not this start's; the loading overlay's count (a
 			// static) starts at 0 as in a new process.

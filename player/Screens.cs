@@ -17,6 +17,10 @@ namespace Player
 		//   material slots GuildEmblemModel paints: flag, pattern highlight, pattern, symbol;
 		// - the dungeon entrance's key, flown to the door once the door's opening is granted, opens it when its
 		//   flight, played only then, ends (DungeonEntranceUI.StartOpenDoor: the door's effect, then the party popup).
+		// - the Main screen's daily buff banner carries the UpdateColliderScale that DailyBuffMainBanner resizes its
+		//   collider with;
+		// - the achievement ranking's row, which its scroll panels copy for each player, is an AchievementRankingItem,
+		//   and each tab's scroll panel is inside the part that the tab shows (m_friendRankObj, m_allRankObj).
 		public static void ArrangeViews()
 		{
 			// (UIManager loads the screens from UIPrefab/UI/ or, in low graphics quality, UIPrefab/UI_l/.)
@@ -43,6 +47,12 @@ namespace Player
 			Submits(admin, "m_introduceInput", "OnSubmitIntroduce");
 			GuildEmblemModel emblem = ((GameObject)Resources.Load("emblem_flag_01", typeof(GameObject))).GetComponent<GuildEmblemModel>();
 			((Renderer)Social.Field(emblem, "m_flag")).sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
+			GameObject buffBanner = (GameObject)Resources.Load("UIPrefab/Prefab/DailyBuff/DailyBuffMainBanner", typeof(GameObject));
+			buffBanner.AddComponent<UpdateColliderScale>();
+			AchievementRankingPopup ranking = Social.Template<AchievementRankingPopup>("UIPrefab/Popup/Achievement/AchievementRankingPopup");
+			((GameObject)Social.Field(ranking, "m_achievementRankingItem")).GetComponent<AchievementRankingItem>();
+			((Component)Social.Field(ranking, "m_friendRankPanel")).transform.parent = ((GameObject)Social.Field(ranking, "m_friendRankObj")).transform;
+			((Component)Social.Field(ranking, "m_allRankPanel")).transform.parent = ((GameObject)Social.Field(ranking, "m_allRankObj")).transform;
 		}
 
 		static void Submits(Component page, string input, string handler)

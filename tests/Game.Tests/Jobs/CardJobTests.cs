@@ -22,7 +22,7 @@ namespace Game.Tests
 		static DataManager Data { get { return DataManager.instance; } }
 
 		// The target of the thumbnail that shows the card ucsn in the lists shown.
-		static string Card(int ucsn)
+		internal static string Card(int ucsn)
 		{
 			for (int n = 0; ; n++)
 			{

@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// What the Main screen shows after the login: the login bonus of a bonus day (the guest account "bonus", whose
+	// login answer carries ilbsn) and the day's buff (the banner, its popup and the card composition's, on a Monday).
+	public class LoginBonusJobTests
+	{
+		// The start up to the Intro's tap, then the guest login as GameFixture.MainScreen() does it, up to the Main screen.
+		static void GuestLogin()
+		{
+			GameFixture.Do("tap IntroUI");
+			GameFixture.Do("tap LoginSelectPopup.m_guestLoginBtn");
+			GameFixture.Do("tap GuestLoginPopup.m_okBtn");
+			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main && !UIManager.instance.isChangingUI);
+			GameFixture.Do("wait 1");
+			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
+		}
+
+		[Fact]
+		public void ABonusDaysLoginShowsTheMonthsRewardsWithTheDaysReached()
+		{
+			// The device's guest account (the platform SDK stand-in keeps it) is the bonus user's.
+			PlayerPrefs.SetString("C2SModule_vid", "bonus");
+			try
+			{
+				GameFixture.FirstScene();
+				GameFixture.OpenFirstScreen();
+				GuestLogin();
+			}
+			finally
+			{
+				PlayerPrefs.DeleteKey("C2SModule_vid");
+			}
+
+			LoginBonusPopup popup = (LoginBonusPopup)Object.FindObjectOfType(typeof(LoginBonusPopup));
+			Assert.NotNull(popup);
+			Assert.Equal("Monthly login bonus", GameFixture.Field<UILabel>(popup, "m_titleLabel").text);
+			Assert.Equal("You have logged in on 3 days this month.", GameFixture.Field<UILabel>(popup, "m_helpLabel").text);
+			// One item a day of the bonus's group, in calendar order; the days up to the third are stamped.
+			LoginBonusItem[] days = Object.FindObjectsOfType(typeof(LoginBonusItem)).OfType<LoginBonusItem>().ToArray();
+			Assert.Equal(new[] { "Day 1", "Day 2", "Day 3", "Day 4" }, days.Select(d => GameFixture.Field<UILabel>(d, "m_dateLabel").text));
+			Assert.Equal(new[] { true, true, true, false }, days.Select(d => GameFixture.Field<TweenScale>(d, "m_completeStamp").gameObject.activeSelf));
+			Assert.Equal("x1,000", GameFixture.Field<UILabel>(days[0], "m_cntLabel").text);
+
+			GameFixture.Do("tap LoginBonusPopup.m_closeBtn");
+			Assert.Equal(0, PopupManager.instance.popupCount);
+		}
+
+		[Fact]
+		public void TheDaysBuffBannerOpensTheDaysBuffs()
+		{
+			GameFixture.FirstScene();
+			GameFixture.OpenFirstScreen();
+			// A Monday: the earth day's buffs (InfoWeekBuff and InfoWeekBuffDetail, weekday 1).
+			using (new ServerClock(2024, 1, 8, 12, 0))
+			{
+				GuestLogin();
+				DailyBuffMainBanner banner = (DailyBuffMainBanner)Object.FindObjectOfType(typeof(DailyBuffMainBanner));
+				Assert.True(GameFixture.Field<GameObject>(banner, "m_bannerObj").activeSelf);
+				Assert.Equal("Earth day", GameFixture.Field<UILabel>(banner, "m_titleLabel").text);
+
+				GameFixture.Do("tap DailyBuffMainBanner");
+
+				DailyBuffPopup popup = (DailyBuffPopup)Object.FindObjectOfType(typeof(DailyBuffPopup));
+				Assert.Equal("Earth day", GameFixture.Field<UILabel>(popup, "m_titleLabel").text);
+				UIGrid grid = GameFixture.Field<UIGrid>(popup, "m_itemGrid");
+				Assert.Equal(new[] { "Earth cards' experience +50%", "Earth dungeon's rewards +20%" },
+					grid.GetComponentsInChildren<UILabel>().Select(label => label.text));
+
+				GameFixture.Do("tap DailyBuffPopup.m_okBtn");
+				Assert.Equal(0, PopupManager.instance.popupCount);
+
+				// The card composition shows the day's card buff too.
+				GameFixture.Do("tap MainUI.m_cardCompositionBtn");
+				DailyBuffBanner compositionBuff = (DailyBuffBanner)Object.FindObjectOfType(typeof(DailyBuffBanner));
+				Assert.Equal("Earth day: earth cards gain more experience", GameFixture.Field<UILabel>(compositionBuff, "m_buffLabel").text);
+			}
+		}
+	}
+}

@@ -16,7 +16,7 @@ namespace Player
 		// - the guild emblem's flag model (the server data's InfoGuildEmblemFlag row, emblem_flag_01) has the four
 		//   material slots GuildEmblemModel paints: flag, pattern highlight, pattern, symbol;
 		// - the dungeon entrance's key, flown to the door once the door's opening is granted, opens it when its
-		//   flight, played only then, ends (DungeonEntranceUI.StartOpenDoor: the door's effect, then the party popup).
+		//   flight, played only then, ends (DungeonEntranceUI.StartOpenDoor: the door's effect, then the party popup);
 		// - the Main screen's daily buff banner carries the UpdateColliderScale that DailyBuffMainBanner resizes its
 		//   collider with;
 		// - the achievement ranking's row, which its scroll panels copy for each player, is an AchievementRankingItem,

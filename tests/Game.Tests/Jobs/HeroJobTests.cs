@@ -126,6 +126,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ACardDraggedOutOfItsSlotPastTheLineComesOffAndOneLetGoBeforeItStays()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			GameFixture.Do("tap CharacterMainUI.m_editSlotBtn");
+			Data.CharCardSlot slots = BaseBehaviour.dataManager.myCharCardSlotMap[1];
+
+			// The popup's second slot chosen, its card (Smash) dragged: let go left of the line, it stays.
+			GameFixture.Do("tap CardSlotItem#7");
+			GameFixture.Do("drag CardSlotItem#7.m_cardUI 30,0");
+			Assert.Equal(2, slots.slot_ucsn2);
+
+			// Dragged past it (x 55 of the screen's panel), it comes off by ReqChangeCharCard, the stats follow.
+			GameFixture.Do("drag CardSlotItem#7.m_cardUI 300,0");
+			Assert.Contains("\"slot_ucsn1\":1,\"slot_ucsn2\":0", GameFixture.Sent("ReqChangeCharCard"));
+			Assert.Equal(0, slots.slot_ucsn2);
+			Assert.Equal("550", Text(Shown<CardSlotPopup>(), "m_hpLabel"));
+		}
+
+		[Fact]
 		public void ACardOnAnotherHeroMovesToTheChosenSlotOnlyAfterThePlayerAgrees()
 		{
 			GameFixture.MainScreen();

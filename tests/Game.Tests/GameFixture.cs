@@ -145,8 +145,9 @@ namespace Game.Tests
 		// when a key is given), after its first frame; or the development scene named (as `--scene` makes it).
 		public static void FirstScene(string settingKey = null, string value = null, string scene = null)
 		{
-			// A fresh scene: the tables and user loaded before are gone with the old one.
+			// A fresh scene: the tables and user loaded before are gone with the old one, and nothing is sent yet.
 			s_loaded = null;
+			lock (s_sent) s_sent.Clear();
 			FrameLoop.Reset();
 			// What the previous scene's teardown logged is not this start's; the loading overlay's count (a
 			// static) starts at 0 as in a new process.

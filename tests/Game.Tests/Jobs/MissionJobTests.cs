@@ -62,11 +62,11 @@ namespace Game.Tests
 			Assert.Equal(4, UserUtil.GetCurrentStamina());
 		}
 
-		// The party popup of the first mission, the hero put in the first place unless the party kept from an earlier
-		// start has it there.
-		internal static void PartyWithTheHero()
+		// The party popup of the area's first mission (or the n-th), the hero put in the first place unless the party
+		// kept from an earlier start has it there.
+		internal static void PartyWithTheHero(int mission = 0)
 		{
-			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
+			GameFixture.Do("tap MissionListItem#" + mission + ".m_enterBtn");
 			if (PartyUtil.missionParty[0] == 0)
 			{
 				GameFixture.Do("tap PartyMyHeroItem#0");

@@ -1,0 +1,115 @@
+using System.Linq;
+using Battle;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The mission battle's other jobs from the Main screen: auto battle, the battle options, continue on defeat, and the
+	// mission list's monster and reward popups.
+	public class BattleJobTests
+	{
+		[Fact]
+		public void AutoBattleWinsTheMissionWithoutThePlayersCommands()
+		{
+			StartFirstMission();
+			try
+			{
+				GameFixture.Do("tap BattleUI.m_autoButton");
+				Assert.True(BattleManager.currentInstance.autoMode);
+				Assert.True(BattleUtil.GetAutoMode(BattleType.Mission));
+				FrameLoop.Run(1800, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+				Assert.Equal("Y", (string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["clear"]);
+				Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
+			}
+			finally
+			{
+				BattleUtil.SetAutoMode(BattleType.Mission, false);
+			}
+		}
+
+		[Fact]
+		public void TheBattleOptionsExitGoesBackToTheMissionListWithNothingCleared()
+		{
+			StartFirstMission();
+			Assert.Equal("Screen: Battle (BattleUI); popups: Battle_BattleOption (BattleOptionPopup)", GameFixture.Do("tap BattleUI.m_optionButton"));
+			GameFixture.Do("tap BattleOptionPopup.m_exitButton");
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
+			Assert.Null(GameFixture.Sent("ReqEndMissionBattle"));
+			Assert.False(BaseBehaviour.dataManager.myMissionMap.ContainsKey(1));
+			Assert.Equal(25, UserUtil.GetCurrentStamina());
+		}
+
+		[Fact]
+		public void ALostBattleIsContinuedForSoulstonesOnceAndThenEndsLost()
+		{
+			GameFixture.MainScreen();
+			// The first mission cleared: the second opens, whose boss is too strong for the hero.
+			BaseBehaviour.dataManager.myMissionMap[1] = new Data.UserMission { imsn = 1, cnt1 = 1 };
+			GameFixture.Do("tap MainUI.m_missionBtn");
+			GameFixture.Do("wait 60");
+			GameFixture.Do("tap MissionAreaItem#0");
+			MissionJobTests.PartyWithTheHero(1);
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			MissionJobTests.HerosTurn();
+			try
+			{
+				GameFixture.Do("tap BattleUI.m_autoButton");
+				HeroFalls();
+				GameFixture.Do("tap BattleContinuePopup.m_yesButton");
+				// The confirmation; the continue costs InfoBattle's continueCost (10) of the 100 soulstones.
+				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+				Assert.Equal(90, BaseBehaviour.dataManager.myUser.cash);
+
+				// Revived, the hero fights on until the boss fells him again.
+				HeroFalls();
+				GameFixture.Do("tap BattleContinuePopup.m_noButton");
+				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+				FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultPopup)) != null);
+				Assert.Equal("Screen: Battle (BattleUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("wait 1"));
+				Assert.Equal("N", (string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["clear"]);
+				Assert.False(BaseBehaviour.dataManager.myMissionMap.ContainsKey(2));
+			}
+			finally
+			{
+				BattleUtil.SetAutoMode(BattleType.Mission, false);
+			}
+		}
+
+		[Fact]
+		public void TheMissionListShowsAMonstersInfoAndTheFirstClearRewardOfABossMission()
+		{
+			MissionJobTests.OpenFirstArea();
+			// The first mission's first monster: a tap on its thumbnail shows it at the mission's level.
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup), Mission_MonsterInfo (MonsterInfoPopup)",
+				GameFixture.Do("tap CharacterThumbnail#0"));
+			MonsterInfoPopup info = (MonsterInfoPopup)Object.FindObjectOfType(typeof(MonsterInfoPopup));
+			Assert.Equal("Slime", GameFixture.Field<UILabel>(info, "m_nameLabel").text);
+			Assert.Equal("Lv.1", GameFixture.Field<UILabel>(info, "m_levelLabel").text);
+			GameFixture.Do("tap MonsterInfoPopup.m_closeBtn");
+
+			// A boss mission not cleared yet shows its first-clear reward: the gold and the first-clear bonus.
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup), Mission_MissionReward (MissionRewardPopup)",
+				GameFixture.Do("tap MissionListItem#0.m_rewardInfoBtn"));
+			MissionRewardPopup reward = (MissionRewardPopup)Object.FindObjectOfType(typeof(MissionRewardPopup));
+			Assert.Equal("150", GameFixture.Field<UILabel>(reward, "m_goldLabel").text);
+		}
+
+		static void HeroFalls()
+		{
+			FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);
+			Assert.NotNull(Object.FindObjectOfType(typeof(BattleContinuePopup)));
+		}
+
+		// The first mission started from its party, up to the hero's first turn.
+		static void StartFirstMission()
+		{
+			MissionJobTests.OpenFirstArea();
+			MissionJobTests.PartyWithTheHero();
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			MissionJobTests.HerosTurn();
+		}
+	}
+}

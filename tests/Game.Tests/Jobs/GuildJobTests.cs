@@ -219,5 +219,24 @@ namespace Game.Tests
 			Assert.Contains("GuildNewsPopup", GameFixture.Do("tap Guild_GuardianNormalUI.m_guildNewsBtn"));
 			Assert.EndsWith(" : Guest founded the guild.\n", Text("GuildNewsPopup.m_guildNewsLabel"));
 		}
+
+		// A guild's home, from the guild button of a friend's home (the friend Alice is in Daybreak), and a join
+		// request from it.
+		[Fact]
+		public void AGuildsHomeIsAskedToJoin()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_friendBtn");
+			GameFixture.Do("tap CharacterThumbnail#0");
+			Assert.Contains("GuildHomePopup", GameFixture.Do("tap FriendHomePopup.m_guildInfoBtn"));
+			Assert.Equal("Daybreak", Text("GuildHomePopup.m_guildNameLabel"));
+			Assert.Equal("Warden", Text("GuildHomePopup.m_guardianNameLabel"));
+			Assert.Equal("75%", Text("GuildHomePopup.m_winRateLabel"));
+
+			GameFixture.Do("tap GuildHomePopup.m_applyBtn");
+			GameFixture.Do("tap GuildRequestJoinPopup.m_applyBtn");
+			Assert.True(Actions.Find("GuildHomePopup.m_cancelBtn").activeSelf);
+			Assert.False(Actions.Find("GuildHomePopup.m_applyBtn").activeSelf);
+		}
 	}
 }

@@ -148,8 +148,6 @@ namespace Game.Tests
 		{
 			OpenArena();
 			GameFixture.Do("tap PvPMainUI.m_friendTabButton");
-			// Alice logged in today.
-			Data.fDataMap[2].last_login_time = TimeUtil.now;
 			GameFixture.Do("tap FriendBattleItem#0");
 			Assert.Equal("Fight Alice?", Text("PvPMainUIFriendTab.m_friendInfoLabel1_canBattle"));
 			GameFixture.Do("tap PvPMainUIFriendTab.m_battleButton");

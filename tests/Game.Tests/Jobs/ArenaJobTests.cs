@@ -55,6 +55,28 @@ namespace Game.Tests
 			Assert.Equal("3 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
 			Assert.Equal("You earned Arena Ticket!", Text("ArenaWinningStreakPopup.m_textLabel"));
 			Assert.Equal("Rank 9", Text("PvPMainUIArenaTab.m_rankLabel"));
+			Assert.Equal("Gold", Text("PvPMainUIArenaTab.m_rankNameLabel"));
+		}
+
+		// The battle left from the battle's options counts as lost: the score and the record down, the streak over.
+		[Fact]
+		public void AnArenaBattleLeftIsLostAndEndsTheStreak()
+		{
+			OpenArena();
+			GameFixture.Do("tap PvPMainUIArenaTab.m_enterArenaButton");
+			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			GameFixture.Do("tap BattleUI.m_optionButton");
+			GameFixture.Do("tap BattleOptionPopup.m_exitButton");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultPVP)) != null);
+
+			Assert.Equal("Dora beat you.", Text("BattleResultPVP.m_titleLabel"));
+			Assert.Equal("(-10)", Text("BattleResultPVP.m_dScoreDownLabel"));
+			Assert.Equal(new[] { 1050, 2, 0 }, new[] { Data.myArenaRecord.score, Data.myArenaRecord.lose, Data.myArenaRecord.swin });
+			FrameLoop.Run(300, () => Actions.Find("BattleResultPVP.m_okBtn").activeInHierarchy);
+			GameFixture.Do("tap BattleResultPVP.m_okBtn");
+			Assert.Contains("PvP_ArenaWinningStreak", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
+			Assert.Equal("The streak is over", Text("ArenaWinningStreakPopup.m_titleLabel"));
 		}
 
 		// The arena party edited: the Mage put in the second place and saved (ReqSetArenaParty), the tab shows it.

@@ -79,5 +79,19 @@ namespace Game.Tests
 				Assert.Equal("Earth day: earth cards gain more experience", GameFixture.Field<UILabel>(compositionBuff, "m_buffLabel").text);
 			}
 		}
+
+		[Fact]
+		public void OnASundayTheMainScreenShowsNoBuff()
+		{
+			GameFixture.FirstScene();
+			GameFixture.OpenFirstScreen();
+			// Sunday's row (weekday 0) is the guardian's, which the Main screen's banner does not show.
+			using (new ServerClock(2024, 1, 7, 12, 0))
+			{
+				GuestLogin();
+				DailyBuffMainBanner banner = (DailyBuffMainBanner)Object.FindObjectOfType(typeof(DailyBuffMainBanner));
+				Assert.False(GameFixture.Field<GameObject>(banner, "m_bannerObj").activeSelf);
+			}
+		}
 	}
 }

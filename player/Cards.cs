@@ -14,6 +14,11 @@ namespace Player
 		//   blank panels would sit beside the list objects, all shown at once;
 		// - the card-sell list's filter checkboxes (CardSellUI) start unchecked and each on its own, not in a
 		//   radio group; blank ones would start checked (NGUI's default) and keep only material cards.
+		// - the card slot popup's six slot places (CardSlotPopup.m_cardSlotPosition), two rows of three inside the area
+		//   where its drag code lets a card in (x -204..172, y -322..-74, each slot taking a card let go within 35 of
+		//   it) and left of its line for taking a card off (x 55); blank ones would all sit at 0,0, outside the area;
+		// - a card thumbnail (Card/CardThumbnailUI) carries the UIDragPanelContents that drags its list, which the card
+		//   slot popup's list turns off while a card is carried out of it.
 		// They work on the Resources.Load templates, so this runs after each FrameLoop.Reset.
 		public static void ArrangeView()
 		{
@@ -37,6 +42,14 @@ namespace Player
 				checkbox.startsChecked = false;
 				checkbox.radioButtonRoot = null;
 			}
+
+			CardSlotPopup slotPopup = ((GameObject)Resources.Load("UIPrefab/Popup/Card/CardSlotPopup", typeof(GameObject))).GetComponent<CardSlotPopup>();
+			GameObject[] places = Part<GameObject[]>(slotPopup, "m_cardSlotPosition");
+			for (int i = 0; i < places.Length; i++)
+			{
+				places[i].transform.localPosition = new Vector3(-170f + 80f * (i % 3), -120f - 120f * (i / 3), 0f);
+			}
+			((GameObject)Resources.Load("UIPrefab/Prefab/Card/CardThumbnailUI", typeof(GameObject))).AddComponent<UIDragPanelContents>();
 		}
 
 		static T Part<T>(object owner, string field)

@@ -126,7 +126,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ACardDraggedOutOfItsSlotPastTheLineComesOffAndOneLetGoBeforeItStays()
+		public void ACardDraggedOffItsSlotPastTheLineComesOffAndOneDraggedFromTheListIntoItGoesIn()
 		{
 			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_characterBtn");
@@ -143,6 +143,11 @@ namespace Game.Tests
 			Assert.Contains("\"slot_ucsn1\":1,\"slot_ucsn2\":0", GameFixture.Sent("ReqChangeCharCard"));
 			Assert.Equal(0, slots.slot_ucsn2);
 			Assert.Equal("550", Text(Shown<CardSlotPopup>(), "m_hpLabel"));
+
+			// A card of the list (Fire Bolt, after the twelve slot cards and Strike, Smash) dragged left into that slot goes in.
+			GameFixture.Do("drag CardThumbnailUI#14 CardSlotItem#7");
+			Assert.Equal(3, slots.slot_ucsn2);
+			Assert.Equal(1, Util.CardUtil.GetEquipmentCardChar(3));
 		}
 
 		[Fact]

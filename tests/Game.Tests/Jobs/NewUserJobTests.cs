@@ -1,0 +1,82 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// A new user: the account sign-in that the server knows no user for (ReqLogin's case for rstr "platform"),
+	// the nickname typed in the login popup (ReqRegNick), the opening, and the tutorial's step 0 (InfoTutorial) from
+	// its first battle to the Main screen.
+	public class NewUserJobTests
+	{
+		[Fact]
+		public void ANewUserChoosesANicknameAndPlaysTheTutorialToTheMainScreen()
+		{
+			GameFixture.FirstScene();
+			GameFixture.OpenFirstScreen();
+			// The server's is_opening "Y" (answers/ReqGetInfoVersion.json says "N", which every other test needs).
+			OpeningPopup.OpeningAvailable = true;
+			try
+			{
+				GameFixture.Do("tap IntroUI");
+				GameFixture.Do("tap LoginSelectPopup.m_hiveBtn");
+				Assert.NotNull(Object.FindObjectOfType(typeof(LoginPopup)));
+
+				// An empty nickname sends nothing; a one-letter one gives the game's message.
+				GameFixture.Do("type LoginPopup.m_idInput ");
+				Assert.Equal(0, BaseBehaviour.dataManager.usn);
+				GameFixture.Do("type LoginPopup.m_idInput N");
+				Assert.Equal("The ID must be at least 2 characters long.", ShopTaps.Message());
+				GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+				GameFixture.Do("type LoginPopup.m_idInput Newbie");
+				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+				Assert.Equal(2, BaseBehaviour.dataManager.usn);
+				Assert.Equal("Newbie", BaseBehaviour.dataManager.myNick);
+
+				// The opening, skipped by a tap, then the tutorial's first battle (ReqStartMissionBattle 10001).
+				GameFixture.Do("tap OpeningPopup");
+				GameFixture.Do("wait 300");
+				Assert.Equal(UIManager.State.Battle, UIManager.instance.currentState);
+				Assert.Equal(TutorialManager.State.FirstBattle, TutorialManager.instance.currState);
+				GameFixture.Do("tap TutorialPopup.expNextBtn");
+				GameFixture.Do("wait 100");
+				GameFixture.Do("tap BattleUI.m_attackButton");
+				GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+				GameFixture.Do("wait 300");
+
+				// Won: the end request, its reward and result, back to the town, the hero screen and back.
+				GameFixture.Do("tap TutorialPopup.expNextBtn");
+				Assert.Equal(600, BaseBehaviour.dataManager.myUser.gold);
+				for (int i = 0; i < 4; i++)
+				{
+					GameFixture.Do("wait 300");
+					GameFixture.Do("tap TutorialPopup.expNextBtn");
+				}
+				Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
+				Assert.Equal(3, BaseBehaviour.dataManager.myTutorial.level);
+
+				// The rest at the Main screen, each save point kept (ReqSaveTutorial), then the step's end
+				// (ReqSaveTutorialStep) with its reward by mail.
+				for (int i = 0; i < 6; i++)
+				{
+					GameFixture.Do("tap TutorialPopup.expNextBtn");
+				}
+				Assert.Equal("Your training is over: 50 soulstones are waiting in your mail.", ShopTaps.Message());
+				GameFixture.Do("tap CommonOkPopup.m_okBtn");
+				Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
+				Assert.Equal(TutorialManager.State.Finish, TutorialManager.instance.currState);
+				Assert.True(BaseBehaviour.dataManager.myTutorial.is_complete);
+				Assert.Equal(1, BaseBehaviour.dataManager.myTutorial.step);
+				Assert.Equal(50, BaseBehaviour.dataManager.myMail2Map[2].iisn_cnt);
+			}
+			finally
+			{
+				PlayerPrefs.DeleteKey("Opening_2");
+				// The first battle's party (uhsn 2) stays in PartyUtil's static party for a user who has none kept.
+				PlayerPrefs.DeleteKey("MissionParty_2");
+				PlayerPrefs.DeleteKey("MissionFriendParty_2");
+				Util.PartyUtil.missionParty.Clear(4);
+			}
+		}
+	}
+}

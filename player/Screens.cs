@@ -20,7 +20,8 @@ namespace Player
 		// - the Main screen's daily buff banner carries the UpdateColliderScale that DailyBuffMainBanner resizes its
 		//   collider with;
 		// - the achievement ranking's row, which its scroll panels copy for each player, is an AchievementRankingItem,
-		//   and each tab's scroll panel is inside the part that the tab shows (m_friendRankObj, m_allRankObj).
+		//   and each tab's scroll panel is inside the part that the tab shows (m_friendRankObj, m_allRankObj);
+		// - the credits popup's tweens send their callWhenFinished (StartCredits, PlayBg2Ani, Finish) to the popup.
 		public static void ArrangeViews()
 		{
 			// (UIManager loads the screens from UIPrefab/UI/ or, in low graphics quality, UIPrefab/UI_l/.)
@@ -53,6 +54,11 @@ namespace Player
 			((GameObject)Social.Field(ranking, "m_achievementRankingItem")).GetComponent<AchievementRankingItem>();
 			((Component)Social.Field(ranking, "m_friendRankPanel")).transform.parent = ((GameObject)Social.Field(ranking, "m_friendRankObj")).transform;
 			((Component)Social.Field(ranking, "m_allRankPanel")).transform.parent = ((GameObject)Social.Field(ranking, "m_allRankObj")).transform;
+			CreditsPopup credits = Social.Template<CreditsPopup>("UIPrefab/Popup/Option/CreditsPopup");
+			foreach (string tween in new[] { "m_baseBgTween", "m_bg1TP", "m_bg2TP" })
+			{
+				((UITweener)Social.Field(credits, tween)).eventReceiver = credits.gameObject;
+			}
 		}
 
 		static void Submits(Component page, string input, string handler)

@@ -1,9 +1,10 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// The options from the Main screen's option button: sound and push settings, the language.
+	// The options from the Main screen's option button: sound and push settings, the language, the credits; and the help.
 	public class OptionJobTests
 	{
 		static OptionPopup Option()
@@ -67,6 +68,65 @@ namespace Game.Tests
 			{
 				PlayerPrefs.DeleteKey("GameManager_LangCode");
 			}
+		}
+
+		[Fact]
+		public void TheCreditsRollWhenTheServerAllowsThem()
+		{
+			GameFixture.MainScreen();
+			try
+			{
+				GameFixture.Do("tap MainUI.m_optionBtn");
+				GameFixture.Do("tap OptionPopup.m_spTabBtn");
+
+				// The server's is_maker "N" (answers/ReqGetInfoVersion.json): the game's message.
+				GameFixture.Do("tap OptionPopup.m_creditsButton");
+				Assert.Equal("Coming soon.", ShopTaps.Message());
+				GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+				// With "Y": the credits roll InfoCredit's titles, each with its members, until skipped.
+				OptionPopup.s_isCreditAvailable = true;
+				GameFixture.Do("tap OptionPopup.m_creditsButton");
+				GameFixture.Do("wait 60");
+				CreditsItem[] items = Object.FindObjectsOfType(typeof(CreditsItem)).OfType<CreditsItem>().Where(item => item.gameObject.activeInHierarchy).ToArray();
+				Assert.Equal(new[] { "Producer", "Programming" }, items.Select(item => GameFixture.Field<UILabel>(item, "m_titleLabel").text).ToArray());
+				Assert.Contains("C. Programmer", GameFixture.Field<UILabel>(items[1], "m_memberLabel").text);
+				GameFixture.Do("tap CreditsPopup.m_skipBtn");
+				Assert.Null(Object.FindObjectOfType(typeof(CreditsPopup)));
+			}
+			finally
+			{
+				OptionPopup.s_isCreditAvailable = false;
+			}
+		}
+
+		// The help opens from a screen's help button (here the card composition's), page by page, and closes after
+		// the last.
+		[Fact]
+		public void TheHelpClosesAfterItsLastPage()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_cardCompositionBtn");
+			GameFixture.Do("tap CardCompositionUI.m_helpBtn");
+			HelpPopup help = (HelpPopup)Object.FindObjectOfType(typeof(HelpPopup));
+			Assert.NotNull(help);
+			Assert.Equal(HelpPopup.HelpContent.CardGrowth, GameFixture.Field<HelpPopup.HelpContent>(help, "m_currContent"));
+			GameFixture.Do("tap HelpPopup.m_nextBtn");
+			Assert.Null(Object.FindObjectOfType(typeof(HelpPopup)));
+		}
+
+		[Fact]
+		public void AnotherServerChosenLogsOutToTheTitle()
+		{
+			GameFixture.MainScreen();
+			// The login's use_select_server "Y" (answers/ReqLogin.json says "N").
+			BaseBehaviour.gameManager.useServerSelect = true;
+			GameFixture.Do("tap MainUI.m_optionBtn");
+			GameFixture.Do("tap OptionPopup.m_selectServerBtn");
+			GameFixture.Do("tap ServerSelectPopup.m_japanServerButton");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			Assert.Equal(CDS.MccMode.JP, BaseBehaviour.gameManager.mccMode);
+			Assert.Equal(UIManager.State.Intro, UIManager.instance.currentState);
 		}
 	}
 }

@@ -81,6 +81,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheLastRoomWonOpensTheChestAndTheNextDungeon()
+		{
+			GameFixture.MainScreen();
+			// The player stands at the Goblin Cave's boss room, its door opened.
+			BaseBehaviour.dataManager.myDungeonMap[1].last_room_no = 2;
+			BaseBehaviour.dataManager.myDungeonMap[1].cleared_room_no = 1;
+			BaseBehaviour.dataManager.myDungeonMap[1].is_open = "Y";
+			GameFixture.Do("tap MainUI.m_dungeonBtn");
+			EnterGoblinCave();
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Party_Party (PartyPopup)", GameFixture.Do("tap DungeonEntranceUI.m_doorBtn"));
+			PartyWithTheHero();
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			WinTheWave();
+
+			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
+			Assert.Equal("N", BaseBehaviour.dataManager.myDungeonMap[1].is_open);
+			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[2].last_room_no);
+			Assert.Equal(new[] { 2, 3 }, new[] { 202, 203 }.Select(ucsn => BaseBehaviour.dataManager.myCardMap[ucsn].icsn));
+			// The room's chest takes the place of the first room's, then opens and shows what it held.
+			GameFixture.Do("tap BattleResultCharacters.m_dungeonListBtn");
+			FrameLoop.Run(300, () => Active<BattleResultDungeonKey>().Any(k => GameFixture.Field<GameObject>(k, "m_nextBtn").activeSelf));
+			GameFixture.Do("tap BattleResultDungeonKey.m_nextBtn");
+			FrameLoop.Run(300, () => Active<BattleResultRewards>().Length > 0);
+			Assert.NotEmpty(Active<BattleResultRewards>());
+		}
+
+		[Fact]
 		public void ADungeonClosedMeanwhileOrNoKeyLeftGivesTheGamesMessage()
 		{
 			OpenEntrance();
@@ -172,6 +199,26 @@ namespace Game.Tests
 			IDungeonRankingRewardPopup popup = Active<IDungeonRankingRewardPopup>().Single();
 			return GameFixture.Field<UIGrid>(popup, grid).GetComponentsInChildren<RankRewardItem>().Where(r => GameFixture.Field<GameObject>(r, "m_myRewardMark").activeSelf)
 				.Select(r => GameFixture.Field<UILabel>(r, "m_rankElseLabel").text).ToArray();
+		}
+
+		[Fact]
+		public void ARunInADungeonClosedSinceEndsWithItsKeptChestWhenTheEntranceOpens()
+		{
+			GameFixture.MainScreen();
+			// The player left the Goblin Cave at its second room, the first room's chest kept; the cave opens only on
+			// Tuesdays now and it is Monday.
+			BaseBehaviour.dataManager.myDungeonMap[1].last_room_no = 2;
+			Info.InfoDungeon2 cave = BaseBehaviour.infoManager.infoDungeon2Map[1];
+			using (new TestRows().Undo(() => cave.weekday = 127))
+			using (new ServerClock(2024, 1, 1, 12, 0))
+			{
+				cave.weekday = 4;
+				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Common_CommonOk (CommonOkPopup)", GameFixture.Do("tap MainUI.m_dungeonBtn"));
+				Assert.Equal("Goblin Cave has closed before you came out.\nThe chest you kept is yours.", ShopTaps.Message());
+				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonOkPopup.m_okBtn"));
+				Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
+				Assert.Equal(1, BaseBehaviour.dataManager.myCardMap[201].icsn);
+			}
 		}
 
 		static void OpenEntrance()

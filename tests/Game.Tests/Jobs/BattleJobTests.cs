@@ -97,6 +97,39 @@ namespace Game.Tests
 			Assert.Equal("150", GameFixture.Field<UILabel>(reward, "m_goldLabel").text);
 		}
 
+		[Fact]
+		public void AStoryMissionPlaysItsTitleAndScriptBeforeTheBattleWithItsHero()
+		{
+			GameFixture.MainScreen();
+			// The easy missions cleared: the first mission's normal difficulty opens, a story (InfoStory) not seen yet.
+			for (int imsn = 1; imsn <= 3; imsn++)
+			{
+				BaseBehaviour.dataManager.myMissionMap[imsn] = new Data.UserMission { imsn = imsn, cnt1 = 1 };
+			}
+			GameFixture.Do("tap MainUI.m_missionBtn");
+			GameFixture.Do("wait 60");
+			GameFixture.Do("tap WorldMapUI.m_normalBtn");
+			GameFixture.Do("tap MissionAreaItem#0");
+			GameFixture.Do("tap MissionListItem#0.m_enterBtn");
+			// The story's party: its hero, fixed.
+			Assert.Equal(1, PartyUtil.storyParty[0]);
+
+			Assert.Equal("Screen: Battle (BattleUI); popups: Tutorial_StoryTitle (StoryTitlePopup)", GameFixture.Do("tap PartyPopup.m_startBtn"));
+			Assert.Equal("102", (string)JObject.Parse(GameFixture.Sent("ReqStartMissionBattle"))["imdsn"]);
+			StoryTitlePopup title = (StoryTitlePopup)Object.FindObjectOfType(typeof(StoryTitlePopup));
+			Assert.Equal("The Goblins' Trail", GameFixture.Field<UILabel>(title, "m_titleLabel").text);
+
+			// The script's lines, one a tap, once the title has gone and the first line is shown.
+			FrameLoop.Run(300, () => Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
+			TutorialPopup script = (TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup));
+			Assert.Equal("Goblins crossed the forest last night.", script.textLabel.text);
+			GameFixture.Do("tap TutorialPopup.nextBtn");
+			Assert.Equal("Find their camp before they strike again.", script.textLabel.text);
+			GameFixture.Do("tap TutorialPopup.nextBtn");
+			MissionJobTests.HerosTurn();
+			Assert.Null(Object.FindObjectOfType(typeof(TutorialPopup)));
+		}
+
 		static void HeroFalls()
 		{
 			FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);

@@ -16,7 +16,7 @@ namespace Game.Tests
 		static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
 
 		// The arena tab: the season, the player's grade, rank and record from the login, the party's hero, the
-		// ranking's rows and the tickets.
+		// ranking's rows, the tickets and the friends to fight.
 		[Fact]
 		public void TheArenaTabShowsTheGradeRankPartyRankingAndTickets()
 		{
@@ -26,6 +26,8 @@ namespace Game.Tests
 			Assert.Equal("Rank 12", Text("PvPMainUIArenaTab.m_rankLabel"));
 			Assert.Equal("Attack: 3 won, 1 lost (75%)", Text("PvPMainUIArenaTab.m_attackRecordLabel"));
 			Assert.Equal("Tickets 3/5", Text("PvPMainUIArenaTab.m_arenaTicketLabel"));
+			// The friend tab's badge: one friend (Alice, in today) to fight.
+			Assert.Equal("1", Text("PvPMainUI.m_friendBagdeLabel"));
 			Assert.Equal(1, GameFixture.Field<Data.Character>(GameFixture.Field<CharacterThumbnail[]>(Actions.Find("PvPMainUIArenaTab").GetComponent<PvPMainUIArenaTab>(), "m_partyThumbnail")[0], "m_character").uhsn);
 			Assert.Equal(new[] { "Dora", "Eve" }, Object.FindObjectsOfType(typeof(ArenaRankingItem)).Cast<ArenaRankingItem>()
 				.Select(i => GameFixture.Field<UILabel>(i, "m_nickLabel").text).OrderBy(n => n));

@@ -19,6 +19,23 @@ namespace Game.Tests
 			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
 		}
 
+		// A fresh start whose server clock is the given day of January 2024 (the 7th a Sunday), logged in; the clock
+		// is put back when the returned value is disposed.
+		static ServerClock GuestLoginOn(int day)
+		{
+			GameFixture.FirstScene();
+			GameFixture.OpenFirstScreen();
+			ServerClock clock = new ServerClock(2024, 1, day, 12, 0);
+			GuestLogin();
+			return clock;
+		}
+
+		static GameObject BuffBanner()
+		{
+			DailyBuffMainBanner banner = (DailyBuffMainBanner)Object.FindObjectOfType(typeof(DailyBuffMainBanner));
+			return GameFixture.Field<GameObject>(banner, "m_bannerObj");
+		}
+
 		[Fact]
 		public void ABonusDaysLoginShowsTheMonthsRewardsWithTheDaysReached()
 		{
@@ -52,14 +69,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheDaysBuffBannerOpensTheDaysBuffs()
 		{
-			GameFixture.FirstScene();
-			GameFixture.OpenFirstScreen();
 			// A Monday: the earth day's buffs (InfoWeekBuff and InfoWeekBuffDetail, weekday 1).
-			using (new ServerClock(2024, 1, 8, 12, 0))
+			using (GuestLoginOn(8))
 			{
-				GuestLogin();
+				Assert.True(BuffBanner().activeSelf);
 				DailyBuffMainBanner banner = (DailyBuffMainBanner)Object.FindObjectOfType(typeof(DailyBuffMainBanner));
-				Assert.True(GameFixture.Field<GameObject>(banner, "m_bannerObj").activeSelf);
 				Assert.Equal("Earth day", GameFixture.Field<UILabel>(banner, "m_titleLabel").text);
 
 				GameFixture.Do("tap DailyBuffMainBanner");
@@ -83,14 +97,10 @@ namespace Game.Tests
 		[Fact]
 		public void OnASundayTheMainScreenShowsNoBuff()
 		{
-			GameFixture.FirstScene();
-			GameFixture.OpenFirstScreen();
 			// Sunday's row (weekday 0) is the guardian's, which the Main screen's banner does not show.
-			using (new ServerClock(2024, 1, 7, 12, 0))
+			using (GuestLoginOn(7))
 			{
-				GuestLogin();
-				DailyBuffMainBanner banner = (DailyBuffMainBanner)Object.FindObjectOfType(typeof(DailyBuffMainBanner));
-				Assert.False(GameFixture.Field<GameObject>(banner, "m_bannerObj").activeSelf);
+				Assert.False(BuffBanner().activeSelf);
 			}
 		}
 	}

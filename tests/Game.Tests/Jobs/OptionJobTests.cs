@@ -128,5 +128,19 @@ namespace Game.Tests
 			Assert.Equal(CDS.MccMode.JP, BaseBehaviour.gameManager.mccMode);
 			Assert.Equal(UIManager.State.Intro, UIManager.instance.currentState);
 		}
+
+		// A tool tip where the code shows one: the card slots' ultimate skill button names the hero's skill.
+		[Fact]
+		public void TheUltimateSkillButtonShowsItsToolTip()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			GameFixture.Do("tap CharacterItem#1");
+			GameFixture.Do("tap CharacterMainUI.m_editSlotBtn");
+			GameFixture.Do("tap CardSlotPopup.m_activeSkill");
+			ToolTipUI toolTip = UIManager.instance.toolTipUI;
+			Assert.True(GameFixture.Field<GameObject>(toolTip, "m_toolTip").activeSelf);
+			Assert.Equal("Meteor", GameFixture.Field<UILabel>(toolTip, "m_titleLabel").text);
+		}
 	}
 }

@@ -81,6 +81,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnEventDungeonWonOpensItsChestAtOnce()
+		{
+			OpenEntrance();
+			ListedDungeons("m_eventBtn");
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_DungeonList (DungeonListPopup), Party_Party (PartyPopup)", GameFixture.Do("tap DungeonListItem#0.m_enterEventBtn"));
+			PartyWithTheHero();
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			Assert.Equal(26, UserUtil.GetCurrentStamina());
+			MissionJobTests.HerosTurn();
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			// No room to move on to: the chest's rewards show first.
+			FrameLoop.Run(900, () => Active<BattleResultRewards>().Length > 0);
+			Assert.Empty(Active<BattleResultCharacters>());
+			Assert.Equal(1, BaseBehaviour.dataManager.myCardMap[201].icsn);
+			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
+		}
+
+		[Fact]
 		public void TheLastRoomWonOpensTheChestAndTheNextDungeon()
 		{
 			GameFixture.MainScreen();

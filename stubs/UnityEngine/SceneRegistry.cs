@@ -83,14 +83,48 @@ namespace UnityEngine
 		}
 
 		// The component type a prefab's name names: the type of that name, or else the longest one whose name the
-		// prefab's name ends with, after a capital (a variant: "XmasEventShopPopup" carries an EventShopPopup).
+		// prefab's name ends with, after a capital (a variant: "XmasEventShopPopup" carries an EventShopPopup), or
+		// else the one whose name has the same words in another order ("ContinueGuildBattlePopup" carries a
+		// GuildBattleContinuePopup).
 		internal static Type PrefabComponentType(string name)
 		{
 			Type found = FindComponentType(name);
 			for (int i = 1; found == null && i < name.Length; i++)
 				if (char.IsUpper(name[i])) found = FindComponentType(name.Substring(i));
+			if (found == null) ComponentTypesByWords().TryGetValue(Words(name), out found);
 			return found;
 		}
+
+		// The words of a name, split before its capitals, in the alphabet's order.
+		static string Words(string name)
+		{
+			List<string> words = new List<string>();
+			for (int start = 0, i = 1; i <= name.Length; i++)
+				if (i == name.Length || char.IsUpper(name[i])) { words.Add(name.Substring(start, i - start)); start = i; }
+			words.Sort(string.CompareOrdinal);
+			return string.Join(" ", words);
+		}
+
+		// The component types by the words of their names (none for words two types share).
+		static Dictionary<string, Type> ComponentTypesByWords()
+		{
+			if (s_ByWords != null) return s_ByWords;
+			s_ByWords = new Dictionary<string, Type>();
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try { types = asm.GetTypes(); }
+				catch (ReflectionTypeLoadException e) { types = e.Types; }
+				foreach (Type t in types)
+				{
+					if (t == null || t.IsAbstract || t.IsGenericTypeDefinition || !typeof(Component).IsAssignableFrom(t)) continue;
+					string words = Words(t.Name);
+					s_ByWords[words] = s_ByWords.ContainsKey(words) ? null : t;
+				}
+			}
+			return s_ByWords;
+		}
+		static Dictionary<string, Type> s_ByWords;
 
 		// ---------------------------------------------------------------- messages
 

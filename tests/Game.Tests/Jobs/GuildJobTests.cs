@@ -1,5 +1,6 @@
 using System.Linq;
 using Player;
+using Util;
 using Xunit;
 
 namespace Game.Tests
@@ -218,6 +219,26 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildMainUI.m_guardianTab");
 			Assert.Contains("GuildNewsPopup", GameFixture.Do("tap Guild_GuardianNormalUI.m_guildNewsBtn"));
 			Assert.EndsWith(" : Guest founded the guild.\n", Text("GuildNewsPopup.m_guildNewsLabel"));
+		}
+
+		// The guardian fed with the spirits the player holds (item 501, 20 of them): its level and experience.
+		[Fact]
+		public void TheGuardianIsFedSpiritsAndLevelsUp()
+		{
+			FoundGuild();
+			GameFixture.Do("tap Guild_GuardianNormalUI.m_giveSpiritBtn");
+			GameFixture.Do("type GuildGiveGoodsPopup.m_spiritInput 20");
+			GameFixture.Do("tap GuildGiveGoodsPopup.m_spiritBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("tap GuildGiveGoodsConfirmPopup.m_confirmBtn");
+			GameFixture.Do("wait 120");
+
+			DataManager data = DataManager.instance;
+			Assert.Equal(2, data.myGuild.guardian_level);
+			Assert.Equal(150, data.myGuild.guardian_exp);
+			Assert.Equal(20, data.myGuildUser.donate_spirit);
+			Assert.Equal(0, ItemShopUtil.GetItemCount(501));
+			Assert.Equal("2", Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
 		}
 
 		// A guild's home, from the guild button of a friend's home (the friend Alice is in Daybreak), and a join

@@ -241,6 +241,21 @@ namespace Game.Tests
 			Assert.Equal("2", Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
 		}
 
+		// The season's guild ranking (InfoGuildBattle's season 1, ReqGetGuildRank) from the guardian tab, and a
+		// ranked guild's home from its row.
+		[Fact]
+		public void TheRankingShowsTheSeasonsGuildsAndTheirHomes()
+		{
+			FoundGuild();
+			GameFixture.Do("tap Guild_GuardianNormalUI.m_rankingBtn");
+			Assert.Equal("Daybreak", Text("GuildRankItem#0.m_guildNameLabel"));
+			Assert.Equal("Season 1", Text("GuildRankingPopup.m_currSeasonLabel"));
+
+			Assert.Contains("GuildHomePopup", GameFixture.Do("tap GuildRankItem#0.m_guildHomeBtn"));
+			Assert.Equal("Daybreak", Text("GuildHomePopup.m_guildNameLabel"));
+			Assert.False(Actions.Find("GuildHomePopup.m_applyBtn").activeSelf);
+		}
+
 		// A guild's home, from the guild button of a friend's home (the friend Alice is in Daybreak), and a join
 		// request from it.
 		[Fact]

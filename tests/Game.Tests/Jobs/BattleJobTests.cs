@@ -98,7 +98,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AStoryMissionPlaysItsTitleAndScriptBeforeTheBattleWithItsHero()
+		public void AStoryMissionPlaysItsScriptsBeforeBetweenAndAfterTheWavesAndIsWon()
 		{
 			GameFixture.MainScreen();
 			// The easy missions cleared: the first mission's normal difficulty opens, a story (InfoStory) not seen yet.
@@ -128,6 +128,33 @@ namespace Game.Tests
 			GameFixture.Do("tap TutorialPopup.nextBtn");
 			MissionJobTests.HerosTurn();
 			Assert.Null(Object.FindObjectOfType(typeof(TutorialPopup)));
+
+			// The first wave won: its After script, whose line comes after its action (acode "shake"), before the boss.
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			Assert.Equal("The ground shakes: their chief is coming!", ScriptLine());
+			GameFixture.Do("tap TutorialPopup.nextBtn");
+			MissionJobTests.HerosTurn();
+			Assert.Equal(2, BattleManager.currentInstance.battlePhase);
+
+			// The boss won: the last wave's After script, then the result with the normal difficulty cleared.
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			Assert.Equal("The camp is ours. The trail goes on.", ScriptLine());
+			Assert.Equal("102", (string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["imdsn"]);
+			GameFixture.Do("tap TutorialPopup.nextBtn");
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+			Assert.NotNull(Object.FindObjectOfType(typeof(BattleResultRewards)));
+			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt2);
+			Assert.Equal(1200, BaseBehaviour.dataManager.myUser.gold);
+			Assert.Equal(StoryUtil.StoryMode.None, StoryUtil.currStoryMode);
+		}
+
+		// The story script's line once the popup shows one.
+		static string ScriptLine()
+		{
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
+			return ((TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup))).textLabel.text;
 		}
 
 		static void HeroFalls()

@@ -78,5 +78,34 @@ namespace Game.Tests
 				Util.PartyUtil.missionParty.Clear(4);
 			}
 		}
+
+		// A mission whose start answer holds a break-in (answers/ReqStartMissionBattle.json, the hard first mission
+		// 103): its wave won, BreakInPopup offers the reward card; fighting on brings the break-in's enemy as a wave.
+		[Fact]
+		public void ABreakInAfterTheLastWaveIsFoughtOnFromItsPopup()
+		{
+			GameFixture.MainScreen();
+			for (int imsn = 1; imsn <= 3; imsn++)
+			{
+				BaseBehaviour.dataManager.myMissionMap[imsn] = new Data.UserMission { imsn = imsn, cnt1 = 1, cnt2 = 1 };
+			}
+			GameFixture.Do("tap MainUI.m_missionBtn");
+			GameFixture.Do("wait 60");
+			GameFixture.Do("tap WorldMapUI.m_hardBtn");
+			GameFixture.Do("tap MissionAreaItem#0");
+			MissionJobTests.PartyWithTheHero();
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			MissionJobTests.HerosTurn();
+			GameFixture.Do("tap BattleUI.m_attackButton");
+			GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BreakInPopup)) is BreakInPopup p && GameFixture.Field<UILabel>(p, "m_cardNameLabel").text != "");
+			BreakInPopup popup = (BreakInPopup)Object.FindObjectOfType(typeof(BreakInPopup));
+			Assert.Equal("Strike", GameFixture.Field<UILabel>(popup, "m_cardNameLabel").text);
+			GameFixture.Do("tap BreakInPopup.m_startBattleBtn");
+			MissionJobTests.HerosTurn();
+			Assert.Equal(2, Battle.BattleManager.currentInstance.battlePhase);
+			Assert.Equal(10391, ((Battle.BattleField)Object.FindObjectOfType(typeof(Battle.BattleField))).enemyCharCtrls[0].character.uhsn);
+		}
 	}
 }

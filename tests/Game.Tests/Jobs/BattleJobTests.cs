@@ -98,6 +98,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheShopsHintShowsInsideItsTimeWindowAndCloses()
+		{
+			GameFixture.MainScreen();
+			// The hint's window (InfoNPCScript 1): 2024-02-01, 12:00 to 13:00 server time.
+			using (new ServerClock(2024, 2, 1, 12, 30))
+			{
+				GameFixture.Do("tap MainUI.m_shopBtn");
+				FrameLoop.Run(60, () => Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
+				TutorialPopup hint = (TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup));
+				Assert.Equal("Today only: the shop's soulstones come with a bonus!", hint.textLabel.text);
+				Assert.Equal("Screen: Main (MainUI); popups: Shop_ShopMain (ShopMainPopup)", GameFixture.Do("tap TutorialPopup.nextBtn"));
+			}
+		}
+
+		[Fact]
 		public void AStoryMissionPlaysItsScriptsBeforeBetweenAndAfterTheWavesAndIsWon()
 		{
 			GameFixture.MainScreen();

@@ -64,22 +64,27 @@ namespace UnityEngine
 		{
 			Type found;
 			if (s_TypeCache.TryGetValue(name, out found)) return found;
+			foreach (Type t in ConcreteTypes())
+			{
+				if (t.Name != name || !typeof(Component).IsAssignableFrom(t)) continue;
+				found = t;
+				break;
+			}
+			s_TypeCache[name] = found;
+			return found;
+		}
+
+		// The concrete (not abstract, not generic) types of the loaded assemblies.
+		static IEnumerable<Type> ConcreteTypes()
+		{
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] types;
 				try { types = asm.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (Type t in types)
-				{
-					if (t == null || t.Name != name || t.IsAbstract || t.IsGenericTypeDefinition) continue;
-					if (!typeof(Component).IsAssignableFrom(t)) continue;
-					found = t;
-					break;
-				}
-				if (found != null) break;
+					if (t != null && !t.IsAbstract && !t.IsGenericTypeDefinition) yield return t;
 			}
-			s_TypeCache[name] = found;
-			return found;
 		}
 
 		// The component type a prefab's name names: the type of that name, or else the longest one whose name the
@@ -110,17 +115,11 @@ namespace UnityEngine
 		{
 			if (s_ByWords != null) return s_ByWords;
 			s_ByWords = new Dictionary<string, Type>();
-			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			foreach (Type t in ConcreteTypes())
 			{
-				Type[] types;
-				try { types = asm.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { types = e.Types; }
-				foreach (Type t in types)
-				{
-					if (t == null || t.IsAbstract || t.IsGenericTypeDefinition || !typeof(Component).IsAssignableFrom(t)) continue;
-					string words = Words(t.Name);
-					s_ByWords[words] = s_ByWords.ContainsKey(words) ? null : t;
-				}
+				if (!typeof(Component).IsAssignableFrom(t)) continue;
+				string words = Words(t.Name);
+				s_ByWords[words] = s_ByWords.ContainsKey(words) ? null : t;
 			}
 			return s_ByWords;
 		}
@@ -777,14 +776,8 @@ namespace UnityEngine
 			if (!s_Subclasses.TryGetValue(type, out found))
 			{
 				found = new List<Type>();
-				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-				{
-					Type[] types;
-					try { types = asm.GetTypes(); }
-					catch (ReflectionTypeLoadException e) { types = e.Types; }
-					foreach (Type t in types)
-						if (t != null && !t.IsAbstract && !t.IsGenericTypeDefinition && t.IsSubclassOf(type)) found.Add(t);
-				}
+				foreach (Type t in ConcreteTypes())
+					if (t.IsSubclassOf(type)) found.Add(t);
 				found.Sort((a, b) => string.CompareOrdinal(a.FullName, b.FullName));
 				s_Subclasses[type] = found;
 			}

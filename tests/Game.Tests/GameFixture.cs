@@ -85,6 +85,13 @@ namespace Game.Tests
 			FirstScene();
 			OpenFirstScreen();
 			NoExceptions("the start", Actions.Report());
+			GuestLogin();
+			Assert.Equal(0, PopupManager.instance.popupCount);
+		}
+
+		// From the started Intro: its tap, the guest login and OK, up to the Main screen.
+		public static void GuestLogin()
+		{
 			if (UIManager.instance.currentState != UIManager.State.Main)
 			{
 				Do("tap IntroUI");
@@ -94,7 +101,6 @@ namespace Game.Tests
 			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main && !UIManager.instance.isChangingUI);
 			Do("wait 1");
 			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
-			Assert.Equal(0, PopupManager.instance.popupCount);
 		}
 
 		// One player action (Player.Actions: tap, type, wait) and its report; fails on an exception the game logged

@@ -8,17 +8,6 @@ namespace Game.Tests
 	// login answer carries ilbsn) and the day's buff (the banner, its popup and the card composition's, on a Monday).
 	public class LoginBonusJobTests
 	{
-		// The start up to the Intro's tap, then the guest login as GameFixture.MainScreen() does it, up to the Main screen.
-		static void GuestLogin()
-		{
-			GameFixture.Do("tap IntroUI");
-			GameFixture.Do("tap LoginSelectPopup.m_guestLoginBtn");
-			GameFixture.Do("tap GuestLoginPopup.m_okBtn");
-			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main && !UIManager.instance.isChangingUI);
-			GameFixture.Do("wait 1");
-			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
-		}
-
 		// A fresh start whose server clock is the given day of January 2024 (the 7th a Sunday), logged in; the clock
 		// is put back when the returned value is disposed.
 		static ServerClock GuestLoginOn(int day)
@@ -26,7 +15,7 @@ namespace Game.Tests
 			GameFixture.FirstScene();
 			GameFixture.OpenFirstScreen();
 			ServerClock clock = new ServerClock(2024, 1, day, 12, 0);
-			GuestLogin();
+			GameFixture.GuestLogin();
 			return clock;
 		}
 
@@ -45,7 +34,7 @@ namespace Game.Tests
 			{
 				GameFixture.FirstScene();
 				GameFixture.OpenFirstScreen();
-				GuestLogin();
+				GameFixture.GuestLogin();
 			}
 			finally
 			{

@@ -10,7 +10,7 @@ namespace Game.Tests
 	// the guild founded so, its pages. The server stand-in answers from its data folder (answers/Req*Guild*.json).
 	public class GuildJobTests
 	{
-		static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
+		internal static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
 
 		static void GuildScreen()
 		{

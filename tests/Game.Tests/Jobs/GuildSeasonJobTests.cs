@@ -1,19 +1,18 @@
 using Player;
 using Util;
 using Xunit;
+using static Game.Tests.GuildJobTests;
 
 namespace Game.Tests
 {
 	// The guild's season from the guardian tab: the hall of fame of past seasons and the guardian fed with spirits.
 	public class GuildSeasonJobTests
 	{
-		static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
-
 		// The ranking's hall of fame (ReqGetGuildHonor): the Trial Season's best guilds, its third place empty.
 		[Fact]
 		public void TheHallOfFameShowsThePastSeasonsBestGuilds()
 		{
-			GuildJobTests.FoundGuild();
+			FoundGuild();
 			GameFixture.Do("tap Guild_GuardianNormalUI.m_rankingBtn");
 			GameFixture.Do("tap GuildRankingPopup.m_hallOfFameTab");
 
@@ -28,7 +27,7 @@ namespace Game.Tests
 		[Fact]
 		public void MoreSpiritsThanHeldAreNotGiven()
 		{
-			GuildJobTests.FoundGuild();
+			FoundGuild();
 			GameFixture.Do("tap Guild_GuardianNormalUI.m_giveSpiritBtn");
 			GameFixture.Do("type GuildGiveGoodsPopup.m_spiritInput 30");
 			Assert.Contains("CommonOkPopup", GameFixture.Do("tap GuildGiveGoodsPopup.m_spiritBtn"));

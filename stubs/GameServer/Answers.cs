@@ -36,6 +36,7 @@ namespace GameServer
 		}
 
 		static readonly Regex s_plainName = new Regex("^[A-Za-z0-9_]+$");
+		static readonly Regex s_now = new Regex(@"^\$now(?:\+(\d+))?$");
 		static readonly Regex s_loginRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$data\.(.+)$");
 		static readonly JsonSerializerOptions s_plainText = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
@@ -71,7 +72,7 @@ namespace GameServer
 				try { data = JsonNode.Parse(string.IsNullOrEmpty(dataText) ? "{}" : dataText) as JsonObject; } catch (Exception) { }
 				string lang;
 				form.TryGetValue("lang", out lang);
-				return Request(req ?? string.Empty, data ?? new JsonObject(), lang);
+				return Request(req ?? string.Empty, data ?? new JsonObject(), lang, form);
 			}
 			if (path.StartsWith("/mcc/"))
 			{
@@ -96,7 +97,7 @@ namespace GameServer
 			return NotFound();
 		}
 
-		Answer Request(string req, JsonObject data, string formLang)
+		Answer Request(string req, JsonObject data, string formLang, Dictionary<string, string> form)
 		{
 			JsonObject answer;
 			string name;
@@ -147,7 +148,7 @@ namespace GameServer
 			else if (s_plainName.IsMatch(req) && File.Exists(Path.Combine(m_dataDir, "answers", req + ".json")))
 			{
 				int chosen;
-				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, out chosen), data, this) as JsonObject ?? new JsonObject();
+				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, form, out chosen), data, this) as JsonObject ?? new JsonObject();
 				name = "answers/" + req + ".json" + (chosen > 0 ? " case " + chosen : string.Empty);
 			}
 			else
@@ -161,9 +162,9 @@ namespace GameServer
 		}
 
 		// An answer file holds one answer, or a list of cases {"if": {field: value, ...}, "answer": {...}}: the first
-		// case whose fields all equal the request's (compared as text; a case with no "if" always matches) answers;
-		// chosen is its number from 1 (0: a single answer).
-		static JsonNode Choose(JsonNode file, JsonObject data, out int chosen)
+		// case whose fields all equal the request's (compared as text; a case with no "if" always matches; a field the
+		// request's data lacks is the form's, e.g. the user's "usn") answers; chosen is its number from 1 (0: a single answer).
+		static JsonNode Choose(JsonNode file, JsonObject data, Dictionary<string, string> form, out int chosen)
 		{
 			chosen = 0;
 			JsonArray cases = file as JsonArray;
@@ -177,7 +178,9 @@ namespace GameServer
 				{
 					foreach (KeyValuePair<string, JsonNode> field in condition)
 					{
-						match &= Str(field.Value) == Str(At(data, field.Key));
+						string asked = Str(At(data, field.Key));
+						if (asked == null) form.TryGetValue(field.Key, out asked);
+						match &= Str(field.Value) == asked;
 					}
 				}
 				if (match) return item["answer"];
@@ -187,7 +190,7 @@ namespace GameServer
 
 		// A copy of the answer in which each string "$data.<path>", value or key, is the request's data at that path
 		// (names and list indexes joined by dots, e.g. "$data.csnList.0"): the chosen card, item or friend comes back.
-		// "$now" is the server's time (Unix seconds); "$login.<list>.<field>=$data.<path>" is the row of the login
+		// "$now" is the server's time (Unix seconds), "$now+<seconds>" that many seconds later; "$login.<list>.<field>=$data.<path>" is the row of the login
 		// answer's list (of any of its cases) whose field equals the request's value, or null: the chosen hero's row.
 		static JsonNode Fill(JsonNode node, JsonObject data, Answers server)
 		{
@@ -213,7 +216,8 @@ namespace GameServer
 				JsonNode value = At(data, text.Substring(6));
 				return value != null ? value.DeepClone() : null;
 			}
-			if (node is JsonValue && text == "$now") return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			Match now = node is JsonValue && text != null ? s_now.Match(text) : Match.Empty;
+			if (now.Success) return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (now.Groups[1].Success ? int.Parse(now.Groups[1].Value) : 0);
 			Match row = node is JsonValue && text != null ? s_loginRow.Match(text) : Match.Empty;
 			if (row.Success)
 			{

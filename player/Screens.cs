@@ -1,5 +1,6 @@
 // The screens' part of the start, shared by the start program (through Boot) and the tests: the parts of the
 // screens' prefabs that their code implies but a blank placeholder cannot know (see ArrangeViews).
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -21,7 +22,9 @@ namespace Player
 		//   collider with;
 		// - the achievement ranking's row, which its scroll panels copy for each player, is an AchievementRankingItem,
 		//   and each tab's scroll panel is inside the part that the tab shows (m_friendRankObj, m_allRankObj);
-		// - the credits popup's tweens send their callWhenFinished (StartCredits, PlayBg2Ani, Finish) to the popup.
+		// - the credits popup's tweens send their callWhenFinished (StartCredits, PlayBg2Ani, Finish) to the popup;
+		// - the coupon popup's code is typed in three inputs of four characters (CouponPopup.m_couponInputs), and its
+		//   confirm button is a UIButton, which the popup enables once every input is full.
 		public static void ArrangeViews()
 		{
 			// (UIManager loads the screens from UIPrefab/UI/ or, in low graphics quality, UIPrefab/UI_l/.)
@@ -59,6 +62,14 @@ namespace Player
 			{
 				((UITweener)Social.Field(credits, tween)).eventReceiver = credits.gameObject;
 			}
+			CouponPopup coupon = Social.Template<CouponPopup>("UIPrefab/Popup/Option/CouponPopup");
+			typeof(CouponPopup).GetField("m_couponInputs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(coupon, new UIInput[3]);
+			FrameLoop.FillBlanks(coupon.gameObject);
+			foreach (UIInput input in (UIInput[])Social.Field(coupon, "m_couponInputs"))
+			{
+				input.maxChars = 4;
+			}
+			((GameObject)Social.Field(coupon, "m_confirmBtn")).AddComponent<UIButton>();
 		}
 
 		static void Submits(Component page, string input, string handler)

@@ -500,6 +500,7 @@ public class CHPlugin : BaseBehaviour {
                 Util.UserUtil.CheckStartup();
             }
             //여기서는 서버에사 내려준 데이터가 무조건 있다.
+            gameManager.SetShowCoupon(ansLoginData.is_coupon);
             gameManager.useServerSelect = ansLoginData.use_select_server;
             gameManager.useLogFile = ansLoginData.use_log_file;
         }

@@ -229,6 +229,11 @@ public class GameManager : ManagerBase<GameManager>
 		m_showCoupon = showCoupon;
 	}
 
+	public bool showCoupon
+	{
+		get { return m_showCoupon; }
+	}
+
 	/// <summary>
 	/// The zone (iszsn) whose domain is the game server in use, or 0 when none matches.
 	/// </summary>

@@ -44,6 +44,7 @@ public class OptionPopup : PopupObject
 
     [SerializeField] UIGrid m_bottomGrid = null;
     [SerializeField] GameObject m_selectLangBtn = null;
+    [SerializeField] GameObject m_couponBtn = null;
     [SerializeField] GameObject m_openingBtn = null;
     [SerializeField] GameObject m_creditsButton = null;
 
@@ -141,6 +142,10 @@ public class OptionPopup : PopupObject
         SetTimeoutFrame(1, BaseBehaviour.CenterPosition, m_topGrid.gameObject, true, false);
 
         AddOnClick(m_selectLangBtn, OnClickSelectLang);
+
+        AddOnClick(m_couponBtn, OnClickCoupon);
+        // The coupon button is shown when the login allows coupons (is_coupon).
+        m_couponBtn.SetActive(gameManager.showCoupon);
 
         AddOnClick(m_openingBtn, OnClickOpening);
         // The replay button is visible only when OpeningPopup reports that an opening is

@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The options from the Main screen's option button: sound and push settings, the language, the credits; and the help.
+	// The options from the Main screen's option button: sound and push settings, the language, the credits, the
+	// withdrawal; the review request; and the help.
 	public class OptionJobTests
 	{
 		static OptionPopup Option()
@@ -127,6 +128,81 @@ namespace Game.Tests
 			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
 			Assert.Equal(CDS.MccMode.JP, BaseBehaviour.gameManager.mccMode);
 			Assert.Equal(UIManager.State.Intro, UIManager.instance.currentState);
+		}
+
+		// The coupon button (shown by the login's is_coupon): the code typed in the coupon popup's three inputs, then
+		// confirmed: ReqCoupon's answer is mail, shown in the mailbox.
+		[Fact]
+		public void ACouponCodeTypedBringsItsMail()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_optionBtn");
+			GameFixture.Do("tap OptionPopup.m_spTabBtn");
+			GameFixture.Do("tap OptionPopup.m_couponBtn");
+			GameFixture.Do("type CouponPopup.m_couponInputs[0] gift");
+			GameFixture.Do("type CouponPopup.m_couponInputs[1] 2024");
+			GameFixture.Do("type CouponPopup.m_couponInputs[2] abcd");
+
+			GameFixture.Do("tap CouponPopup.m_confirmBtn");
+			Assert.Equal("{\"code\":\"GIFT2024ABCD\"}", GameFixture.Sent("ReqCoupon"));
+			Assert.Equal("The coupon's reward is waiting in your mail.", ShopTaps.Message());
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+			GameFixture.Do("tap OptionPopup.m_closeBtn");
+			GameFixture.Do("tap MainUI.m_mailBtn");
+			Assert.Equal(100, BaseBehaviour.dataManager.myMail2Map[3].iisn_cnt);
+			Assert.Equal(2, Object.FindObjectsOfType(typeof(MailItem)).Length);
+		}
+
+		// The review request (ReviewPopup) at the Main screen, for a user whose review_time is the server's mark
+		// (943887600) and who cleared mission detail 16: the login case of the device's guest account "review". Its
+		// buttons report the choice (ReqRegReview is_ok), the review's reward coming by mail; both stamp review_time.
+		[Theory]
+		[InlineData("m_goReviewBtn", "Y", 1)]
+		[InlineData("m_cancelBtn", "N", 0)]
+		public void TheReviewRequestTakesTheUsersAnswer(string button, string ok, int mails)
+		{
+			PlayerPrefs.SetString("C2SModule_vid", "review");
+			try
+			{
+				GameFixture.FirstScene();
+				GameFixture.OpenFirstScreen();
+				GameFixture.GuestLogin();
+			}
+			finally
+			{
+				PlayerPrefs.DeleteKey("C2SModule_vid");
+			}
+			FrameLoop.Run(300, () => Object.FindObjectOfType(typeof(ReviewPopup)) != null);
+			GameFixture.Do("tap ReviewPopup." + button);
+			Assert.Equal("{\"is_ok\":\"" + ok + "\"}", GameFixture.Sent("ReqRegReview"));
+			Assert.Null(Object.FindObjectOfType(typeof(ReviewPopup)));
+			Assert.NotEqual(943887600, BaseBehaviour.dataManager.myUser.review_time);
+			Assert.Equal(mails, BaseBehaviour.dataManager.myMail2Map.Count);
+		}
+
+		// The withdrawal: asked, then confirmed by the nickname typed in the input popup (CommonInputPopup, which
+		// checks nothing itself): an empty one is not the nickname, the game's message, nothing sent; the nickname
+		// sends ReqUserOut and, its success acknowledged, the game logs out to the title.
+		[Fact]
+		public void TheWithdrawalWantsTheNicknameAndLogsOut()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_optionBtn");
+			GameFixture.Do("tap OptionPopup.m_withdrawBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("tap CommonInputPopup.m_yesButton");
+			Assert.Equal("The nickname does not match.", ShopTaps.Message());
+			Assert.Null(GameFixture.Sent("ReqUserOut"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+			GameFixture.Do("tap OptionPopup.m_withdrawBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("type CommonInputPopup.m_input Guest");
+			GameFixture.Do("tap CommonInputPopup.m_yesButton");
+			Assert.Equal("Your account has been deleted.", ShopTaps.Message());
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+			Assert.Equal(UIManager.State.Intro, UIManager.instance.currentState);
+			Assert.Equal(0, BaseBehaviour.dataManager.usn);
 		}
 
 		// A tool tip where the code shows one: the card slots' ultimate skill button names the hero's skill.

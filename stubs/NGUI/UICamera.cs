@@ -42,13 +42,15 @@ public class UICamera : MonoBehaviour
 
 	/// <summary>
 	/// Casts a ray from the screen position through each UI camera; the first hit is kept in lastHit. While a
-	/// finger is on an object (Input.touching), the ray hits that object's collider.
+	/// finger is on an object (Input.touching), the ray hits that object's collider, as a ray hits only an enabled
+	/// collider of an active object.
 	/// </summary>
 	static public bool Raycast(Vector3 inPos, out RaycastHit hit)
 	{
 		if (Input.touching != null)
 		{
-			hit = new RaycastHit { collider = Input.touching.GetComponent<Collider>() };
+			Collider col = Input.touching.activeInHierarchy ? Input.touching.GetComponent<Collider>() : null;
+			hit = new RaycastHit { collider = col != null && col.enabled ? col : null };
 			lastHit = hit;
 			return hit.collider != null;
 		}

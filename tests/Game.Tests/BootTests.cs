@@ -41,6 +41,9 @@ namespace Game.Tests
 			UICamera.Notify(guestButton, "OnClick", null);
 			GuestLoginPopup guest = RunUntilFound<GuestLoginPopup>();
 			UICamera.Notify(GameFixture.Field<GameObject>(guest, "m_okBtn"), "OnClick", null);
+			// A user's first login on this device opens with the opening (the server's is_opening), skipped by a tap.
+			FrameLoop.Run(300, () => UIManager.instance.currentState == UIManager.State.Main || Object.FindObjectOfType(typeof(OpeningPopup)) != null);
+			if (Object.FindObjectOfType(typeof(OpeningPopup)) is OpeningPopup opening) UICamera.Notify(opening.gameObject, "OnClick", null);
 
 			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main);
 			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);

@@ -97,19 +97,52 @@ namespace Game.Tests
 				Do("tap IntroUI");
 				Do("tap LoginSelectPopup.m_guestLoginBtn");
 				Do("tap GuestLoginPopup.m_okBtn");
+				// A user's first login on this device opens with the opening (the server's is_opening), which the
+				// player skips with a tap.
+				if (UnityEngine.Object.FindObjectOfType(typeof(OpeningPopup)) != null) Do("tap OpeningPopup");
 			}
 			FrameLoop.Run(1500, () => UIManager.instance.currentState == UIManager.State.Main && !UIManager.instance.isChangingUI);
 			Do("wait 1");
 			Assert.Equal(UIManager.State.Main, UIManager.instance.currentState);
 		}
 
+		// A fresh start logged in with the device's guest account (the platform SDK stand-in keeps it in
+		// PlayerPrefs C2SModule_vid), which chooses the server stand-in's login case (e.g. "bonus", "review").
+		public static void GuestLogin(string account)
+		{
+			PlayerPrefs.SetString("C2SModule_vid", account);
+			try
+			{
+				FirstScene();
+				OpenFirstScreen();
+				GuestLogin();
+			}
+			finally
+			{
+				PlayerPrefs.DeleteKey("C2SModule_vid");
+			}
+		}
+
 		// One player action (Player.Actions: tap, type, wait) and its report; fails on an exception the game logged
-		// since the previous call.
+		// since the previous call, and on a tap or drag that hits nothing (the object not shown or its collider off).
 		public static string Do(string line)
 		{
 			string report = Actions.Do(line);
 			NoExceptions("\"" + line + "\"", report);
+			Assert.False(report.Contains(" hits nothing: "), "\"" + line + "\": " + report);
 			return report;
+		}
+
+		// The tap on an object the game shows only when its animations end (e.g. a result's buttons), once it shows
+		// (at most 900 frames), as the player waits for it.
+		public static string TapWhenShown(string target)
+		{
+			FrameLoop.Run(900, () =>
+			{
+				try { return Actions.Find(target).activeInHierarchy; }
+				catch (ArgumentException) { return false; }
+			});
+			return Do("tap " + target);
 		}
 
 		static void NoExceptions(string after, string report)

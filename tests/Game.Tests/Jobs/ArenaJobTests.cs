@@ -51,8 +51,7 @@ namespace Game.Tests
 			Assert.Equal("You beat Dora!", Text("BattleResultPVP.m_titleLabel"));
 			Assert.Equal("(+20)", Text("BattleResultPVP.m_dScoreUpLabel"));
 
-			FrameLoop.Run(300, () => Actions.Find("BattleResultPVP.m_okBtn").activeInHierarchy);
-			GameFixture.Do("tap BattleResultPVP.m_okBtn");
+			GameFixture.TapWhenShown("BattleResultPVP.m_okBtn");
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: PvP_ArenaWinningStreak (ArenaWinningStreakPopup)", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
 			Assert.Equal("3 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
 			Assert.Equal("You earned Arena Ticket!", Text("ArenaWinningStreakPopup.m_textLabel"));
@@ -75,8 +74,7 @@ namespace Game.Tests
 			Assert.Equal("Dora beat you.", Text("BattleResultPVP.m_titleLabel"));
 			Assert.Equal("(-10)", Text("BattleResultPVP.m_dScoreDownLabel"));
 			Assert.Equal(new[] { 1050, 2, 0 }, new[] { Data.myArenaRecord.score, Data.myArenaRecord.lose, Data.myArenaRecord.swin });
-			FrameLoop.Run(300, () => Actions.Find("BattleResultPVP.m_okBtn").activeInHierarchy);
-			GameFixture.Do("tap BattleResultPVP.m_okBtn");
+			GameFixture.TapWhenShown("BattleResultPVP.m_okBtn");
 			Assert.Contains("PvP_ArenaWinningStreak", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
 			Assert.Equal("The streak is over", Text("ArenaWinningStreakPopup.m_titleLabel"));
 		}

@@ -67,9 +67,8 @@ namespace Game.Tests
 			Assert.Equal(2, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
 			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].cleared_room_no);
 			// The room's chest is the player's to keep (BattleResultDungeonKey), then the next room's door.
-			GameFixture.Do("tap BattleResultCharacters.m_dungeonListBtn");
-			FrameLoop.Run(120, () => Active<BattleResultDungeonKey>().Any(k => GameFixture.Field<GameObject>(k, "m_nextBtn").activeSelf));
-			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("tap BattleResultDungeonKey.m_nextBtn"));
+			GameFixture.TapWhenShown("BattleResultCharacters.m_dungeonListBtn");
+			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.TapWhenShown("BattleResultDungeonKey.m_nextBtn"));
 			Assert.Equal("Boss Room", GameFixture.Field<Info.InfoDungeonRoom2>(Object.FindObjectOfType(typeof(DungeonEntranceUI)), "m_idr").title);
 
 			GameFixture.Do("tap DungeonEntranceUI.m_receiveBtn");
@@ -119,9 +118,8 @@ namespace Game.Tests
 			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[2].last_room_no);
 			Assert.Equal(new[] { 2, 3 }, new[] { 202, 203 }.Select(ucsn => BaseBehaviour.dataManager.myCardMap[ucsn].icsn));
 			// The room's chest takes the place of the first room's, then opens and shows what it held.
-			GameFixture.Do("tap BattleResultCharacters.m_dungeonListBtn");
-			FrameLoop.Run(300, () => Active<BattleResultDungeonKey>().Any(k => GameFixture.Field<GameObject>(k, "m_nextBtn").activeSelf));
-			GameFixture.Do("tap BattleResultDungeonKey.m_nextBtn");
+			GameFixture.TapWhenShown("BattleResultCharacters.m_dungeonListBtn");
+			GameFixture.TapWhenShown("BattleResultDungeonKey.m_nextBtn");
 			FrameLoop.Run(300, () => Active<BattleResultRewards>().Length > 0);
 			Assert.NotEmpty(Active<BattleResultRewards>());
 		}
@@ -198,9 +196,9 @@ namespace Game.Tests
 			Assert.Equal("Screen: Battle (BattleUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
 			Assert.Equal(2, BaseBehaviour.dataManager.myIDungeon.last_phase);
 			Assert.Equal(1030, BaseBehaviour.dataManager.myUser.gold);
-			GameFixture.Do("tap BattleResultCharacters.m_dungeonListBtn");
+			GameFixture.TapWhenShown("BattleResultCharacters.m_dungeonListBtn");
 			Assert.Single(Active<BattleResultInfinite>());
-			Assert.StartsWith("Screen: DungeonEntrance (DungeonEntranceUI)", GameFixture.Do("tap BattleResultInfinite.m_nextBtn"));
+			Assert.StartsWith("Screen: DungeonEntrance (DungeonEntranceUI)", GameFixture.TapWhenShown("BattleResultInfinite.m_nextBtn"));
 			Assert.True(Object.FindObjectOfType(typeof(DungeonEntranceUI)) is DungeonEntranceUI entrance && entrance.isInfinite);
 		}
 

@@ -112,7 +112,7 @@ namespace Game.Tests
 			Assert.Equal(0, Util.CardUtil.GetEquipmentCardChar(2));
 			Assert.Equal("550", Text(Shown<CardSlotPopup>(), "m_hpLabel"));
 
-			// Auto equip fills the open slot with a free card, the stats follow; with no open slot left, the game's message.
+			// Auto equip fills the open slot with a free card, the stats follow.
 			GameFixture.Do("tap CardSlotPopup.m_leftArrowBtn");
 			GameFixture.Do("tap CardSlotPopup.m_autoEquipBtn");
 			int equipped = dm.myCharCardSlotMap[1].slot_ucsn2;
@@ -121,8 +121,9 @@ namespace Game.Tests
 			Assert.Equal(Util.CharacterUtil.GetTotalHp(hero).ToString(), Text(Shown<CardSlotPopup>(), "m_hpLabel"));
 			Assert.Equal(Util.CharacterUtil.GetTotalHp(hero) - hero.hp, int.Parse(Text(Shown<CharacterMainUI>(), "m_cardHpLabel")));
 
-			GameFixture.Do("tap CardSlotPopup.m_autoEquipBtn");
-			Assert.Equal("There is no card to equip.", Text(Shown<CommonOkPopup>(), "m_textLabel"));
+			// No open slot left: the game turns the button off, and the tap hits nothing.
+			Assert.StartsWith("the tap hits nothing: CardSlotPopup.m_autoEquipBtn's collider is off", Player.Actions.Do("tap CardSlotPopup.m_autoEquipBtn"));
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(CommonOkPopup)));
 		}
 
 		[Fact]
@@ -209,8 +210,8 @@ namespace Game.Tests
 			AttackOnTheHerosTurn();
 			AttackOnTheHerosTurn();
 			UnityEngine.FrameLoop.Run(900, () => Shown<BattleResultRewards>() != null);
-			GameFixture.Do("tap BattleResultRewards.m_nextBtn");
-			GameFixture.Do("tap BattleResultCharacters.m_goNextStageBtn");
+			GameFixture.TapWhenShown("BattleResultRewards.m_nextBtn");
+			GameFixture.TapWhenShown("BattleResultCharacters.m_goNextStageBtn");
 			GameFixture.Do("tap PartyPopup.m_startBtn");
 			AttackOnTheHerosTurn();
 

@@ -29,17 +29,7 @@ namespace Game.Tests
 		public void ABonusDaysLoginShowsTheMonthsRewardsWithTheDaysReached()
 		{
 			// The device's guest account (the platform SDK stand-in keeps it) is the bonus user's.
-			PlayerPrefs.SetString("C2SModule_vid", "bonus");
-			try
-			{
-				GameFixture.FirstScene();
-				GameFixture.OpenFirstScreen();
-				GameFixture.GuestLogin();
-			}
-			finally
-			{
-				PlayerPrefs.DeleteKey("C2SModule_vid");
-			}
+			GameFixture.GuestLogin("bonus");
 
 			LoginBonusPopup popup = (LoginBonusPopup)Object.FindObjectOfType(typeof(LoginBonusPopup));
 			Assert.NotNull(popup);

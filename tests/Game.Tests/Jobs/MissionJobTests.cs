@@ -44,8 +44,8 @@ namespace Game.Tests
 			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
 			Assert.Equal(1150, BaseBehaviour.dataManager.myUser.gold);
 
-			GameFixture.Do("tap BattleResultRewards.m_nextBtn");
-			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.Do("tap BattleResultCharacters.m_goToListBtn"));
+			GameFixture.TapWhenShown("BattleResultRewards.m_nextBtn");
+			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.TapWhenShown("BattleResultCharacters.m_goToListBtn"));
 			Assert.True(MissionUtil.CanPlay(MissionUtil.GetInfoMissionByInfoSN(2), MissionUtil.Difficulty.Easy));
 		}
 

@@ -91,19 +91,25 @@ namespace Game.Tests
 			Assert.Equal(0, Count<MailItem>());
 		}
 
-		// A stamina stone for a friend, within the daily cap of InfoMoney (one): the first is sent and counted,
-		// the second gets the game's message and no request.
+		// A stamina stone for a friend, within the daily cap of InfoMoney (one): the first is sent and counted (that
+		// friend's gift button turns off), the second, for the other friend (the request accepted), gets the game's
+		// message and no request.
 		[Fact]
 		public void AStaminaStoneGiftStopsAtTheDailyCap()
 		{
 			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_friendBtn");
+			GameFixture.Do("tap FriendPopup.m_acceptTabBtn");
+			GameFixture.Do("tap FriendListItem#0.m_acceptBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+			GameFixture.Do("tap FriendPopup.m_listTabBtn");
 			GameFixture.Do("tap FriendListItem#0.m_giveStaminaStoneBtn");
 			Assert.Equal(1, Data.myUser.today_es_cnt);
 			Assert.True(Data.fDataMap[2].es_gift_time > 0);
 			Assert.Equal("0 / 1", GameFixture.Field<UILabel>(Object.FindObjectOfType(typeof(FriendListUI)), "m_staminaStoneCntLabel").text);
-			GameFixture.Do("tap FriendListItem#0.m_giveStaminaStoneBtn");
+			GameFixture.Do("tap FriendListItem#1.m_giveStaminaStoneBtn");
 			Assert.Equal("You can give 1 stamina stones a day.", OkText());
+			Assert.Equal(0, Data.fDataMap[3].es_gift_time);
 		}
 
 		// The search by nickname: the one found is asked to be a friend; an empty search sends nothing, a

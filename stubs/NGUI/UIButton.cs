@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton: a clickable object that can be enabled or disabled (its collider follows);
+// Stand-in for NGUI's UIButton: a clickable object that can be enabled or disabled (its collider's state);
 // the target widget shows its first color when enabled and disabledColor when disabled.
 using UnityEngine;
 
@@ -7,20 +7,27 @@ public class UIButton : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color disabledColor = Color.grey;
 
-	bool mEnabled = true;
 	bool mInitDone = false;
 	Color mDefaultColor = Color.white;
 
+	/// <summary>
+	/// The button is enabled while its collider is (a touch reaches only an enabled collider), however the
+	/// collider was turned on or off.
+	/// </summary>
 	public bool isEnabled
 	{
-		get { return mEnabled; }
+		get
+		{
+			Collider col = GetComponent<Collider>();
+			return col != null && col.enabled;
+		}
 		set
 		{
 			Collider col = GetComponent<Collider>();
-			if (col != null) col.enabled = value;
-			if (mEnabled != value)
+			if (col == null) return;
+			if (col.enabled != value)
 			{
-				mEnabled = value;
+				col.enabled = value;
 				UpdateColor(value, false);
 			}
 		}

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIImageButton: a button whose target sprite shows normalSprite, hoverSprite,
-// pressedSprite or disabledSprite for its state; disabling it also disables its collider.
+// pressedSprite or disabledSprite for its state; it is enabled while its collider is.
 using UnityEngine;
 
 public class UIImageButton : MonoBehaviour
@@ -10,16 +10,19 @@ public class UIImageButton : MonoBehaviour
 	public string pressedSprite;
 	public string disabledSprite;
 
-	bool mEnabled = true;
-
+	// Enabled while its collider is, as UIButton.
 	public bool isEnabled
 	{
-		get { return mEnabled; }
+		get
+		{
+			Collider col = GetComponent<Collider>();
+			return col != null && col.enabled;
+		}
 		set
 		{
 			Collider col = GetComponent<Collider>();
-			if (col != null) col.enabled = value;
-			mEnabled = value;
+			if (col == null) return;
+			col.enabled = value;
 			UpdateImage();
 		}
 	}
@@ -28,17 +31,17 @@ public class UIImageButton : MonoBehaviour
 
 	void OnHover(bool isOver)
 	{
-		if (mEnabled && target != null) target.spriteName = isOver ? hoverSprite : normalSprite;
+		if (isEnabled && target != null) target.spriteName = isOver ? hoverSprite : normalSprite;
 	}
 
 	void OnPress(bool pressed)
 	{
-		if (pressed && mEnabled && target != null) target.spriteName = pressedSprite;
+		if (pressed && isEnabled && target != null) target.spriteName = pressedSprite;
 		else UpdateImage();
 	}
 
 	void UpdateImage()
 	{
-		if (target != null) target.spriteName = mEnabled ? normalSprite : disabledSprite;
+		if (target != null) target.spriteName = isEnabled ? normalSprite : disabledSprite;
 	}
 }

@@ -1,5 +1,4 @@
 using Player;
-using UnityEngine;
 using Util;
 using Xunit;
 using static Game.Tests.GuildJobTests;
@@ -15,17 +14,7 @@ namespace Game.Tests
 		// reward (GuildBattleFinalPopup) and then the past season's (GuildSeasonEndPopup).
 		static void SeasonGuild()
 		{
-			PlayerPrefs.SetString("C2SModule_vid", "season");
-			try
-			{
-				GameFixture.FirstScene();
-				GameFixture.OpenFirstScreen();
-				GameFixture.GuestLogin();
-			}
-			finally
-			{
-				PlayerPrefs.DeleteKey("C2SModule_vid");
-			}
+			GameFixture.GuestLogin("season");
 			Assert.Contains("GuildBattleFinalPopup", GameFixture.Do("tap MainUI.m_guildBtn"));
 		}
 

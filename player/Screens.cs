@@ -24,7 +24,9 @@ namespace Player
 		//   and each tab's scroll panel is inside the part that the tab shows (m_friendRankObj, m_allRankObj);
 		// - the credits popup's tweens send their callWhenFinished (StartCredits, PlayBg2Ani, Finish) to the popup;
 		// - the coupon popup's code is typed in three inputs of four characters (CouponPopup.m_couponInputs), and its
-		//   confirm button is a UIButton, which the popup enables once every input is full.
+		//   confirm button is a UIButton, which the popup enables once every input is full;
+		// - the arena grades popup's four icons show the grades' art (grade_platinum, _gold, _silver, _bronze), by
+		//   which ArenaGradePopup groups the rows of InfoArenaGrade.
 		public static void ArrangeViews()
 		{
 			// (UIManager loads the screens from UIPrefab/UI/ or, in low graphics quality, UIPrefab/UI_l/.)
@@ -70,6 +72,11 @@ namespace Player
 				input.maxChars = 4;
 			}
 			((GameObject)Social.Field(coupon, "m_confirmBtn")).AddComponent<UIButton>();
+			ArenaGradePopup grades = Social.Template<ArenaGradePopup>("UIPrefab/Popup/PvP/ArenaGradePopup");
+			foreach (string grade in new[] { "platinum", "gold", "silver", "bronze" })
+			{
+				((UISprite)Social.Field(grades, "m_" + grade + "Icon")).spriteName = "grade_" + grade;
+			}
 		}
 
 		static void Submits(Component page, string input, string handler)

@@ -109,6 +109,7 @@ namespace Game.Tests
 			GameFixture.Do("tap ArenaBattleLogPopup.m_closeButton");
 
 			Assert.Contains("PvP_ArenaGrade", GameFixture.Do("tap PvPMainUIArenaTab.m_gradePopupButton"));
+			Assert.Equal(new[] { "-", "Gold", "Silver", "Bronze" }, new[] { "platinum", "gold", "silver", "bronze" }.Select(g => Text("ArenaGradePopup.m_" + g + "3TitleLabel")));
 			GameFixture.Do("tap ArenaGradePopup.m_closeButton");
 
 			Assert.Contains("PvP_ArenaHallOfFame", GameFixture.Do("tap PvPMainUIArenaTab.m_hallOfFameButton"));

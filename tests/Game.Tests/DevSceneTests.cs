@@ -60,9 +60,7 @@ namespace Game.Tests
 			// (earth), which holds card 1 (earth, atk 50, hp 50).
 			Start("CardSimulateUI");
 			FrameLoop.Run(3000, () => Boot.IntroWaitingForTap() != null);
-			GameFixture.Do("tap IntroUI");
-			GameFixture.Do("tap LoginSelectPopup.m_guestLoginBtn");
-			GameFixture.Do("tap GuestLoginPopup.m_okBtn");
+			GameFixture.GuestLogin();
 			FrameLoop.Run(1500, () => Object.FindObjectOfType(typeof(CardSimulateUI)) != null);
 			GameFixture.Do("wait 10");
 			CardSimulateUI ui = Object.FindObjectOfType(typeof(CardSimulateUI)) as CardSimulateUI;

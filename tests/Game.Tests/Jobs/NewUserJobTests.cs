@@ -13,17 +13,17 @@ namespace Game.Tests
 		{
 			GameFixture.FirstScene();
 			GameFixture.OpenFirstScreen();
-			// The server's is_opening "Y" (answers/ReqGetInfoVersion.json says "N", which every other test needs).
-			OpeningPopup.OpeningAvailable = true;
 			try
 			{
 				GameFixture.Do("tap IntroUI");
 				GameFixture.Do("tap LoginSelectPopup.m_hiveBtn");
 				Assert.NotNull(Object.FindObjectOfType(typeof(LoginPopup)));
 
-				// An empty nickname sends nothing; a one-letter one gives the game's message.
+				// An empty nickname is refused without a message (LoginPopup.ValidateID), nothing sent; a one-letter
+				// one gives the game's message.
 				GameFixture.Do("type LoginPopup.m_idInput ");
-				Assert.Equal(0, BaseBehaviour.dataManager.usn);
+				Assert.Empty(GameFixture.OkPopups());
+				Assert.Null(GameFixture.Sent("ReqRegNick"));
 				GameFixture.Do("type LoginPopup.m_idInput N");
 				Assert.Equal("The ID must be at least 2 characters long.", ShopTaps.Message());
 				GameFixture.Do("tap CommonOkPopup.m_okBtn");
@@ -33,7 +33,8 @@ namespace Game.Tests
 				Assert.Equal(2, BaseBehaviour.dataManager.usn);
 				Assert.Equal("Newbie", BaseBehaviour.dataManager.myNick);
 
-				// The opening, skipped by a tap, then the tutorial's first battle (ReqStartMissionBattle 10001).
+				// The new user's first start on this device: the opening (the server's is_opening), skipped by a
+				// tap, then the tutorial's first battle (ReqStartMissionBattle 10001).
 				GameFixture.Do("tap OpeningPopup");
 				GameFixture.Do("wait 300");
 				Assert.Equal(UIManager.State.Battle, UIManager.instance.currentState);
@@ -71,7 +72,6 @@ namespace Game.Tests
 			}
 			finally
 			{
-				PlayerPrefs.DeleteKey("Opening_2");
 				// The first battle's party (uhsn 2) stays in PartyUtil's static party for a user who has none kept.
 				PlayerPrefs.DeleteKey("MissionParty_2");
 				PlayerPrefs.DeleteKey("MissionFriendParty_2");

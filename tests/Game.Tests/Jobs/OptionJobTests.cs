@@ -130,8 +130,8 @@ namespace Game.Tests
 			Assert.Equal(UIManager.State.Intro, UIManager.instance.currentState);
 		}
 
-		// The coupon button (shown by the login's is_coupon): the code typed in the coupon popup's three inputs, then
-		// confirmed: ReqCoupon's answer is mail, shown in the mailbox.
+		// The coupon button (shown by the login's is_coupon): the code typed in the coupon popup's three inputs, the
+		// confirm button enabled once all are full; ReqCoupon's answer is mail, shown in the mailbox.
 		[Fact]
 		public void ACouponCodeTypedBringsItsMail()
 		{
@@ -139,9 +139,14 @@ namespace Game.Tests
 			GameFixture.Do("tap MainUI.m_optionBtn");
 			GameFixture.Do("tap OptionPopup.m_spTabBtn");
 			GameFixture.Do("tap OptionPopup.m_couponBtn");
+			CouponPopup coupon = (CouponPopup)Object.FindObjectOfType(typeof(CouponPopup));
+			UIButton confirm = GameFixture.Field<GameObject>(coupon, "m_confirmBtn").GetComponent<UIButton>();
 			GameFixture.Do("type CouponPopup.m_couponInputs[0] gift");
 			GameFixture.Do("type CouponPopup.m_couponInputs[1] 2024");
+			GameFixture.Do("type CouponPopup.m_couponInputs[2] abc");
+			Assert.False(confirm.isEnabled);
 			GameFixture.Do("type CouponPopup.m_couponInputs[2] abcd");
+			Assert.True(confirm.isEnabled);
 
 			GameFixture.Do("tap CouponPopup.m_confirmBtn");
 			Assert.Equal("{\"code\":\"GIFT2024ABCD\"}", GameFixture.Sent("ReqCoupon"));
@@ -161,23 +166,29 @@ namespace Game.Tests
 		[InlineData("m_cancelBtn", "N", 0)]
 		public void TheReviewRequestTakesTheUsersAnswer(string button, string ok, int mails)
 		{
-			PlayerPrefs.SetString("C2SModule_vid", "review");
-			try
-			{
-				GameFixture.FirstScene();
-				GameFixture.OpenFirstScreen();
-				GameFixture.GuestLogin();
-			}
-			finally
-			{
-				PlayerPrefs.DeleteKey("C2SModule_vid");
-			}
+			GameFixture.GuestLogin("review");
 			FrameLoop.Run(300, () => Object.FindObjectOfType(typeof(ReviewPopup)) != null);
 			GameFixture.Do("tap ReviewPopup." + button);
 			Assert.Equal("{\"is_ok\":\"" + ok + "\"}", GameFixture.Sent("ReqRegReview"));
 			Assert.Null(Object.FindObjectOfType(typeof(ReviewPopup)));
 			Assert.NotEqual(943887600, BaseBehaviour.dataManager.myUser.review_time);
 			Assert.Equal(mails, BaseBehaviour.dataManager.myMail2Map.Count);
+		}
+
+		// The opening offered by the server (is_opening) plays again from the support tab's button; a tap skips it
+		// and it closes, back to the options.
+		[Fact]
+		public void TheOpeningPlaysAgainFromTheOptions()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_optionBtn");
+			GameFixture.Do("tap OptionPopup.m_spTabBtn");
+			GameFixture.Do("tap OptionPopup.m_openingBtn");
+			Assert.NotNull(Object.FindObjectOfType(typeof(OpeningPopup)));
+			GameFixture.Do("tap OpeningPopup");
+			GameFixture.Do("wait 30");
+			Assert.Null(Object.FindObjectOfType(typeof(OpeningPopup)));
+			Assert.Equal("Screen: Main (MainUI); popups: Option_Option (OptionPopup)", Player.Actions.Report());
 		}
 
 		// The withdrawal: asked, then confirmed by the nickname typed in the input popup (CommonInputPopup, which

@@ -46,6 +46,8 @@ namespace Game.Tests
 			// Logged in at the Intro; the game then opens the Main screen, as it does once the login answer is in.
 			GameFixture.LoadTablesAndUser();
 			Util.UserUtil.CheckStartup();
+			// The user's first start on this device opens with the opening (the server's is_opening), skipped by a tap.
+			if (Object.FindObjectOfType(typeof(OpeningPopup)) != null) GameFixture.Do("tap OpeningPopup");
 			UIManager ui = UIManager.instance;
 			FrameLoop.Run(1500, () => ui.currentState == UIManager.State.Main && !ui.isChangingUI);
 			Assert.Equal(UIManager.State.Main, ui.currentState);

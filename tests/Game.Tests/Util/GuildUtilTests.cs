@@ -134,6 +134,36 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EvolutionBoostIsPricedByTheGuardiansStepOfTenLevelsAndTheHoursLeft()
+		{
+			GameFixture.LoadTablesAndUser();
+			using (JoinGuild().Load(BaseBehaviour.infoManager.infoGuildGuardianEvolMap, "t2/InfoGuildGuardianEvol"))
+			{
+				// The stand-in's step 1 costs 50 soulstones under a day left, step 2 (here) 80.
+				Guild guild = BaseBehaviour.dataManager.myGuild;
+				Assert.Equal(new[] { 50, 80, 0, 0 }, Array.ConvertAll(new[] { (10, 23), (11, 23), (10, 25), (10, 0) }, levelAndHours =>
+				{
+					guild.guardian_level = levelAndHours.Item1;
+					guild.guardian_evol_time = TimeUtil.now + levelAndHours.Item2 * 3600 - 60;
+					return GuildUtil.GetEvolReduceCash();
+				}));
+			}
+		}
+
+		[Fact]
+		public void AGuardianEvolvesIntoTheNextStepsGuardianOfItsAttribute()
+		{
+			GameFixture.LoadTablesAndUser();
+			// The stand-in's guardians: the Fire Drake (902) and the Stone Golem (901) at step 1, the Blaze Drake (903,
+			// fire, from level 11) at step 2.
+			Character evolved = GuildUtil.GetEvolutedGuardian(902);
+			Assert.Equal(903, evolved.ihsn);
+			Assert.Equal(11, evolved.level);
+			Assert.Null(GuildUtil.GetEvolutedGuardian(901));
+			Assert.Null(GuildUtil.GetEvolutedGuardian(903));
+		}
+
+		[Fact]
 		public void EmblemPartsUnlockByGuardianLevelWinsOrMatchesOnlyInAGuild()
 		{
 			GameFixture.LoadTablesAndUser();

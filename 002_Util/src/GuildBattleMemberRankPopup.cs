@@ -32,9 +32,9 @@ public class GuildBattleMemberRankPopup : PopupObject {
 			l_rank.Add(gbr);
 		}
 		
-		// Sorts by rank, highest number first.
+		// Sorts by rank, first place first.
 		l_rank.Sort(delegate(GuildBattleRank x, GuildBattleRank y) {
-			return y.rank.CompareTo(x.rank);
+			return x.rank.CompareTo(y.rank);
 		});
 		
 		int i = 0;

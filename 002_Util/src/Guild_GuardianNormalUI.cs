@@ -853,8 +853,8 @@ public class Guild_GuardianNormalUI : BaseBehaviour
 
         ReqRegGuildBattle msg = new ReqRegGuildBattle();
         msg.igbsn = currSeason.igbsn;
-        // The step combines the server day with the battle slot. On day 17 with slot 2 it is 172.
-        msg.igbsn_step = TimeUtil.GetServerNowDateTime().Day * 10 + GuildUtil.GetNextBattleTimeStep(currSeason);
+        // The step combines the next battle's day with its slot. On day 17 with slot 2 it is 172.
+        msg.igbsn_step = GuildUtil.GetNextBattleTimeStamp(currSeason).Day * 10 + GuildUtil.GetNextBattleTimeStep(currSeason);
 
         dataManager.Request(msg, OnApplyBattleAns);
     }

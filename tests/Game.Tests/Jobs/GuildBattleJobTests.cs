@@ -1,0 +1,152 @@
+using System.Linq;
+using Battle;
+using Newtonsoft.Json.Linq;
+using Player;
+using UnityEngine;
+using Util;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The guild battle from the guild's pages, in the guild Sunguard founded as GuildJobTests.FoundGuild() does: the
+	// application (ReqRegGuildBattle), the battle under way as the guild's data brings it (answers/ReqGuildData.json:
+	// against Daybreak's guardian Warden), a ticket bought, the battle fought (ReqStartGuildBattle, continue,
+	// ReqEndGuildBattle), and the battle log with a battle's member ranks.
+	public class GuildBattleJobTests
+	{
+		static DataManager Data { get { return DataManager.instance; } }
+
+		static string Text(string target) { return GuildJobTests.Text(target); }
+
+		// In the evening the next battle is tomorrow's first (12:00); the application names tomorrow, so the guardian
+		// tab shows the guild waiting. Before, the guardian too weak for the season (InfoGuildBattle's level 2) is
+		// refused, and the spirits given raise it.
+		[Fact]
+		public void TheGuildAppliesForTomorrowsBattle()
+		{
+			GuildJobTests.FoundGuild();
+			using (new ServerClock(2026, 3, 2, 20, 0))
+			{
+				GameFixture.Do("tap Guild_GuardianNormalUI.m_applyBattleBtn");
+				Assert.Equal("The guardian is not strong enough for this season's battles yet.", Text("CommonOkPopup.m_textLabel"));
+				Assert.Null(GameFixture.Sent("ReqRegGuildBattle"));
+				GameFixture.Do("tap CommonOkPopup.m_okBtn");
+				GameFixture.Do("tap Guild_GuardianNormalUI.m_giveSpiritBtn");
+				GameFixture.Do("type GuildGiveGoodsPopup.m_spiritInput 20");
+				GameFixture.Do("tap GuildGiveGoodsPopup.m_spiritBtn");
+				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+				GameFixture.Do("tap GuildGiveGoodsConfirmPopup.m_confirmBtn");
+				Assert.Equal("Next battle at 12:00", Text("Guild_GuardianNormalUI.m_battleStartTimeLabel"));
+
+				GameFixture.Do("tap Guild_GuardianNormalUI.m_applyBattleBtn");
+				Assert.Equal("31", (string)JObject.Parse(GameFixture.Sent("ReqRegGuildBattle"))["igbsn_step"]);
+				Assert.Equal(31, GuildUtil.battleApplyInfo);
+				Assert.True(GuildUtil.IsBattleApplied());
+				Assert.True(Actions.Find("Guild_GuardianNormalUI.m_waitObj").activeSelf);
+				Assert.False(Actions.Find("Guild_GuardianNormalUI.m_applyBattleBtn").activeSelf);
+			}
+		}
+
+		// The guild's pages opened again while its battle is on: the battle's view.
+		static void BattleView()
+		{
+			GuildJobTests.FoundGuild();
+			GameFixture.Do("tap HeaderUI.m_backBtn");
+			Assert.Contains("Guild (GuildUI)", GameFixture.Do("tap MainUI.m_guildBtn"));
+			Assert.True(GuildUtil.IsUnderBattle());
+		}
+
+		// Both guardians with their hp, the members in the battle, the tickets; with none left the game says so and
+		// sends nothing, and one is bought for soul stones.
+		[Fact]
+		public void TheBattleViewShowsBothGuardiansAndATicketIsBought()
+		{
+			BattleView();
+			Assert.True(Actions.Find("Guild_GuardianBattleUI").activeInHierarchy);
+			Assert.Equal("Rocky", Text("Guild_GuardianBattleUI.m_myGuardianNameLabel"));
+			Assert.Equal("2,000 / 2,000", Text("Guild_GuardianBattleUI.m_myGuardianHpLabel"));
+			Assert.Equal("Warden", Text("Guild_GuardianBattleUI.m_opGuardianNameLabel"));
+			Assert.Equal("1,200 / 2,500", Text("Guild_GuardianBattleUI.m_opGuardianHpLabel"));
+			Assert.Equal("2 members", Text("Guild_GuardianBattleUI.m_accumParticipateMember"));
+			// The battle ends an hour after the guild's data was sent.
+			GameFixture.Do("wait 60");
+			Assert.StartsWith("59:", Text("Guild_GuardianBattleUI.m_remainTimeLabel"));
+			Assert.Equal("0 / 5", Text("Guild_GuardianBattleUI.m_ticketLabel"));
+
+			Assert.Contains("CommonOkPopup", GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn"));
+			Assert.Equal("You have no battle ticket left.", Text("CommonOkPopup.m_textLabel"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
+
+			GameFixture.Do("tap Guild_GuardianBattleUI.m_chargeTicketBtn");
+			GameFixture.Do("tap CommonBuyPopup.m_cashBtn");
+			Assert.Equal(1, Data.myGuildUser.gticket);
+			Assert.Equal(90, Data.myUser.cash);
+			Assert.Equal("1 / 5", Text("Guild_GuardianBattleUI.m_ticketLabel"));
+		}
+
+		// The battle with the ticket bought: the hero falls to Warden, fights on for soul stones (no ticket left)
+		// and fells it; the result is sent and taken (the hero's experience), Warden's words, back to the guild.
+		[Fact]
+		public void ABattleIsContinuedAndWon()
+		{
+			BattleView();
+			GameFixture.Do("tap Guild_GuardianBattleUI.m_chargeTicketBtn");
+			GameFixture.Do("tap CommonBuyPopup.m_cashBtn");
+			GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn");
+			if (PartyUtil.guardianBattleParty[0] == 0)
+			{
+				GameFixture.Do("tap PartyMyHeroItem#0");
+				GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			}
+			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+			Assert.Equal(0, Data.myGuildUser.gticket);
+			try
+			{
+				FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+				GameFixture.Do("tap BattleUI.m_autoButton");
+				FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);
+				Assert.Equal("Fight on for 10 soul stones?", Text("GuildBattleContinuePopup.m_useCashLabel"));
+				GameFixture.Do("tap BattleContinuePopup.m_yesButton");
+				Assert.Equal(80, Data.myUser.cash);
+
+				FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
+				GameFixture.Do("wait 1");
+				JObject end = JObject.Parse(GameFixture.Sent("ReqEndGuildBattle"));
+				Assert.Equal(0, (int)end["enemy_guardian_hp"]);
+				Assert.Equal(1200, (int)end["d_enemy_guardian_hp"]);
+				Assert.Equal("You beat me... this time.", ((TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup))).textLabel.text);
+				Assert.Equal(50, Data.myCharacterMap[1].exp);
+				Assert.Equal(1, Data.myGuildUser.battle_cnt);
+
+				GameFixture.Do("tap TutorialPopup.nextBtn");
+				FrameLoop.Run(900, () => Actions.Find("BattleResultCharacters.m_guildOkButton").activeInHierarchy);
+				Assert.Equal("Screen: Guild (GuildUI); popups: none", GameFixture.Do("tap BattleResultCharacters.m_guildOkButton"));
+			}
+			finally
+			{
+				BattleUtil.SetAutoMode(BattleType.Guild, false);
+			}
+		}
+
+		// The guardian tab's record button: the guild's past battles, newest first, and a battle's member ranks, first
+		// place first.
+		[Fact]
+		public void TheBattleLogShowsPastBattlesAndTheirMembersRanks()
+		{
+			GuildJobTests.FoundGuild();
+			Assert.Contains("GuildBattleLogPopup", GameFixture.Do("tap Guild_GuardianNormalUI.m_battleRecordBtn"));
+			Assert.Equal("Daybreak", Text("GuildBattleLogItem#0.m_guildNameLabel"));
+			Assert.Equal("Alice and 5 members", Text("GuildBattleLogItem#0.m_memberLabel"));
+			Assert.True(Actions.Find("GuildBattleLogItem#0.m_resultWin").activeSelf);
+			Assert.Equal("3,200", Text("GuildBattleLogItem#0.m_totalDmgLabel"));
+			Assert.Equal("Rank 2", Text("GuildBattleLogItem#0.m_rankLabel"));
+			Assert.True(Actions.Find("GuildBattleLogItem#1.m_resultLose").activeSelf);
+
+			Assert.Contains("GuildBattleMemberRankPopup", GameFixture.Do("tap GuildBattleLogItem#0.m_rewardBtn"));
+			Assert.Equal("2", (string)JObject.Parse(GameFixture.Sent("ReqGuildBattleRank"))["gbsn"]);
+			Assert.Equal("VS Daybreak", Text("GuildBattleMemberRankPopup.m_opGuildName"));
+			Assert.Equal(new[] { "Guest", "Carol" }, new[] { Text("GuildBattleMemberRankItem#0.m_nameLabel"), Text("GuildBattleMemberRankItem#1.m_nameLabel") });
+			Assert.Equal("2,000", Text("GuildBattleMemberRankItem#0.m_dmgLabel"));
+		}
+	}
+}

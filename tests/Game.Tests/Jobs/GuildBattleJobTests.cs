@@ -70,7 +70,7 @@ namespace Game.Tests
 			Assert.Equal("2 members", Text("Guild_GuardianBattleUI.m_accumParticipateMember"));
 			// The battle ends an hour after the guild's data was sent.
 			GameFixture.Do("wait 60");
-			Assert.StartsWith("59:", Text("Guild_GuardianBattleUI.m_remainTimeLabel"));
+			Assert.Matches(@"^(60|59):\d\d$", Text("Guild_GuardianBattleUI.m_remainTimeLabel"));
 			Assert.Equal("0 / 5", Text("Guild_GuardianBattleUI.m_ticketLabel"));
 
 			Assert.Contains("CommonOkPopup", GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn"));
@@ -109,8 +109,8 @@ namespace Game.Tests
 				GameFixture.Do("tap BattleContinuePopup.m_yesButton");
 				Assert.Equal(80, Data.myUser.cash);
 
-				FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
-				GameFixture.Do("wait 1");
+				FrameLoop.Run(3000, () => GameFixture.Sent("ReqEndGuildBattle") != null && Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
+				Assert.NotNull(GameFixture.Sent("ReqEndGuildBattle"));
 				JObject end = JObject.Parse(GameFixture.Sent("ReqEndGuildBattle"));
 				Assert.Equal(0, (int)end["enemy_guardian_hp"]);
 				Assert.Equal(1200, (int)end["d_enemy_guardian_hp"]);

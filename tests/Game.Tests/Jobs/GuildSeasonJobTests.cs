@@ -25,6 +25,9 @@ namespace Game.Tests
 			Assert.Equal("Against Daybreak", Text("GuildBattleFinalPopup.m_opGuildNameLabel"));
 			Assert.True(Actions.Find("GuildBattleFinalPopup.m_winObj").activeSelf);
 			Assert.Equal("1", Text("GuildBattleFinalPopup.m_rankLabel"));
+			// the guild's gold for a won battle at the guardian's step (InfoGuildBattleGuardian), the first's reward by mail
+			Assert.Equal("100Gold", Text("GuildBattleFinalPopup.m_guildGold"));
+			Assert.True(Actions.Find("GuildBattleFinalPopup.m_gotMail").activeSelf);
 
 			Assert.Contains("GuildSeasonEndPopup", GameFixture.Do("tap GuildBattleFinalPopup.m_closeBtn"));
 			Assert.Equal("Trial Season is over.", Text("GuildSeasonEndPopup.m_titleLabel"));
@@ -34,6 +37,7 @@ namespace Game.Tests
 			// the rewards came with the guild's data, by mail
 			DataManager data = DataManager.instance;
 			Assert.Equal(500, data.myMail2Map[11].iisn_cnt);
+			Assert.Equal(10, data.myMail2Map[13].iisn_cnt);
 			Assert.Equal(1000, data.myMail2Map[12].iisn_cnt);
 			Assert.Null(GuildUtil.guildBattleReward);
 			Assert.Null(GuildUtil.guildSeasonReward);

@@ -57,16 +57,19 @@ namespace Game.Tests
 		}
 
 		// Both guardians with their hp, the members in the battle, the tickets; with none left the game says so and
-		// sends nothing, and one is bought for soul stones.
+		// sends nothing, and one is bought for soul stones. The admin page is closed during the battle.
 		[Fact]
 		public void TheBattleViewShowsBothGuardiansAndATicketIsBought()
 		{
 			BattleView();
+			GameFixture.Do("tap GuildMainUI.m_adminTab");
+			Assert.Equal("The admin page is closed during a guild battle.", Text("CommonOkPopup.m_textLabel"));
+			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 			Assert.True(Actions.Find("Guild_GuardianBattleUI").activeInHierarchy);
 			Assert.Equal("Rocky", Text("Guild_GuardianBattleUI.m_myGuardianNameLabel"));
 			Assert.Equal("2,000 / 2,000", Text("Guild_GuardianBattleUI.m_myGuardianHpLabel"));
 			Assert.Equal("Warden", Text("Guild_GuardianBattleUI.m_opGuardianNameLabel"));
-			Assert.Equal("1,200 / 2,500", Text("Guild_GuardianBattleUI.m_opGuardianHpLabel"));
+			Assert.Equal("900 / 2,500", Text("Guild_GuardianBattleUI.m_opGuardianHpLabel"));
 			Assert.Equal("2 members", Text("Guild_GuardianBattleUI.m_accumParticipateMember"));
 			// The battle ends an hour after the guild's data was sent.
 			GameFixture.Do("wait 60");
@@ -89,22 +92,9 @@ namespace Game.Tests
 		[Fact]
 		public void ABattleIsContinuedAndWon()
 		{
-			BattleView();
-			GameFixture.Do("tap Guild_GuardianBattleUI.m_chargeTicketBtn");
-			GameFixture.Do("tap CommonBuyPopup.m_cashBtn");
-			GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn");
-			if (PartyUtil.guardianBattleParty[0] == 0)
-			{
-				GameFixture.Do("tap PartyMyHeroItem#0");
-				GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
-			}
-			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
-			Assert.Equal(0, Data.myGuildUser.gticket);
 			try
 			{
-				FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
-				GameFixture.Do("tap BattleUI.m_autoButton");
-				FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);
+				HeroFalls();
 				Assert.Equal("Fight on for 10 soul stones?", Text("GuildBattleContinuePopup.m_useCashLabel"));
 				GameFixture.Do("tap BattleContinuePopup.m_yesButton");
 				Assert.Equal(80, Data.myUser.cash);
@@ -113,7 +103,7 @@ namespace Game.Tests
 				Assert.NotNull(GameFixture.Sent("ReqEndGuildBattle"));
 				JObject end = JObject.Parse(GameFixture.Sent("ReqEndGuildBattle"));
 				Assert.Equal(0, (int)end["enemy_guardian_hp"]);
-				Assert.Equal(1200, (int)end["d_enemy_guardian_hp"]);
+				Assert.Equal(900, (int)end["d_enemy_guardian_hp"]);
 				Assert.Equal("You beat me... this time.", ((TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup))).textLabel.text);
 				Assert.Equal(50, Data.myCharacterMap[1].exp);
 				Assert.Equal(1, Data.myGuildUser.battle_cnt);
@@ -126,6 +116,49 @@ namespace Game.Tests
 			{
 				BattleUtil.SetAutoMode(BattleType.Guild, false);
 			}
+		}
+
+		// Not fighting on ends the battle lost: the damage dealt is sent, Warden's words for a lost battle.
+		[Fact]
+		public void ABattleNotContinuedIsLost()
+		{
+			try
+			{
+				HeroFalls();
+				GameFixture.Do("tap BattleContinuePopup.m_noButton");
+				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
+				FrameLoop.Run(900, () => GameFixture.Sent("ReqEndGuildBattle") != null && Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
+				JObject end = JObject.Parse(GameFixture.Sent("ReqEndGuildBattle"));
+				Assert.InRange((int)end["d_enemy_guardian_hp"], 1, 899);
+				Assert.Equal(900 - (int)end["d_enemy_guardian_hp"], (int)end["enemy_guardian_hp"]);
+				Assert.Equal("Come back when you are stronger!", ((TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup))).textLabel.text);
+				Assert.Equal(20, Data.myCharacterMap[1].exp);
+			}
+			finally
+			{
+				BattleUtil.SetAutoMode(BattleType.Guild, false);
+			}
+		}
+
+		// In the battle's view, a ticket bought and the battle entered with the hero, fought on auto until Warden
+		// fells him: the guild battle's continue popup.
+		static void HeroFalls()
+		{
+			BattleView();
+			GameFixture.Do("tap Guild_GuardianBattleUI.m_chargeTicketBtn");
+			GameFixture.Do("tap CommonBuyPopup.m_cashBtn");
+			GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn");
+			if (PartyUtil.guardianBattleParty[0] == 0)
+			{
+				GameFixture.Do("tap PartyMyHeroItem#0");
+				GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			}
+			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+			Assert.Equal(0, Data.myGuildUser.gticket);
+			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			GameFixture.Do("tap BattleUI.m_autoButton");
+			FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);
+			Assert.Contains("Battle_ContinueGuildBattle", GameFixture.Do("wait 1"));
 		}
 
 		// The guardian tab's record button: the guild's past battles, newest first, and a battle's member ranks, first

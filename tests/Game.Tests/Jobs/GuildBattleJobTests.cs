@@ -156,6 +156,10 @@ namespace Game.Tests
 			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
 			Assert.Equal(0, Data.myGuildUser.gticket);
 			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
+			// Warden comes with the damage the guild dealt before: 900 of its 2,500 hp left.
+			Assert.Equal("900 / 2,500", Text("BattleUI_GuardianAddon.m_enemyHpLabel"));
+			Assert.Equal("Rocky", Text("BattleUI_GuardianAddon.m_playerGuardianNameLabel"));
+			Assert.Equal("1 members fighting", Text("BattleUI_GuardianAddon.m_playerCountLabel"));
 			GameFixture.Do("tap BattleUI.m_autoButton");
 			FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);
 			Assert.Contains("Battle_ContinueGuildBattle", GameFixture.Do("wait 1"));

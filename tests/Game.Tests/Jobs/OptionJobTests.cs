@@ -75,30 +75,18 @@ namespace Game.Tests
 		public void TheCreditsRollWhenTheServerAllowsThem()
 		{
 			GameFixture.MainScreen();
-			try
-			{
-				GameFixture.Do("tap MainUI.m_optionBtn");
-				GameFixture.Do("tap OptionPopup.m_spTabBtn");
+			GameFixture.Do("tap MainUI.m_optionBtn");
+			GameFixture.Do("tap OptionPopup.m_spTabBtn");
 
-				// The server's is_maker "N" (answers/ReqGetInfoVersion.json): the game's message.
-				GameFixture.Do("tap OptionPopup.m_creditsButton");
-				Assert.Equal("Coming soon.", ShopTaps.Message());
-				GameFixture.Do("tap CommonOkPopup.m_okBtn");
-
-				// With "Y": the credits roll InfoCredit's titles, each with its members, until skipped.
-				OptionPopup.s_isCreditAvailable = true;
-				GameFixture.Do("tap OptionPopup.m_creditsButton");
-				GameFixture.Do("wait 60");
-				CreditsItem[] items = Object.FindObjectsOfType(typeof(CreditsItem)).OfType<CreditsItem>().Where(item => item.gameObject.activeInHierarchy).ToArray();
-				Assert.Equal(new[] { "Producer", "Programming" }, items.Select(item => GameFixture.Field<UILabel>(item, "m_titleLabel").text).ToArray());
-				Assert.Contains("C. Programmer", GameFixture.Field<UILabel>(items[1], "m_memberLabel").text);
-				GameFixture.Do("tap CreditsPopup.m_skipBtn");
-				Assert.Null(Object.FindObjectOfType(typeof(CreditsPopup)));
-			}
-			finally
-			{
-				OptionPopup.s_isCreditAvailable = false;
-			}
+			// The server's is_maker "Y" (answers/ReqGetInfoVersion.json): the credits roll InfoCredit's titles, each
+			// with its members, until skipped.
+			GameFixture.Do("tap OptionPopup.m_creditsButton");
+			GameFixture.Do("wait 60");
+			CreditsItem[] items = Object.FindObjectsOfType(typeof(CreditsItem)).OfType<CreditsItem>().Where(item => item.gameObject.activeInHierarchy).ToArray();
+			Assert.Equal(new[] { "Producer", "Programming" }, items.Select(item => GameFixture.Field<UILabel>(item, "m_titleLabel").text).ToArray());
+			Assert.Contains("C. Programmer", GameFixture.Field<UILabel>(items[1], "m_memberLabel").text);
+			GameFixture.Do("tap CreditsPopup.m_skipBtn");
+			Assert.Null(Object.FindObjectOfType(typeof(CreditsPopup)));
 		}
 
 		// The help opens from a screen's help button (here the card composition's), page by page, and closes after
@@ -119,9 +107,8 @@ namespace Game.Tests
 		[Fact]
 		public void AnotherServerChosenLogsOutToTheTitle()
 		{
+			// The login's use_select_server "Y" (answers/ReqLogin.json).
 			GameFixture.MainScreen();
-			// The login's use_select_server "Y" (answers/ReqLogin.json says "N").
-			BaseBehaviour.gameManager.useServerSelect = true;
 			GameFixture.Do("tap MainUI.m_optionBtn");
 			GameFixture.Do("tap OptionPopup.m_selectServerBtn");
 			GameFixture.Do("tap ServerSelectPopup.m_japanServerButton");

@@ -5,7 +5,7 @@ namespace Game.Tests
 {
 	// A new user: the account sign-in that the server knows no user for (ReqLogin's case for rstr "platform"),
 	// the nickname typed in the login popup (ReqRegNick), the opening, and the tutorial's step 0 (InfoTutorial) from
-	// its first battle to the Main screen.
+	// its first battle to the Main screen; then the account's logout from the options.
 	public class NewUserJobTests
 	{
 		[Fact]
@@ -69,6 +69,13 @@ namespace Game.Tests
 				Assert.True(BaseBehaviour.dataManager.myTutorial.is_complete);
 				Assert.Equal(1, BaseBehaviour.dataManager.myTutorial.step);
 				Assert.Equal(50, BaseBehaviour.dataManager.myMail2Map[2].iisn_cnt);
+
+				// The options show the account signed in, whose logout goes back to the title.
+				GameFixture.Do("tap MainUI.m_optionBtn");
+				Assert.Equal("Newbie", GameFixture.Field<UILabel>(Object.FindObjectOfType(typeof(OptionPopup)), "m_hiveNickLabel").text);
+				GameFixture.Do("tap OptionPopup.m_logoutBtn");
+				Assert.Equal(0, BaseBehaviour.dataManager.usn);
+				Assert.Equal(UIManager.State.Intro, UIManager.instance.currentState);
 			}
 			finally
 			{

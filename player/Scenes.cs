@@ -128,7 +128,7 @@ namespace Player
 		}
 
 		// A serialized field, as the scene file sets it.
-		static void Set(object target, string field, object value)
+		internal static void Set(object target, string field, object value)
 		{
 			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
 		}

@@ -1,6 +1,5 @@
 // The screens' part of the start, shared by the start program (through Boot) and the tests: the parts of the
 // screens' prefabs that their code implies but a blank placeholder cannot know (see ArrangeViews).
-using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -65,7 +64,7 @@ namespace Player
 				((UITweener)Social.Field(credits, tween)).eventReceiver = credits.gameObject;
 			}
 			CouponPopup coupon = Social.Template<CouponPopup>("UIPrefab/Popup/Option/CouponPopup");
-			typeof(CouponPopup).GetField("m_couponInputs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(coupon, new UIInput[3]);
+			Scenes.Set(coupon, "m_couponInputs", new UIInput[3]);
 			FrameLoop.FillBlanks(coupon.gameObject);
 			foreach (UIInput input in (UIInput[])Social.Field(coupon, "m_couponInputs"))
 			{

@@ -133,6 +133,12 @@ namespace Game.Tests
 			return report;
 		}
 
+		// The text of the label a target (as Do's) names.
+		public static string Text(string target)
+		{
+			return Actions.Find(target).GetComponent<UILabel>().text;
+		}
+
 		// The tap on an object the game shows only when its animations end (e.g. a result's buttons), once it shows
 		// (at most 900 frames), as the player waits for it.
 		public static string TapWhenShown(string target)

@@ -13,21 +13,19 @@ namespace Game.Tests
 	{
 		static DataManager Data { get { return DataManager.instance; } }
 
-		static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
-
 		// The arena tab: the season, the player's grade, rank and record from the login, the party's hero, the
 		// ranking's rows, the tickets and the friends to fight.
 		[Fact]
 		public void TheArenaTabShowsTheGradeRankPartyRankingAndTickets()
 		{
 			OpenArena();
-			Assert.Equal("Season 2 ranking", Text("PvPMainUIArenaTab.m_seasonLabel"));
-			Assert.Equal("Silver", Text("PvPMainUIArenaTab.m_rankNameLabel"));
-			Assert.Equal("Rank 12", Text("PvPMainUIArenaTab.m_rankLabel"));
-			Assert.Equal("Attack: 3 won, 1 lost (75%)", Text("PvPMainUIArenaTab.m_attackRecordLabel"));
-			Assert.Equal("Tickets 3/5", Text("PvPMainUIArenaTab.m_arenaTicketLabel"));
+			Assert.Equal("Season 2 ranking", GameFixture.Text("PvPMainUIArenaTab.m_seasonLabel"));
+			Assert.Equal("Silver", GameFixture.Text("PvPMainUIArenaTab.m_rankNameLabel"));
+			Assert.Equal("Rank 12", GameFixture.Text("PvPMainUIArenaTab.m_rankLabel"));
+			Assert.Equal("Attack: 3 won, 1 lost (75%)", GameFixture.Text("PvPMainUIArenaTab.m_attackRecordLabel"));
+			Assert.Equal("Tickets 3/5", GameFixture.Text("PvPMainUIArenaTab.m_arenaTicketLabel"));
 			// The friend tab's badge: one friend (Alice, in today) to fight.
-			Assert.Equal("1", Text("PvPMainUI.m_friendBagdeLabel"));
+			Assert.Equal("1", GameFixture.Text("PvPMainUI.m_friendBagdeLabel"));
 			Assert.Equal(1, GameFixture.Field<Data.Character>(GameFixture.Field<CharacterThumbnail[]>(Actions.Find("PvPMainUIArenaTab").GetComponent<PvPMainUIArenaTab>(), "m_partyThumbnail")[0], "m_character").uhsn);
 			Assert.Equal(new[] { "Dora", "Eve" }, Object.FindObjectsOfType(typeof(ArenaRankingItem)).Cast<ArenaRankingItem>()
 				.Select(i => GameFixture.Field<UILabel>(i, "m_nickLabel").text).OrderBy(n => n));
@@ -48,15 +46,15 @@ namespace Game.Tests
 			Assert.Equal(9, Data.myArenaRecord.rank);
 			Assert.Equal("Gold", ArenaUtil.GetRankingGrade(Data.myArenaRecord).title);
 			Assert.Equal(1200, Data.myUser.gold);
-			Assert.Equal("You beat Dora!", Text("BattleResultPVP.m_titleLabel"));
-			Assert.Equal("(+20)", Text("BattleResultPVP.m_dScoreUpLabel"));
+			Assert.Equal("You beat Dora!", GameFixture.Text("BattleResultPVP.m_titleLabel"));
+			Assert.Equal("(+20)", GameFixture.Text("BattleResultPVP.m_dScoreUpLabel"));
 
 			GameFixture.TapWhenShown("BattleResultPVP.m_okBtn");
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: PvP_ArenaWinningStreak (ArenaWinningStreakPopup)", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
-			Assert.Equal("3 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
-			Assert.Equal("You earned Arena Ticket!", Text("ArenaWinningStreakPopup.m_textLabel"));
-			Assert.Equal("Rank 9", Text("PvPMainUIArenaTab.m_rankLabel"));
-			Assert.Equal("Gold", Text("PvPMainUIArenaTab.m_rankNameLabel"));
+			Assert.Equal("3 wins in a row", GameFixture.Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("You earned Arena Ticket!", GameFixture.Text("ArenaWinningStreakPopup.m_textLabel"));
+			Assert.Equal("Rank 9", GameFixture.Text("PvPMainUIArenaTab.m_rankLabel"));
+			Assert.Equal("Gold", GameFixture.Text("PvPMainUIArenaTab.m_rankNameLabel"));
 		}
 
 		// The battle left from the battle's options counts as lost: the score and the record down, the streak over.
@@ -71,12 +69,12 @@ namespace Game.Tests
 			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
 			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultPVP)) != null);
 
-			Assert.Equal("Dora beat you.", Text("BattleResultPVP.m_titleLabel"));
-			Assert.Equal("(-10)", Text("BattleResultPVP.m_dScoreDownLabel"));
+			Assert.Equal("Dora beat you.", GameFixture.Text("BattleResultPVP.m_titleLabel"));
+			Assert.Equal("(-10)", GameFixture.Text("BattleResultPVP.m_dScoreDownLabel"));
 			Assert.Equal(new[] { 1050, 2, 0 }, new[] { Data.myArenaRecord.score, Data.myArenaRecord.lose, Data.myArenaRecord.swin });
 			GameFixture.TapWhenShown("BattleResultPVP.m_okBtn");
 			Assert.Contains("PvP_ArenaWinningStreak", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
-			Assert.Equal("The streak is over", Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("The streak is over", GameFixture.Text("ArenaWinningStreakPopup.m_titleLabel"));
 		}
 
 		// The arena party edited: the Mage put in the second place and saved (ReqSetArenaParty), the tab shows it.
@@ -102,18 +100,18 @@ namespace Game.Tests
 			OpenArena();
 			Assert.Contains("PvP_ArenaBattleLog", GameFixture.Do("tap PvPMainUIArenaTab.m_battleLogPopupButton"));
 			Assert.Single(Object.FindObjectsOfType(typeof(ArenaBattleLogItem)).Cast<ArenaBattleLogItem>().Where(i => i.gameObject.activeInHierarchy));
-			Assert.Equal("Eve", Text("ArenaBattleLogItem#0.m_enemyNicknameLabel"));
-			Assert.Equal("Won(+20)", Text("ArenaBattleLogItem#0.m_resultLabel"));
+			Assert.Equal("Eve", GameFixture.Text("ArenaBattleLogItem#0.m_enemyNicknameLabel"));
+			Assert.Equal("Won(+20)", GameFixture.Text("ArenaBattleLogItem#0.m_resultLabel"));
 			GameFixture.Do("tap ArenaBattleLogItem#0.m_requestFriendButton");
 			Assert.Equal("Eve", Data.frDataMap[1007].f_nick);
 			GameFixture.Do("tap ArenaBattleLogPopup.m_closeButton");
 
 			Assert.Contains("PvP_ArenaGrade", GameFixture.Do("tap PvPMainUIArenaTab.m_gradePopupButton"));
-			Assert.Equal(new[] { "-", "Gold", "Silver", "Bronze" }, new[] { "platinum", "gold", "silver", "bronze" }.Select(g => Text("ArenaGradePopup.m_" + g + "3TitleLabel")));
+			Assert.Equal(new[] { "-", "Gold", "Silver", "Bronze" }, new[] { "platinum", "gold", "silver", "bronze" }.Select(g => GameFixture.Text("ArenaGradePopup.m_" + g + "3TitleLabel")));
 			GameFixture.Do("tap ArenaGradePopup.m_closeButton");
 
 			Assert.Contains("PvP_ArenaHallOfFame", GameFixture.Do("tap PvPMainUIArenaTab.m_hallOfFameButton"));
-			Assert.Equal("Season 1", Text("ArenaHallOfFamePopup.m_seasonNameLabel"));
+			Assert.Equal("Season 1", GameFixture.Text("ArenaHallOfFamePopup.m_seasonNameLabel"));
 			Assert.Equal(new[] { "Dora", "Eve" }, Object.FindObjectsOfType(typeof(ArenaHallOfFameItem)).Cast<ArenaHallOfFameItem>()
 				.Where(i => i.gameObject.activeInHierarchy).Select(i => GameFixture.Field<UILabel>(i, "m_nickLabel").text).OrderBy(n => n));
 			GameFixture.Do("tap ArenaHallOfFamePopup.m_closeButton");
@@ -135,8 +133,8 @@ namespace Game.Tests
 			{
 				seasons[2].seasonEndTime = seasons[3].seasonStartTime = TimeUtil.now - 1;
 				Assert.Equal("Screen: PvPMain (PvPMainUI); popups: PvP_ArenaSeasonEnd (ArenaSeasonEndPopup)", GameFixture.Do("tap MainUI.m_pvpBtn"));
-				Assert.Equal("Season 2", Text("ArenaSeasonEndPopup.m_seasonEndLabel"));
-				Assert.Equal("Silver", Text("ArenaSeasonEndPopup.m_gradeNameLabel"));
+				Assert.Equal("Season 2", GameFixture.Text("ArenaSeasonEndPopup.m_seasonEndLabel"));
+				Assert.Equal("Silver", GameFixture.Text("ArenaSeasonEndPopup.m_gradeNameLabel"));
 				Assert.Equal(2000, Data.myMail2Map[2].iisn_cnt);
 			}
 		}
@@ -149,7 +147,7 @@ namespace Game.Tests
 			Data.myArenaRecord.is_tutorial = true;
 			Assert.Contains("Common_CommonOk", GameFixture.Do("tap PvPMainUIArenaTab.m_battleLogPopupButton"));
 			// 3 won and 1 lost of 5.
-			Assert.Equal("Fight 1 more battles to see your battle log.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Fight 1 more battles to see your battle log.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 		}
 
 		// No ticket left: the game's question, no request; its yes opens the shop.
@@ -159,7 +157,7 @@ namespace Game.Tests
 			OpenArena();
 			Data.itemMap.Values.First(i => i.iisn == 5).cnt = 0;
 			Assert.Contains("Common_CommonYesNo", GameFixture.Do("tap PvPMainUIArenaTab.m_enterArenaButton"));
-			Assert.Equal("You have no arena ticket left. Buy one in the shop?", Text("CommonYesNoPopup.m_textLabel"));
+			Assert.Equal("You have no arena ticket left. Buy one in the shop?", GameFixture.Text("CommonYesNoPopup.m_textLabel"));
 			Assert.Equal(UIManager.State.PvPMain, UIManager.instance.currentState);
 			Assert.Contains("Shop_ShopMain", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
 		}
@@ -172,7 +170,7 @@ namespace Game.Tests
 			OpenArena();
 			GameFixture.Do("tap PvPMainUI.m_friendTabButton");
 			GameFixture.Do("tap FriendBattleItem#0");
-			Assert.Equal("Fight Alice?", Text("PvPMainUIFriendTab.m_friendInfoLabel1_canBattle"));
+			Assert.Equal("Fight Alice?", GameFixture.Text("PvPMainUIFriendTab.m_friendInfoLabel1_canBattle"));
 			GameFixture.Do("tap PvPMainUIFriendTab.m_battleButton");
 			WinByAttack();
 
@@ -180,7 +178,7 @@ namespace Game.Tests
 			Assert.Equal(1100, Data.myUser.gold);
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
 			GameFixture.Do("tap FriendBattleItem#0");
-			Assert.Equal("You fought Alice today.", Text("PvPMainUIFriendTab.m_friendInfoLabel_alreadyBattle"));
+			Assert.Equal("You fought Alice today.", GameFixture.Text("PvPMainUIFriendTab.m_friendInfoLabel_alreadyBattle"));
 		}
 
 		// The streak popup counts the wins of the streak's round of 3: the 4th win is the next round's first, the
@@ -192,12 +190,12 @@ namespace Game.Tests
 			ArenaWinningStreakPopup popup = PopupManager.instance.Show(PopupManager.Popup.PvP_ArenaWinningStreak).GetComponent<ArenaWinningStreakPopup>();
 			Data.myArenaRecord.swin = 4;
 			popup.Set(true, 3);
-			Assert.Equal("1 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
-			Assert.Equal("2 more wins for Arena Ticket.", Text("ArenaWinningStreakPopup.m_textLabel"));
+			Assert.Equal("1 wins in a row", GameFixture.Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("2 more wins for Arena Ticket.", GameFixture.Text("ArenaWinningStreakPopup.m_textLabel"));
 			Data.myArenaRecord.swin = 6;
 			popup.Set(true, 5);
-			Assert.Equal("3 wins in a row", Text("ArenaWinningStreakPopup.m_titleLabel"));
-			Assert.Equal("You earned Arena Ticket!", Text("ArenaWinningStreakPopup.m_textLabel"));
+			Assert.Equal("3 wins in a row", GameFixture.Text("ArenaWinningStreakPopup.m_titleLabel"));
+			Assert.Equal("You earned Arena Ticket!", GameFixture.Text("ArenaWinningStreakPopup.m_textLabel"));
 		}
 
 		static void OpenArena()

@@ -32,8 +32,6 @@ namespace Game.Tests
 			}
 		}
 
-		static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
-
 		// The composition's button tapped: the result shows, the cards used are gone, the new card ucsn (icsn) is the
 		// player's and the gold is the server's.
 		static void Composed(string button, int ucsn, int icsn, int gold, params int[] used)
@@ -59,7 +57,7 @@ namespace Game.Tests
 			GameFixture.Do("tap " + Card(4));
 			GameFixture.Do("tap " + Card(5));
 			// Rarity 1 costs 100, and 100 for each material card at the base card's level 1.
-			Assert.Equal("300", Text("CardGrowthUI.m_goldLabel"));
+			Assert.Equal("300", GameFixture.Text("CardGrowthUI.m_goldLabel"));
 
 			Assert.Contains("Card_CardResult", GameFixture.Do("tap CardGrowthUI.m_growthBtn"));
 			Assert.Equal(2, Data.myCardMap[1].level);
@@ -67,7 +65,7 @@ namespace Game.Tests
 			Assert.False(Data.myCardMap.ContainsKey(4) || Data.myCardMap.ContainsKey(5));
 			Assert.Equal(700, Data.myUser.gold);
 			GameFixture.Do("wait 150");
-			Assert.Equal("2", Text("GrowthResultUI.m_newLv"));
+			Assert.Equal("2", GameFixture.Text("GrowthResultUI.m_newLv"));
 		}
 
 		[Fact]
@@ -77,19 +75,19 @@ namespace Game.Tests
 			GameFixture.Do("tap " + Card(2));
 			// A Knight is at its max level: the list says so and takes no material.
 			GameFixture.Do("tap " + Card(7));
-			Assert.Equal("This card is at its max level.", Text("CompositionCardList.m_warningLabel"));
+			Assert.Equal("This card is at its max level.", GameFixture.Text("CompositionCardList.m_warningLabel"));
 			GameFixture.Do("tap " + Card(4));
 
 			// Too little gold: the game offers the shop and sends nothing.
 			Data.myUser.gold = 100;
 			Assert.Contains("Common_CommonYesNo", GameFixture.Do("tap CardGrowthUI.m_growthBtn"));
-			Assert.Equal("You do not have enough gold.", Text("CommonYesNoPopup.m_textLabel"));
+			Assert.Equal("You do not have enough gold.", GameFixture.Text("CommonYesNoPopup.m_textLabel"));
 			Assert.True(Data.myCardMap.ContainsKey(4));
 
 			// With the gold, the server stand-in grows only Strike and says so.
 			Data.myUser.gold = 1000;
 			GameFixture.Do("tap CardGrowthUI.m_growthBtn");
-			Assert.Equal("Only Strike (card 1) grows on this server.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Only Strike (card 1) grows on this server.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			Assert.True(Data.myCardMap.ContainsKey(4));
 			Assert.Equal(1, Data.myCardMap[2].level);
 		}
@@ -102,16 +100,16 @@ namespace Game.Tests
 
 			// A Fire Bolt (fire, Strike is earth) fails: it is spent, the next try gets 5% more.
 			GameFixture.Do("tap " + Card(3));
-			Assert.Equal("40%", Text("CardStrengthenUI.m_baseRateLabel"));
+			Assert.Equal("40%", GameFixture.Text("CardStrengthenUI.m_baseRateLabel"));
 			GameFixture.Do("tap CardStrengthenUI.m_strengthenBtn");
 			Assert.Equal(1, Data.myCardMap[1].rank);
 			Assert.Equal(5, Data.myCardMap[1].cs_ratio);
 			Assert.False(Data.myCardMap.ContainsKey(3));
-			Assert.Equal("5%", Text("CardStrengthenUI.m_addRateLabel"));
+			Assert.Equal("5%", GameFixture.Text("CardStrengthenUI.m_addRateLabel"));
 
 			GameFixture.Do("tap " + Card(6));
-			Assert.Equal("200", Text("CardStrengthenUI.m_goldLabel"));
-			Assert.Equal("60%", Text("CardStrengthenUI.m_baseRateLabel"));
+			Assert.Equal("200", GameFixture.Text("CardStrengthenUI.m_goldLabel"));
+			Assert.Equal("60%", GameFixture.Text("CardStrengthenUI.m_baseRateLabel"));
 
 			Assert.Contains("Card_CardResult", GameFixture.Do("tap CardStrengthenUI.m_strengthenBtn"));
 			Assert.Equal(2, Data.myCardMap[1].rank);
@@ -127,7 +125,7 @@ namespace Game.Tests
 			Composition("m_evolutionTab");
 			GameFixture.Do("tap " + Card(7));
 			GameFixture.Do("tap " + Card(8));
-			Assert.Equal("300", Text("CardEvolutionUI.m_goldLabel"));
+			Assert.Equal("300", GameFixture.Text("CardEvolutionUI.m_goldLabel"));
 
 			Composed("CardEvolutionUI.m_evolBtn", 12, 6, 700, 7, 8);
 			Assert.True(Data.myCardCollectionMap.ContainsKey(6));
@@ -138,13 +136,13 @@ namespace Game.Tests
 		{
 			Composition("m_awakenTab");
 			GameFixture.Do("tap " + Card(9));
-			Assert.Equal("400", Text("CardAwakenUI.m_goldLabel"));
+			Assert.Equal("400", GameFixture.Text("CardAwakenUI.m_goldLabel"));
 
 			// Without the Fire Bolt the awakening asks for, the game says so and sends nothing.
 			Data.Card fireBolt = Data.myCardMap[3];
 			Data.myCardMap.Remove(3);
 			GameFixture.Do("tap CardAwakenUI.m_awakeBtn");
-			Assert.Equal("You do not have the cards this awakening needs.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("You do not have the cards this awakening needs.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			Assert.True(Data.myCardMap.ContainsKey(9));
 			Data.myCardMap.Add(3, fireBolt);
 
@@ -156,7 +154,7 @@ namespace Game.Tests
 		{
 			Composition("m_recipeTab");
 			GameFixture.Do("tap CardRecipeItem#0");
-			Assert.Equal("200", Text("CardRecipeUI.m_goldLabel"));
+			Assert.Equal("200", GameFixture.Text("CardRecipeUI.m_goldLabel"));
 
 			Composed("CardRecipeUI.m_recipeBtn", 14, 11, 800, 10, 11);
 		}
@@ -167,7 +165,7 @@ namespace Game.Tests
 			Composition(null);
 			GameFixture.Do("tap CompositionCardList.m_cardSortBtn");
 			GameFixture.Do("tap CardSortingSelectPopup.m_levelBtn");
-			Assert.Equal("Level", Text("CompositionCardList.m_cardSortLabel"));
+			Assert.Equal("Level", GameFixture.Text("CompositionCardList.m_cardSortLabel"));
 			// The level-20 Knights and Ember come first.
 			int first = Actions.Find("CardThumbnailUI#0").GetComponent<CardThumbnailUI>().cardData.level;
 			Assert.Equal(20, first);
@@ -198,7 +196,7 @@ namespace Game.Tests
 			GameFixture.Do("tap CardInfoPopup.m_awakeInfoBtn");
 			Assert.Contains("Card_MCardList", GameFixture.Do("tap AwakeInfoPopup.m_showMCardBtn[0]"));
 			// Ember's first step needs one Fire Bolt.
-			Assert.Equal("Fire Bolt", Text("MCardListItem#0.m_cardNameLabel"));
+			Assert.Equal("Fire Bolt", GameFixture.Text("MCardListItem#0.m_cardNameLabel"));
 		}
 
 		[Fact]
@@ -207,13 +205,13 @@ namespace Game.Tests
 			GameFixture.MainScreen();
 			GameFixture.Do("tap HeaderUI.m_cardBtn[0]");
 			GameFixture.Do("tap " + Card(5));
-			Assert.Equal("1,010", Text("CardSellUI.m_goldLabel"));
+			Assert.Equal("1,010", GameFixture.Text("CardSellUI.m_goldLabel"));
 			GameFixture.Do("tap CardSellUI.m_okBtn");
 
 			GameFixture.Do("tap CardSellConfirmPopup.m_sellBtn");
 			Assert.False(Data.myCardMap.ContainsKey(5));
 			Assert.Equal(2010, Data.myUser.gold);
-			Assert.Equal("Sold for 1010 gold.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Sold for 1010 gold.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 		}
 
 		[Fact]
@@ -233,7 +231,7 @@ namespace Game.Tests
 			GameFixture.Do("tap CardCollectionItem#0.m_receiveBtn");
 			Assert.True(Data.myCardCollectionRewardMap.ContainsKey(1));
 			Assert.NotNull(Data.myMail2Map[101]);
-			Assert.Equal("The reward was sent to your mailbox.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("The reward was sent to your mailbox.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 		}
 	}
 }

@@ -16,8 +16,6 @@ namespace Game.Tests
 	{
 		static DataManager Data { get { return DataManager.instance; } }
 
-		static string Text(string target) { return GuildJobTests.Text(target); }
-
 		// In the evening the next battle is tomorrow's first (12:00); the application names tomorrow, so the guardian
 		// tab shows the guild waiting. Before, the guardian too weak for the season (InfoGuildBattle's level 2) is
 		// refused, and the spirits given raise it.
@@ -28,7 +26,7 @@ namespace Game.Tests
 			using (new ServerClock(2026, 3, 2, 20, 0))
 			{
 				GameFixture.Do("tap Guild_GuardianNormalUI.m_applyBattleBtn");
-				Assert.Equal("The guardian is not strong enough for this season's battles yet.", Text("CommonOkPopup.m_textLabel"));
+				Assert.Equal("The guardian is not strong enough for this season's battles yet.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 				Assert.Null(GameFixture.Sent("ReqRegGuildBattle"));
 				GameFixture.Do("tap CommonOkPopup.m_okBtn");
 				GameFixture.Do("tap Guild_GuardianNormalUI.m_giveSpiritBtn");
@@ -36,7 +34,7 @@ namespace Game.Tests
 				GameFixture.Do("tap GuildGiveGoodsPopup.m_spiritBtn");
 				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
 				GameFixture.Do("tap GuildGiveGoodsConfirmPopup.m_confirmBtn");
-				Assert.Equal("Next battle at 12:00", Text("Guild_GuardianNormalUI.m_battleStartTimeLabel"));
+				Assert.Equal("Next battle at 12:00", GameFixture.Text("Guild_GuardianNormalUI.m_battleStartTimeLabel"));
 
 				GameFixture.Do("tap Guild_GuardianNormalUI.m_applyBattleBtn");
 				Assert.Equal("31", (string)JObject.Parse(GameFixture.Sent("ReqRegGuildBattle"))["igbsn_step"]);
@@ -63,28 +61,28 @@ namespace Game.Tests
 		{
 			BattleView();
 			GameFixture.Do("tap GuildMainUI.m_adminTab");
-			Assert.Equal("The admin page is closed during a guild battle.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("The admin page is closed during a guild battle.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 			Assert.True(Actions.Find("Guild_GuardianBattleUI").activeInHierarchy);
-			Assert.Equal("Rocky", Text("Guild_GuardianBattleUI.m_myGuardianNameLabel"));
-			Assert.Equal("2,000 / 2,000", Text("Guild_GuardianBattleUI.m_myGuardianHpLabel"));
-			Assert.Equal("Warden", Text("Guild_GuardianBattleUI.m_opGuardianNameLabel"));
-			Assert.Equal("900 / 2,500", Text("Guild_GuardianBattleUI.m_opGuardianHpLabel"));
-			Assert.Equal("2 members", Text("Guild_GuardianBattleUI.m_accumParticipateMember"));
+			Assert.Equal("Rocky", GameFixture.Text("Guild_GuardianBattleUI.m_myGuardianNameLabel"));
+			Assert.Equal("2,000 / 2,000", GameFixture.Text("Guild_GuardianBattleUI.m_myGuardianHpLabel"));
+			Assert.Equal("Warden", GameFixture.Text("Guild_GuardianBattleUI.m_opGuardianNameLabel"));
+			Assert.Equal("900 / 2,500", GameFixture.Text("Guild_GuardianBattleUI.m_opGuardianHpLabel"));
+			Assert.Equal("2 members", GameFixture.Text("Guild_GuardianBattleUI.m_accumParticipateMember"));
 			// The battle ends an hour after the guild's data was sent.
 			GameFixture.Do("wait 60");
-			Assert.Matches(@"^(60|59):\d\d$", Text("Guild_GuardianBattleUI.m_remainTimeLabel"));
-			Assert.Equal("0 / 5", Text("Guild_GuardianBattleUI.m_ticketLabel"));
+			Assert.Matches(@"^(60|59):\d\d$", GameFixture.Text("Guild_GuardianBattleUI.m_remainTimeLabel"));
+			Assert.Equal("0 / 5", GameFixture.Text("Guild_GuardianBattleUI.m_ticketLabel"));
 
 			Assert.Contains("CommonOkPopup", GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn"));
-			Assert.Equal("You have no battle ticket left.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("You have no battle ticket left.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 
 			GameFixture.Do("tap Guild_GuardianBattleUI.m_chargeTicketBtn");
 			GameFixture.Do("tap CommonBuyPopup.m_cashBtn");
 			Assert.Equal(1, Data.myGuildUser.gticket);
 			Assert.Equal(90, Data.myUser.cash);
-			Assert.Equal("1 / 5", Text("Guild_GuardianBattleUI.m_ticketLabel"));
+			Assert.Equal("1 / 5", GameFixture.Text("Guild_GuardianBattleUI.m_ticketLabel"));
 		}
 
 		// The battle with the ticket bought: the hero falls to Warden, fights on for soul stones (no ticket left)
@@ -95,7 +93,7 @@ namespace Game.Tests
 			try
 			{
 				HeroFalls();
-				Assert.Equal("Fight on for 10 soul stones?", Text("GuildBattleContinuePopup.m_useCashLabel"));
+				Assert.Equal("Fight on for 10 soul stones?", GameFixture.Text("GuildBattleContinuePopup.m_useCashLabel"));
 				GameFixture.Do("tap BattleContinuePopup.m_yesButton");
 				Assert.Equal(80, Data.myUser.cash);
 
@@ -157,9 +155,9 @@ namespace Game.Tests
 			Assert.Equal(0, Data.myGuildUser.gticket);
 			FrameLoop.Run(1800, () => BattleManager.currentInstance != null && BattleManager.currentInstance.waitForCommand);
 			// Warden comes with the damage the guild dealt before: 900 of its 2,500 hp left.
-			Assert.Equal("900 / 2,500", Text("BattleUI_GuardianAddon.m_enemyHpLabel"));
-			Assert.Equal("Rocky", Text("BattleUI_GuardianAddon.m_playerGuardianNameLabel"));
-			Assert.Equal("1 members fighting", Text("BattleUI_GuardianAddon.m_playerCountLabel"));
+			Assert.Equal("900 / 2,500", GameFixture.Text("BattleUI_GuardianAddon.m_enemyHpLabel"));
+			Assert.Equal("Rocky", GameFixture.Text("BattleUI_GuardianAddon.m_playerGuardianNameLabel"));
+			Assert.Equal("1 members fighting", GameFixture.Text("BattleUI_GuardianAddon.m_playerCountLabel"));
 			GameFixture.Do("tap BattleUI.m_autoButton");
 			FrameLoop.Run(3000, () => Object.FindObjectOfType(typeof(BattleContinuePopup)) != null);
 			Assert.Contains("Battle_ContinueGuildBattle", GameFixture.Do("wait 1"));
@@ -172,18 +170,18 @@ namespace Game.Tests
 		{
 			GuildJobTests.FoundGuild();
 			Assert.Contains("GuildBattleLogPopup", GameFixture.Do("tap Guild_GuardianNormalUI.m_battleRecordBtn"));
-			Assert.Equal("Daybreak", Text("GuildBattleLogItem#0.m_guildNameLabel"));
-			Assert.Equal("Alice and 5 members", Text("GuildBattleLogItem#0.m_memberLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildBattleLogItem#0.m_guildNameLabel"));
+			Assert.Equal("Alice and 5 members", GameFixture.Text("GuildBattleLogItem#0.m_memberLabel"));
 			Assert.True(Actions.Find("GuildBattleLogItem#0.m_resultWin").activeSelf);
-			Assert.Equal("3,200", Text("GuildBattleLogItem#0.m_totalDmgLabel"));
-			Assert.Equal("Rank 2", Text("GuildBattleLogItem#0.m_rankLabel"));
+			Assert.Equal("3,200", GameFixture.Text("GuildBattleLogItem#0.m_totalDmgLabel"));
+			Assert.Equal("Rank 2", GameFixture.Text("GuildBattleLogItem#0.m_rankLabel"));
 			Assert.True(Actions.Find("GuildBattleLogItem#1.m_resultLose").activeSelf);
 
 			Assert.Contains("GuildBattleMemberRankPopup", GameFixture.Do("tap GuildBattleLogItem#0.m_rewardBtn"));
 			Assert.Equal("2", (string)JObject.Parse(GameFixture.Sent("ReqGuildBattleRank"))["gbsn"]);
-			Assert.Equal("VS Daybreak", Text("GuildBattleMemberRankPopup.m_opGuildName"));
-			Assert.Equal(new[] { "Guest", "Carol" }, new[] { Text("GuildBattleMemberRankItem#0.m_nameLabel"), Text("GuildBattleMemberRankItem#1.m_nameLabel") });
-			Assert.Equal("2,000", Text("GuildBattleMemberRankItem#0.m_dmgLabel"));
+			Assert.Equal("VS Daybreak", GameFixture.Text("GuildBattleMemberRankPopup.m_opGuildName"));
+			Assert.Equal(new[] { "Guest", "Carol" }, new[] { GameFixture.Text("GuildBattleMemberRankItem#0.m_nameLabel"), GameFixture.Text("GuildBattleMemberRankItem#1.m_nameLabel") });
+			Assert.Equal("2,000", GameFixture.Text("GuildBattleMemberRankItem#0.m_dmgLabel"));
 		}
 	}
 }

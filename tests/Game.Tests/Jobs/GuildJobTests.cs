@@ -10,8 +10,6 @@ namespace Game.Tests
 	// the guild founded so, its pages. The server stand-in answers from its data folder (answers/Req*Guild*.json).
 	public class GuildJobTests
 	{
-		internal static string Text(string target) { return Actions.Find(target).GetComponent<UILabel>().text; }
-
 		static void GuildScreen()
 		{
 			GameFixture.MainScreen();
@@ -22,7 +20,7 @@ namespace Game.Tests
 		public void ARecommendedGuildIsAskedToJoin()
 		{
 			GuildScreen();
-			Assert.Equal("Daybreak", Text("GuildSearchItem#0.m_guildNameLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildSearchItem#0.m_guildNameLabel"));
 
 			Assert.Contains("GuildRequestJoinPopup", GameFixture.Do("tap GuildSearchItem#0.m_applyBtn"));
 			GameFixture.Do("tap GuildRequestJoinPopup.m_applyBtn");
@@ -38,7 +36,7 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildJoinUI.m_createTab");
 
 			Assert.Contains("CommonOkPopup", GameFixture.Do("tap GuildCreateUI.m_checkNameBtn"));
-			Assert.Equal("Type the guild's name first.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Type the guild's name first.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 		}
 
 		[Fact]
@@ -46,11 +44,11 @@ namespace Game.Tests
 		{
 			GuildScreen();
 			GameFixture.Do("type GuildSearchUI.m_searchInput Daybreak");
-			Assert.Equal("Search results", Text("GuildSearchUI.m_titleLabel"));
-			Assert.Equal("Daybreak", Text("GuildSearchItem#0.m_guildNameLabel"));
+			Assert.Equal("Search results", GameFixture.Text("GuildSearchUI.m_titleLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildSearchItem#0.m_guildNameLabel"));
 
 			Assert.Contains("CommonOkPopup", GameFixture.Do("type GuildSearchUI.m_searchInput D"));
-			Assert.Equal("Type at least two letters to search.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Type at least two letters to search.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 		}
 
 		// Founds the guild Sunguard from the create tab: a taken name refused, a free one checked, the guardian,
@@ -61,12 +59,12 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildJoinUI.m_createTab");
 			GameFixture.Do("type GuildCreateUI.m_guildNameInput Daybreak");
 			GameFixture.Do("tap GuildCreateUI.m_checkNameBtn");
-			Assert.Equal("This guild name is taken.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("This guild name is taken.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 
 			GameFixture.Do("type GuildCreateUI.m_guildNameInput Sunguard");
 			GameFixture.Do("tap GuildCreateUI.m_checkNameBtn");
-			Assert.Equal("This name is free.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("This name is free.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 			GameFixture.Do("type GuildCreateUI.m_guardianNameInput Rocky");
 			GameFixture.Do("tap GuildCreateUI.m_guardianBtn");
@@ -76,7 +74,7 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildEmblemPopup.m_selectBtn");
 			GameFixture.Do("tap GuildCreateUI.m_createBtn");
 			GameFixture.Do("tap CommonBuyPopup.m_goldBtn");
-			Assert.Equal("Your guild is founded.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Your guild is founded.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			Assert.Contains("GuildAttendPopup", GameFixture.Do("tap CommonOkPopup.m_okBtn"));
 			GameFixture.Do("tap GuildAttendPopup.m_closeBtn");
 		}
@@ -102,7 +100,7 @@ namespace Game.Tests
 			FoundGuild();
 			GameFixture.Do("tap GuildMainUI.m_adminTab");
 			GameFixture.Do("tap Guild_AdminUI.m_refreshBtn");
-			Assert.Equal("Carol", Text("GuildJoinUserItem#0.m_applyNickLabel"));
+			Assert.Equal("Carol", GameFixture.Text("GuildJoinUserItem#0.m_applyNickLabel"));
 		}
 
 		[Fact]
@@ -118,16 +116,16 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Gina", "Hank" }, data.myGuildJoinUserMap.CastValues().Select(u => u.nick));
 
 			GameFixture.Do("type Guild_AdminUI.m_noticeInput Battle at nine");
-			Assert.Equal("The notice is changed.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("The notice is changed.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			Assert.Equal("Battle at nine", data.myGuild.notice);
-			Assert.Equal("Battle at nine", Text("GuildMainUI.m_noticeLabel"));
+			Assert.Equal("Battle at nine", GameFixture.Text("GuildMainUI.m_noticeLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 
 			GameFixture.Do("tap Guild_AdminUI.m_inviteBtn");
 			GameFixture.Do("type GuildInvitePopup.m_nickNameInput Erin");
 			GameFixture.Do("tap GuildInvitePopup.m_inviteBtn");
-			Assert.Equal("Erin is invited.", Text("CommonOkPopup.m_textLabel"));
-			Assert.Equal("Erin", Text("GuildJoinUserItem#0.m_inviteNickLabel"));
+			Assert.Equal("Erin is invited.", GameFixture.Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Erin", GameFixture.Text("GuildJoinUserItem#0.m_inviteNickLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 
 			GameFixture.Do("tap GuildMainUI.m_infoTab");
@@ -149,14 +147,14 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildMemberItem#1");
 			GameFixture.Do("tap Guild_InfoUI.m_subMasterBtn");
 			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
-			Assert.Equal("Carol is a submaster now.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("Carol is a submaster now.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 			DataManager data = DataManager.instance;
 			Assert.Equal(2, data.myGuildUserMap[3].role);
-			Assert.Equal("Carol", Text("Guild_InfoUI.m_subMasterName1Label"));
+			Assert.Equal("Carol", GameFixture.Text("Guild_InfoUI.m_subMasterName1Label"));
 
 			GameFixture.Do("tap Guild_InfoUI.m_leaveBtn");
-			Assert.Equal("The guild master cannot leave the guild.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("The guild master cannot leave the guild.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 
 			GameFixture.Do("tap GuildMemberItem#1");
@@ -181,7 +179,7 @@ namespace Game.Tests
 			GameFixture.Do("tap GuildMainUI.m_infoTab");
 			GameFixture.Do("tap Guild_InfoUI.m_buyBuffBtn");
 			GameFixture.Do("tap GuildBuffItem#0.m_buyBtn");
-			Assert.Equal("The guild does not have enough gold.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("The guild does not have enough gold.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			GameFixture.Do("tap CommonOkPopup.m_okBtn");
 			GameFixture.Do("tap GuildBuffBuyPopup.m_closeBtn");
 
@@ -199,10 +197,10 @@ namespace Game.Tests
 			GameFixture.Do("tap Guild_InfoUI.m_buyBuffBtn");
 			GameFixture.Do("tap GuildBuffItem#0.m_buyBtn");
 			GameFixture.Do("tap CommonBuyPopup.m_goldBtn");
-			Assert.Equal("[Iron Wall] bought.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("[Iron Wall] bought.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			Assert.Equal(903, data.myGuild.buff_issn);
 			Assert.Equal(0, data.myGuild.gold);
-			Assert.Equal("Iron Wall", Text("Guild_InfoUI.m_buffNameLabel"));
+			Assert.Equal("Iron Wall", GameFixture.Text("Guild_InfoUI.m_buffNameLabel"));
 		}
 
 		[Fact]
@@ -218,7 +216,7 @@ namespace Game.Tests
 
 			GameFixture.Do("tap GuildMainUI.m_guardianTab");
 			Assert.Contains("GuildNewsPopup", GameFixture.Do("tap Guild_GuardianNormalUI.m_guildNewsBtn"));
-			Assert.EndsWith(" : Guest founded the guild.\n", Text("GuildNewsPopup.m_guildNewsLabel"));
+			Assert.EndsWith(" : Guest founded the guild.\n", GameFixture.Text("GuildNewsPopup.m_guildNewsLabel"));
 		}
 
 		// The guardian fed with the spirits the player holds (item 501, 20 of them): its level and experience.
@@ -238,7 +236,7 @@ namespace Game.Tests
 			Assert.Equal(150, data.myGuild.guardian_exp);
 			Assert.Equal(20, data.myGuildUser.donate_spirit);
 			Assert.Equal(0, ItemShopUtil.GetItemCount(501));
-			Assert.Equal("2", Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
+			Assert.Equal("2", GameFixture.Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
 		}
 
 		// The season's guild ranking (InfoGuildBattle's season 1, ReqGetGuildRank) from the guardian tab, and a
@@ -248,11 +246,11 @@ namespace Game.Tests
 		{
 			FoundGuild();
 			GameFixture.Do("tap Guild_GuardianNormalUI.m_rankingBtn");
-			Assert.Equal("Daybreak", Text("GuildRankItem#0.m_guildNameLabel"));
-			Assert.Equal("Season 1", Text("GuildRankingPopup.m_currSeasonLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildRankItem#0.m_guildNameLabel"));
+			Assert.Equal("Season 1", GameFixture.Text("GuildRankingPopup.m_currSeasonLabel"));
 
 			Assert.Contains("GuildHomePopup", GameFixture.Do("tap GuildRankItem#0.m_guildHomeBtn"));
-			Assert.Equal("Daybreak", Text("GuildHomePopup.m_guildNameLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildHomePopup.m_guildNameLabel"));
 			Assert.False(Actions.Find("GuildHomePopup.m_applyBtn").activeSelf);
 		}
 
@@ -265,9 +263,9 @@ namespace Game.Tests
 			GameFixture.Do("tap MainUI.m_friendBtn");
 			GameFixture.Do("tap CharacterThumbnail#0");
 			Assert.Contains("GuildHomePopup", GameFixture.Do("tap FriendHomePopup.m_guildInfoBtn"));
-			Assert.Equal("Daybreak", Text("GuildHomePopup.m_guildNameLabel"));
-			Assert.Equal("Warden", Text("GuildHomePopup.m_guardianNameLabel"));
-			Assert.Equal("75%", Text("GuildHomePopup.m_winRateLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildHomePopup.m_guildNameLabel"));
+			Assert.Equal("Warden", GameFixture.Text("GuildHomePopup.m_guardianNameLabel"));
+			Assert.Equal("75%", GameFixture.Text("GuildHomePopup.m_winRateLabel"));
 
 			GameFixture.Do("tap GuildHomePopup.m_applyBtn");
 			GameFixture.Do("tap GuildRequestJoinPopup.m_applyBtn");

@@ -22,15 +22,15 @@ namespace Game.Tests
 		public void TheGuildsPagesShowTheBattlesAndTheSeasonsRewards()
 		{
 			SeasonGuild();
-			Assert.Equal("Against Daybreak", Text("GuildBattleFinalPopup.m_opGuildNameLabel"));
+			Assert.Equal("Against Daybreak", GameFixture.Text("GuildBattleFinalPopup.m_opGuildNameLabel"));
 			Assert.True(Actions.Find("GuildBattleFinalPopup.m_winObj").activeSelf);
-			Assert.Equal("1", Text("GuildBattleFinalPopup.m_rankLabel"));
+			Assert.Equal("1", GameFixture.Text("GuildBattleFinalPopup.m_rankLabel"));
 			// the guild's gold for a won battle at the guardian's step (InfoGuildBattleGuardian), the first's reward by mail
-			Assert.Equal("100Gold", Text("GuildBattleFinalPopup.m_guildGold"));
+			Assert.Equal("100Gold", GameFixture.Text("GuildBattleFinalPopup.m_guildGold"));
 			Assert.True(Actions.Find("GuildBattleFinalPopup.m_gotMail").activeSelf);
 
 			Assert.Contains("GuildSeasonEndPopup", GameFixture.Do("tap GuildBattleFinalPopup.m_closeBtn"));
-			Assert.Equal("Trial Season is over.", Text("GuildSeasonEndPopup.m_titleLabel"));
+			Assert.Equal("Trial Season is over.", GameFixture.Text("GuildSeasonEndPopup.m_titleLabel"));
 			Assert.True(Actions.Find("GuildSeasonEndPopup.m_checkMailLabel").activeSelf);
 			Assert.Contains("popups: none", GameFixture.Do("tap GuildSeasonEndPopup.m_okBtn"));
 
@@ -54,14 +54,14 @@ namespace Game.Tests
 			GameFixture.Do("type GuildGiveGoodsPopup.m_spiritInput 120");
 			GameFixture.Do("tap GuildGiveGoodsPopup.m_spiritBtn");
 			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
-			Assert.Equal("The guardian has reached its last level and evolves now.", Text("GuildGiveGoodsConfirmPopup.m_spiritMsgLabel"));
+			Assert.Equal("The guardian has reached its last level and evolves now.", GameFixture.Text("GuildGiveGoodsConfirmPopup.m_spiritMsgLabel"));
 			GameFixture.Do("tap GuildGiveGoodsConfirmPopup.m_confirmBtn");
 			GameFixture.Do("wait 120");
 
 			Assert.Equal(10, DataManager.instance.myGuild.guardian_level);
 			Assert.False(Actions.Find("Guild_GuardianNormalUI.m_giveSpiritBtn").activeSelf);
 			Assert.True(Actions.Find("Guild_GuardianNormalUI.m_giveEnergyStoneBtn").activeSelf);
-			Assert.Equal("50 soulstones", Text("Guild_GuardianNormalUI.m_soulStoneLabel"));
+			Assert.Equal("50 soulstones", GameFixture.Text("Guild_GuardianNormalUI.m_soulStoneLabel"));
 		}
 
 		// A day later the evolution is over: the guardian is the next step's Blaze Drake at its first level.
@@ -69,7 +69,7 @@ namespace Game.Tests
 		public void TheGuardianFedToItsLastLevelEvolvesWhenItsTimeHasPassed()
 		{
 			FeedToEvolution();
-			Assert.StartsWith("Evolves in 23:", Text("Guild_GuardianNormalUI.m_evolRemainTimeLabel"));
+			Assert.StartsWith("Evolves in 23:", GameFixture.Text("Guild_GuardianNormalUI.m_evolRemainTimeLabel"));
 
 			using (new ServerClock())
 			{
@@ -79,7 +79,7 @@ namespace Game.Tests
 				Data.Guild guild = DataManager.instance.myGuild;
 				Assert.Equal(903, guild.guardian_icsn);
 				Assert.Equal(11, guild.guardian_level);
-				Assert.Equal("11", Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
+				Assert.Equal("11", GameFixture.Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
 				Assert.True(Actions.Find("Guild_GuardianNormalUI.m_giveSpiritBtn").activeSelf);
 			}
 		}
@@ -90,7 +90,7 @@ namespace Game.Tests
 		{
 			FeedToEvolution();
 			GameFixture.Do("tap Guild_GuardianNormalUI.m_giveEnergyStoneBtn");
-			Assert.Equal("End the evolution now for 50 soulstones.", Text("GuildGiveGoodsPopup.m_subTitleLabel"));
+			Assert.Equal("End the evolution now for 50 soulstones.", GameFixture.Text("GuildGiveGoodsPopup.m_subTitleLabel"));
 			GameFixture.Do("tap GuildGiveGoodsPopup.m_soulStoneBtn");
 			GameFixture.Do("wait 900");
 
@@ -108,9 +108,9 @@ namespace Game.Tests
 			GameFixture.Do("tap Guild_GuardianNormalUI.m_rankingBtn");
 			GameFixture.Do("tap GuildRankingPopup.m_hallOfFameTab");
 
-			Assert.Equal("Trial Season", Text("GuildRankHOFItem#0.m_seasonLabel"));
-			Assert.Equal("Daybreak", Text("GuildRankHOFItem#0.m_guildName[0]"));
-			Assert.Equal("Ironhold", Text("GuildRankHOFItem#0.m_guildName[1]"));
+			Assert.Equal("Trial Season", GameFixture.Text("GuildRankHOFItem#0.m_seasonLabel"));
+			Assert.Equal("Daybreak", GameFixture.Text("GuildRankHOFItem#0.m_guildName[0]"));
+			Assert.Equal("Ironhold", GameFixture.Text("GuildRankHOFItem#0.m_guildName[1]"));
 			Assert.False(Actions.Find("GuildRankHOFItem#0.m_guildObj[2]").activeSelf);
 			Assert.Equal("Daybreak", DataManager.instance.myGuildHonorMap[2].title1);
 		}
@@ -124,7 +124,7 @@ namespace Game.Tests
 			GameFixture.Do("type GuildGiveGoodsPopup.m_spiritInput 30");
 			Assert.Contains("CommonOkPopup", GameFixture.Do("tap GuildGiveGoodsPopup.m_spiritBtn"));
 
-			Assert.Equal("You do not have that many spirits.", Text("CommonOkPopup.m_textLabel"));
+			Assert.Equal("You do not have that many spirits.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 			Assert.Equal(20, ItemShopUtil.GetItemCount(501));
 			Assert.Equal(1, DataManager.instance.myGuild.guardian_level);
 		}

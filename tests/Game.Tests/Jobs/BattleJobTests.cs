@@ -59,6 +59,7 @@ namespace Game.Tests
 				GameFixture.Do("tap BattleUI.m_autoButton");
 				HeroFalls();
 				GameFixture.Do("tap BattleContinuePopup.m_yesButton");
+				Assert.Equal("Spend the soulstones and fight on?", GameFixture.Text("CommonYesNoPopup.m_textLabel"));
 				// The confirmation; the continue costs InfoBattle's continueCost (10) of the 100 soulstones.
 				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
 				Assert.Equal(90, BaseBehaviour.dataManager.myUser.cash);

@@ -18,6 +18,7 @@ namespace Game.Tests
 				.Where(i => i.gameObject.activeInHierarchy).OrderBy(i => i.im.sort).ToArray();
 			Assert.Equal(new[] { 1, 2 }, items.Select(i => i.im.imsn));
 			Assert.Equal(new[] { true, false }, items.Select(i => GameFixture.Field<bool>(i, "m_canPlay")));
+			Assert.Equal("1. Forest Path", GameFixture.Text("MissionListItem#0.m_stageNameLabel"));
 		}
 
 		[Fact]

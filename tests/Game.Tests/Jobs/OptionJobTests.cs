@@ -118,7 +118,8 @@ namespace Game.Tests
 		}
 
 		// The coupon button (shown by the login's is_coupon): the code typed in the coupon popup's three inputs, the
-		// confirm button enabled once all are full; ReqCoupon's answer is mail, shown in the mailbox.
+		// confirm button enabled once all are full; ReqCoupon's answer is mail, shown in the mailbox, whose 100
+		// soulstones are received.
 		[Fact]
 		public void ACouponCodeTypedBringsItsMail()
 		{
@@ -143,6 +144,8 @@ namespace Game.Tests
 			GameFixture.Do("tap MainUI.m_mailBtn");
 			Assert.Equal(100, BaseBehaviour.dataManager.myMail2Map[3].iisn_cnt);
 			Assert.Equal(2, Object.FindObjectsOfType(typeof(MailItem)).Length);
+			GameFixture.Do("tap MailItem#0.m_receiveBtn");
+			Assert.Equal(200, BaseBehaviour.dataManager.myUser.cash);
 		}
 
 		// The review request (ReviewPopup) at the Main screen, for a user whose review_time is the server's mark

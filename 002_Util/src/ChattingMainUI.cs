@@ -1559,7 +1559,7 @@ public partial class ChattingMainUI : BaseBehaviour
                 name = array[2];
                 for (int i = 3; i < array.Length; i++)
                 {
-                    txt += array[i];
+                    txt += (i > 3 ? "," : "") + array[i];
                 }
 
                 msg = "[" + FontColorMine.r.ToString("X2") + FontColorMine.g.ToString("X2") + FontColorMine.b.ToString("X2") + "]" + "{0}[-] : {1}";
@@ -1571,7 +1571,7 @@ public partial class ChattingMainUI : BaseBehaviour
                 name = array[2];
                 for (int i = 3; i < array.Length; i++)
                 {
-                    txt += array[i];
+                    txt += (i > 3 ? "," : "") + array[i];
                 }
 
                 msg = "[url=user:{2}][" + FontColorTheirs.r.ToString("X2") + FontColorTheirs.g.ToString("X2") + FontColorTheirs.b.ToString("X2") + "]" + "{0}[-][/url] : {1}";

@@ -12,16 +12,17 @@ namespace Game.Tests
 		static DataManager Data { get { return DataManager.instance; } }
 
 		// The chat opened from the header: a typed line goes to the channel's server and comes back shown, with the
-		// NG word masked; an empty line sends nothing; another channel of the same server is joined on it, one of
-		// the other server (channel 5000 and up) after a disconnect and a new connection, and lines come back there.
+		// NG word masked and its commas kept; an empty line sends nothing; another channel of the same server is
+		// joined on it, one of the other server (channel 5000 and up) after a disconnect and a new connection, and
+		// lines come back there.
 		[Fact]
 		public void ChatSendsALineChangesChannelAndServer()
 		{
 			ChattingMainUI chat = OpenChat();
 			Assert.True(chat.IsExtend);
 
-			GameFixture.Do("type ChattingMainUI.m_chatInput hello you IDIOT");
-			RunUntil(() => Lines(chat).Any(l => l.EndsWith(" : hello you ***")));
+			GameFixture.Do("type ChattingMainUI.m_chatInput what a STUPID IDIOT, Idiot!");
+			RunUntil(() => Lines(chat).Any(l => l.EndsWith(" : what a STUPID ***, ***!")));
 			int shown = Lines(chat).Count;
 			GameFixture.Do("type ChattingMainUI.m_chatInput ");
 			GameFixture.Do("wait 30");

@@ -209,6 +209,9 @@ public partial class ChattingMainUI {
                     }
                     catch (Exception RecvE)
                     {
+                        // 읽기 중의 Interrupt 는 IOException 에 싸여 온다: 스레드 종료 처리로 넘김
+                        if (RecvE.InnerException is ThreadInterruptedException)
+                            throw RecvE.InnerException;
                         Debug.LogError(RecvE.ToString());
                         Disconnect();
                         break;

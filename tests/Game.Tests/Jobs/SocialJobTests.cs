@@ -13,8 +13,8 @@ namespace Game.Tests
 
 		// The chat opened from the header: a typed line goes to the channel's server and comes back shown, with the
 		// NG word masked and its commas kept; an empty line sends nothing; another channel of the same server is
-		// joined on it, one of the other server (channel 5000 and up) after a disconnect and a new connection, and
-		// lines come back there.
+		// joined on it, one of the other server (channel 5000 and up) after a disconnect (the old receive thread
+		// ending with no error logged) and a new connection, and lines come back there.
 		[Fact]
 		public void ChatSendsALineChangesChannelAndServer()
 		{
@@ -30,8 +30,12 @@ namespace Game.Tests
 
 			ChangeChannel("7");
 			RunUntil(() => chat.CurrentChannel == 7);
-			ChangeChannel("6000");
-			RunUntil(() => chat.CurrentChannel == 6000);
+			System.IO.TextWriter console = System.Console.Error;
+			System.IO.StringWriter errors = new System.IO.StringWriter();
+			System.Console.SetError(errors);
+			try { ChangeChannel("6000"); RunUntil(() => chat.CurrentChannel == 6000); }
+			finally { System.Console.SetError(console); }
+			Assert.Equal("", errors.ToString());
 			Assert.Equal("Channel 6000", GameFixture.Field<UILabel>(chat, "m_channelButtonLabel").text);
 			GameFixture.Do("type ChattingMainUI.m_chatInput on the other server");
 			RunUntil(() => Lines(chat).Any(l => l.EndsWith(" : on the other server")));

@@ -96,10 +96,10 @@ public class GuildJoinUserItem : BaseBehaviour
             if (ans.is_news_notify == "Y")
                 uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(23, true, 2, new object[] { ans.guData.usn.ToString(), ans.guData.nick });
 
-            // The row is removed from the UI before the request entry is dropped from
-            // myGuildJoinUserMap; the false flag marks it as an application rather than an invite.
-            m_parent.GetComponent<Guild_AdminUI>().DeleteAndUpdateList(gameObject, false);
+            // The request entry is dropped from myGuildJoinUserMap before the row is removed from
+            // the UI; the false flag marks it as an application rather than an invite.
             dataManager.myGuildJoinUserMap.Remove(ans.guData.usn);
+            m_parent.GetComponent<Guild_AdminUI>().DeleteAndUpdateList(gameObject, false);
         }
         else if (ans.msgCode == -1905)
         {

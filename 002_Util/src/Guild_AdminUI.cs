@@ -150,7 +150,7 @@ public class Guild_AdminUI : BaseBehaviour
 			}
 		}
 		this.m_applyListGrid.repositionNow = true;
-		this.m_noApplyObj.SetActive(dataManager.myGuildJoinUserMap.Count <= 0);
+		this.m_noApplyObj.SetActive(dataManager.myGuildJoinUserMap.ToValueArray().Length <= 0);
 		this.m_loadingObj.SetActive(false);
 		// The badge on the main UI is recomputed after each rebuild so it matches the new counts.
 		this.m_parent.GetComponent<GuildMainUI>().SetBadge();
@@ -172,7 +172,7 @@ public class Guild_AdminUI : BaseBehaviour
 		this.m_applyListGrid.repositionNow = true;
 		// Count is read from the data map, so the owner must remove the entry before calling this,
 		// or the "no requests" marker stays hidden.
-		this.m_noApplyObj.SetActive(dataManager.myGuildJoinUserMap.Count <= 0);
+		this.m_noApplyObj.SetActive(dataManager.myGuildJoinUserMap.ToValueArray().Length <= 0);
 		if (isInvite)
 		{
 			this.m_inviteCnt--;

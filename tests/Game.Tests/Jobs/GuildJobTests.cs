@@ -114,6 +114,10 @@ namespace Game.Tests
 			Assert.Null(data.myGuildUserMap[4]);
 			Assert.Equal(2, data.myGuild.member_cnt);
 			Assert.Equal(new[] { "Gina", "Hank" }, data.myGuildJoinUserMap.CastValues().Select(u => u.nick));
+			// the last requests refused: the "no requests" marker
+			GameFixture.Do("tap GuildJoinUserItem#0.m_rejectBtn");
+			GameFixture.Do("tap GuildJoinUserItem#0.m_rejectBtn");
+			Assert.True(Actions.Find("Guild_AdminUI.m_noApplyObj").activeSelf);
 
 			GameFixture.Do("type Guild_AdminUI.m_noticeInput Battle at nine");
 			Assert.Equal("The notice is changed.", GameFixture.Text("CommonOkPopup.m_textLabel"));
@@ -176,6 +180,7 @@ namespace Game.Tests
 		{
 			JoinRequests();
 			for (int i = 0; i < 4; i++) GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
+			Assert.True(Actions.Find("Guild_AdminUI.m_noApplyObj").activeSelf);
 			GameFixture.Do("tap GuildMainUI.m_infoTab");
 			GameFixture.Do("tap Guild_InfoUI.m_buyBuffBtn");
 			GameFixture.Do("tap GuildBuffItem#0.m_buyBtn");

@@ -182,6 +182,7 @@ namespace Game.Tests
 			for (int i = 0; i < 4; i++) GameFixture.Do("tap GuildJoinUserItem#0.m_acceptBtn");
 			Assert.True(Actions.Find("Guild_AdminUI.m_noApplyObj").activeSelf);
 			GameFixture.Do("tap GuildMainUI.m_infoTab");
+			Assert.Equal("5 / 30", GameFixture.Text("Guild_InfoUI.m_memberCntLabel"));
 			GameFixture.Do("tap Guild_InfoUI.m_buyBuffBtn");
 			GameFixture.Do("tap GuildBuffItem#0.m_buyBtn");
 			Assert.Equal("The guild does not have enough gold.", GameFixture.Text("CommonOkPopup.m_textLabel"));
@@ -271,6 +272,7 @@ namespace Game.Tests
 			Assert.Equal("Daybreak", GameFixture.Text("GuildHomePopup.m_guildNameLabel"));
 			Assert.Equal("Warden", GameFixture.Text("GuildHomePopup.m_guardianNameLabel"));
 			Assert.Equal("75%", GameFixture.Text("GuildHomePopup.m_winRateLabel"));
+			Assert.Equal("5 / 30", GameFixture.Text("GuildHomePopup.m_memberCntLabel"));
 
 			GameFixture.Do("tap GuildHomePopup.m_applyBtn");
 			GameFixture.Do("tap GuildRequestJoinPopup.m_applyBtn");

@@ -80,6 +80,8 @@ namespace Game.Tests
 				Assert.Equal(903, guild.guardian_icsn);
 				Assert.Equal(11, guild.guardian_level);
 				Assert.Equal("11", GameFixture.Text("Guild_GuardianNormalUI.m_guardianLevelLabel"));
+				// its stats at level 11 (InfoCharacterGrowthRate) from the Fire Drake's 5,000 hp and 440 fire attack
+				Assert.Equal(new[] { "5,700", "475" }, new[] { GameFixture.Text("Guild_GuardianNormalUI.m_guardianHpLabel"), GameFixture.Text("Guild_GuardianNormalUI.m_guardianAtkLabel") });
 				Assert.True(Actions.Find("Guild_GuardianNormalUI.m_giveSpiritBtn").activeSelf);
 			}
 		}

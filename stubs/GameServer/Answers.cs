@@ -16,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Encodings.Web;
@@ -45,6 +46,30 @@ namespace GameServer
 		public Answers(string dataDir)
 		{
 			m_dataDir = dataDir;
+		}
+
+		static readonly Regex s_sentRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$sent\.(.+)$");
+		// Each user's (the form's "usn") last request of each name, {"<req>": data}: what "$sent.<req>.<path>" reads, e.g.
+		// the heroes a battle was started with, which the battle's end request does not name again.
+		readonly Dictionary<string, JsonObject> m_sent = new Dictionary<string, JsonObject>();
+
+		JsonObject Sent(string usn)
+		{
+			lock (m_sent)
+			{
+				JsonObject sent;
+				return m_sent.TryGetValue(usn, out sent) ? (JsonObject)sent.DeepClone() : new JsonObject();
+			}
+		}
+
+		void Remember(string usn, string req, JsonObject data)
+		{
+			lock (m_sent)
+			{
+				JsonObject sent;
+				if (!m_sent.TryGetValue(usn, out sent)) m_sent[usn] = sent = new JsonObject();
+				sent[req] = data.DeepClone();
+			}
 		}
 
 		public static Dictionary<string, string> ParseForm(string text)
@@ -148,7 +173,7 @@ namespace GameServer
 			else if (s_plainName.IsMatch(req) && File.Exists(Path.Combine(m_dataDir, "answers", req + ".json")))
 			{
 				int chosen;
-				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, form, out chosen), data, this) as JsonObject ?? new JsonObject();
+				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, form, out chosen), data, Usn(form), this) as JsonObject ?? new JsonObject();
 				name = "answers/" + req + ".json" + (chosen > 0 ? " case " + chosen : string.Empty);
 			}
 			else
@@ -157,6 +182,7 @@ namespace GameServer
 				answer["msgStr"] = string.Empty;
 				name = "success";
 			}
+			Remember(Usn(form), req, data);
 			if (answer["msgCode"] == null) answer["msgCode"] = 1;
 			return Text(name, "text/html; charset=utf-8", answer.ToJsonString(s_plainText));
 		}
@@ -191,8 +217,11 @@ namespace GameServer
 		// A copy of the answer in which each string "$data.<path>", value or key, is the request's data at that path
 		// (names and list indexes joined by dots, e.g. "$data.csnList.0"): the chosen card, item or friend comes back.
 		// "$now" is the server's time (Unix seconds), "$now+<seconds>" that many seconds later; "$login.<list>.<field>=$data.<path>" is the row of the login
-		// answer's list (of any of its cases) whose field equals the request's value, or null: the chosen hero's row.
-		static JsonNode Fill(JsonNode node, JsonObject data, Answers server)
+		// answer's list (the user's own case, whose uData has the form's usn, first, then any case) whose field equals the
+		// request's value, or null: the chosen hero's row. "$sent.<req>.<path>" is the value the user's last <req> sent
+		// there, also in "$login.<list>.<field>=$sent.<req>.<path>"; an object with a "$row" field is the row it names
+		// with the object's other fields laid over it, or null.
+		static JsonNode Fill(JsonNode node, JsonObject data, string usn, Answers server)
 		{
 			if (node is JsonObject obj)
 			{
@@ -200,30 +229,44 @@ namespace GameServer
 				foreach (KeyValuePair<string, JsonNode> field in obj)
 				{
 					string key = field.Key.StartsWith("$data.") ? Str(At(data, field.Key.Substring(6))) ?? field.Key : field.Key;
-					filled[key] = Fill(field.Value, data, server);
+					filled[key] = Fill(field.Value, data, usn, server);
 				}
-				return filled;
+				if (!filled.ContainsKey("$row")) return filled;
+				JsonObject named = filled["$row"] as JsonObject;
+				if (named == null) return null;
+				foreach (KeyValuePair<string, JsonNode> field in filled)
+				{
+					if (field.Key != "$row") named[field.Key] = field.Value != null ? field.Value.DeepClone() : null;
+				}
+				return named.DeepClone();
 			}
 			if (node is JsonArray list)
 			{
 				JsonArray filled = new JsonArray();
-				foreach (JsonNode item in list) filled.Add(Fill(item, data, server));
+				foreach (JsonNode item in list) filled.Add(Fill(item, data, usn, server));
 				return filled;
 			}
 			string text = Str(node);
-			if (node is JsonValue && text != null && text.StartsWith("$data."))
+			if (node is JsonValue && text != null && (text.StartsWith("$data.") || text.StartsWith("$sent.")))
 			{
-				JsonNode value = At(data, text.Substring(6));
+				JsonNode value = At(text.StartsWith("$data.") ? data : server.Sent(usn), text.Substring(6));
 				return value != null ? value.DeepClone() : null;
 			}
 			Match now = node is JsonValue && text != null ? s_now.Match(text) : Match.Empty;
 			if (now.Success) return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (now.Groups[1].Success ? int.Parse(now.Groups[1].Value) : 0);
 			Match row = node is JsonValue && text != null ? s_loginRow.Match(text) : Match.Empty;
+			JsonObject rowData = data;
+			if (!row.Success && node is JsonValue && text != null)
+			{
+				row = s_sentRow.Match(text);
+				rowData = server.Sent(usn);
+			}
 			if (row.Success)
 			{
-				string wanted = Str(At(data, row.Groups[3].Value));
+				string wanted = Str(At(rowData, row.Groups[3].Value));
 				JsonNode login = JsonNode.Parse(server.Read("answers/ReqLogin.json") ?? "{}");
-				foreach (JsonNode answer in login is JsonArray cases ? (IEnumerable<JsonNode>)cases : new[] { login })
+				IEnumerable<JsonNode> answers = login is JsonArray cases ? (IEnumerable<JsonNode>)cases : new[] { login };
+				foreach (JsonNode answer in answers.OrderBy(c => Str(At(c, "answer.uData.usn") ?? At(c, "uData.usn")) == usn ? 0 : 1))
 				{
 					JsonNode rows = answer is JsonObject ? (answer["answer"] ?? answer)[row.Groups[1].Value] : null;
 					if (!(rows is JsonArray)) continue;
@@ -235,6 +278,13 @@ namespace GameServer
 				return null;
 			}
 			return node != null ? node.DeepClone() : null;
+		}
+
+		static string Usn(Dictionary<string, string> form)
+		{
+			string usn;
+			form.TryGetValue("usn", out usn);
+			return usn ?? string.Empty;
 		}
 
 		static JsonNode At(JsonNode node, string path)

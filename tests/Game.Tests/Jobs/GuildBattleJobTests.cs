@@ -116,21 +116,25 @@ namespace Game.Tests
 			}
 		}
 
-		// Not fighting on ends the battle lost: the damage dealt is sent, Warden's words for a lost battle.
+		// Not fighting on ends the battle lost: the damage dealt is sent (the Mage's attack does not pass Warden's
+		// defence), Warden's words for a lost battle, and the result shows the Mage with its experience.
 		[Fact]
 		public void ABattleNotContinuedIsLost()
 		{
 			try
 			{
-				HeroFalls();
+				HeroFalls(1);
 				GameFixture.Do("tap BattleContinuePopup.m_noButton");
 				GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
 				FrameLoop.Run(900, () => GameFixture.Sent("ReqEndGuildBattle") != null && Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
 				JObject end = JObject.Parse(GameFixture.Sent("ReqEndGuildBattle"));
-				Assert.InRange((int)end["d_enemy_guardian_hp"], 1, 899);
+				Assert.InRange((int)end["d_enemy_guardian_hp"], 0, 899);
 				Assert.Equal(900 - (int)end["d_enemy_guardian_hp"], (int)end["enemy_guardian_hp"]);
 				Assert.Equal("Come back when you are stronger!", ((TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup))).textLabel.text);
-				Assert.Equal(20, Data.myCharacterMap[1].exp);
+				Assert.Equal(20, Data.myCharacterMap[2].exp);
+
+				GameFixture.Do("tap TutorialPopup.nextBtn");
+				Assert.Equal("00.Mage", ((BattleRewardCharacter)Object.FindObjectOfType(typeof(BattleRewardCharacter))).name);
 			}
 			finally
 			{
@@ -138,17 +142,18 @@ namespace Game.Tests
 			}
 		}
 
-		// In the battle's view, a ticket bought and the battle entered with the hero, fought on auto until Warden
-		// fells him: the guild battle's continue popup.
-		static void HeroFalls()
+		// In the battle's view, a ticket bought and the battle entered with the hero (the party list's n-th: the Hero,
+		// the Mage), fought on auto until Warden fells him: the guild battle's continue popup.
+		static void HeroFalls(int n = 0)
 		{
 			BattleView();
 			GameFixture.Do("tap Guild_GuardianBattleUI.m_chargeTicketBtn");
 			GameFixture.Do("tap CommonBuyPopup.m_cashBtn");
 			GameFixture.Do("tap Guild_GuardianBattleUI.m_enterBattleBtn");
-			if (PartyUtil.guardianBattleParty[0] == 0)
+			if (PartyUtil.guardianBattleParty[0] != n + 1)
 			{
-				GameFixture.Do("tap PartyMyHeroItem#0");
+				if (PartyUtil.guardianBattleParty[0] != 0) GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+				GameFixture.Do("tap PartyMyHeroItem#" + n);
 				GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
 			}
 			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));

@@ -7,7 +7,8 @@
 //                              language script lang/<language>.txt as langDataStr when langVersion > 0
 //     any other req         -> answers/<req>.json if there is one (one answer, or cases chosen by the request's
 //                              fields; "$data.<path>" strings become the request's values, "$now" the time,
-//                              "$login.<list>.<field>=$data.<path>" a row of the login answer), else a plain success
+//                              "$login.<list>.<field>=$data.<path>" a row of the login answer, "$new.<field>.<first>"
+//                              a serial the user does not hold yet), else a plain success
 //                              {"msgCode":1,"msgStr":""}
 //   /mcc/...  (CDS)          -> cds.xml, with {host} replaced by the address the request came to
 //   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info and packages *.pck, both
@@ -38,9 +39,12 @@ namespace GameServer
 		static readonly Regex s_plainName = new Regex("^[A-Za-z0-9_]+$");
 		static readonly Regex s_now = new Regex(@"^\$now(?:\+(\d+))?$");
 		static readonly Regex s_loginRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$data\.(.+)$");
+		static readonly Regex s_newSerial = new Regex(@"^\$new\.(\w+)\.(\d+)$");
 		static readonly JsonSerializerOptions s_plainText = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		readonly string m_dataDir;
+		// The serials (by field) that answers gave out since the last login, which the user holds now besides the login's.
+		readonly Dictionary<string, HashSet<int>> m_given = new Dictionary<string, HashSet<int>>();
 
 		public Answers(string dataDir)
 		{
@@ -150,6 +154,7 @@ namespace GameServer
 				int chosen;
 				answer = Fill(Choose(JsonNode.Parse(Read("answers/" + req + ".json")), data, form, out chosen), data, this) as JsonObject ?? new JsonObject();
 				name = "answers/" + req + ".json" + (chosen > 0 ? " case " + chosen : string.Empty);
+				NewSerials(req, answer);
 			}
 			else
 			{
@@ -235,6 +240,62 @@ namespace GameServer
 				return null;
 			}
 			return node != null ? node.DeepClone() : null;
+		}
+
+		// Each string "$new.<field>.<first>" in the answer becomes the first serial from <first> on that the user does not
+		// hold yet: none of ReqLogin.json's (any case's) <field> values, nor one an answer gave since the last login (a
+		// login starts the user afresh from ReqLogin.json). The same string in one answer is the same serial (e.g. a
+		// hero and its card slots), so a reward, a bought card or a mail given twice in one start is a new one each time.
+		void NewSerials(string req, JsonNode answer)
+		{
+			lock (m_given)
+			{
+				if (req == "ReqLogin") m_given.Clear();
+				NewSerials(answer, new Dictionary<string, int>());
+			}
+		}
+
+		void NewSerials(JsonNode node, Dictionary<string, int> chosen)
+		{
+			List<string> keys = new List<string>();
+			if (node is JsonObject obj) foreach (KeyValuePair<string, JsonNode> field in obj) keys.Add(field.Key);
+			JsonArray list = node as JsonArray;
+			for (int i = 0; i < (list != null ? list.Count : keys.Count); i++)
+			{
+				JsonNode value = list != null ? list[i] : node[keys[i]];
+				Match token = value is JsonValue ? s_newSerial.Match(Str(value)) : Match.Empty;
+				if (!token.Success)
+				{
+					NewSerials(value, chosen);
+					continue;
+				}
+				int serial;
+				if (!chosen.TryGetValue(token.Value, out serial))
+				{
+					HashSet<int> held = new HashSet<int>();
+					Serials(JsonNode.Parse(Read("answers/ReqLogin.json") ?? "{}"), token.Groups[1].Value, held);
+					HashSet<int> given;
+					if (!m_given.TryGetValue(token.Groups[1].Value, out given)) m_given[token.Groups[1].Value] = given = new HashSet<int>();
+					for (serial = int.Parse(token.Groups[2].Value); held.Contains(serial) || given.Contains(serial); serial++) { }
+					given.Add(serial);
+					chosen[token.Value] = serial;
+				}
+				if (list != null) list[i] = serial;
+				else node[keys[i]] = serial;
+			}
+		}
+
+		// The values of the field <name> anywhere in the node.
+		static void Serials(JsonNode node, string name, HashSet<int> held)
+		{
+			if (node is JsonArray list) foreach (JsonNode item in list) Serials(item, name, held);
+			if (!(node is JsonObject obj)) return;
+			foreach (KeyValuePair<string, JsonNode> field in obj)
+			{
+				int value;
+				if (field.Key == name && field.Value is JsonValue && int.TryParse(Str(field.Value), out value)) held.Add(value);
+				else Serials(field.Value, name, held);
+			}
 		}
 
 		static JsonNode At(JsonNode node, string path)

@@ -40,12 +40,14 @@ namespace Game.Tests
 			DataManager.instance.myUser.fp = 200;
 			GameFixture.Do("tap MainUI.m_gachaBtn");
 			GameFixture.Do("tap GachaMainUI.m_fpGachaBtn");
-			Assert.True(DataManager.instance.myCardMap.Remove(104));
+			Assert.True(DataManager.instance.myCardMap.ContainsKey(104));
 
 			string report = GameFixture.Do("tap GachaResultUI.m_fpGachaBtn");
 
+			// The second draw's card is a new one (the server's next serial), beside the first.
 			Assert.DoesNotContain("Gacha_GachaConfirm", report);
 			Assert.True(DataManager.instance.myCardMap.ContainsKey(104));
+			Assert.True(DataManager.instance.myCardMap.ContainsKey(105));
 			Assert.Equal(100, DataManager.instance.myUser.cash);
 		}
 	}

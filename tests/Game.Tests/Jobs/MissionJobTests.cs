@@ -24,28 +24,33 @@ namespace Game.Tests
 		public void AMissionIsPlayedFromThePartyToItsResultAndTheNextMissionOpens()
 		{
 			OpenFirstArea();
-			PartyWithTheHero();
-			GameFixture.Do("tap PartyPopup.m_startBtn");
-			Assert.Equal(25, UserUtil.GetCurrentStamina());
-
-			// Each wave: the player's attack chosen and aimed at the enemy when the hero's turn comes. The second is
-			// the boss's, after its entrance.
-			for (int wave = 1; wave <= 2; wave++)
+			// Won twice in one start: each win's card is a new one (the second's too).
+			for (int win = 1; win <= 2; win++)
 			{
-				HerosTurn();
-				Assert.Equal(wave, BattleManager.currentInstance.battlePhase);
-				GameFixture.Do("tap BattleUI.m_attackButton");
-				GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
-			}
-			Assert.NotNull(BattleManager.currentInstance.enemyBoss);
-			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
-			// A boss won: the end request carries the battle's log.
-			Assert.NotEmpty((string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["bh"]);
-			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
-			Assert.Equal(1150, BaseBehaviour.dataManager.myUser.gold);
+				PartyWithTheHero();
+				GameFixture.Do("tap PartyPopup.m_startBtn");
+				if (win == 1) Assert.Equal(25, UserUtil.GetCurrentStamina());
 
-			GameFixture.TapWhenShown("BattleResultRewards.m_nextBtn");
-			Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.TapWhenShown("BattleResultCharacters.m_goToListBtn"));
+				// Each wave: the player's attack chosen and aimed at the enemy when the hero's turn comes. The second is
+				// the boss's, after its entrance.
+				for (int wave = 1; wave <= 2; wave++)
+				{
+					HerosTurn();
+					Assert.Equal(wave, BattleManager.currentInstance.battlePhase);
+					GameFixture.Do("tap BattleUI.m_attackButton");
+					GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+				}
+				Assert.NotNull(BattleManager.currentInstance.enemyBoss);
+				FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+				// A boss won: the end request carries the battle's log.
+				Assert.NotEmpty((string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["bh"]);
+				Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
+				Assert.Equal(1150, BaseBehaviour.dataManager.myUser.gold);
+				Assert.Equal(11 + win, BaseBehaviour.dataManager.myCardMap.Count);
+
+				GameFixture.TapWhenShown("BattleResultRewards.m_nextBtn");
+				Assert.Equal("Screen: WorldMap (WorldMapUI); popups: Mission_MissionList (MissionListPopup)", GameFixture.TapWhenShown("BattleResultCharacters.m_goToListBtn"));
+			}
 			Assert.True(MissionUtil.CanPlay(MissionUtil.GetInfoMissionByInfoSN(2), MissionUtil.Difficulty.Easy));
 		}
 

@@ -95,6 +95,14 @@ namespace Game.Tests
 				GameFixture.Do("tap MissionListItem#0.m_rewardInfoBtn"));
 			MissionRewardPopup reward = (MissionRewardPopup)Object.FindObjectOfType(typeof(MissionRewardPopup));
 			Assert.Equal("150", GameFixture.Field<UILabel>(reward, "m_goldLabel").text);
+			Assert.Equal(new[] { 3 }, reward.GetComponentsInChildren<CardThumbnailUI>().Select(t => t.cardData.icsn));
+			GameFixture.Do("tap MissionRewardPopup.m_closeBtn");
+
+			// The second mission, a boss not cleared yet either: its gold, experience and card.
+			GameFixture.Do("tap MissionListItem#1.m_rewardInfoBtn");
+			reward = (MissionRewardPopup)Object.FindObjectOfType(typeof(MissionRewardPopup));
+			Assert.Equal("60", GameFixture.Field<UILabel>(reward, "m_expLabel").text);
+			Assert.Equal(new[] { 2 }, reward.GetComponentsInChildren<CardThumbnailUI>().Select(t => t.cardData.icsn));
 		}
 
 		[Fact]

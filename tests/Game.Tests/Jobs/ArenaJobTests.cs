@@ -32,7 +32,7 @@ namespace Game.Tests
 		}
 
 		// The battle against the answer's opponent won by the player's attack: a ticket taken, the result's score,
-		// rank and grade in the user data, the gold; back on the arena tab the winning streak popup (3 in a row).
+		// rank and grade in the user data, the gold; back on the arena tab the winning streak popup (3 in a row) and its ticket.
 		[Fact]
 		public void AnArenaBattleIsWonAndItsPointsGradeAndStreakAreTaken()
 		{
@@ -53,6 +53,7 @@ namespace Game.Tests
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: PvP_ArenaWinningStreak (ArenaWinningStreakPopup)", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
 			Assert.Equal("3 wins in a row", GameFixture.Text("ArenaWinningStreakPopup.m_titleLabel"));
 			Assert.Equal("You earned Arena Ticket!", GameFixture.Text("ArenaWinningStreakPopup.m_textLabel"));
+			Assert.Equal(3, ItemShopUtil.GetItemCount(5));
 			Assert.Equal("Rank 9", GameFixture.Text("PvPMainUIArenaTab.m_rankLabel"));
 			Assert.Equal("Gold", GameFixture.Text("PvPMainUIArenaTab.m_rankNameLabel"));
 		}

@@ -123,12 +123,9 @@ namespace Game.Tests
 		[Fact]
 		public void AStoryMissionPlaysItsScriptsBeforeBetweenAndAfterTheWavesAndIsWon()
 		{
-			GameFixture.MainScreen();
-			// The easy missions cleared: the first mission's normal difficulty opens, a story (InfoStory) not seen yet.
-			for (int imsn = 1; imsn <= 3; imsn++)
-			{
-				BaseBehaviour.dataManager.myMissionMap[imsn] = new Data.UserMission { imsn = imsn, cnt1 = 1 };
-			}
+			// The guest account "story", whose user has cleared the easy missions: the first mission's normal difficulty
+			// opens, a story (InfoStory) not seen yet.
+			GameFixture.GuestLogin("story");
 			GameFixture.Do("tap MainUI.m_missionBtn");
 			GameFixture.Do("wait 60");
 			GameFixture.Do("tap WorldMapUI.m_normalBtn");

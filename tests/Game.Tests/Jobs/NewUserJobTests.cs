@@ -91,11 +91,8 @@ namespace Game.Tests
 		[Fact]
 		public void ABreakInAfterTheLastWaveIsFoughtOnFromItsPopup()
 		{
-			GameFixture.MainScreen();
-			for (int imsn = 1; imsn <= 3; imsn++)
-			{
-				BaseBehaviour.dataManager.myMissionMap[imsn] = new Data.UserMission { imsn = imsn, cnt1 = 1, cnt2 = 1 };
-			}
+			// The guest account "breakin", whose user has cleared the easy and normal missions: the hard difficulty opens.
+			GameFixture.GuestLogin("breakin");
 			GameFixture.Do("tap MainUI.m_missionBtn");
 			GameFixture.Do("wait 60");
 			GameFixture.Do("tap WorldMapUI.m_hardBtn");

@@ -96,6 +96,14 @@ namespace Game.Tests
 				GameFixture.Do("tap MissionListItem#0.m_rewardInfoBtn"));
 			MissionRewardPopup reward = (MissionRewardPopup)Object.FindObjectOfType(typeof(MissionRewardPopup));
 			Assert.Equal("150", GameFixture.Field<UILabel>(reward, "m_goldLabel").text);
+			Assert.Equal(new[] { 3 }, reward.GetComponentsInChildren<CardThumbnailUI>().Select(t => t.cardData.icsn));
+			GameFixture.Do("tap MissionRewardPopup.m_closeBtn");
+
+			// The second mission, a boss not cleared yet either: its gold, experience and card.
+			GameFixture.Do("tap MissionListItem#1.m_rewardInfoBtn");
+			reward = (MissionRewardPopup)Object.FindObjectOfType(typeof(MissionRewardPopup));
+			Assert.Equal("60", GameFixture.Field<UILabel>(reward, "m_expLabel").text);
+			Assert.Equal(new[] { 2 }, reward.GetComponentsInChildren<CardThumbnailUI>().Select(t => t.cardData.icsn));
 		}
 
 		[Fact]
@@ -116,12 +124,9 @@ namespace Game.Tests
 		[Fact]
 		public void AStoryMissionPlaysItsScriptsBeforeBetweenAndAfterTheWavesAndIsWon()
 		{
-			GameFixture.MainScreen();
-			// The easy missions cleared: the first mission's normal difficulty opens, a story (InfoStory) not seen yet.
-			for (int imsn = 1; imsn <= 3; imsn++)
-			{
-				BaseBehaviour.dataManager.myMissionMap[imsn] = new Data.UserMission { imsn = imsn, cnt1 = 1 };
-			}
+			// The guest account "story", whose user has cleared the easy missions: the first mission's normal difficulty
+			// opens, a story (InfoStory) not seen yet.
+			GameFixture.GuestLogin("story");
 			GameFixture.Do("tap MainUI.m_missionBtn");
 			GameFixture.Do("wait 60");
 			GameFixture.Do("tap WorldMapUI.m_normalBtn");

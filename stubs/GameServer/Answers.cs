@@ -113,7 +113,7 @@ namespace GameServer
 				answer["language"] = language;
 				answer["infoVersions"] = versions;
 				answer["langVersion"] = Version("lang/" + language + ".txt");
-				answer["server_time"] = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				answer["server_time"] = Clock.Start();
 				name = "ReqGetInfoVersion (answers/ReqGetInfoVersion.json, " + versions.Count + " tables)";
 			}
 			else if (req == "ReqGetInfo")
@@ -217,7 +217,7 @@ namespace GameServer
 				return value != null ? value.DeepClone() : null;
 			}
 			Match now = node is JsonValue && text != null ? s_now.Match(text) : Match.Empty;
-			if (now.Success) return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (now.Groups[1].Success ? int.Parse(now.Groups[1].Value) : 0);
+			if (now.Success) return Clock.Now + (now.Groups[1].Success ? int.Parse(now.Groups[1].Value) : 0);
 			Match row = node is JsonValue && text != null ? s_loginRow.Match(text) : Match.Empty;
 			if (row.Success)
 			{

@@ -2,7 +2,8 @@
 // Answers.cs), logging each request. One port speaks plain HTTP and HTTPS alike, because the game builds both from
 // one base URL (DataManager sends ReqGetInfo and ReqGetInfoVersion over https, the rest over http); the HTTPS side
 // uses a self-signed certificate for 127.0.0.1 made at start, which the Unity stand-in's WWW accepts on loopback.
-//   dotnet run --project stubs/GameServer -- [--port 5080] [--data DIR]   (or GAMESERVER_PORT, GAMESERVER_DATA)
+//   dotnet run --project stubs/GameServer -- [--port 5080] [--data DIR] [--time 2024-01-01T12:30:00Z]
+//   (or GAMESERVER_PORT, GAMESERVER_DATA, GAMESERVER_TIME: the clock's time at a start, see Clock.cs)
 // In-process (the start program and the tests): GameServer.Program.Start(port or 0 for a free one, data folder).
 using System;
 using System.Collections.Generic;
@@ -26,6 +27,7 @@ namespace GameServer
 		{
 			int port = int.Parse(Option(args, "--port", "GAMESERVER_PORT", "5080"));
 			string dataDir = Path.GetFullPath(Option(args, "--data", "GAMESERVER_DATA", DefaultDataDir));
+			Environment.SetEnvironmentVariable("GAMESERVER_TIME", Option(args, "--time", "GAMESERVER_TIME", null));
 			if (!Directory.Exists(dataDir))
 			{
 				Console.Error.WriteLine("Data folder not found: " + dataDir);

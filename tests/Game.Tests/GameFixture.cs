@@ -312,8 +312,9 @@ namespace Game.Tests
 		}
 	}
 
-	// The server clock (TimeUtil) for a test, put back as it was (the login sets it) when the test ends; set to a
-	// wall-clock time in server time zone 0 when one is given.
+	// The game's own server clock (TimeUtil) for a test of the rules, put back as it was (the login sets it) when the
+	// test ends; set to a wall-clock time in server time zone 0 when one is given. A job's test sets the server
+	// stand-in's instead (ServerStartTime), as a start does.
 	sealed class ServerClock : IDisposable
 	{
 		readonly int m_gap = TimeUtil.now - UnixNow();
@@ -336,6 +337,21 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			TimeUtil.SetServerTime(UnixNow() + m_gap, m_zone);
+		}
+	}
+
+	// The server stand-in's clock for the starts of a test, as GAMESERVER_TIME sets it for the start program: each
+	// start begins at that time (server time zone 0) and the clock runs on; this machine's again when the test ends.
+	sealed class ServerStartTime : IDisposable
+	{
+		public ServerStartTime(int year, int month, int day, int hour, int minute, int second = 0)
+		{
+			Environment.SetEnvironmentVariable("GAMESERVER_TIME", new DateTime(year, month, day, hour, minute, second, System.DateTimeKind.Utc).ToString("o"));
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("GAMESERVER_TIME", null);
 		}
 	}
 }

@@ -100,10 +100,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheShopsHintShowsInsideItsTimeWindowAndCloses()
 		{
-			GameFixture.MainScreen();
 			// The hint's window (InfoNPCScript 1): 2024-02-01, 12:00 to 13:00 server time.
-			using (new ServerClock(2024, 2, 1, 12, 30))
+			using (new ServerStartTime(2024, 2, 1, 12, 30))
 			{
+				GameFixture.MainScreen();
 				GameFixture.Do("tap MainUI.m_shopBtn");
 				FrameLoop.Run(60, () => Object.FindObjectOfType(typeof(TutorialPopup)) is TutorialPopup t && t.textLabel.text != "");
 				TutorialPopup hint = (TutorialPopup)Object.FindObjectOfType(typeof(TutorialPopup));

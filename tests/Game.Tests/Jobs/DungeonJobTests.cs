@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using Battle;
 using UnityEngine;
 using Util;
@@ -13,10 +14,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheTimeTableAndTheEventListFollowTheServersDayAndHour()
 		{
-			OpenEntrance();
-			// 2024-01-01 is a Monday: the festival runs all week, the gold mine on Mondays from 12 to 14.
-			using (new ServerClock(2024, 1, 1, 12, 0))
+			// 2024-01-08 is a Monday: the festival runs all week, the gold mine on Mondays from 12 to 14.
+			using (new ServerStartTime(2024, 1, 8, 12, 0))
 			{
+				OpenEntrance();
 				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_DungeonTimeTable (DungeonTimeTablePopup)", GameFixture.Do("tap DungeonEntranceUI.m_timeTableBtn"));
 				TimeTableItem monday = Active<TimeTableItem>().Single(i => i.name == "1");
 				Assert.Equal(7, Active<TimeTableItem>().Length);
@@ -28,8 +29,9 @@ namespace Game.Tests
 				GameFixture.Do("tap DungeonListPopup");
 				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: none", GameFixture.Do("wait 30"));
 			}
-			using (new ServerClock(2024, 1, 1, 14, 0))
+			using (new ServerStartTime(2024, 1, 8, 14, 0))
 			{
+				OpenEntrance();
 				Assert.Equal(new[] { "Harvest Festival" }, ListedDungeons("m_eventBtn"));
 			}
 		}
@@ -127,22 +129,29 @@ namespace Game.Tests
 		[Fact]
 		public void ADungeonClosedMeanwhileOrNoKeyLeftGivesTheGamesMessage()
 		{
-			OpenEntrance();
-			using (new ServerClock(2024, 1, 1, 13, 59))
+			// The Monday Gold Mine listed just before its hour ends, its enter button tapped once the hour has passed.
+			using (new ServerStartTime(2024, 1, 8, 13, 59, 52))
 			{
+				OpenEntrance();
 				Assert.Equal(new[] { "Harvest Festival", "Monday Gold Mine" }, ListedDungeons("m_eventBtn"));
-			}
-			using (new ServerClock(2024, 1, 1, 14, 0))
-			{
+				while (TimeUtil.GetServerNowDateTime().Hour < 14) Thread.Sleep(100);
 				GameFixture.Do("tap DungeonListItem#1.m_enterEventBtn");
 				Assert.Equal("This dungeon is closed now.", ShopTaps.Message());
 				Assert.Empty(Active<PartyPopup>());
 				GameFixture.Do("tap CommonOkPopup.m_okBtn");
 			}
 
+			// The guest account "lastkey" has one key: the Goblin Cave's first door takes it, the next room's finds none.
+			GameFixture.GuestLogin("lastkey");
+			GameFixture.Do("tap MainUI.m_dungeonBtn");
 			EnterGoblinCave();
-			BaseBehaviour.dataManager.myUser.dkey = 0;
-			BaseBehaviour.dataManager.myUser.last_dkey_time = TimeUtil.now;
+			OpenTheDoor();
+			Assert.Equal(0, DungeonUtil.GetKeyCnt());
+			PartyWithTheHero();
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			WinTheWave();
+			GameFixture.TapWhenShown("BattleResultCharacters.m_dungeonListBtn");
+			GameFixture.TapWhenShown("BattleResultDungeonKey.m_nextBtn");
 			GameFixture.Do("tap DungeonEntranceUI.m_doorBtn");
 			GameFixture.Do("tap CommonYesNoPopup.m_yesButton");
 			Assert.Equal("You have no dungeon key left.", ShopTaps.Message());
@@ -221,20 +230,22 @@ namespace Game.Tests
 		[Fact]
 		public void ARunInADungeonClosedSinceEndsWithItsKeptChestWhenTheEntranceOpens()
 		{
-			GameFixture.MainScreen();
 			// The player left the Goblin Cave at its second room, the first room's chest kept; the cave opens only on
 			// Tuesdays now and it is Monday.
-			BaseBehaviour.dataManager.myDungeonMap[1].last_room_no = 2;
-			Info.InfoDungeon2 cave = BaseBehaviour.infoManager.infoDungeon2Map[1];
-			using (new TestRows().Undo(() => cave.weekday = 127))
-			using (new ServerClock(2024, 1, 1, 12, 0))
+			using (new ServerStartTime(2024, 1, 8, 12, 0))
 			{
-				cave.weekday = 4;
-				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Common_CommonOk (CommonOkPopup)", GameFixture.Do("tap MainUI.m_dungeonBtn"));
-				Assert.Equal("Goblin Cave has closed before you came out.\nThe chest you kept is yours.", ShopTaps.Message());
-				Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonOkPopup.m_okBtn"));
-				Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
-				Assert.Equal(1, BaseBehaviour.dataManager.myCardMap[201].icsn);
+				GameFixture.MainScreen();
+				BaseBehaviour.dataManager.myDungeonMap[1].last_room_no = 2;
+				Info.InfoDungeon2 cave = BaseBehaviour.infoManager.infoDungeon2Map[1];
+				using (new TestRows().Undo(() => cave.weekday = 127))
+				{
+					cave.weekday = 4;
+					Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Common_CommonOk (CommonOkPopup)", GameFixture.Do("tap MainUI.m_dungeonBtn"));
+					Assert.Equal("Goblin Cave has closed before you came out.\nThe chest you kept is yours.", ShopTaps.Message());
+					Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonOkPopup.m_okBtn"));
+					Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
+					Assert.Equal(1, BaseBehaviour.dataManager.myCardMap[201].icsn);
+				}
 			}
 		}
 

@@ -1,3 +1,4 @@
+using Player;
 using Util;
 using Xunit;
 
@@ -62,13 +63,13 @@ namespace Game.Tests
 		[Fact]
 		public void TheRouletteOfTheHourSpinsOnceAndSendsItsPrizeByMail()
 		{
-			GameFixture.MainScreen();
-			using (new ServerClock(2024, 1, 1, 12, 30))
+			using (new ServerStartTime(2024, 1, 1, 12, 30))
 			{
-				// The Main screen looks for a roulette each time it opens.
-				GameFixture.Do("tap MainUI.m_gachaBtn");
-				string report = GameFixture.Do("tap HeaderUI.m_backBtn");
-				Assert.Contains("Roulette_Roulette", report);
+				// The Main screen looks for a roulette when it opens after the login.
+				GameFixture.FirstScene();
+				GameFixture.OpenFirstScreen();
+				GameFixture.GuestLogin();
+				Assert.Equal("Screen: Main (MainUI); popups: Roulette_Roulette (RoulettePopup)", Actions.Report());
 				GameFixture.Do("tap RoulettePopup.m_receiveBtn");
 				Assert.InRange(DataManager.instance.myUser.last_roulette_time, TimeUtil.now - 5, TimeUtil.now);
 

@@ -22,9 +22,9 @@ namespace Game.Tests
 		[Fact]
 		public void TheGuildAppliesForTomorrowsBattle()
 		{
-			GuildJobTests.FoundGuild();
-			using (new ServerClock(2026, 3, 2, 20, 0))
+			using (new ServerStartTime(2026, 3, 2, 20, 0))
 			{
+				GuildJobTests.FoundGuild();
 				GameFixture.Do("tap Guild_GuardianNormalUI.m_applyBattleBtn");
 				Assert.Equal("The guardian is not strong enough for this season's battles yet.", GameFixture.Text("CommonOkPopup.m_textLabel"));
 				Assert.Null(GameFixture.Sent("ReqRegGuildBattle"));

@@ -8,13 +8,13 @@ namespace Game.Tests
 	// login answer carries ilbsn) and the day's buff (the banner, its popup and the card composition's, on a Monday).
 	public class LoginBonusJobTests
 	{
-		// A fresh start whose server clock is the given day of January 2024 (the 7th a Sunday), logged in; the clock
-		// is put back when the returned value is disposed.
-		static ServerClock GuestLoginOn(int day)
+		// A fresh start whose server stand-in's clock is the given day of January 2024 (the 7th a Sunday), logged in;
+		// the clock is put back when the returned value is disposed.
+		static ServerStartTime GuestLoginOn(int day)
 		{
+			ServerStartTime clock = new ServerStartTime(2024, 1, day, 12, 0);
 			GameFixture.FirstScene();
 			GameFixture.OpenFirstScreen();
-			ServerClock clock = new ServerClock(2024, 1, day, 12, 0);
 			GameFixture.GuestLogin();
 			return clock;
 		}

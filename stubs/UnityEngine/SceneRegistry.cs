@@ -371,6 +371,9 @@ namespace UnityEngine
 			obj.m_Destroyed = true;
 		}
 
+		// The object and its subtree: OnDisable, then OnDestroy, from the root down, and gone. A part that a message
+		// moves out of the subtree before it is reached (a model the game takes back out of a cut-scene in the
+		// cut-scene's OnDestroy) is not destroyed with it: it lives on where it was put, enabled again there.
 		static void DestroyGameObject(GameObject go)
 		{
 			List<Transform> nodes = Subtree(go.m_Transform);
@@ -381,18 +384,19 @@ namespace UnityEngine
 					foreach (Component c in t.m_GameObject.m_Components.ToArray())
 					{
 						MonoBehaviour mb = c as MonoBehaviour;
-						if ((object)mb != null && mb.m_OnEnableSent) { mb.m_OnEnableSent = false; CallMessage(mb, "OnDisable"); }
+						if ((object)mb != null && mb.m_OnEnableSent && Within(t, go.m_Transform)) { mb.m_OnEnableSent = false; CallMessage(mb, "OnDisable"); }
 					}
 				foreach (Transform t in nodes)
 					foreach (Component c in t.m_GameObject.m_Components.ToArray())
 					{
 						MonoBehaviour mb = c as MonoBehaviour;
-						if ((object)mb != null && mb.m_Awoken) CallMessage(mb, "OnDestroy");
+						if ((object)mb != null && mb.m_Awoken && Within(t, go.m_Transform)) CallMessage(mb, "OnDestroy");
 					}
 				Transform parent = go.m_Transform.m_Parent;
 				if ((object)parent != null) RemoveRef(parent.m_Children, go.m_Transform);
 				foreach (Transform t in nodes)
 				{
+					if (!Within(t, go.m_Transform)) continue;
 					GameObject g = t.m_GameObject;
 					foreach (Component c in g.m_Components)
 					{
@@ -408,6 +412,15 @@ namespace UnityEngine
 			{
 				foreach (Transform t in nodes) { s_Destroying.Remove(t.m_GameObject); foreach (Component c in t.m_GameObject.m_Components) s_Destroying.Remove(c); }
 			}
+			foreach (Transform t in nodes)
+				if (!t.m_GameObject.m_Destroyed && !Within(t.m_Parent, go.m_Transform)) RefreshActivation(t.m_GameObject);
+		}
+
+		// Whether t is root or below it.
+		static bool Within(Transform t, Transform root)
+		{
+			for (; (object)t != null; t = t.m_Parent) if ((object)t == (object)root) return true;
+			return false;
 		}
 
 		static void DestroyComponent(Component c)

@@ -14,13 +14,17 @@ namespace Game.Tests
 		[Fact]
 		public void AutoBattleWinsTheMissionWithoutThePlayersCommands()
 		{
-			StartFirstMission();
+			// The Mage in the third place too: auto battle plays each hero's ultimate when it is ready, its model taken
+			// into the ultimate's cut-scene and back, and the hero fights on.
+			StartFirstMission(withTheMage: true);
+			GameObject mage = BattleManager.currentInstance.battleField.playerCharCtrls[2].modelingObject;
 			try
 			{
 				GameFixture.Do("tap BattleUI.m_autoButton");
 				Assert.True(BattleManager.currentInstance.autoMode);
 				Assert.True(BattleUtil.GetAutoMode(BattleType.Mission));
 				FrameLoop.Run(1800, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+				Assert.True(mage != null);
 				Assert.Equal("Y", (string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["clear"]);
 				Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
 			}
@@ -178,11 +182,16 @@ namespace Game.Tests
 			Assert.NotNull(Object.FindObjectOfType(typeof(BattleContinuePopup)));
 		}
 
-		// The first mission started from its party, up to the hero's first turn.
-		static void StartFirstMission()
+		// The first mission started from its party (the Mage in the third place too, if asked), up to the hero's first turn.
+		static void StartFirstMission(bool withTheMage = false)
 		{
 			MissionJobTests.OpenFirstArea();
 			MissionJobTests.PartyWithTheHero();
+			if (withTheMage)
+			{
+				GameFixture.Do("tap PartyMyHeroItem#1");
+				GameFixture.Do("tap PartyPopup.m_modelClickBtn4[2]");
+			}
 			GameFixture.Do("tap PartyPopup.m_startBtn");
 			MissionJobTests.HerosTurn();
 		}

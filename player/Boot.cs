@@ -75,10 +75,13 @@ namespace Player
 
 			GameObject camera = new GameObject("Camera");
 			camera.transform.parent = ui.transform;
-			// The UI camera as NGUI sets it up: orthographic, one unit a pixel of the screen's height.
+			// The UI camera as NGUI sets it up: orthographic, one unit a pixel of the screen's height, clipping from
+			// -10 to 10 of NGUI's units (two the screen's height), which takes in the popups' panel before it.
 			Camera uiCamera = camera.AddComponent<Camera>();
 			uiCamera.orthographic = true;
 			uiCamera.orthographicSize = Screen.height / 2f;
+			uiCamera.nearClipPlane = -10f * Screen.height / 2f;
+			uiCamera.farClipPlane = 10f * Screen.height / 2f;
 			camera.AddComponent<UICamera>();
 
 			GameObject center = new GameObject("Center");

@@ -14,6 +14,8 @@ namespace UnityEngine
 		public bool orthographic;
 		public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
 		public float orthographicSize = 5f;
+		public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
+		public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
 		public int cullingMask = -1;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);

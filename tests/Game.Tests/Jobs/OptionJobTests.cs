@@ -28,11 +28,12 @@ namespace Game.Tests
 				Assert.True(GameFixture.Field<GameObject>(Option(), "m_staminaPushOnButton").activeSelf);
 				Assert.False(GameFixture.Field<GameObject>(Option(), "m_staminaPushOffButton").activeSelf);
 
-				// The music slider dragged to 0.2: the popup opened again shows the volume kept.
-				GameFixture.Field<UISlider>(Option(), "m_bgmSlider").sliderValue = 0.2f;
+				// The music slider dragged to its left end: the volume kept, and shown by the popup opened again.
+				GameFixture.Do("drag OptionPopup.m_bgmSlider -200,0");
+				Assert.Equal(0f, AudioManager.instance.volumnBGM);
 				GameFixture.Do("tap OptionPopup.m_closeBtn");
 				GameFixture.Do("tap MainUI.m_optionBtn");
-				Assert.Equal(0.2f, GameFixture.Field<UISlider>(Option(), "m_bgmSlider").sliderValue);
+				Assert.Equal(0f, GameFixture.Field<UISlider>(Option(), "m_bgmSlider").sliderValue);
 				Assert.True(GameFixture.Field<GameObject>(Option(), "m_staminaPushOnButton").activeSelf);
 			}
 			finally

@@ -10,8 +10,9 @@ static public class NGUITools
 		if (go == null) return null;
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
-			T[] comps = t.GetComponents<T>();
-			if (comps.Length > 0) return comps[0];
+			// (Its components as they are: a blank one's answer to GetComponents<T> is not looked for here.)
+			foreach (Component c in t.GetComponents<Component>())
+				if (c is T) return (T)c;
 		}
 		// None carries one: missing art answers with a blank one of its own, as GetComponent does.
 		return go.GetComponent<T>();

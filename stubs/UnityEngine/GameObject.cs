@@ -79,11 +79,23 @@ namespace UnityEngine
 			return null;
 		}
 
+		// On a blank object, when it has none, the blank one GetComponent answers with.
 		public T[] GetComponents<T>()
+		{
+			List<T> list = OwnComponents<T>();
+			if (list.Count == 0)
+			{
+				Component blank = SceneRegistry.BlankComponent(this, typeof(T));
+				if ((object)blank != null) list.Add((T)(object)blank);
+			}
+			return list.ToArray();
+		}
+
+		List<T> OwnComponents<T>()
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in m_Components) if (!c.m_Destroyed && c is T) list.Add((T)(object)c);
-			return list.ToArray();
+			return list;
 		}
 
 		// Depth first, this object included; only objects active in the hierarchy count. When none has one,
@@ -108,7 +120,7 @@ namespace UnityEngine
 			foreach (Transform t in SceneRegistry.Subtree(m_Transform))
 			{
 				if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
-				list.AddRange(t.m_GameObject.GetComponents<T>());
+				list.AddRange(t.m_GameObject.OwnComponents<T>());
 			}
 			if (list.Count == 0 && activeInHierarchy)
 			{

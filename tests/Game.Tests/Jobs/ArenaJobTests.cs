@@ -179,6 +179,7 @@ namespace Game.Tests
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
 			GameFixture.Do("tap FriendBattleItem#0");
 			Assert.Equal("You fought Alice today.", GameFixture.Text("PvPMainUIFriendTab.m_friendInfoLabel_alreadyBattle"));
+			Assert.StartsWith("the tap hits nothing: PvPMainUIFriendTab.m_battleButton's collider is off", Player.Actions.Do("tap PvPMainUIFriendTab.m_battleButton"));
 		}
 
 		// The streak popup counts the wins of the streak's round of 3: the 4th win is the next round's first, the

@@ -1,5 +1,6 @@
 // The screens' part of the start, shared by the start program (through Boot) and the tests: the parts of the
 // screens' prefabs that their code implies but a blank placeholder cannot know (see ArrangeViews).
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Player
@@ -21,7 +22,17 @@ namespace Player
 		//   collider with;
 		// - the achievement ranking's row, which its scroll panels copy for each player, is an AchievementRankingItem,
 		//   and each tab's scroll panel is inside the part that the tab shows (m_friendRankObj, m_allRankObj);
-		// - the credits popup's tweens send their callWhenFinished (StartCredits, PlayBg2Ani, Finish) to the popup;
+		// - the credits popup's tweens wait (disabled) for the code to play them, and send to the popup what they
+		//   call when finished: the backgrounds' moves one after the other, bg1's PlayBg2Ani and bg2's Finish (the
+		//   code sets these only when the speed button is let go or turns the roll around; StartCredits it sets);
+		// - the achievement category row, which the popup copies for each category, is an AchievementCategoryItem
+		//   whose checkbox sends its change to the row's OnSelectCategory (NGUI's eventReceiver/functionName), and
+		//   the category's list row, which its scroll panel copies for each achievement, an AchievementListItem;
+		// - the event shops' confirm popups (XmasEventBuyConfirmPopup, NewyearEventBuyConfirmPopup) are
+		//   EventShopConfirmPopups;
+		// - a help prefab has as many pages as its callers show (HelpPopup.ShowHelp's page numbers): the card
+		//   slots' three, the battle's, party's and guild's four, the card strengthening's and costume's two (the
+		//   others one, as a blank has);
 		// - the coupon popup's code is typed in three inputs of four characters (CouponPopup.m_couponInputs), and its
 		//   confirm button is a UIButton, which the popup enables once every input is full;
 		// - the arena grades popup's four icons show the grades' art (grade_platinum, _gold, _silver, _bronze), by
@@ -59,9 +70,27 @@ namespace Player
 			((Component)Social.Field(ranking, "m_friendRankPanel")).transform.parent = ((GameObject)Social.Field(ranking, "m_friendRankObj")).transform;
 			((Component)Social.Field(ranking, "m_allRankPanel")).transform.parent = ((GameObject)Social.Field(ranking, "m_allRankObj")).transform;
 			CreditsPopup credits = Social.Template<CreditsPopup>("UIPrefab/Popup/Option/CreditsPopup");
-			foreach (string tween in new[] { "m_baseBgTween", "m_bg1TP", "m_bg2TP" })
+			foreach (string tween in new[] { "m_baseBgTween", "m_bg1TP", "m_bg1TA", "m_bg2TP", "m_bg2TA", "m_finalTween" })
 			{
-				((UITweener)Social.Field(credits, tween)).eventReceiver = credits.gameObject;
+				UITweener tweener = (UITweener)Social.Field(credits, tween);
+				tweener.eventReceiver = credits.gameObject;
+				tweener.enabled = false;
+			}
+			((UITweener)Social.Field(credits, "m_bg1TP")).callWhenFinished = "PlayBg2Ani";
+			((UITweener)Social.Field(credits, "m_bg2TP")).callWhenFinished = "Finish";
+			AchievementPopup achievements = Social.Template<AchievementPopup>("UIPrefab/Popup/Achievement/AchievementPopup");
+			GameObject category = (GameObject)Social.Field(achievements, "m_categoryItem");
+			category.GetComponent<AchievementCategoryItem>();
+			category.GetComponent<UICheckbox>().eventReceiver = category;
+			category.GetComponent<UICheckbox>().functionName = "OnSelectCategory";
+			((GameObject)Social.Field((Component)Social.Field(achievements, "m_listPanel"), "m_achievementListItem")).GetComponent<AchievementListItem>();
+			Social.Template<EventShopConfirmPopup>("UIPrefab/Popup/Event/XmasEventBuyConfirmPopup");
+			Social.Template<EventShopConfirmPopup>("UIPrefab/Popup/Event/NewyearEventBuyConfirmPopup");
+			foreach (KeyValuePair<string, int> help in new Dictionary<string, int> { { "CardSlot", 3 }, { "Battle", 4 }, { "Party", 4 }, { "Guild", 4 }, { "CardStrengthen", 2 }, { "Costume", 2 } })
+			{
+				HelpPage helpPage = Social.Template<HelpPage>("UIPrefab/Prefab/Help/" + help.Key + "Help");
+				Scenes.Set(helpPage, "m_page", new GameObject[help.Value]);
+				FrameLoop.FillBlanks(helpPage.gameObject);
 			}
 			CouponPopup coupon = Social.Template<CouponPopup>("UIPrefab/Popup/Option/CouponPopup");
 			Scenes.Set(coupon, "m_couponInputs", new UIInput[3]);

@@ -58,6 +58,7 @@ public class HelpPopup : PopupObject
         // Help_BattleHelp; Enum.Parse throws if no such member exists.
         PrefabManager.Prefab prefab = (PrefabManager.Prefab)System.Enum.Parse(typeof(PrefabManager.Prefab), "Help_" + m_currContent.ToString() + "Help", false);
         m_helpObj = PrefabManager.LoadPrefab(m_helpPanel, prefab).GetComponent<HelpPage>();
+        m_helpObj.SetParent(this);
 
         // showPages must hold at least one index, or this indexing throws; m_index then points at
         // the next page to show.

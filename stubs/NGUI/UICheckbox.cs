@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UICheckbox: a toggle that a click checks or unchecks, calling onStateChange.
+// Stand-in for NGUI's UICheckbox: a toggle that a click checks or unchecks, calling onStateChange and sending
+// the new state to its eventReceiver's functionName.
 // Checkboxes sharing a radioButtonRoot form a radio group: checking one unchecks the others, and a checked
 // one is not unchecked by itself unless optionCanBeNone is set.
 using UnityEngine;
@@ -12,6 +13,8 @@ public class UICheckbox : MonoBehaviour
 	public Transform radioButtonRoot;
 	public bool optionCanBeNone = false;
 	public OnStateChange onStateChange;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
 
 	bool mChecked = true;
 	bool mStarted = false;
@@ -53,5 +56,7 @@ public class UICheckbox : MonoBehaviour
 		}
 		mChecked = state;
 		if (onStateChange != null) onStateChange(this, state);
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
 	}
 }

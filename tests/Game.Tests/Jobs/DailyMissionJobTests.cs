@@ -110,6 +110,12 @@ namespace Game.Tests
 			GameFixture.MainScreen();
 			GameFixture.Do("tap MainUI.m_achievementBtn");
 
+			// A category tapped: its achievements listed, with its progress.
+			GameFixture.Do("tap AchievementCategoryItem#1");
+			Assert.Equal("0 / 1  (0%)", GameFixture.Text("AchievementListPanel.m_progressLabel"));
+			Assert.Equal(new[] { "First reward" }, Object.FindObjectsOfType(typeof(AchievementListItem)).OfType<AchievementListItem>()
+				.Where(row => row.gameObject.activeInHierarchy).Select(row => GameFixture.Field<UILabel>(row, "m_titleLabel").text).ToArray());
+
 			// The friends' tab (ReqGetFriendAchievementPoint): ranked here by their points, the player's own row marked.
 			GameFixture.Do("tap AchievementPopup.m_rankingBtn");
 			Assert.Equal(new[] { "Alice", "Bob", "Guest" }, RankingRows());

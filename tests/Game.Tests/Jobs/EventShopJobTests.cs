@@ -17,6 +17,7 @@ namespace Game.Tests
 			Assert.Equal(5, ItemShopUtil.GetItemCount(301));
 			Assert.Equal(5, ItemShopUtil.GetItemCount(57));
 			Assert.Equal("You received 2 Stamina Stones.", ShopTaps.Message());
+			Assert.Equal("Screen: Main (MainUI); popups: Event_XmasEventShop (XmasEventShopPopup)", GameFixture.Do("tap CommonOkPopup.m_okBtn"));
 		}
 
 		[Fact]

@@ -80,27 +80,34 @@ namespace Game.Tests
 			GameFixture.Do("tap OptionPopup.m_spTabBtn");
 
 			// The server's is_maker "Y" (answers/ReqGetInfoVersion.json): the credits roll InfoCredit's titles, each
-			// with its members, until skipped.
+			// with its members, and close by themselves when their two minutes and the ending's ten seconds are over.
 			GameFixture.Do("tap OptionPopup.m_creditsButton");
 			GameFixture.Do("wait 60");
 			CreditsItem[] items = Object.FindObjectsOfType(typeof(CreditsItem)).OfType<CreditsItem>().Where(item => item.gameObject.activeInHierarchy).ToArray();
 			Assert.Equal(new[] { "Producer", "Programming" }, items.Select(item => GameFixture.Field<UILabel>(item, "m_titleLabel").text).ToArray());
 			Assert.Contains("C. Programmer", GameFixture.Field<UILabel>(items[1], "m_memberLabel").text);
-			GameFixture.Do("tap CreditsPopup.m_skipBtn");
+			GameFixture.Do("wait 4200");
 			Assert.Null(Object.FindObjectOfType(typeof(CreditsPopup)));
 		}
 
-		// The help opens from a screen's help button (here the card composition's), page by page, and closes after
-		// the last.
+		// The help opens from a screen's help button (here the card slots' of the Mage, three pages), page by page,
+		// and closes after the last.
 		[Fact]
 		public void TheHelpClosesAfterItsLastPage()
 		{
 			GameFixture.MainScreen();
-			GameFixture.Do("tap MainUI.m_cardCompositionBtn");
-			GameFixture.Do("tap CardCompositionUI.m_helpBtn");
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			GameFixture.Do("tap CharacterItem#1");
+			GameFixture.Do("tap CharacterMainUI.m_editSlotBtn");
+			GameFixture.Do("tap CardSlotPopup.m_helpBtn");
 			HelpPopup help = (HelpPopup)Object.FindObjectOfType(typeof(HelpPopup));
-			Assert.NotNull(help);
-			Assert.Equal(HelpPopup.HelpContent.CardGrowth, GameFixture.Field<HelpPopup.HelpContent>(help, "m_currContent"));
+			Assert.Equal(HelpPopup.HelpContent.CardSlot, GameFixture.Field<HelpPopup.HelpContent>(help, "m_currContent"));
+			HelpPage pages = GameFixture.Field<HelpPage>(help, "m_helpObj");
+			for (int page = 1; page < 3; page++)
+			{
+				GameFixture.Do("tap HelpPopup.m_nextBtn");
+				Assert.Same(GameFixture.Field<GameObject[]>(pages, "m_page")[page], GameFixture.Field<GameObject>(pages, "m_currPage"));
+			}
 			GameFixture.Do("tap HelpPopup.m_nextBtn");
 			Assert.Null(Object.FindObjectOfType(typeof(HelpPopup)));
 		}

@@ -32,13 +32,10 @@ namespace Player
 		}
 
 		// MasterSceneGUI with a button for each server's scene, the log button, and the web view popup that the
-		// log button shows, waiting in the popup panel.
+		// log button shows, waiting in the popup panel as one of PopupManager's popups (MasterSceneStart), which
+		// its close button closes through PopupManager.
 		static void MasterScene()
 		{
-			GameObject popup = SceneObject("WebViewPopup", typeof(WebViewPopup));
-			popup.transform.parent = GameObject.Find("PopupPanel").transform;
-			Wake(popup, false);
-
 			GameObject gui = SceneObject("MasterSceneGUI", typeof(MasterSceneGUI));
 			GameObject[] buttons = new GameObject[6];
 			for (int i = 0; i < buttons.Length; i++)
@@ -47,8 +44,8 @@ namespace Player
 			}
 			Set(gui.GetComponent<MasterSceneGUI>(), "m_buttons", buttons);
 			Set(gui.GetComponent<MasterSceneGUI>(), "m_showLogButton", Button(gui, "ShowLog"));
-			Set(gui.GetComponent<MasterSceneGUI>(), "m_webViewPopup", popup.GetComponent<WebViewPopup>());
 			Wake(gui, true);
+			new GameObject("MasterSceneStart").AddComponent<MasterSceneStart>().gui = gui.GetComponent<MasterSceneGUI>();
 		}
 
 		// TestPopupa with its two buttons and two popups, hidden, each opening with its first alpha and scale
@@ -91,7 +88,8 @@ namespace Player
 
 		// CardSimulateUI works on the player's own heroes and cards, so its scene is the game's first scene (the
 		// player logs in from the Intro as in the game) with CardSimulateUI waiting in the popup panel, and a start
-		// that shows it for the first card slot of the player's first hero once the Main screen is up.
+		// that shows it in a popup of its own for the first card slot of the player's first hero once the Main
+		// screen is up.
 		static void CardSimulateScene()
 		{
 			GameObject go = SceneObject("CardSimulateUI", typeof(CardSimulateUI));
@@ -135,7 +133,8 @@ namespace Player
 	}
 
 	// The card simulation's caller: shows CardSimulateUI for the first card slot of the player's first hero once
-	// the player is at the Main screen; the cards picked with OK are logged.
+	// the player is at the Main screen, in a plain popup that PopupManager shows and opens (as a popup's script has
+	// it opened) and OK closes (CardSimulateUI closes the popup it is given); the cards picked with OK are logged.
 	public class CardSimulateStart : MonoBehaviour
 	{
 		public CardSimulateUI ui;
@@ -146,8 +145,34 @@ namespace Player
 			enabled = false;
 			Data.Character hero = DataManager.instance.myCharacterMap.Values.First();
 			Info.InfoHeroCardSlot slot = InfoManager.instance.infoHeroCardSlotMap[hero.ihsn].Values.First();
+			GameObject popup = PopupManager.instance.Show(PopupManager.Popup.None);
+			PopupManager.instance.OpenPopup(popup.GetComponent<PopupObject>());
+			ui.transform.parent = popup.transform;
 			ui.gameObject.SetActive(true);
-			ui.InitUI(hero.uhsn, slot, cards => Debug.Log("CardSimulateUI: picked " + string.Join(", ", cards.Select(c => c.ucsn + " (" + c.icsn + ")"))), ui.gameObject);
+			ui.InitUI(hero.uhsn, slot, cards => Debug.Log("CardSimulateUI: picked " + string.Join(", ", cards.Select(c => c.ucsn + " (" + c.icsn + ")"))), popup);
+		}
+	}
+
+	// MasterSceneGUI's web view popup, one of PopupManager's popups (whose list PopupManager makes in its Start):
+	// shown through it in the scene's first frame, as the game shows its web view (PopupManager.Popup.Option_WebView),
+	// and waiting hidden once open, until the log button switches it on.
+	public class MasterSceneStart : MonoBehaviour
+	{
+		public MasterSceneGUI gui;
+		GameObject m_popup;
+
+		void Update()
+		{
+			if (m_popup == null)
+			{
+				m_popup = PopupManager.instance.Show(PopupManager.Popup.Option_WebView);
+				Scenes.Set(gui, "m_webViewPopup", m_popup.GetComponent<WebViewPopup>());
+			}
+			else if (!PopupManager.instance.loadingPopupList.Contains(PopupManager.Popup.Option_WebView))
+			{
+				m_popup.SetActive(false);
+				enabled = false;
+			}
 		}
 	}
 }

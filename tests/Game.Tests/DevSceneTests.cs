@@ -11,8 +11,9 @@ namespace Game.Tests
 	{
 		static void Start(string scene)
 		{
+			// As the start: the scene settles before the first action.
 			GameFixture.FirstScene(scene: scene);
-			GameFixture.Do("wait 2");
+			Actions.Settle();
 		}
 
 		[Fact]
@@ -21,11 +22,12 @@ namespace Game.Tests
 			Start("MasterSceneGUI");
 			MasterSceneGUI gui = Object.FindObjectOfType(typeof(MasterSceneGUI)) as MasterSceneGUI;
 
-			// The log button shows the web view popup, and the web view the log's index page.
+			// The log button shows the web view popup, and the web view the log's index page; its close button closes it.
 			GameFixture.Do("tap MasterSceneGUI.m_showLogButton");
 			Assert.True(GameFixture.Field<WebViewPopup>(gui, "m_webViewPopup").gameObject.activeInHierarchy);
 			UniWebView view = Object.FindObjectOfType(typeof(UniWebView)) as UniWebView;
 			Assert.Equal("file://" + Path.GetFullPath(RuntimeDebugger.GetLogIndexPath()), view.url);
+			Assert.Equal("Screen: None; popups: none", GameFixture.Do("tap WebViewPopup.m_closeButton"));
 
 			// The fourth server's button loads its scene: the game's first scene, up to the Intro's wait for the tap.
 			GameFixture.Do("tap MasterSceneGUI.m_buttons[3]");
@@ -75,6 +77,9 @@ namespace Game.Tests
 			Assert.Equal("[ff503d]585(-5)[-]", GameFixture.Field<UILabel>(ui, "m_hpLabel").text);
 			Assert.Equal("10 / 10", GameFixture.Field<UILabel>(ui, "m_costLabel").text);
 			Assert.True(GameFixture.Field<GameObject>(ui, "m_okBtn").GetComponent<UIImageButton>().isEnabled);
+
+			// OK closes the picker's popup.
+			Assert.Equal("Screen: Main (MainUI); popups: none", GameFixture.Do("tap CardSimulateUI.m_okBtn"));
 		}
 	}
 }

@@ -31,6 +31,7 @@ namespace Game.Tests
 				// The music slider dragged to its left end: the volume kept, and shown by the popup opened again.
 				GameFixture.Do("drag OptionPopup.m_bgmSlider -200,0");
 				Assert.Equal(0f, AudioManager.instance.volumnBGM);
+				Assert.Equal(0f, PlayerPrefs.GetFloat("volumnBGM", 0.5f));
 				GameFixture.Do("tap OptionPopup.m_closeBtn");
 				GameFixture.Do("tap MainUI.m_optionBtn");
 				Assert.Equal(0f, GameFixture.Field<UISlider>(Option(), "m_bgmSlider").sliderValue);

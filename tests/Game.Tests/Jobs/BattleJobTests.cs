@@ -31,6 +31,9 @@ namespace Game.Tests
 			finally
 			{
 				BattleUtil.SetAutoMode(BattleType.Mission, false);
+				// The device keeps the party: the other tests start from the Hero alone.
+				PartyUtil.missionParty.Remove(2);
+				PartyUtil.SaveMissionParty();
 			}
 		}
 

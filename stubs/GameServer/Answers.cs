@@ -40,6 +40,7 @@ namespace GameServer
 		static readonly Regex s_plainName = new Regex("^[A-Za-z0-9_]+$");
 		static readonly Regex s_now = new Regex(@"^\$now(?:\+(\d+))?$");
 		static readonly Regex s_loginRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$data\.(.+)$");
+		static readonly Regex s_sentRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$sent\.(.+)$");
 		static readonly Regex s_newSerial = new Regex(@"^\$new\.(\w+)\.(\d+)$");
 		static readonly JsonSerializerOptions s_plainText = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
@@ -52,7 +53,6 @@ namespace GameServer
 			m_dataDir = dataDir;
 		}
 
-		static readonly Regex s_sentRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$sent\.(.+)$");
 		// Each user's (the form's "usn") last request of each name, {"<req>": data}: what "$sent.<req>.<path>" reads, e.g.
 		// the heroes a battle was started with, which the battle's end request does not name again.
 		readonly Dictionary<string, JsonObject> m_sent = new Dictionary<string, JsonObject>();

@@ -301,11 +301,11 @@ namespace GameServer
 			lock (m_given)
 			{
 				if (req == "ReqLogin") m_given.Clear();
-				NewSerials(answer, new Dictionary<string, int>());
+				NewSerials(answer, new Dictionary<string, int>(), new Lazy<JsonNode>(() => JsonNode.Parse(Read("answers/ReqLogin.json") ?? "{}")));
 			}
 		}
 
-		void NewSerials(JsonNode node, Dictionary<string, int> chosen)
+		void NewSerials(JsonNode node, Dictionary<string, int> chosen, Lazy<JsonNode> login)
 		{
 			List<string> keys = new List<string>();
 			if (node is JsonObject obj) foreach (KeyValuePair<string, JsonNode> field in obj) keys.Add(field.Key);
@@ -316,14 +316,14 @@ namespace GameServer
 				Match token = value is JsonValue ? s_newSerial.Match(Str(value)) : Match.Empty;
 				if (!token.Success)
 				{
-					NewSerials(value, chosen);
+					NewSerials(value, chosen, login);
 					continue;
 				}
 				int serial;
 				if (!chosen.TryGetValue(token.Value, out serial))
 				{
 					HashSet<int> held = new HashSet<int>();
-					Serials(JsonNode.Parse(Read("answers/ReqLogin.json") ?? "{}"), token.Groups[1].Value, held);
+					Serials(login.Value, token.Groups[1].Value, held);
 					HashSet<int> given;
 					if (!m_given.TryGetValue(token.Groups[1].Value, out given)) m_given[token.Groups[1].Value] = given = new HashSet<int>();
 					for (serial = int.Parse(token.Groups[2].Value); held.Contains(serial) || given.Contains(serial); serial++) { }

@@ -74,10 +74,13 @@ namespace Game.Tests
 				GameFixture.Do("tap RoulettePopup.m_receiveBtn");
 				Assert.InRange(DataManager.instance.myUser.last_roulette_time, TimeUtil.now - 5, TimeUtil.now);
 
-				// The prize comes by mail once the popup is closed.
+				// The prize (500 gold) comes by mail once the popup is closed, and receiving the mail adds it.
 				GameFixture.Do("wait 600");
 				GameFixture.Do("tap RoulettePopup.m_closeBtn");
-				Assert.Contains(DataManager.instance.myMail2Map.Values, mail => mail.iisn == 93 && mail.iisn_cnt == 500);
+				GameFixture.Do("tap MainUI.m_mailBtn");
+				Assert.Equal("Roulette sent you 500 gold.", GameFixture.Field<UILabel>(Actions.Find("MailItem#0").GetComponent<MailItem>(), "m_contentLabel").text);
+				GameFixture.Do("tap MailItem#0.m_receiveBtn");
+				Assert.Equal(1500, DataManager.instance.myUser.gold);
 			}
 		}
 	}

@@ -7,8 +7,9 @@
 //                              language script lang/<language>.txt as langDataStr when langVersion > 0
 //     any other req         -> answers/<req>.json if there is one (one answer, or cases chosen by the request's
 //                              fields; "$data.<path>" strings become the request's values, "$now" the time,
-//                              "$login.<list>.<field>=$data.<path>" a row of the login answer, "$new.<field>.<first>"
-//                              a serial the user does not hold yet), else a plain success
+//                              "$login.<list>.<field>=$data.<path>" a row of the login answer, "$sent.<req>.<path>"
+//                              what the user's last <req> sent ("...|$login.<path>": else the login answer's),
+//                              "$new.<field>.<first>" a serial the user does not hold yet), else a plain success
 //                              {"msgCode":1,"msgStr":""}
 //   /mcc/...  (CDS)          -> cds.xml, with {host} replaced by the address the request came to
 //   GET /cdn/<path>          -> the file cdn/<path> (resource list version_android.info and packages *.pck, both
@@ -53,8 +54,9 @@ namespace GameServer
 			m_dataDir = dataDir;
 		}
 
-		// Each user's (the form's "usn") last request of each name, {"<req>": data}: what "$sent.<req>.<path>" reads, e.g.
-		// the heroes a battle was started with, which the battle's end request does not name again.
+		// Each user's (the form's "usn") last request of each name since the last login, {"<req>": data}: what
+		// "$sent.<req>.<path>" reads, e.g. the heroes a battle was started with, which the battle's end request does not
+		// name again. A login starts every user afresh from ReqLogin.json, as for the serials given.
 		readonly Dictionary<string, JsonObject> m_sent = new Dictionary<string, JsonObject>();
 
 		JsonObject Sent(string usn)
@@ -70,6 +72,7 @@ namespace GameServer
 		{
 			lock (m_sent)
 			{
+				if (req == "ReqLogin") m_sent.Clear();
 				JsonObject sent;
 				if (!m_sent.TryGetValue(usn, out sent)) m_sent[usn] = sent = new JsonObject();
 				sent[req] = data.DeepClone();
@@ -224,8 +227,11 @@ namespace GameServer
 		// "$now" is the server's time (Unix seconds), "$now+<seconds>" that many seconds later; "$login.<list>.<field>=$data.<path>" is the row of the login
 		// answer's list (the user's own case, whose uData has the form's usn, first, then any case) whose field equals the
 		// request's value, or null: the chosen hero's row. "$sent.<req>.<path>" is the value the user's last <req> sent
-		// there, also in "$login.<list>.<field>=$sent.<req>.<path>"; an object with a "$row" field is the row it names
-		// with the object's other fields laid over it, or null.
+		// there, also in "$login.<list>.<field>=$sent.<req>.<path>"; either, "$data..." or "$sent...", may go on with
+		// "|" and another, tried when the first is not there, which may also be "$login.<path>", the login answer's
+		// value (the user's own case first), e.g. "$sent.ReqSetArenaParty.uhsn1|$login.apData.uhsn1": the party saved,
+		// else the login's. An object with a "$row" field is the row it names with the object's other fields laid over
+		// it, or null.
 		static JsonNode Fill(JsonNode node, JsonObject data, string usn, Answers server)
 		{
 			if (node is JsonObject obj)
@@ -254,26 +260,19 @@ namespace GameServer
 			string text = Str(node);
 			if (node is JsonValue && text != null && (text.StartsWith("$data.") || text.StartsWith("$sent.")))
 			{
-				JsonNode value = At(text.StartsWith("$data.") ? data : server.Sent(usn), text.Substring(6));
+				JsonNode value = server.Named(text, data, usn);
 				return value != null ? value.DeepClone() : null;
 			}
 			Match now = node is JsonValue && text != null ? s_now.Match(text) : Match.Empty;
 			if (now.Success) return Clock.Now + (now.Groups[1].Success ? int.Parse(now.Groups[1].Value) : 0);
 			Match row = node is JsonValue && text != null ? s_loginRow.Match(text) : Match.Empty;
-			JsonObject rowData = data;
-			if (!row.Success && node is JsonValue && text != null)
-			{
-				row = s_sentRow.Match(text);
-				rowData = server.Sent(usn);
-			}
+			if (!row.Success && node is JsonValue && text != null) row = s_sentRow.Match(text);
 			if (row.Success)
 			{
-				string wanted = Str(At(rowData, row.Groups[3].Value));
-				JsonNode login = JsonNode.Parse(server.Read("answers/ReqLogin.json") ?? "{}");
-				IEnumerable<JsonNode> answers = login is JsonArray cases ? (IEnumerable<JsonNode>)cases : new[] { login };
-				foreach (JsonNode answer in answers.OrderBy(c => Str(At(c, "answer.uData.usn") ?? At(c, "uData.usn")) == usn ? 0 : 1))
+				string wanted = Str(server.Named(text.Substring(text.IndexOf('=') + 1), data, usn));
+				foreach (JsonNode answer in server.LoginAnswers(usn))
 				{
-					JsonNode rows = answer is JsonObject ? (answer["answer"] ?? answer)[row.Groups[1].Value] : null;
+					JsonNode rows = answer[row.Groups[1].Value];
 					if (!(rows is JsonArray)) continue;
 					foreach (JsonNode item in (JsonArray)rows)
 					{
@@ -283,6 +282,29 @@ namespace GameServer
 				return null;
 			}
 			return node != null ? node.DeepClone() : null;
+		}
+
+		// The value "$data.<path>", "$sent.<req>.<path>" or "$login.<path>" names; of "<one>|<other>|...", the first that is there.
+		JsonNode Named(string text, JsonObject data, string usn)
+		{
+			foreach (string name in text.Split('|'))
+			{
+				JsonNode value = name.StartsWith("$data.") ? At(data, name.Substring(6))
+					: name.StartsWith("$sent.") ? At(Sent(usn), name.Substring(6))
+					: name.StartsWith("$login.") ? LoginAnswers(usn).Select(a => At(a, name.Substring(7))).FirstOrDefault(v => v != null)
+					: null;
+				if (value != null) return value;
+			}
+			return null;
+		}
+
+		// ReqLogin.json's answers, the user's own case (whose uData has the usn) first, then the others in order.
+		IEnumerable<JsonObject> LoginAnswers(string usn)
+		{
+			JsonNode login = JsonNode.Parse(Read("answers/ReqLogin.json") ?? "{}");
+			IEnumerable<JsonNode> answers = login is JsonArray cases ? (IEnumerable<JsonNode>)cases : new[] { login };
+			return answers.OrderBy(c => Str(At(c, "answer.uData.usn") ?? At(c, "uData.usn")) == usn ? 0 : 1)
+				.Select(c => c is JsonObject ? (c["answer"] ?? c) as JsonObject : null).Where(a => a != null);
 		}
 
 		static string Usn(Dictionary<string, string> form)

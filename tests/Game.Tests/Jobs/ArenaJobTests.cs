@@ -31,12 +31,14 @@ namespace Game.Tests
 				.Select(i => GameFixture.Field<UILabel>(i, "m_nickLabel").text).OrderBy(n => n));
 		}
 
-		// The battle against the answer's opponent won by the player's attack: a ticket taken, the result's score,
-		// rank and grade in the user data, the gold; back on the arena tab the winning streak popup (3 in a row) and its ticket.
+		// The battle against the answer's opponent won by the player's attack (the Mage's party): a ticket taken, the
+		// result's score, rank and grade in the user data, the gold, the Mage's experience; back on the arena tab the
+		// winning streak popup (3 in a row) and its ticket.
 		[Fact]
 		public void AnArenaBattleIsWonAndItsPointsGradeAndStreakAreTaken()
 		{
 			OpenArena();
+			SaveTheMageAlone();
 			GameFixture.Do("tap PvPMainUIArenaTab.m_enterArenaButton");
 			Assert.Equal(2, ItemShopUtil.GetItemCount(5));
 			Assert.Equal("Dora", GameFixture.Field<string>(ArenaBattleManager.instance, "m_enemy_nick"));
@@ -46,6 +48,7 @@ namespace Game.Tests
 			Assert.Equal(9, Data.myArenaRecord.rank);
 			Assert.Equal("Gold", ArenaUtil.GetRankingGrade(Data.myArenaRecord).title);
 			Assert.Equal(1200, Data.myUser.gold);
+			Assert.Equal(30, Data.myCharacterMap[2].exp);
 			Assert.Equal("You beat Dora!", GameFixture.Text("BattleResultPVP.m_titleLabel"));
 			Assert.Equal("(+20)", GameFixture.Text("BattleResultPVP.m_dScoreUpLabel"));
 
@@ -163,12 +166,13 @@ namespace Game.Tests
 			Assert.Contains("Shop_ShopMain", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
 		}
 
-		// A friend battle from the friend tab: the friend chosen, the battle won, the friend points and gold taken,
-		// and the friend fought today.
+		// A friend battle from the friend tab (the Mage's party): the friend chosen, the battle won, the friend points,
+		// gold and the Mage's experience taken, and the friend fought today.
 		[Fact]
 		public void AFriendBattleIsWonAndTheFriendIsFoughtToday()
 		{
 			OpenArena();
+			SaveTheMageAlone();
 			GameFixture.Do("tap PvPMainUI.m_friendTabButton");
 			GameFixture.Do("tap FriendBattleItem#0");
 			Assert.Equal("Fight Alice?", GameFixture.Text("PvPMainUIFriendTab.m_friendInfoLabel1_canBattle"));
@@ -177,6 +181,7 @@ namespace Game.Tests
 
 			Assert.Equal(420, Data.myUser.fp);
 			Assert.Equal(1100, Data.myUser.gold);
+			Assert.Equal(20, Data.myCharacterMap[2].exp);
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap BattleResultCharacters.m_pvpOkBtn"));
 			GameFixture.Do("tap FriendBattleItem#0");
 			Assert.Equal("You fought Alice today.", GameFixture.Text("PvPMainUIFriendTab.m_friendInfoLabel_alreadyBattle"));
@@ -204,6 +209,17 @@ namespace Game.Tests
 		{
 			GameFixture.MainScreen();
 			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap MainUI.m_pvpBtn"));
+		}
+
+		// The arena party made the Mage alone (the Hero's place cleared, the Mage put there) and saved. The next test's
+		// login brings back the login's party (the Hero), in the game and in the server stand-in.
+		static void SaveTheMageAlone()
+		{
+			GameFixture.Do("tap PvPMainUIArenaTab.m_editPartyButton");
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			GameFixture.Do("tap PartyMyHeroItem#1");
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn4[0]");
+			Assert.Equal("Screen: PvPMain (PvPMainUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
 		}
 
 		// The one enemy's turn passes until the hero's, whose attack aimed at it ends the battle with its result.

@@ -60,11 +60,23 @@ namespace Game.Tests
 			OpenEntrance();
 			EnterGoblinCave();
 			OpenTheDoor();
-			PartyWithTheHero();
-			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
-			Assert.Equal(27, UserUtil.GetCurrentStamina());
+			// The Mage alone fights the room and gets its experience; the party the device keeps is put back after.
+			int kept = PartyUtil.dungeonParty[0];
+			try
+			{
+				PartyWithTheMage(kept);
+				Assert.Equal(2, PartyUtil.dungeonParty[0]);
+				Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+				Assert.Equal(27, UserUtil.GetCurrentStamina());
 
-			WinTheWave();
+				WinTheWave();
+				Assert.Equal(30, BaseBehaviour.dataManager.myCharacterMap[2].exp);
+			}
+			finally
+			{
+				PartyUtil.dungeonParty[0] = kept;
+				PartyUtil.SaveDungeonParty();
+			}
 			Assert.Equal(1100, BaseBehaviour.dataManager.myUser.gold);
 			Assert.Equal(2, BaseBehaviour.dataManager.myDungeonMap[1].last_room_no);
 			Assert.Equal(1, BaseBehaviour.dataManager.myDungeonMap[1].cleared_room_no);
@@ -183,12 +195,14 @@ namespace Game.Tests
 			OpenInfiniteDungeon();
 			GameFixture.Do("tap IDungeonSeasonEndPopup.m_okBtn");
 			GameFixture.Do("tap InfiniteDungeon.m_enterBtn");
-			if (PartyUtil.infiniteParty[0] == 0)
-			{
-				GameFixture.Do("tap PartyMyHeroItem#0");
-				GameFixture.Do("tap PartyPopup.m_modelClickBtn5[0]");
-			}
+			// The Mage alone makes the run and gets its experience; the party the device keeps is put back once the run
+			// has taken it.
+			int kept = PartyUtil.infiniteParty[0];
+			PartyWithTheMage(kept);
+			Assert.Equal(2, PartyUtil.infiniteParty[0]);
 			Assert.Equal("Screen: Battle (BattleUI); popups: none", GameFixture.Do("tap PartyPopup.m_startBtn"));
+			PartyUtil.infiniteParty[0] = kept;
+			PartyUtil.SaveInfiniteParty();
 
 			MissionJobTests.HerosTurn();
 			Assert.Equal(1, BattleManager.currentInstance.battlePhase);
@@ -205,6 +219,7 @@ namespace Game.Tests
 			Assert.Equal("Screen: Battle (BattleUI); popups: Battle_BattleResult (BattleResultPopup)", GameFixture.Do("tap CommonYesNoPopup.m_yesButton"));
 			Assert.Equal(2, BaseBehaviour.dataManager.myIDungeon.last_phase);
 			Assert.Equal(1030, BaseBehaviour.dataManager.myUser.gold);
+			Assert.Equal(20, BaseBehaviour.dataManager.myCharacterMap[2].exp);
 			GameFixture.TapWhenShown("BattleResultCharacters.m_dungeonListBtn");
 			Assert.Single(Active<BattleResultInfinite>());
 			Assert.StartsWith("Screen: DungeonEntrance (DungeonEntranceUI)", GameFixture.TapWhenShown("BattleResultInfinite.m_nextBtn"));
@@ -277,6 +292,14 @@ namespace Game.Tests
 		{
 			Assert.Equal("Screen: DungeonEntrance (DungeonEntranceUI); popups: Dungeon_DungeonList (DungeonListPopup)", GameFixture.Do("tap DungeonEntranceUI." + categoryButton));
 			return Active<DungeonListItem>().Select(i => GameFixture.Field<Info.InfoDungeon2>(i, "m_id").title).ToArray();
+		}
+
+		// The Mage put alone in the party's first place (PartyMyHeroItem#1), what the kept party has there taken out first.
+		static void PartyWithTheMage(int kept)
+		{
+			if (kept != 0) GameFixture.Do("tap PartyPopup.m_modelClickBtn5[0]");
+			GameFixture.Do("tap PartyMyHeroItem#1");
+			GameFixture.Do("tap PartyPopup.m_modelClickBtn5[0]");
 		}
 
 		// The hero put in the dungeon party's first place unless the party kept from an earlier start has it there.

@@ -27,6 +27,8 @@ namespace Game.Tests
 				Assert.True(mage != null);
 				Assert.Equal("Y", (string)JObject.Parse(GameFixture.Sent("ReqEndMissionBattle"))["clear"]);
 				Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt1);
+				// The experience goes to the heroes that fought: the Mage's too.
+				Assert.Equal(50, BaseBehaviour.dataManager.myCharacterMap[2].exp);
 			}
 			finally
 			{
@@ -176,6 +178,22 @@ namespace Game.Tests
 			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt2);
 			Assert.Equal(1200, BaseBehaviour.dataManager.myUser.gold);
 			Assert.Equal(StoryUtil.StoryMode.None, StoryUtil.currStoryMode);
+
+			// Back to the list (not the next story): the normal second mission, which the story opened, won to its result.
+			GameFixture.TapWhenShown("BattleResultRewards.m_nextBtn");
+			GameFixture.TapWhenShown("BattleResultCharacters.m_goToListBtn");
+			GameFixture.Do("tap CommonYesNoPopup.m_noButton");
+			MissionJobTests.PartyWithTheHero(1);
+			GameFixture.Do("tap PartyPopup.m_startBtn");
+			for (int wave = 1; wave <= 2; wave++)
+			{
+				MissionJobTests.HerosTurn();
+				GameFixture.Do("tap BattleUI.m_attackButton");
+				GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+			}
+			FrameLoop.Run(900, () => Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[2].cnt2);
+			Assert.Equal(1450, BaseBehaviour.dataManager.myUser.gold);
 		}
 
 		// The story script's line once the popup shows one.

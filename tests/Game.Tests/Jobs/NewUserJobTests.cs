@@ -110,6 +110,19 @@ namespace Game.Tests
 			MissionJobTests.HerosTurn();
 			Assert.Equal(2, Battle.BattleManager.currentInstance.battlePhase);
 			Assert.Equal(10391, ((Battle.BattleField)Object.FindObjectOfType(typeof(Battle.BattleField))).enemyCharCtrls[0].character.uhsn);
+
+			// The break-in's enemy attacked on the hero's turns until it falls: the result, with the hard difficulty's
+			// record and the break-in's card.
+			for (int turn = 0; turn < 5 && Object.FindObjectOfType(typeof(BattleResultRewards)) == null; turn++)
+			{
+				GameFixture.Do("tap BattleUI.m_attackButton");
+				GameFixture.Do("tap BattleField.m_enemyCharCtrls[0]");
+				FrameLoop.Run(1800, () => Battle.BattleManager.currentInstance.waitForCommand || Object.FindObjectOfType(typeof(BattleResultRewards)) != null);
+			}
+			Assert.Equal(1, BaseBehaviour.dataManager.myMissionMap[1].cnt3);
+			Assert.Equal(1300, BaseBehaviour.dataManager.myUser.gold);
+			Data.Card card = GameFixture.Field<Data.Card>(Object.FindObjectOfType(typeof(BattleResultRewards)), "m_breakInRewardCard");
+			Assert.Equal(new[] { 1, 5 }, new[] { card.icsn, card.level });
 		}
 	}
 }

@@ -40,8 +40,7 @@ namespace GameServer
 
 		static readonly Regex s_plainName = new Regex("^[A-Za-z0-9_]+$");
 		static readonly Regex s_now = new Regex(@"^\$now(?:\+(\d+))?$");
-		static readonly Regex s_loginRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$data\.(.+)$");
-		static readonly Regex s_sentRow = new Regex(@"^\$login\.(\w+)\.(\w+)=\$sent\.(.+)$");
+		static readonly Regex s_loginRow = new Regex(@"^\$login\.(\w+)\.(\w+)=(\$(?:data|sent)\..+)$");
 		static readonly Regex s_newSerial = new Regex(@"^\$new\.(\w+)\.(\d+)$");
 		static readonly JsonSerializerOptions s_plainText = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
@@ -266,10 +265,9 @@ namespace GameServer
 			Match now = node is JsonValue && text != null ? s_now.Match(text) : Match.Empty;
 			if (now.Success) return Clock.Now + (now.Groups[1].Success ? int.Parse(now.Groups[1].Value) : 0);
 			Match row = node is JsonValue && text != null ? s_loginRow.Match(text) : Match.Empty;
-			if (!row.Success && node is JsonValue && text != null) row = s_sentRow.Match(text);
 			if (row.Success)
 			{
-				string wanted = Str(server.Named(text.Substring(text.IndexOf('=') + 1), data, usn));
+				string wanted = Str(server.Named(row.Groups[3].Value, data, usn));
 				foreach (JsonNode answer in server.LoginAnswers(usn))
 				{
 					JsonNode rows = answer[row.Groups[1].Value];

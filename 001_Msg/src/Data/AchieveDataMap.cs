@@ -181,9 +181,9 @@ namespace Data
             AchieveData[] valueArray = this.ToValueArray();
             foreach (AchieveData jClass in valueArray)
             {
-                // Each element is the string from Store(), so the array holds JSON-encoded
-                // strings, and Load(JArray) cannot read this output back.
-                jArray.Add(jClass.Store());
+                // Each element is parsed from the string from Store(), so the array holds JSON
+                // objects that Load(JArray) can read back.
+                jArray.Add(JToken.Parse(jClass.Store()));
             }
 
             return jArray;

@@ -108,7 +108,7 @@ namespace Data.Arena
 		{
 			JArray jArray = new JArray();
 			foreach(var value in this.ToValueArray())
-				jArray.Add(value.Store());
+				jArray.Add(JToken.Parse(value.Store()));
 			return jArray;
 		}
 		// ToString

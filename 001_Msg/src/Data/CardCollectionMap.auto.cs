@@ -139,8 +139,8 @@ public class CardCollectionMap : SafeDictionary<int, CardCollection>, IJsonClass
 
         foreach (CardCollection value in this.ToValueArray())
         {
-            // Each value is stored as a serialized string element, not as a nested object.
-            jArray.Add(value.Store());
+            // Each value is stored as a nested object.
+            jArray.Add(value.ToJObject());
         }
 
         return jArray;

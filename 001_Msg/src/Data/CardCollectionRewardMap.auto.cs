@@ -139,10 +139,10 @@ public class CardCollectionRewardMap : SafeDictionary<int, CardCollectionReward>
     {
         JArray jArray = new JArray();
 
-        // Each array element is a JSON string from Store rather than a nested object.
+        // Each array element is the JSON from Store, parsed back into a nested object.
         foreach (CardCollectionReward value in this.ToValueArray())
         {
-            jArray.Add(value.Store());
+            jArray.Add(JToken.Parse(value.Store()));
         }
 
         return jArray;

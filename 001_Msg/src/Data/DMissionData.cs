@@ -371,9 +371,9 @@ namespace Data
             JArray jsonArray = new JArray();
             foreach (var value in ToValueArray())
             {
-                // Each element is added as a JSON string produced by Store, not as a nested
-                // object, so the output is an array of strings.
-                jsonArray.Add(value.Store());
+                // Each element is added as a nested JSON object, so the output is an array of
+                // records that Load can read back.
+                jsonArray.Add(value.ToJObject());
             }
             return jsonArray;
         }

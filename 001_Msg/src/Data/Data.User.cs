@@ -644,7 +644,7 @@ namespace Data {
 			var jArray = new JArray ();
 			var array = ToValueArray ();
 			foreach (var value in array)
-				jArray.Add (value.Store ());
+				jArray.Add (value.ToJObject ());
 			return jArray;
 		}
 

@@ -282,8 +282,8 @@ namespace Data
 							this.phase = (global::System.Int32)JsonClassUtil.ToInteger(Value);
 							break;
 						case "chData1":
-							// A value that is not a JSON object (for example a string produced by
-							// Store, or JSON null) makes the cast yield null, so the slot becomes
+							// A value that is not a JSON object (for example a string or JSON
+							// null) makes the cast yield null, so the slot becomes
 							// null rather than keeping its previous value.
 							this.chData1 = global::Data.Character.Parse(Value as global::Newtonsoft.Json.Linq.JObject);
 							break;
@@ -353,6 +353,12 @@ namespace Data
 			return this.Store(global::Newtonsoft.Json.Formatting.None);
 		}
 		
+		private static global::Newtonsoft.Json.Linq.JToken ToJToken(global::Data.Character value)
+		{
+			string jsonText = value != null ? value.Store() : null;
+			return jsonText != null ? global::Newtonsoft.Json.Linq.JToken.Parse(jsonText) : null;
+		}
+		
 		/// <summary>
 		/// Returns null when ToJObject fails, so callers must handle a null result as well as JSON
 		/// text.
@@ -375,14 +381,12 @@ namespace Data
 				#region Properties
 				
 				json.Add("phase", phase);
-				// Store is called on each chData slot without a null check, so a null slot throws
-				// here, the catch below returns null and the whole record serializes to null. A
-				// freshly cleared instance has all four slots null, so it cannot be stored until
-				// every slot is filled.
-				json.Add("chData1", chData1.Store());
-				json.Add("chData2", chData2.Store());
-				json.Add("chData3", chData3.Store());
-				json.Add("chData4", chData4.Store());
+				// Each chData slot is written as a nested object, and a null slot is written as
+				// JSON null, so records with empty slots can still be stored.
+				json.Add("chData1", ToJToken(chData1));
+				json.Add("chData2", ToJToken(chData2));
+				json.Add("chData3", ToJToken(chData3));
+				json.Add("chData4", ToJToken(chData4));
 				json.Add("is_boss", is_boss);
 				json.Add("boss_mon_pos", boss_mon_pos);
 				json.Add("drop_icsn1", drop_icsn1);
@@ -611,10 +615,9 @@ namespace Data
 			global::Newtonsoft.Json.Linq.JArray json = new global::Newtonsoft.Json.Linq.JArray();
 			foreach (global::Data.MissionPhaseMon cValue in this.ToValueArray())
 			{
-				// Each element is added as the JSON text returned by the record's Store, not as a
-				// nested object, so the array holds strings. A record whose ToJObject failed adds
-				// a null entry rather than being skipped.
-				json.Add(cValue.Store());
+				// Each element is added as the record's nested object. A record whose ToJObject
+				// failed adds a null entry rather than being skipped.
+				json.Add(cValue.ToJObject());
 			}
 			return json;
 		}
@@ -982,7 +985,7 @@ namespace Data
 			global::Newtonsoft.Json.Linq.JArray json = new global::Newtonsoft.Json.Linq.JArray();
 			foreach (global::Data.MissionQuest cValue in this.ToValueArray())
 			{
-				json.Add(cValue.Store());
+				json.Add(cValue.ToJObject());
 			}
 			return json;
 		}
@@ -1243,7 +1246,7 @@ namespace Data
 		}
 		
 		/// <summary>
-		/// No field here can throw, so unlike MissionPhaseMon this never returns null in practice.
+		/// No field here can throw, so this never returns null in practice.
 		/// A null nick is written as a JSON null value.
 		/// </summary>
 		public global::Newtonsoft.Json.Linq.JObject ToJObject()

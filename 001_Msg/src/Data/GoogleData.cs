@@ -425,9 +425,9 @@ public class GuardianBattleMap : SafeDictionary<int, GuardianBattle>, IJsonClass
 	public Newtonsoft.Json.Linq.JArray ToJArray()
 	{
 		var json = new Newtonsoft.Json.Linq.JArray();
-		// Each element is added as the record's Store() text, so the array holds JSON strings
-		// rather than nested objects. Load(JArray) skips any element that is not an object.
-		foreach(var t in this.ToValueArray()) json.Add(t.Store());
+		// Each element is added as the record's JSON object, so the array holds nested objects.
+		// Load(JArray) skips any element that is not an object.
+		foreach(var t in this.ToValueArray()) json.Add(t.ToJObject());
 		return json;
 	}
 
@@ -664,8 +664,8 @@ public class GuardianBattleApplyMap : SafeDictionary<int, GuardianBattleApply>, 
 	public Newtonsoft.Json.Linq.JArray ToJArray()
 	{
 		var json = new Newtonsoft.Json.Linq.JArray();
-		// As in GuardianBattleMap, elements are Store() strings rather than objects.
-		foreach(var t in this.ToValueArray()) json.Add(t.Store());
+		// As in GuardianBattleMap, elements are nested JSON objects.
+		foreach(var t in this.ToValueArray()) json.Add(t.ToJObject());
 		return json;
 	}
 

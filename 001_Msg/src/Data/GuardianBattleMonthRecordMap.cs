@@ -103,10 +103,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each array element is the record's JSON text stored as a string value, not a nested
-            // object.
+            // Each array element is the record's JSON text parsed into a nested object.
             foreach (var value in this.ToValueArray())
-                jArray.Add(value.Store());
+                jArray.Add(JObject.Parse(value.Store()));
             return jArray;
         }
 

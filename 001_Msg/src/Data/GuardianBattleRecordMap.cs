@@ -100,9 +100,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each record goes in as its JSON text string, not as a nested object.
+            // Each record goes in as a nested JSON object parsed from its stored text.
             foreach (var value in this.ToValueArray())
-                jArray.Add(value.Store());
+                jArray.Add(JToken.Parse(value.Store()));
             return jArray;
         }
 

@@ -98,9 +98,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Elements are the records' JSON strings, not nested objects.
+            // Elements are the records as nested objects.
             foreach (var value in this.ToValueArray())
-                jArray.Add(value.Store());
+                jArray.Add(JObject.Parse(value.Store()));
             return jArray;
         }
 

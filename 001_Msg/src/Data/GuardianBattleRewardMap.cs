@@ -122,7 +122,7 @@ namespace Data
 		{
 			JArray jArray = new JArray();
 			foreach (var dataObj in ToValueArray()) {
-				jArray.Add(dataObj.Store());
+				jArray.Add(JObject.Parse(dataObj.Store()));
 			}
 			return jArray;
 		}

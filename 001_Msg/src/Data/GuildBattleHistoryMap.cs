@@ -124,9 +124,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray ret = new JArray();
-            // Elements are the entries' JSON text added as string tokens.
+            // Elements are the entries' JSON text parsed back into JSON tokens.
             foreach (GuildBattleHistory value in ToValueArray())
-                ret.Add(value.Store());
+                ret.Add(JToken.Parse(value.Store()));
             return ret;
         }
 

@@ -128,10 +128,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray ret = new JArray();
-            // Each array element is the entry's Store() output added as a JSON string, not as a
-            // nested object.
+            // Each array element is the entry's Store() output parsed and added as a nested object.
             foreach (GuildBattle value in ToValueArray())
-                ret.Add(value.Store());
+                ret.Add(JObject.Parse(value.Store()));
             return ret;
         }
 

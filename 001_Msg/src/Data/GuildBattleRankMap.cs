@@ -122,9 +122,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray ret = new JArray();
-            // Each element is a row's JSON text stored as a string token.
+            // Each element is a row's JSON text parsed back into a token.
             foreach (GuildBattleRank value in ToValueArray())
-                ret.Add(value.Store());
+                ret.Add(JToken.Parse(value.Store()));
             return ret;
         }
 

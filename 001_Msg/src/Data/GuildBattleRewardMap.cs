@@ -118,7 +118,7 @@ namespace Data {
 			var jArray = new JArray();
 			
 			foreach (var value in this.ToValueArray())
-				jArray.Add(value.Store());
+				jArray.Add(JToken.Parse(value.Store()));
 			return jArray;
 		}
 

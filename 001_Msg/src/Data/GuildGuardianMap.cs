@@ -117,10 +117,10 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each element is added as a string from Store, not as a nested object, so the array
-            // holds JSON text per record.
+            // Each element is parsed from Store into a nested object, so the array holds one
+            // JSON object per record.
             foreach (GuildGuardian guildguardian in ToValueArray())
-                jArray.Add(guildguardian.Store());
+                jArray.Add(JObject.Parse(guildguardian.Store()));
             return jArray;
         }
 

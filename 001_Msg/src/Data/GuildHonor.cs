@@ -655,9 +655,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each element is added as a string from Store, not as a nested object.
+            // Each element is added as a nested object from ToJObject.
             foreach (GuildHonor guildhonor in ToValueArray())
-                jArray.Add(guildhonor.Store());
+                jArray.Add(guildhonor.ToJObject());
             return jArray;
         }
 

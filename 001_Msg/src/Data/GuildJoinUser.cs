@@ -403,9 +403,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each element is added as a string from Store, not as a nested object.
+            // Each element is added as a nested object, as Load(JArray) reads it.
             foreach (GuildJoinUser guildjoinuser in ToValueArray())
-                jArray.Add(guildjoinuser.Store());
+                jArray.Add(guildjoinuser.ToJObject());
             return jArray;
         }
 

@@ -414,15 +414,15 @@ namespace Data
         }
 
         /// <summary>
-        /// Each element is added as JSON text from Store(), so the result is an array of strings
-        /// rather than nested objects.
+        /// Each element is added as the JObject from ToJObject(), so the result is an array of
+        /// nested objects.
         /// </summary>
         public JArray ToJArray()
         {
             JArray json = new JArray();
             foreach (GuildPost value in this.ToValueArray())
             {
-                json.Add(value.Store());
+                json.Add(value.ToJObject());
             }
             return json;
         }

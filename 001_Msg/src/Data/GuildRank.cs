@@ -481,15 +481,15 @@ namespace Data
         }
 
         /// <summary>
-        /// Each element is added as JSON text from Store(), so the result is an array of strings
-        /// rather than nested objects.
+        /// Each element is added as a nested object from ToJObject(), so the result loads back
+        /// through Load(JArray).
         /// </summary>
         public JArray ToJArray()
         {
             JArray json = new JArray();
             foreach (GuildRank value in this.ToValueArray())
             {
-                json.Add(value.Store());
+                json.Add(value.ToJObject());
             }
             return json;
         }

@@ -507,14 +507,13 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each element is a record's Store() text, so the array holds JSON strings rather than
-		/// nested objects.
+		/// Each element is a record's ToJObject(), so the array holds nested objects.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			var json = new JArray();
 			foreach (var unit in ToValueArray())
-				json.Add(unit.Store());
+				json.Add(unit.ToJObject());
 			return json;
 		}
 

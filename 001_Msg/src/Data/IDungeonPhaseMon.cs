@@ -223,10 +223,14 @@ namespace Data
 			return retStr;
 		}
 
+		private static JToken StoreToken(Character value)
+		{
+			string text = value != null ? value.Store() : null;
+			return text != null ? JToken.Parse(text) : JValue.CreateNull();
+		}
+
 		/// <summary>
-		/// Each Character is written as its Store() string, so the slots appear in the output as
-		/// JSON strings, not nested objects. If any slot is null the call throws, the catch returns
-		/// null, and Store then returns null.
+		/// Each Character is written as a nested JSON object; a null slot is written as JSON null.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -235,9 +239,9 @@ namespace Data
 			{
 				json = new JObject();
 				json.Add(nameof(phase), phase);
-				json.Add(nameof(chData1), chData1.Store());
-				json.Add(nameof(chData2), chData2.Store());
-				json.Add(nameof(chData3), chData3.Store());
+				json.Add(nameof(chData1), StoreToken(chData1));
+				json.Add(nameof(chData2), StoreToken(chData2));
+				json.Add(nameof(chData3), StoreToken(chData3));
 				json.Add(nameof(add_hp1), add_hp1);
 				json.Add(nameof(add_hp2), add_hp2);
 				json.Add(nameof(add_hp3), add_hp3);
@@ -385,13 +389,13 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each element is the Store() string of one record, nested Character strings included.
+		/// Each element is the JSON object of one record, nested Character objects included.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			var json = new JArray();
 			foreach (var unit in ToValueArray())
-				json.Add(unit.Store());
+				json.Add(unit.ToJObject());
 			return json;
 		}
 

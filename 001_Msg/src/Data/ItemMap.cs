@@ -123,14 +123,13 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each element is the string returned by Item.Store, so the array holds JSON text strings
-		/// and not nested objects.
+		/// Each element is the object returned by Item.ToJObject, so the array holds nested objects.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			var jArray			= new JArray();
 			foreach(var value in ToValueArray())
-				jArray.Add(value.Store());
+				jArray.Add(value.ToJObject());
 
 			return jArray;
 		}

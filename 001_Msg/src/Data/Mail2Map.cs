@@ -117,13 +117,13 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Elements are the JSON strings from Mail2.Store, not embedded objects.
+		/// Elements are the objects parsed from the JSON text of Mail2.Store.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			var jArray			= new JArray();
 			foreach(var value in ToValueArray())
-				jArray.Add(value.Store());
+				jArray.Add(JObject.Parse(value.Store()));
 
 			return jArray;
 		}

@@ -221,7 +221,7 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each character goes through Character.Store, so a null slot throws here and the whole
+		/// Each character goes through Character.ToJObject, so a null slot throws here and the whole
 		/// method returns null; all four slots must be set for serialization to succeed.
 		/// </summary>
 		public JObject ToJObject()
@@ -230,11 +230,11 @@ namespace Data
 			try
 			{
 				json				= new JObject();
-				// Stored as a JSON string, matching the string form that the map types use.
-				json.Add("chData1", chData1.Store());
-				json.Add("chData2", chData2.Store());
-				json.Add("chData3", chData3.Store());
-				json.Add("chData4", chData4.Store());
+				// Stored as a nested object, the form that Load reads.
+				json.Add("chData1", chData1.ToJObject());
+				json.Add("chData2", chData2.ToJObject());
+				json.Add("chData3", chData3.ToJObject());
+				json.Add("chData4", chData4.ToJObject());
 				json.Add("drop_mon_pos", drop_mon_pos);
 				json.Add("drop_icsn", drop_icsn);
 				json.Add("reward_icsn", reward_icsn);

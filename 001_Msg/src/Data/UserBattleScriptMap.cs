@@ -151,10 +151,10 @@ namespace Data
 		public JArray ToJArray()
         {
             var jArray = new JArray();
-            // Each element added is the record's Store() output, a JSON text string, not a nested
-            // JObject.
+            // Each element added is the record's Store() output, parsed back into a nested
+            // JSON token.
             foreach (var data in this.ToValueArray())
-                jArray.Add(data.Store());
+                jArray.Add(JToken.Parse(data.Store()));
             return jArray;
         }
 

@@ -150,9 +150,9 @@ namespace Data
 		public JArray ToJArray()
         {
             var jArray = new JArray();
-            // Each element is the record serialized to a JSON string.
+            // Each element is the record's JSON text parsed back into a token.
             foreach (var data in this.ToValueArray())
-                jArray.Add(data.Store());
+                jArray.Add(JToken.Parse(data.Store()));
             return jArray;
         }
 

@@ -149,9 +149,9 @@ namespace Data
 		public JArray ToJArray()
         {
             var jArray = new JArray();
-            // Each element is a record serialized to a JSON string.
+            // Each element is a record serialized to a JSON object.
             foreach (var data in this.ToValueArray())
-                jArray.Add(data.Store());
+                jArray.Add(JToken.Parse(data.Store()));
             return jArray;
         }
 

@@ -116,16 +116,15 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each entry is added as its Store() string, so the array holds JSON text strings, not
-		/// nested objects. Load reads only nested objects and skips these strings, so Store output
-		/// does not reload through Load.
+		/// Each entry is added as the object parsed from its Store() string, so the array holds
+		/// nested objects, which Load reads back.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray json = new JArray();
 			foreach (UserDungeon item in ToValueArray())
 			{
-				json.Add(item.Store());
+				json.Add(JObject.Parse(item.Store()));
 			}
 			return json;
 		}

@@ -113,7 +113,7 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Entries go in as JSON strings from Store(), not as objects, so Load cannot read this
+		/// Entries go in as objects parsed from each item's Store() output, so Load can read this
 		/// output back into entries.
 		/// </summary>
 		public JArray ToJArray()
@@ -121,7 +121,7 @@ namespace Data
 			JArray json = new JArray();
 			foreach (UserESItem item in ToValueArray())
 			{
-				json.Add(item.Store());
+				json.Add(JToken.Parse(item.Store()));
 			}
 			return json;
 		}

@@ -339,9 +339,8 @@ namespace Data
             var valueArray = ToValueArray();
             for (var i = 0; i < valueArray.Length; ++i)
             {
-                // Each element is added as a JSON string produced by Store, not as a nested
-                // object.
-                var jObject = valueArray[i].Store();
+                // Each element is added as a nested object produced by ToJObject.
+                var jObject = valueArray[i].ToJObject();
                 jArray.Add(jObject);
             }
             return jArray;

@@ -326,9 +326,8 @@ namespace Data
             var valueArray = ToValueArray();
             for (var i = 0; i < valueArray.Length; ++i)
             {
-                // Store yields a string, so each element is a JSON string holding the item, not a
-                // nested object.
-                var jObject = valueArray[i].Store();
+                // Each element is a nested JSON object holding the item.
+                var jObject = valueArray[i].ToJObject();
                 jArray.Add(jObject);
             }
             return jArray;

@@ -85,7 +85,7 @@ public struct GrowthValue :
 	/// </summary>
 	public int GetAt(int level)
 	{
-		if (m_values == null)
+		if (m_values == null || m_values.Length == 0)
 		{
 			return 0;
 		}
@@ -145,7 +145,7 @@ public struct GrowthValue :
 	/// </summary>
 	public string Store()
 	{
-		return string.Join(",",  m_values.Select(i => i.ToString()).ToArray());
+		return m_values == null ? string.Empty : string.Join(",",  m_values.Select(i => i.ToString()).ToArray());
 	}//Store
 
 	public override string ToString()

@@ -117,10 +117,9 @@ public class InfoChatNGWordMap : SafeDictionary<string, InfoChatNGWord>, IJsonCl
 	{
 		JArray json = new JArray();		
 		foreach(InfoChatNGWord value in this.ToValueArray()) {
-			// Each element is the record's JSON text added as a string value, so the array holds
-			// strings rather than nested objects, and Load on this output gets no JObject per
-			// element.
-			json.Add(value.Store());
+			// Each element is the record's JSON text parsed into a nested object, so Load on this
+			// output gets a JObject per element.
+			json.Add(JObject.Parse(value.Store()));
 		}
 		
 		return json;

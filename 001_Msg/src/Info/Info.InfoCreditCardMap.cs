@@ -116,8 +116,8 @@ public class InfoCreditCardMap : SafeDictionary<int, InfoCreditCard>, IJsonClass
 	{
 		JArray json = new JArray();		
 		foreach(InfoCreditCard value in this.ToValueArray()) {
-			// Each card goes in as its JSON text, a string element, rather than a nested object.
-			json.Add(value.Store());
+			// Each card goes in as a nested object parsed from its JSON text.
+			json.Add(JToken.Parse(value.Store()));
 		}
 		
 		return json;

@@ -117,9 +117,8 @@ public class InfoCreditMap : SafeDictionary<int, InfoCredit>, IJsonClassMap, IJs
 	{
 		JArray json = new JArray();		
 		foreach(InfoCredit value in this.ToValueArray()) {
-			// Adds each record as a JSON string, not a nested object, so the output is an array of
-			// strings.
-			json.Add(value.Store());
+			// Adds each record as a nested JSON object, so the output is an array of objects.
+			json.Add(JObject.Parse(value.Store()));
 		}
 		
 		return json;

@@ -413,7 +413,7 @@ namespace Info
 			JArray jarray = new JArray();
 			foreach (InfoLoginBonus infoLoginBonus in this.ToValueArray())
 			{
-				jarray.Add(infoLoginBonus.Store());
+				jarray.Add(infoLoginBonus.ToJObject());
 			}
 			return jarray;
 		}
@@ -864,7 +864,7 @@ namespace Info
 			JArray jarray = new JArray();
 			foreach (InfoLoginBonusDetail infoLoginBonusDetail in this.ToValueArray())
 			{
-				jarray.Add(infoLoginBonusDetail.Store());
+				jarray.Add(infoLoginBonusDetail.ToJObject());
 			}
 			return jarray;
 		}
@@ -1224,7 +1224,7 @@ namespace Info
 			JArray jarray = new JArray();
 			foreach (InfoMail infoMail in this.ToValueArray())
 			{
-				jarray.Add(infoMail.Store());
+				jarray.Add(infoMail.ToJObject());
 			}
 			return jarray;
 		}

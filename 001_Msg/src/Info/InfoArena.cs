@@ -967,7 +967,7 @@ namespace Info
 
             foreach (InfoArena __value in this.ToValueArray())
             {
-                __json.Add(__value.Store());
+                __json.Add(__value.ToJObject());
             }
 
             return __json;

@@ -117,8 +117,7 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is the entry's Store() text, so the array holds JSON strings, not nested
-        /// objects.
+        /// Each element is the entry's ToJObject(), so the array holds nested objects.
         /// </summary>
         public JArray ToJArray()
         {
@@ -126,7 +125,7 @@ namespace Info
             InfoArenaGrade[] array = ToValueArray();
             foreach (InfoArenaGrade infoArenaGrade in array)
             {
-                jArray.Add(infoArenaGrade.Store());
+                jArray.Add(infoArenaGrade.ToJObject());
             }
             return jArray;
         }

@@ -117,8 +117,8 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is the entry's Store() text, so the array holds JSON strings, not nested
-        /// objects, and reading it back with Load(JArray) skips every item.
+        /// Each element is the entry's Store() text parsed into a JSON token, so the array holds
+        /// nested objects that Load(JArray) reads back.
         /// </summary>
         public JArray ToJArray()
         {
@@ -126,7 +126,7 @@ namespace Info
             InfoArenaRankingReward[] array = ToValueArray();
             foreach (InfoArenaRankingReward infoArenaRankingReward in array)
             {
-                jArray.Add(infoArenaRankingReward.Store());
+                jArray.Add(JToken.Parse(infoArenaRankingReward.Store()));
             }
             return jArray;
         }

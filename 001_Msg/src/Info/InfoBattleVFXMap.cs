@@ -149,15 +149,14 @@ namespace Info
 		}
 		
 		/// <summary>
-		/// Each element is the string that Store returns for the record, added as a JSON string
-		/// value.
+		/// Each element is the record's ToJObject(), added as a nested JSON object.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
 			foreach (var obj in ToValueArray())
 			{
-				jArray.Add(obj.Store());
+				jArray.Add(obj.ToJObject());
 			}
 			return jArray;
 		}

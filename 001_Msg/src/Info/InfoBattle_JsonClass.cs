@@ -1051,10 +1051,9 @@ namespace Info
     public JArray ToJArray()
     {
       JArray _json = new JArray();
-      // Each element is the entry's compact JSON text, added as a string value rather than a
-      // nested object.
+      // Each element is the entry's JSON object, added as a nested object that Load can read back.
       foreach (InfoBattle _value in ToValueArray())
-        _json.Add(_value.Store());
+        _json.Add(_value.ToJObject());
       return _json;
     }
 

@@ -113,9 +113,9 @@ namespace Info
 		{
 			JArray j_array = new JArray();
 
-			// Each row goes in as a serialised JSON string, not as a nested object.
+			// Each row goes in as a nested object parsed from its serialised JSON.
 			foreach (InfoCardAwakening value in ToValueArray())
-				j_array.Add(value.Store());
+				j_array.Add(JToken.Parse(value.Store()));
 
 			return j_array;
 		}

@@ -115,9 +115,9 @@ namespace Info
 		{
 			JArray j_array = new JArray();
 
-			// Each row goes in as a serialised JSON string, not as a nested object.
+			// Each row goes in as a nested JSON object, not as a serialised string.
 			foreach (InfoCardAwakeningMaterial value in ToValueArray())
-				j_array.Add(value.Store());
+				j_array.Add(JToken.Parse(value.Store()));
 
 			return j_array;
 		}

@@ -550,9 +550,9 @@ namespace Info
             Newtonsoft.Json.Linq.JArray json = new Newtonsoft.Json.Linq.JArray();
             foreach (InfoCardCollection value in ToValueArray())
             {
-                // Each element is the record's JSON text added as a string token, not a nested
-                // object, so the output is an array of strings.
-                json.Add(value.Store());
+                // Each element is the record's JSON added as a nested object, so the output is an
+                // array of objects.
+                json.Add(value.ToJObject());
             }
             return json;
         }

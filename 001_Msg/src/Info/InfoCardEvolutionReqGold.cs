@@ -327,9 +327,8 @@ namespace Info
             Newtonsoft.Json.Linq.JArray json = new Newtonsoft.Json.Linq.JArray();
             foreach (InfoCardEvolutionReqGold value in ToValueArray())
             {
-                // Each record is added as a string token holding its JSON text, not as a nested
-                // object.
-                json.Add(value.Store());
+                // Each record is added as a nested object.
+                json.Add(value.ToJObject());
             }
             return json;
         }

@@ -325,8 +325,8 @@ namespace Info
             Newtonsoft.Json.Linq.JArray json = new Newtonsoft.Json.Linq.JArray();
             foreach (InfoCardGrowthGold value in ToValueArray())
             {
-                // Each record is added as a string token holding its JSON text.
-                json.Add(value.Store());
+                // Each record is added as a JSON object.
+                json.Add(value.ToJObject());
             }
             return json;
         }

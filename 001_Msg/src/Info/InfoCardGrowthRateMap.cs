@@ -371,14 +371,13 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Each array element is the Store() text of one record, a JSON string, not a nested
-		/// object.
+		/// Each array element is the ToJObject() of one record, a nested object.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray json = new JArray();
 			foreach (InfoCardGrowthRate value in ToValueArray())
-				json.Add(value.Store());
+				json.Add(value.ToJObject());
 			return json;
 		}
 

@@ -142,15 +142,14 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is added as a string from Store(), so the array holds JSON text strings
-        /// rather than nested objects.
+        /// Each element is parsed from the text of Store(), so the array holds nested objects.
         /// </summary>
         public JArray ToJArray()
         {
             JArray array = new JArray();
             foreach (InfoCardMaxStrengthen strengthen in this.ToValueArray())
             {
-                array.Add(strengthen.Store());
+                array.Add(JToken.Parse(strengthen.Store()));
             }
             return array;
         }

@@ -134,14 +134,14 @@ namespace Info
         }
 
         /// <summary>
-        /// Elements are serialized strings, not JObjects, so readers must parse each element again.
+        /// Elements are nested JObjects from each recipe's ToJObject().
         /// </summary>
         public JArray ToJArray()
         {
             JArray array = new JArray();
             foreach (InfoCardRecipe recipe in this.ToValueArray())
             {
-                array.Add(recipe.Store());
+                array.Add(recipe.ToJObject());
             }
             return array;
         }

@@ -135,14 +135,14 @@ namespace Info
         }
 
         /// <summary>
-        /// Elements are JSON strings from each record's Store(), not nested objects.
+        /// Elements are each record's Store() output parsed back into nested JSON.
         /// </summary>
         public JArray ToJArray()
         {
             JArray array = new JArray();
             foreach (InfoCardStrengthenChance chance in this.ToValueArray())
             {
-                array.Add(chance.Store());
+                array.Add(JToken.Parse(chance.Store()));
             }
             return array;
         }

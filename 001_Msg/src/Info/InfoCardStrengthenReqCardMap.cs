@@ -159,8 +159,8 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is the record's JSON text, so the array holds strings and not nested
-        /// objects.
+        /// Each element is parsed from the record's JSON text, so the array holds nested
+        /// objects and not strings.
         /// </summary>
         public JArray ToJArray()
         {
@@ -170,7 +170,7 @@ namespace Info
             InfoCardStrengthenReqCard[] vars = this.ToValueArray();
             foreach (InfoCardStrengthenReqCard one in vars)
             {
-                jArray.Add(one.Store());
+                jArray.Add(JToken.Parse(one.Store()));
             }
 
             return jArray;

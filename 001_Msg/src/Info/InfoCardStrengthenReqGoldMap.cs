@@ -158,7 +158,7 @@ namespace Info
         }
 
         /// <summary>
-        /// Elements are JSON strings made by each record's Store, not nested objects.
+        /// Elements are nested objects made by each record's ToJObject.
         /// </summary>
         public JArray ToJArray()
         {
@@ -168,7 +168,7 @@ namespace Info
             InfoCardStrengthenReqGold[] vars = this.ToValueArray();
             foreach (InfoCardStrengthenReqGold one in vars)
             {
-                jArray.Add(one.Store());
+                jArray.Add(one.ToJObject());
             }
 
             return jArray;

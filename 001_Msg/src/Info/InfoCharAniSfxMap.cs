@@ -156,7 +156,7 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is a record's JSON text, so the output is an array of strings.
+        /// Each element is a record's JSON object, so the output is an array of objects.
         /// </summary>
         public JArray ToJArray()
         {
@@ -166,7 +166,7 @@ namespace Info
             InfoCharAniSfx[] vars = this.ToValueArray();
             foreach (InfoCharAniSfx one in vars)
             {
-                jArray.Add(one.Store());
+                jArray.Add(one.ToJObject());
             }
 
             return jArray;

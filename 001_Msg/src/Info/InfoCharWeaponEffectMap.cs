@@ -156,7 +156,7 @@ namespace Info
         }
 
         /// <summary>
-        /// The array holds each record's JSON text as a string element.
+        /// The array holds each record's JSON as a parsed element.
         /// </summary>
         public JArray ToJArray()
         {
@@ -166,7 +166,7 @@ namespace Info
             InfoCharWeaponEffect[] vars = this.ToValueArray();
             foreach (InfoCharWeaponEffect one in vars)
             {
-                jArray.Add(one.Store());
+                jArray.Add(JToken.Parse(one.Store()));
             }
 
             return jArray;

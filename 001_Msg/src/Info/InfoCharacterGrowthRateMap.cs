@@ -146,9 +146,9 @@ namespace Info
 		{
 			JArray jArray = new JArray();
 			foreach(InfoCharacterGrowthRate info in ToValueArray()) {
-				// Each record is added as its own JSON text, so the result is an array of strings,
-				// and Load(JArray) skips those non-object items.
-				jArray.Add(info.Store());
+				// Each record is added as a nested object, so the result is an array of objects,
+				// which Load(JArray) reads back.
+				jArray.Add(info.ToJObject());
 			}
 			return jArray;
 		}

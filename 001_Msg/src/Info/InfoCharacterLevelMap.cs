@@ -146,8 +146,8 @@ namespace Info
 		{
 			JArray jArray = new JArray();
 			foreach(InfoCharacterLevel info in ToValueArray()) {
-				// Each element is a string of record JSON, not a nested object.
-				jArray.Add(info.Store());
+				// Each element is the record JSON as a nested object.
+				jArray.Add(JToken.Parse(info.Store()));
 			}
 			return jArray;
 		}

@@ -149,9 +149,9 @@ namespace Info
 		{
 			JArray jArray = new JArray();
 			foreach(InfoCharacter info in ToValueArray()) {
-				// Each element is a JSON string holding the record's text, not a nested object, so
-				// the output is an array of strings.
-				jArray.Add(info.Store());
+				// Each element is the record's text parsed back into a nested JSON token, so the
+				// output is an array of objects.
+				jArray.Add(JToken.Parse(info.Store()));
 			}
 			return jArray;
 		}

@@ -127,8 +127,8 @@ namespace Info
 
 			foreach (InfoChargeDKey value in ToValueArray())
 			{
-				// Each element goes in as a JSON string from Store, not as a nested object.
-				jArray.Add(value.Store());
+				// Each element goes in as a nested object parsed from the text that Store gives.
+				jArray.Add(JToken.Parse(value.Store()));
 			}
 
 			return jArray;

@@ -129,9 +129,9 @@ namespace Info
 
 			foreach (InfoCharge value in ToValueArray())
 			{
-				// Each element is added as a JSON string produced by the record's Store, not as a
-				// nested object.
-				jArray.Add(value.Store());
+				// Each element is added as a nested object parsed from the text produced by the
+				// record's Store.
+				jArray.Add(JToken.Parse(value.Store()));
 			}
 
 			return jArray;

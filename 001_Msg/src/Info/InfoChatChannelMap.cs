@@ -127,8 +127,8 @@ namespace Info
 
 			foreach (InfoChatChannel value in ToValueArray())
 			{
-				// Each element is a JSON string from Store, not a nested object.
-				jArray.Add(value.Store());
+				// Each element is the text from Store parsed back into a nested object.
+				jArray.Add(JToken.Parse(value.Store()));
 			}
 
 			return jArray;

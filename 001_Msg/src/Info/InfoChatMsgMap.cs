@@ -128,8 +128,8 @@ namespace Info
 
 			foreach (InfoChatMsg value in ToValueArray())
 			{
-				// Each element is a JSON string from Store, not a nested object.
-				jArray.Add(value.Store());
+				// Each element is the nested object parsed from Store's JSON text.
+				jArray.Add(JToken.Parse(value.Store()));
 			}
 
 			return jArray;

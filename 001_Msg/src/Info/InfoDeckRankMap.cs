@@ -136,9 +136,9 @@ namespace Info
 		public JArray ToJArray() {
 			JArray result = new JArray();
 			foreach (InfoDeckRank item in ToValueArray()) {
-				// Each element is added as the record's JSON text, so the array holds strings
-				// rather than nested objects.
-				result.Add(item.Store());
+				// Each record's JSON text is parsed into a token, so the array holds nested
+				// objects.
+				result.Add(JToken.Parse(item.Store()));
 			}//foreach
 			return result;
 		}

@@ -300,7 +300,7 @@ namespace Info
             JArray jArray = new JArray();
             // Using extension method instead of base index operator.
             foreach (InfoDynamicFontFix item in this.ToValueArray())
-                jArray.Add(item.Store());
+                jArray.Add(item.ToJObject());
             return jArray;
         }
 

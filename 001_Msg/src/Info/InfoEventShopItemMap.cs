@@ -95,9 +95,9 @@ namespace Info
 		public JArray ToJArray()
 		{
 			var list = new JArray();
-			// Each array element is an item's JSON string rather than a nested object.
+			// Each array element is an item's nested object.
 			foreach(var i in ToValueArray())
-				list.Add(i.Store());
+				list.Add(i.ToJObject());
 
             return list;
 		}

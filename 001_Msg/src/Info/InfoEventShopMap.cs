@@ -96,10 +96,9 @@ namespace Info
 		public JArray ToJArray()
 		{
 			var list = new JArray();
-			// Each element is the record's JSON text, so the array holds strings rather than
-			// nested objects.
+			// Each element is the record's nested object, so the array holds objects.
 			foreach(var i in ToValueArray())
-				list.Add(i.Store());
+				list.Add(i.ToJObject());
 
             return list;
 		}

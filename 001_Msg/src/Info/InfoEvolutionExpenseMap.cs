@@ -93,9 +93,9 @@ namespace Info
 		public JArray ToJArray()
 		{
 			var list = new JArray();
-			// The array holds each record's JSON text as a string, not an object.
+			// The array holds each record as a JSON object.
 			foreach(var i in ToValueArray())
-				list.Add(i.Store());
+				list.Add(JObject.Parse(i.Store()));
 
             return list;
 		}

@@ -124,7 +124,7 @@ public class InfoGuardianBattleMap : SafeDictionary<int, InfoGuardianBattle>, IJ
     {
         JArray jArray = new JArray();
         foreach(InfoGuardianBattle item in this.ToValueArray())
-            jArray.Add(item.Store());
+            jArray.Add(JToken.Parse(item.Store()));
 
         return jArray;
     }

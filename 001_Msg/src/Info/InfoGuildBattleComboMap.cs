@@ -148,15 +148,15 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Elements are the JSON strings from each record's Store(), so the result is an array of
-		/// strings.
+		/// Elements are parsed from the JSON of each record's Store(), so the result is an array of
+		/// objects.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
 			foreach (InfoGuildBattleCombo guildBattleCombo in this.ToValueArray())
 			{
-				jArray.Add(guildBattleCombo.Store());
+				jArray.Add(JToken.Parse(guildBattleCombo.Store()));
 			}
 			return jArray;
 		}

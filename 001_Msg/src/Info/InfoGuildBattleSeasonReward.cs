@@ -538,10 +538,8 @@ namespace Info
 
 			foreach (InfoGuildBattleSeasonReward item in this.ToValueArray())
 			{
-				// Each element is added as a JSON string produced by Store, not as a nested
-				// object. The output is an array of strings, which Load(JArray) reads back as null
-				// items and skips.
-				jArray.Add(item.Store());
+				// Each element is added as a nested object, so Load(JArray) can read it back.
+				jArray.Add(item.ToJObject());
 			}
 
 			return jArray;

@@ -383,9 +383,8 @@ namespace Info
 
 			foreach (InfoGuildBattleTicket item in this.ToValueArray())
 			{
-				// Elements are added as JSON strings, not objects. Load(JArray) treats these
-				// strings as non-objects and skips them on reload.
-				jArray.Add(item.Store());
+				// Elements are added as JSON objects, which Load(JArray) reads back on reload.
+				jArray.Add(item.ToJObject());
 			}
 
 			return jArray;

@@ -309,14 +309,14 @@ namespace Info {
 		}
 
 		/// <summary>
-		/// Each element is added as a JSON string produced by Store, not as a nested object, so the
-		/// output is an array of strings.
+		/// Each element is added as a nested object produced by ToJObject, so the output is an
+		/// array of objects.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			InfoGuildChatChannel[] valueArray = ToValueArray();
 			foreach(InfoGuildChatChannel item in valueArray) {
-				jArray.Add(item.Store());
+				jArray.Add(item.ToJObject());
 			}
 			return jArray;
 		}

@@ -346,14 +346,14 @@ namespace Info {
 		}
 
 		/// <summary>
-		/// Each record is added as a serialized string, so the result is an array of JSON strings
-		/// rather than of objects.
+		/// Each record is added as a JSON object, so the result is an array of objects that
+		/// Load can read back.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			InfoGuildEmblemBG[] valueArray = ToValueArray();
 			foreach(InfoGuildEmblemBG item in valueArray) {
-				jArray.Add(item.Store());
+				jArray.Add(item.ToJObject());
 			}
 			return jArray;
 		}

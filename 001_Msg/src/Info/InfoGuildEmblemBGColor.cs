@@ -359,13 +359,13 @@ namespace Info {
 		}
 
 		/// <summary>
-		/// Every element is a string produced by Store, not an embedded JSON object.
+		/// Every element is an embedded JSON object produced by ToJObject.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			InfoGuildEmblemBGColor[] valueArray = ToValueArray();
 			foreach(InfoGuildEmblemBGColor item in valueArray) {
-				jArray.Add(item.Store());
+				jArray.Add(item.ToJObject());
 			}
 			return jArray;
 		}

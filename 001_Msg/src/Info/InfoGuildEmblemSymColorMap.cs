@@ -137,9 +137,9 @@ namespace Info
 			
 			foreach (InfoGuildEmblemSymColor infoGuildEmblemSymColor in this.ToValueArray())
 			{
-				// Each element is the record's JSON text, so the array holds strings, not nested
-				// objects.
-				jArray.Add(infoGuildEmblemSymColor.Store());
+				// Each element is parsed from the record's JSON text, so the array holds nested
+				// objects, not strings.
+				jArray.Add(JToken.Parse(infoGuildEmblemSymColor.Store()));
 			}
 			return jArray;
 		}

@@ -141,9 +141,9 @@ namespace Info
 			
 			foreach (InfoGuildEmblemSym infoGuildEmblemSym in this.ToValueArray())
 			{
-				// Each element is added as the record's JSON text, so the array holds strings
-				// rather than nested objects.
-				jArray.Add(infoGuildEmblemSym.Store());
+				// Each element is added as the record's parsed JSON, so the array holds nested
+				// objects.
+				jArray.Add(JToken.Parse(infoGuildEmblemSym.Store()));
 			}
 			return jArray;
 		}

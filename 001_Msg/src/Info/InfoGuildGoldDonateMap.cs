@@ -135,8 +135,8 @@ namespace Info
 			
 			foreach (InfoGuildGoldDonate infoGuildGoldDonate in this.ToValueArray())
 			{
-				// Elements are stored as JSON text strings, not nested objects.
-				jArray.Add(infoGuildGoldDonate.Store());
+				// Elements are stored as nested objects, the form Load reads back.
+				jArray.Add(infoGuildGoldDonate.ToJObject());
 			}
 			return jArray;
 		}

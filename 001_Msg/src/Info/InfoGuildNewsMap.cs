@@ -311,9 +311,8 @@ namespace Info
 
 			foreach ( var info in ToValueArray() )
 			{
-				// Each element is added as a JSON string holding the stored record, not as a
-				// nested object.
-				jArray.Add( info.Store() );
+				// Each element is added as a nested JSON object holding the record.
+				jArray.Add( info.ToJObject() );
 			}
 
 			return jArray;

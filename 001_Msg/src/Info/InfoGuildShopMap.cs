@@ -346,9 +346,8 @@ namespace Info
 
 			foreach ( var info in ToValueArray() )
 			{
-				// Elements are JSON strings of each item, so reading them back needs a second
-				// parse per element.
-				jArray.Add( info.Store() );
+				// Elements are nested JSON objects of each item, the form Load reads back.
+				jArray.Add( info.ToJObject() );
 			}
 
 			return jArray;

@@ -308,8 +308,8 @@ namespace Info
 
 			foreach ( var info in ToValueArray() )
 			{
-				// Each band is written as a JSON string element.
-				jArray.Add( info.Store() );
+				// Each band is written as a JSON object element.
+				jArray.Add( info.ToJObject() );
 			}
 
 			return jArray;

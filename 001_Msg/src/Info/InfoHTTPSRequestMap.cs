@@ -300,8 +300,8 @@ namespace Info
 
 			foreach ( var info in ToValueArray() )
 			{
-				// Entries are stored as JSON strings inside the array, not as objects.
-				jArray.Add( info.Store() );
+				// Entries are stored as JSON objects inside the array.
+				jArray.Add( info.ToJObject() );
 			}
 
 			return jArray;

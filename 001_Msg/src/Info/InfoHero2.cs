@@ -994,15 +994,15 @@ namespace Info
 		}
 	 
 		/// <summary>
-		/// Each element is the text produced by Store, not a nested JObject. A value for which
-		/// Store returns null is still added as an element.
+		/// Each element is the nested JObject produced by ToJObject. A value for which ToJObject
+		/// returns null is still added as an element.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
 			foreach(InfoHero2 value in this.ToValueArray())
 			{
-				jArray.Add(value.Store());
+				jArray.Add(value.ToJObject());
 			}
 			return jArray;
 		}

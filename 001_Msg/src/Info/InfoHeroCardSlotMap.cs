@@ -108,10 +108,9 @@ namespace Info {
 		public JArray ToJArray() {
 			JArray json = new JArray();
 			foreach (var value in ToValueArray()) {
-				// Each element is added as the record's JSON string, not as a nested object. The
-				// Load overloads take only objects, so reading this output back skips every
-				// element.
-				json.Add(value.Store());
+				// Each element is added as a nested object parsed from the record's JSON, so the
+				// Load overloads can read this output back.
+				json.Add(JToken.Parse(value.Store()));
 			}
 			return json;
 		}

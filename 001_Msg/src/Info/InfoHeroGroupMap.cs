@@ -103,9 +103,9 @@ namespace Info {
 		public JArray ToJArray() {
 			JArray json = new JArray();
 			foreach (var value in ToValueArray()) {
-				// Each record is added as a JSON string element, which Load's object-only parsing
-				// does not read back.
-				json.Add(value.Store());
+				// Each record is added as a JSON object element, which Load's object-only parsing
+				// reads back.
+				json.Add(JToken.Parse(value.Store()));
 			}
 			return json;
 		}

@@ -131,9 +131,8 @@ namespace Info
             JArray jarray = new JArray();
             foreach (InfoHeroSetEffect infoHeroSetEffect in ToValueArray())
             {
-                // Each element is added as a JSON string produced by Store, not as a nested
-                // object.
-                jarray.Add((JToken)infoHeroSetEffect.Store());
+                // Each element is added as a nested object produced by ToJObject.
+                jarray.Add(infoHeroSetEffect.ToJObject());
             }
             return jarray;
         }

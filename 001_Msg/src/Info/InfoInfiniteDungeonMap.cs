@@ -126,9 +126,8 @@ namespace Info
             JArray jarray = new JArray();
             foreach (InfoInfiniteDungeon infoInfiniteDungeon in ToValueArray())
             {
-                // Each element is the record's JSON text as a string value, not an embedded
-                // object.
-                jarray.Add((JToken)infoInfiniteDungeon.Store());
+                // Each element is the record's JSON as an embedded object.
+                jarray.Add(infoInfiniteDungeon.ToJObject());
             }
             return jarray;
         }

@@ -520,14 +520,14 @@ namespace Info {
 		}
 
 		/// <summary>
-		/// Each element is added as the record's Store() text, so the array holds JSON strings and
-		/// not nested objects.
+		/// Each element is added as the record's ToJObject() result, so the array holds nested
+		/// objects that Load reads back.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			InfoInfiniteDungeonRanking[] valueArray = ToValueArray();
 			foreach(var infoInfiniteDungeonRanking in valueArray) {
-				jArray.Add(infoInfiniteDungeonRanking.Store());
+				jArray.Add(infoInfiniteDungeonRanking.ToJObject());
 			}
 			return jArray;
 		}

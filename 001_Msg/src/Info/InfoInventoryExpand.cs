@@ -280,13 +280,13 @@ namespace Info {
 		}
 
 		/// <summary>
-		/// Elements are the records' JSON text added as string values.
+		/// Elements are the records' JSON objects.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			InfoInventoryExpand[] valueArray = ToValueArray();
 			foreach(var infoInventoryExpand in valueArray) {
-				jArray.Add(infoInventoryExpand.Store());
+				jArray.Add(infoInventoryExpand.ToJObject());
 			}
 			return jArray;
 		}

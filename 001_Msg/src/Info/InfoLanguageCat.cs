@@ -308,10 +308,9 @@ namespace Info {
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			foreach(InfoLanguageCat value in ToValueArray()) {
-				// Each element is added as a JSON string holding the row text, not as a nested
-				// object, so the output is an array of strings. Load skips string elements, so
-				// this output does not reload into the map.
-				jArray.Add(value.Store());
+				// Each element is added as a nested object holding the row, so the output is an
+				// array of objects that Load reads back into the map.
+				jArray.Add(value.ToJObject());
 			}
 			return jArray;
 		}

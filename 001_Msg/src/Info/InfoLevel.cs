@@ -231,13 +231,12 @@ namespace Info {
 			return Store(Formatting.None);
 		}
 		/// <summary>
-		/// Elements are strings of row JSON, not nested objects, which Load's array path will not
-		/// parse back.
+		/// Elements are nested row objects, which Load's array path parses back.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			foreach(InfoLevel value in ToValueArray()) {
-				jArray.Add(value.Store());
+				jArray.Add(value.ToJObject());
 			}
 			return jArray;
 		}

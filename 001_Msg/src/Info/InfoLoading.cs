@@ -449,13 +449,12 @@ namespace Info {
 			return Store(Formatting.None);
 		}
 		/// <summary>
-		/// Produces an array of JSON strings, one per entry, not objects; Load will not read it
-		/// back.
+		/// Produces an array of JSON objects, one per entry, which Load reads back.
 		/// </summary>
 		public JArray ToJArray() {
 			JArray jArray = new JArray();
 			foreach(InfoLoading value in ToValueArray()) {
-				jArray.Add(value.Store());
+				jArray.Add(value.ToJObject());
 			}
 			return jArray;
 		}

@@ -582,7 +582,7 @@ namespace Info
 		{
 			JArray array = new JArray();
 			foreach (InfoMedalShop value in this.ToValueArray())
-				array.Add(value.Store());
+				array.Add(value.ToJObject());
 			return array;
 		}
 

@@ -367,7 +367,7 @@ namespace Info
 		{
 			JArray array = new JArray();
 			foreach (InfoMenu value in this.ToValueArray())
-				array.Add(value.Store());
+				array.Add(value.ToJObject());
 			return array;
 		}
 

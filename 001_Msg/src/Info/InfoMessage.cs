@@ -334,7 +334,7 @@ namespace Info
 		{
 			JArray array = new JArray();
 			foreach (InfoMessage value in this.ToValueArray())
-				array.Add(value.Store());
+				array.Add(value.ToJObject());
 			return array;
 		}
 

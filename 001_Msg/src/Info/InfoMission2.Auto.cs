@@ -298,7 +298,7 @@ namespace Info
         {
             JArray jArray = new JArray();
             InfoMission2[] values = ToValueArray();
-            foreach (InfoMission2 curr in values) { jArray.Add(curr.Store()); }
+            foreach (InfoMission2 curr in values) { jArray.Add(curr.ToJObject()); }
             return jArray;
         }
         public override string ToString()

@@ -317,7 +317,7 @@ namespace Info
         {
             JArray jArray = new JArray();
             InfoMissionArea2[] values = ToValueArray();
-            foreach (InfoMissionArea2 curr in values) { jArray.Add(curr.Store()); }
+            foreach (InfoMissionArea2 curr in values) { jArray.Add(curr.ToJObject()); }
             return jArray;
         }
         public override string ToString()

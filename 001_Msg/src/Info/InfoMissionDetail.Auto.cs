@@ -314,7 +314,7 @@ namespace Info
         {
             JArray jArray = new JArray();
             InfoMissionDetail[] values = ToValueArray();
-            foreach (InfoMissionDetail curr in values) { jArray.Add(curr.Store()); }
+            foreach (InfoMissionDetail curr in values) { jArray.Add(curr.ToJObject()); }
             return jArray;
         }
         public override string ToString()

@@ -621,13 +621,13 @@ namespace Info
 		}
 		
 		/// <summary>
-		/// Each element added is the string returned by item.Store(), not a JObject.
+		/// Each element added is the JObject returned by item.ToJObject().
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
 			foreach( InfoMissionFirstReward item in this.ToValueArray() )
-				jArray.Add( item.Store() );
+				jArray.Add( item.ToJObject() );
 			return jArray;
 		}
 		

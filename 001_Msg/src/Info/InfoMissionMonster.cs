@@ -401,13 +401,13 @@ namespace Info
 		}
 		
 		/// <summary>
-		/// Elements are the strings produced by item.Store(), not nested objects.
+		/// Elements are the nested objects produced by item.ToJObject().
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
 			foreach( InfoMissionMonster item in this.ToValueArray() )
-				jArray.Add( item.Store() );
+				jArray.Add( item.ToJObject() );
 			return jArray;
 		}
 		

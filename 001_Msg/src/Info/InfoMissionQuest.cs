@@ -439,9 +439,9 @@ namespace Info
 		{
 			JArray ret = new JArray();
 			foreach (var value in ToValueArray()) {
-				// Each element is added as a JSON string produced by Store, not as a nested
-				// object, so the output is an array of strings.
-				ret.Add(value.Store());
+				// Each element is added as a nested object produced by ToJObject, so Load(JArray)
+				// reads it back.
+				ret.Add(value.ToJObject());
 			}
 			return ret;
 		}

@@ -367,9 +367,8 @@ namespace Info
 		{
 			JArray ret = new JArray();
 			foreach (var value in ToValueArray()) {
-				// Store yields a JSON string, so each array element is a string holding the
-				// serialized record.
-				ret.Add(value.Store());
+				// Each array element is the record's JObject, so Load can read it back.
+				ret.Add(value.ToJObject());
 			}
 			return ret;
 		}

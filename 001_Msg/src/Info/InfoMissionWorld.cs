@@ -331,8 +331,8 @@ namespace Info
 		{
 			JArray ret = new JArray();
 			foreach (var value in ToValueArray()) {
-				// Elements are serialized JSON strings, not nested objects.
-				ret.Add(value.Store());
+				// Elements are nested objects.
+				ret.Add(value.ToJObject());
 			}
 			return ret;
 		}

@@ -366,7 +366,7 @@ public class InfoNPCScriptMap : SafeDictionary<int, InfoNPCScript> , IJsonClassM
 		JArray ret = new JArray();
 		foreach(InfoNPCScript info in this.ToValueArray())
 		{
-			ret.Add(info.Store());
+			ret.Add(info.ToJObject());
 		}
 		return ret;
 	}

@@ -340,7 +340,7 @@ public class InfoNPCScriptDetailMap : SafeDictionary<int, InfoNPCScriptDetail> ,
 		JArray ret = new JArray();
 		foreach(InfoNPCScriptDetail info in this.ToValueArray())
 		{
-			ret.Add(info.Store());
+			ret.Add(info.ToJObject());
 		}
 		return ret;
 	}

@@ -129,9 +129,8 @@ namespace Info
 
 			foreach (var value in ToValueArray())
 			{
-				// Each array element is the record's JSON as a string. Load only accepts object
-				// elements, so this output does not load back into a map.
-				jArray.Add(value.Store());
+				// Each array element is the record's JSON object, so this output loads back into a map.
+				jArray.Add(JObject.Parse(value.Store()));
 			}
 
 			return jArray;

@@ -128,9 +128,8 @@ namespace Info
 
 			foreach (var value in ToValueArray())
 			{
-				// Elements are JSON strings holding each record's serialized text, not nested
-				// objects.
-				jArray.Add(value.Store());
+				// Elements are each record's nested object, as Load(JArray) reads them.
+				jArray.Add(value.ToJObject());
 			}
 
 			return jArray;

@@ -372,7 +372,7 @@ namespace Info
 
 			foreach (InfoReqAgility t in vs)
 			{
-				json.Add(t.Store());
+				json.Add(t.ToJObject());
 			}
 
 			return json;

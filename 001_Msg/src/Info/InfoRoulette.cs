@@ -417,7 +417,7 @@ namespace Info
 
 			foreach (InfoRoulette t in vs)
 			{
-				json.Add(t.Store());
+				json.Add(t.ToJObject());
 			}
 
 			return json;

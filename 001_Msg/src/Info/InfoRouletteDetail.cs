@@ -460,7 +460,7 @@ namespace Info
 
 			foreach (InfoRouletteDetail t in vs)
 			{
-				json.Add(t.Store());
+				json.Add(t.ToJObject());
 			}
 
 			return json;

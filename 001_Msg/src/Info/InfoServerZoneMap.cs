@@ -108,10 +108,9 @@ namespace Info
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
-			// Each element is added as a JSON string produced by Store, not as a nested object. So
-			// the array holds strings, and Load(JArray) would skip them because they are not
-			// JObjects.
-			foreach (InfoServerZone value in this.ToValueArray()) { jArray.Add(value.Store()); }
+			// Each element is added as a nested object parsed from the text produced by Store, so
+			// Load(JArray) reads it back as a JObject.
+			foreach (InfoServerZone value in this.ToValueArray()) { jArray.Add(JObject.Parse(value.Store())); }
 			return jArray;
 		}
 

@@ -104,13 +104,13 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Elements are the JSON strings from Store, so the output is an array of strings that
-		/// Load(JArray) would not read back as records.
+		/// Elements are the records parsed from each value's Store output, so Load(JArray)
+		/// reads them back as records.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
-			foreach (InfoShop value in this.ToValueArray()) { jArray.Add(value.Store()); }
+			foreach (InfoShop value in this.ToValueArray()) { jArray.Add(JToken.Parse(value.Store())); }
 			return jArray;
 		}
 

@@ -773,9 +773,8 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Every element is the string returned by Store(), so the array holds JSON strings, not
-		/// objects. Load(JArray) parses only object elements, so the output does not read back
-		/// through that overload.
+		/// Every element is the object returned by ToJObject(), so the array holds nested objects
+		/// that Load(JArray) reads back.
 		/// </summary>
 		public JArray ToJArray()
 		{
@@ -783,7 +782,7 @@ namespace Info
 			var dataArray = ToValueArray();
 			foreach (var data in dataArray)
 			{
-				jsonObj.Add(data.Store());
+				jsonObj.Add(data.ToJObject());
 			}
 			return jsonObj;
 		}

@@ -153,7 +153,7 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is the record's JSON text from Store(), so the array holds strings, not
+        /// Each element is the record's JSON text from Store(), parsed back so the array holds
         /// nested objects.
         /// </summary>
         public JArray ToJArray()
@@ -161,7 +161,7 @@ namespace Info
             JArray jArray = new JArray();
             foreach (InfoSkillActiveCondition infoSkillActiveCondition in ToValueArray())
             {
-                jArray.Add(infoSkillActiveCondition.Store());
+                jArray.Add(JToken.Parse(infoSkillActiveCondition.Store()));
             }
             return jArray;
         }

@@ -151,8 +151,8 @@ namespace Info
             JArray jArray = new JArray();
             foreach (InfoSkillEffect infoSkillEffect in ToValueArray())
             {
-                // Elements are each record's JSON text, not nested objects.
-                jArray.Add(infoSkillEffect.Store());
+                // Elements are nested objects parsed from each record's JSON text.
+                jArray.Add(JObject.Parse(infoSkillEffect.Store()));
             }
             return jArray;
         }

@@ -151,8 +151,8 @@ namespace Info
             JArray jArray = new JArray();
             foreach (InfoSkillEffectRes infoSkillEffectRes in ToValueArray())
             {
-                // Elements are JSON text strings of each record.
-                jArray.Add(infoSkillEffectRes.Store());
+                // Elements are JSON objects of each record.
+                jArray.Add(JObject.Parse(infoSkillEffectRes.Store()));
             }
             return jArray;
         }

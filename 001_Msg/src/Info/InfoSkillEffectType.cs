@@ -641,11 +641,9 @@ namespace Info
 			JArray jArray = new JArray();
 			foreach (InfoSkillEffectType info in this.ToValueArray())
 			{
-				// Each element is added as a JSON string produced by the record's Store(), not as
-				// a nested object, so the array holds quoted text; a reader must parse each entry
-				// again. Load(JArray) skips such string entries, because Parse receives null from
-				// the "as JObject" cast.
-				jArray.Add(info.Store());
+				// Each element is added as the nested object from the record's ToJObject(), so
+				// Load(JArray) reads each entry back.
+				jArray.Add(info.ToJObject());
 			}
 			return jArray;
 		}   // ToJArray()

@@ -108,12 +108,12 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Each element is the record's JSON text, added as a string token, not as a nested object.
+		/// Each element is the record's JSON, added as a nested object, not as a string token.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			var jArray = new JArray();
-			foreach (var value in ToValueArray()) jArray.Add(value.Store());
+			foreach (var value in ToValueArray()) jArray.Add(JToken.Parse(value.Store()));
 			return jArray;
 		}
 

@@ -93,8 +93,8 @@ namespace Info
 		public JArray ToJArray()
 		{
 			JArray json = new JArray();
-			// Elements are each record's JSON text as strings, not nested objects.
-			foreach (InfoStoryScript value in ToValueArray()) json.Add(value.Store());
+			// Elements are each record's JSON as nested objects.
+			foreach (InfoStoryScript value in ToValueArray()) json.Add(value.ToJObject());
 			return json;
 		}
 

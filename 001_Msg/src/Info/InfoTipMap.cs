@@ -92,8 +92,8 @@ namespace Info
 		public JArray ToJArray()
 		{
 			JArray json = new JArray();
-			// Elements are each tip's JSON text as strings, not nested objects.
-			foreach (InfoTip value in ToValueArray()) json.Add(value.Store());
+			// Elements are each tip's JSON as nested objects.
+			foreach (InfoTip value in ToValueArray()) json.Add(JToken.Parse(value.Store()));
 			return json;
 		}
 

@@ -190,10 +190,9 @@ namespace Info
             var ret = new JArray();
             foreach (var value in ToValueArray())
             {
-                // Adds each record's Store text as a JSON string element, not as a nested object,
-                // so the output is an array of strings; Load(JArray) skips string elements because
-                // they are not JObjects.
-                ret.Add(value.Store());
+                // Parses each record's Store text and adds it as a nested object, so the output is
+                // an array of records that Load(JArray) can read back.
+                ret.Add(JToken.Parse(value.Store()));
             }
             return ret;
         }

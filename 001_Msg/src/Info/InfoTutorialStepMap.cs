@@ -183,9 +183,8 @@ namespace Info
             var ret = new JArray();
             foreach (var value in ToValueArray())
             {
-                // Each element is a JSON string holding the record's text, not a nested object, so
-                // Load(JArray) skips these elements.
-                ret.Add(value.Store());
+                // Each element is the record's JSON object, so Load(JArray) reads it back.
+                ret.Add(JObject.Parse(value.Store()));
             }
             return ret;
         }

@@ -143,9 +143,9 @@ namespace Info
 
 			foreach (InfoWeaponEffect itemObject in ToValueArray())
 			{
-				// Each element is the record's Store() text, so the array holds JSON strings
-				// rather than nested objects.
-				jArray.Add(itemObject.Store());
+				// Each element is the record's ToJObject() object, so the array holds nested
+				// objects that Load(JArray) reads back.
+				jArray.Add(itemObject.ToJObject());
 			}
 
 			return jArray;

@@ -139,8 +139,8 @@ namespace Info
 
 			foreach (InfoWeekBuffDetail itemObject in ToValueArray())
 			{
-				// Each element is the record's Store() JSON text, not a nested object.
-				jArray.Add(itemObject.Store());
+				// Each element is the record's ToJObject() object, nested in the array.
+				jArray.Add(itemObject.ToJObject());
 			}
 
 			return jArray;

@@ -141,8 +141,8 @@ namespace Info
 
 			foreach (InfoWeekBuff itemObject in ToValueArray())
 			{
-				// Elements are JSON text strings from each record's Store(), not nested objects.
-				jArray.Add(itemObject.Store());
+				// Elements are each record's Store() output parsed back into nested JSON objects.
+				jArray.Add(JToken.Parse(itemObject.Store()));
 			}
 
 			return jArray;

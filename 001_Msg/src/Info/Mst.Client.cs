@@ -376,10 +376,9 @@ public class InfoMoneyMap : SafeDictionary<int, InfoMoney>, IJsonClassMap, IJson
 	{
 		var store = new JArray();
 		foreach (var info in ToValueArray()) {
-			// Each element is added as the record's serialized JSON text, so the array holds
-			// strings rather than nested objects. Load(JArray) only accepts object elements and
-			// skips the rest.
-			store.Add (info.Store());
+			// Each element is added as the record's JSON object, so the array holds nested
+			// objects. Load(JArray) only accepts object elements and skips the rest.
+			store.Add (info.ToJObject());
 		}
 		return store;
 	}
@@ -785,8 +784,8 @@ public class InfoMonsterAIMap : SafeDictionary<int, InfoMonsterAI>, IJsonClassMa
 	{
 		var store = new JArray();
 		foreach (var info in ToValueArray()) {
-			// Elements are the records' JSON text, so they are strings rather than objects.
-			store.Add (info.Store());
+			// Elements are the records' JSON objects, as Load(JArray) expects.
+			store.Add (info.ToJObject());
 		}
 		return store;
 	}
@@ -1311,8 +1310,8 @@ public class InfoNPCMap : SafeDictionary<int, InfoNPC>, IJsonClassMap, IJsonClas
 	{
 		var store = new JArray();
 		foreach (var info in ToValueArray()) {
-			// Elements are the records' JSON text, so they are strings rather than objects.
-			store.Add (info.Store());
+			// Elements are the records' JSON objects, as Load(JArray) expects.
+			store.Add (info.ToJObject());
 		}
 		return store;
 	}

@@ -188,7 +188,7 @@ public static class JsonClassUtil {
 	}
 
 	public static string GetAutoIncrementOrDefault(JObject jObject) {
-		return jObject.Value<string>(AutoIncrement);
+		return jObject.Value<string>(AutoIncrement) ?? string.Empty;
 	}
 
 	public static void SetAutoIncrement(JObject jObject, string value) {

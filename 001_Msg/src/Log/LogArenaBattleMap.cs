@@ -135,8 +135,8 @@ namespace Log
 		}
 
 		/// <summary>
-		/// Each element is the record's JSON text added as a string token, so the array holds
-		/// strings, not nested objects.
+		/// Each element is the record's ToJObject() added as a nested object, so Load(JArray)
+		/// reads it back.
 		/// </summary>
 		public JArray ToJArray()
 		{
@@ -144,7 +144,7 @@ namespace Log
 			
 			foreach (LogArenaBattle value in this.ToValueArray())
 			{
-				jArray.Add(value.Store());
+				jArray.Add(value.ToJObject());
 			}
 			
 			return jArray;

@@ -126,8 +126,8 @@ namespace Log
             return jsonText;
         }
         /// <summary>
-        /// Each element is added as the record's JSON text, so the array holds strings, not nested
-        /// objects.
+        /// Each element is added as the record's parsed JSON, so the array holds nested objects
+        /// that Load can read back.
         /// </summary>
         public JArray ToJArray()
         {
@@ -135,7 +135,7 @@ namespace Log
 
             foreach (LogFriendBattle v in this.ToValueArray())
             {
-                json.Add(v.Store());
+                json.Add(JObject.Parse(v.Store()));
             }
 
             return json;

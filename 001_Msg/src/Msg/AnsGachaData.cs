@@ -153,8 +153,8 @@ namespace Msg
         }
 
         /// <summary>
-        /// ugData is written as its Store() text, a JSON string, not a nested object. If ugData is
-        /// null, the call throws, the catch returns null, and no JSON is produced at all.
+        /// ugData is written as a nested object parsed from its Store() text. If ugData is
+        /// null, the property is written as JSON null.
         /// </summary>
         public JObject ToJObject()
         {
@@ -165,7 +165,7 @@ namespace Msg
                 json = new JObject();
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("ugData", ugData.Store());
+                json.Add("ugData", (ugData != null) ? JObject.Parse(ugData.Store()) : null);
             }
             catch
             {

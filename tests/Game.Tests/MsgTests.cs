@@ -63,6 +63,12 @@ namespace Game.Tests
 			Assert.Equal(30, map[3].rank);
 			Assert.Equal("InfoArenaGrade.title.iagsn=5", map[5].GetSource_title());
 			Assert.False(map.Load("[{"));
+
+			// What the table stores loads back into a table (issue 36).
+			var copy = new InfoArenaGradeMap();
+			Assert.True(copy.Load(map.Store()));
+			Assert.Equal(2, copy.Count);
+			Assert.Equal("Gold", copy[5].title);
 		}
 
 		[Fact]

@@ -181,9 +181,9 @@ namespace Data
             AchieveData[] valueArray = this.ToValueArray();
             foreach (AchieveData jClass in valueArray)
             {
-                // Each element is parsed from the string from Store(), so the array holds JSON
-                // objects that Load(JArray) can read back.
-                jArray.Add(JToken.Parse(jClass.Store()));
+                // Each element is the record's ToJObject(), so the array holds JSON objects that
+                // Load(JArray) can read back.
+                jArray.Add(jClass.ToJObject());
             }
 
             return jArray;

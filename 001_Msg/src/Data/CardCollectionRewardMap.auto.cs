@@ -139,10 +139,10 @@ public class CardCollectionRewardMap : SafeDictionary<int, CardCollectionReward>
     {
         JArray jArray = new JArray();
 
-        // Each array element is the JSON from Store, parsed back into a nested object.
+        // Each array element is the record's ToJObject(), a nested object.
         foreach (CardCollectionReward value in this.ToValueArray())
         {
-            jArray.Add(JToken.Parse(value.Store()));
+            jArray.Add(value.ToJObject());
         }
 
         return jArray;

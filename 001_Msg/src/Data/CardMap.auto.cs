@@ -144,8 +144,8 @@ public class CardMap : SafeDictionary<int, Card>, IJsonClassMap, IJsonClassMap<C
 
         foreach (Card value in this.ToValueArray())
         {
-            // Each element is parsed from the text of Store and added as a nested object.
-            jArray.Add(JToken.Parse(value.Store()));
+            // Each element is the card's ToJObject(), added as a nested object.
+            jArray.Add(value.ToJObject());
         }
 
         return jArray;

@@ -97,7 +97,7 @@ public string Store(Formatting formatting)
 public JArray ToJArray()
 {
     JArray jArray = new JArray();
-    foreach (CharGainExp value in ToValueArray()) { jArray.Add(JToken.Parse(value.Store())); }
+    foreach (CharGainExp value in ToValueArray()) { jArray.Add(value.ToJObject()); }
     return jArray;
 }
 

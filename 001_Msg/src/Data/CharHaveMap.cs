@@ -96,7 +96,7 @@ public string Store(Formatting formatting)
 public JArray ToJArray()
 {
     JArray jArray = new JArray();
-    foreach (CharHave value in ToValueArray()) { jArray.Add(JToken.Parse(value.Store())); }
+    foreach (CharHave value in ToValueArray()) { jArray.Add(value.ToJObject()); }
     return jArray;
 }
 

@@ -353,12 +353,6 @@ namespace Data
 			return this.Store(global::Newtonsoft.Json.Formatting.None);
 		}
 		
-		private static global::Newtonsoft.Json.Linq.JToken ToJToken(global::Data.Character value)
-		{
-			string jsonText = value != null ? value.Store() : null;
-			return jsonText != null ? global::Newtonsoft.Json.Linq.JToken.Parse(jsonText) : null;
-		}
-		
 		/// <summary>
 		/// Returns null when ToJObject fails, so callers must handle a null result as well as JSON
 		/// text.
@@ -383,10 +377,10 @@ namespace Data
 				json.Add("phase", phase);
 				// Each chData slot is written as a nested object, and a null slot is written as
 				// JSON null, so records with empty slots can still be stored.
-				json.Add("chData1", ToJToken(chData1));
-				json.Add("chData2", ToJToken(chData2));
-				json.Add("chData3", ToJToken(chData3));
-				json.Add("chData4", ToJToken(chData4));
+				json.Add("chData1", chData1 != null ? chData1.ToJObject() : null);
+				json.Add("chData2", chData2 != null ? chData2.ToJObject() : null);
+				json.Add("chData3", chData3 != null ? chData3.ToJObject() : null);
+				json.Add("chData4", chData4 != null ? chData4.ToJObject() : null);
 				json.Add("is_boss", is_boss);
 				json.Add("boss_mon_pos", boss_mon_pos);
 				json.Add("drop_icsn1", drop_icsn1);

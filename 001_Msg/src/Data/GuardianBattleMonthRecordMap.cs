@@ -103,9 +103,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each array element is the record's JSON text parsed into a nested object.
+            // Each array element is the record's ToJObject(), a nested object.
             foreach (var value in this.ToValueArray())
-                jArray.Add(JObject.Parse(value.Store()));
+                jArray.Add(value.ToJObject());
             return jArray;
         }
 

@@ -100,9 +100,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each record goes in as a nested JSON object parsed from its stored text.
+            // Each record goes in as its nested JSON object (ToJObject).
             foreach (var value in this.ToValueArray())
-                jArray.Add(JToken.Parse(value.Store()));
+                jArray.Add(value.ToJObject());
             return jArray;
         }
 

@@ -100,7 +100,7 @@ namespace Data
             JArray jArray = new JArray();
             // Elements are the records as nested objects.
             foreach (var value in this.ToValueArray())
-                jArray.Add(JObject.Parse(value.Store()));
+                jArray.Add(value.ToJObject());
             return jArray;
         }
 

@@ -122,7 +122,7 @@ namespace Data
 		{
 			JArray jArray = new JArray();
 			foreach (var dataObj in ToValueArray()) {
-				jArray.Add(JObject.Parse(dataObj.Store()));
+				jArray.Add(dataObj.ToJObject());
 			}
 			return jArray;
 		}

@@ -124,9 +124,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray ret = new JArray();
-            // Elements are the entries' JSON text parsed back into JSON tokens.
+            // Elements are the entries' JSON objects (ToJObject).
             foreach (GuildBattleHistory value in ToValueArray())
-                ret.Add(JToken.Parse(value.Store()));
+                ret.Add(value.ToJObject());
             return ret;
         }
 

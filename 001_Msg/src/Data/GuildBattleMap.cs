@@ -128,9 +128,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray ret = new JArray();
-            // Each array element is the entry's Store() output parsed and added as a nested object.
+            // Each array element is the entry's ToJObject(), added as a nested object.
             foreach (GuildBattle value in ToValueArray())
-                ret.Add(JObject.Parse(value.Store()));
+                ret.Add(value.ToJObject());
             return ret;
         }
 

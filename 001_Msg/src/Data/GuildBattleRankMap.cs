@@ -122,9 +122,9 @@ namespace Data
         public JArray ToJArray()
         {
             JArray ret = new JArray();
-            // Each element is a row's JSON text parsed back into a token.
+            // Each element is a row's JSON object (ToJObject).
             foreach (GuildBattleRank value in ToValueArray())
-                ret.Add(JToken.Parse(value.Store()));
+                ret.Add(value.ToJObject());
             return ret;
         }
 

@@ -126,7 +126,7 @@ namespace Data {
 			var jArray = new JArray();
 			
 			foreach (var value in this.ToValueArray())
-				jArray.Add(JToken.Parse(value.Store()));
+				jArray.Add(value.ToJObject());
 			return jArray;
 		}
 

@@ -117,10 +117,10 @@ namespace Data
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
-            // Each element is parsed from Store into a nested object, so the array holds one
+            // Each element is the record's ToJObject(), so the array holds one
             // JSON object per record.
             foreach (GuildGuardian guildguardian in ToValueArray())
-                jArray.Add(JObject.Parse(guildguardian.Store()));
+                jArray.Add(guildguardian.ToJObject());
             return jArray;
         }
 

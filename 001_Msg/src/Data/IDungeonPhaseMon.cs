@@ -223,12 +223,6 @@ namespace Data
 			return retStr;
 		}
 
-		private static JToken StoreToken(Character value)
-		{
-			string text = value != null ? value.Store() : null;
-			return text != null ? JToken.Parse(text) : JValue.CreateNull();
-		}
-
 		/// <summary>
 		/// Each Character is written as a nested JSON object; a null slot is written as JSON null.
 		/// </summary>
@@ -239,9 +233,9 @@ namespace Data
 			{
 				json = new JObject();
 				json.Add(nameof(phase), phase);
-				json.Add(nameof(chData1), StoreToken(chData1));
-				json.Add(nameof(chData2), StoreToken(chData2));
-				json.Add(nameof(chData3), StoreToken(chData3));
+				json.Add(nameof(chData1), chData1 != null ? chData1.ToJObject() : null);
+				json.Add(nameof(chData2), chData2 != null ? chData2.ToJObject() : null);
+				json.Add(nameof(chData3), chData3 != null ? chData3.ToJObject() : null);
 				json.Add(nameof(add_hp1), add_hp1);
 				json.Add(nameof(add_hp2), add_hp2);
 				json.Add(nameof(add_hp3), add_hp3);

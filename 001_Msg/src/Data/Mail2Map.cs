@@ -117,13 +117,13 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Elements are the objects parsed from the JSON text of Mail2.Store.
+		/// Elements are the objects of Mail2.ToJObject.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			var jArray			= new JArray();
 			foreach(var value in ToValueArray())
-				jArray.Add(JObject.Parse(value.Store()));
+				jArray.Add(value.ToJObject());
 
 			return jArray;
 		}

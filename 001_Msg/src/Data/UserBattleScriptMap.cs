@@ -151,10 +151,9 @@ namespace Data
 		public JArray ToJArray()
         {
             var jArray = new JArray();
-            // Each element added is the record's Store() output, parsed back into a nested
-            // JSON token.
+            // Each element added is the record's ToJObject(), a nested JSON object.
             foreach (var data in this.ToValueArray())
-                jArray.Add(JToken.Parse(data.Store()));
+                jArray.Add(data.ToJObject());
             return jArray;
         }
 

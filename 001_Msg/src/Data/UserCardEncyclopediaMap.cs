@@ -150,9 +150,9 @@ namespace Data
 		public JArray ToJArray()
         {
             var jArray = new JArray();
-            // Each element is the record's JSON text parsed back into a token.
+            // Each element is the record's JSON object (ToJObject).
             foreach (var data in this.ToValueArray())
-                jArray.Add(JToken.Parse(data.Store()));
+                jArray.Add(data.ToJObject());
             return jArray;
         }
 

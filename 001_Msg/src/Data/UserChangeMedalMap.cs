@@ -151,7 +151,7 @@ namespace Data
             var jArray = new JArray();
             // Each element is a record serialized to a JSON object.
             foreach (var data in this.ToValueArray())
-                jArray.Add(JToken.Parse(data.Store()));
+                jArray.Add(data.ToJObject());
             return jArray;
         }
 

@@ -116,7 +116,7 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each entry is added as the object parsed from its Store() string, so the array holds
+		/// Each entry is added as its ToJObject(), so the array holds
 		/// nested objects, which Load reads back.
 		/// </summary>
 		public JArray ToJArray()
@@ -124,7 +124,7 @@ namespace Data
 			JArray json = new JArray();
 			foreach (UserDungeon item in ToValueArray())
 			{
-				json.Add(JObject.Parse(item.Store()));
+				json.Add(item.ToJObject());
 			}
 			return json;
 		}

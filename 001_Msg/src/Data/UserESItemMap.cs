@@ -113,7 +113,7 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Entries go in as objects parsed from each item's Store() output, so Load can read this
+		/// Entries go in as each item's ToJObject(), so Load can read this
 		/// output back into entries.
 		/// </summary>
 		public JArray ToJArray()
@@ -121,7 +121,7 @@ namespace Data
 			JArray json = new JArray();
 			foreach (UserESItem item in ToValueArray())
 			{
-				json.Add(JToken.Parse(item.Store()));
+				json.Add(item.ToJObject());
 			}
 			return json;
 		}

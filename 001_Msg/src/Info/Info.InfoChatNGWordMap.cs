@@ -117,9 +117,9 @@ public class InfoChatNGWordMap : SafeDictionary<string, InfoChatNGWord>, IJsonCl
 	{
 		JArray json = new JArray();		
 		foreach(InfoChatNGWord value in this.ToValueArray()) {
-			// Each element is the record's JSON text parsed into a nested object, so Load on this
+			// Each element is the record's ToJObject(), a nested object, so Load on this
 			// output gets a JObject per element.
-			json.Add(JObject.Parse(value.Store()));
+			json.Add(value.ToJObject());
 		}
 		
 		return json;

@@ -116,8 +116,8 @@ public class InfoCreditCardMap : SafeDictionary<int, InfoCreditCard>, IJsonClass
 	{
 		JArray json = new JArray();		
 		foreach(InfoCreditCard value in this.ToValueArray()) {
-			// Each card goes in as a nested object parsed from its JSON text.
-			json.Add(JToken.Parse(value.Store()));
+			// Each card goes in as its nested object (ToJObject).
+			json.Add(value.ToJObject());
 		}
 		
 		return json;

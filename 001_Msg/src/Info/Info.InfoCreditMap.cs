@@ -118,7 +118,7 @@ public class InfoCreditMap : SafeDictionary<int, InfoCredit>, IJsonClassMap, IJs
 		JArray json = new JArray();		
 		foreach(InfoCredit value in this.ToValueArray()) {
 			// Adds each record as a nested JSON object, so the output is an array of objects.
-			json.Add(JObject.Parse(value.Store()));
+			json.Add(value.ToJObject());
 		}
 		
 		return json;

@@ -126,7 +126,7 @@ namespace Info
             InfoArenaRankingReward[] array = ToValueArray();
             foreach (InfoArenaRankingReward infoArenaRankingReward in array)
             {
-                jArray.Add(JToken.Parse(infoArenaRankingReward.Store()));
+                jArray.Add(infoArenaRankingReward.ToJObject());
             }
             return jArray;
         }

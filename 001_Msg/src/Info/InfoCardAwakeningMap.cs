@@ -113,9 +113,9 @@ namespace Info
 		{
 			JArray j_array = new JArray();
 
-			// Each row goes in as a nested object parsed from its serialised JSON.
+			// Each row goes in as its nested object (ToJObject).
 			foreach (InfoCardAwakening value in ToValueArray())
-				j_array.Add(JToken.Parse(value.Store()));
+				j_array.Add(value.ToJObject());
 
 			return j_array;
 		}

@@ -117,7 +117,7 @@ namespace Info
 
 			// Each row goes in as a nested JSON object, not as a serialised string.
 			foreach (InfoCardAwakeningMaterial value in ToValueArray())
-				j_array.Add(JToken.Parse(value.Store()));
+				j_array.Add(value.ToJObject());
 
 			return j_array;
 		}

@@ -142,14 +142,14 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is parsed from the text of Store(), so the array holds nested objects.
+        /// Each element is the record's ToJObject(), so the array holds nested objects.
         /// </summary>
         public JArray ToJArray()
         {
             JArray array = new JArray();
             foreach (InfoCardMaxStrengthen strengthen in this.ToValueArray())
             {
-                array.Add(JToken.Parse(strengthen.Store()));
+                array.Add(strengthen.ToJObject());
             }
             return array;
         }

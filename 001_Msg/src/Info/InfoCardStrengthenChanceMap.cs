@@ -135,14 +135,14 @@ namespace Info
         }
 
         /// <summary>
-        /// Elements are each record's Store() output parsed back into nested JSON.
+        /// Elements are each record's ToJObject(), nested JSON objects.
         /// </summary>
         public JArray ToJArray()
         {
             JArray array = new JArray();
             foreach (InfoCardStrengthenChance chance in this.ToValueArray())
             {
-                array.Add(JToken.Parse(chance.Store()));
+                array.Add(chance.ToJObject());
             }
             return array;
         }

@@ -170,7 +170,7 @@ namespace Info
             InfoCardStrengthenReqCard[] vars = this.ToValueArray();
             foreach (InfoCardStrengthenReqCard one in vars)
             {
-                jArray.Add(JToken.Parse(one.Store()));
+                jArray.Add(one.ToJObject());
             }
 
             return jArray;

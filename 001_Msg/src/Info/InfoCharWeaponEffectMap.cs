@@ -166,7 +166,7 @@ namespace Info
             InfoCharWeaponEffect[] vars = this.ToValueArray();
             foreach (InfoCharWeaponEffect one in vars)
             {
-                jArray.Add(JToken.Parse(one.Store()));
+                jArray.Add(one.ToJObject());
             }
 
             return jArray;

@@ -147,7 +147,7 @@ namespace Info
 			JArray jArray = new JArray();
 			foreach(InfoCharacterLevel info in ToValueArray()) {
 				// Each element is the record JSON as a nested object.
-				jArray.Add(JToken.Parse(info.Store()));
+				jArray.Add(info.ToJObject());
 			}
 			return jArray;
 		}

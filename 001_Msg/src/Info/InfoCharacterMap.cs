@@ -149,9 +149,9 @@ namespace Info
 		{
 			JArray jArray = new JArray();
 			foreach(InfoCharacter info in ToValueArray()) {
-				// Each element is the record's text parsed back into a nested JSON token, so the
+				// Each element is the record's ToJObject(), a nested JSON object, so the
 				// output is an array of objects.
-				jArray.Add(JToken.Parse(info.Store()));
+				jArray.Add(info.ToJObject());
 			}
 			return jArray;
 		}

@@ -127,8 +127,8 @@ namespace Info
 
 			foreach (InfoChargeDKey value in ToValueArray())
 			{
-				// Each element goes in as a nested object parsed from the text that Store gives.
-				jArray.Add(JToken.Parse(value.Store()));
+				// Each element goes in as the record's nested object (ToJObject).
+				jArray.Add(value.ToJObject());
 			}
 
 			return jArray;

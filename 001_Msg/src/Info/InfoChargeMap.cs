@@ -129,9 +129,8 @@ namespace Info
 
 			foreach (InfoCharge value in ToValueArray())
 			{
-				// Each element is added as a nested object parsed from the text produced by the
-				// record's Store.
-				jArray.Add(JToken.Parse(value.Store()));
+				// Each element is added as the record's nested object (ToJObject).
+				jArray.Add(value.ToJObject());
 			}
 
 			return jArray;

@@ -127,8 +127,8 @@ namespace Info
 
 			foreach (InfoChatChannel value in ToValueArray())
 			{
-				// Each element is the text from Store parsed back into a nested object.
-				jArray.Add(JToken.Parse(value.Store()));
+				// Each element is the record's ToJObject(), a nested object.
+				jArray.Add(value.ToJObject());
 			}
 
 			return jArray;

@@ -128,8 +128,8 @@ namespace Info
 
 			foreach (InfoChatMsg value in ToValueArray())
 			{
-				// Each element is the nested object parsed from Store's JSON text.
-				jArray.Add(JToken.Parse(value.Store()));
+				// Each element is the record's nested object (ToJObject).
+				jArray.Add(value.ToJObject());
 			}
 
 			return jArray;

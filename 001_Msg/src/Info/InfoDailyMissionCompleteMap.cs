@@ -136,9 +136,9 @@ namespace Info
 		public JArray ToJArray() {
 			JArray result = new JArray();
 			foreach (InfoDailyMissionComplete item in ToValueArray()) {
-				// Each element is added as the record's parsed JSON, so the array holds nested
+				// Each element is added as the record's ToJObject(), so the array holds nested
 				// objects.
-				result.Add(JToken.Parse(item.Store()));
+				result.Add(item.ToJObject());
 			}//foreach
 			return result;
 		}

@@ -136,9 +136,9 @@ namespace Info
 		public JArray ToJArray() {
 			JArray result = new JArray();
 			foreach (InfoDeckRank item in ToValueArray()) {
-				// Each record's JSON text is parsed into a token, so the array holds nested
+				// Each record is added as its ToJObject(), so the array holds nested
 				// objects.
-				result.Add(JToken.Parse(item.Store()));
+				result.Add(item.ToJObject());
 			}//foreach
 			return result;
 		}

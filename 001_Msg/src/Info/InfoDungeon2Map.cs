@@ -90,9 +90,9 @@ namespace Info {
 		public JArray ToJArray() {
 			JArray json = new JArray();
 			foreach (InfoDungeon2 value in this.ToValueArray()) {
-				// Each element is added as a nested object parsed from the record's JSON string,
+				// Each element is added as the record's nested object (ToJObject),
 				// so the stored array holds objects that Load can read back.
-				json.Add(JToken.Parse(value.Store()));
+				json.Add(value.ToJObject());
 			}
 			return json;
 		}

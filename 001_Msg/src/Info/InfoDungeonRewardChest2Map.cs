@@ -93,9 +93,9 @@ namespace Info {
 		public JArray ToJArray() {
 			JArray json = new JArray();
 			foreach (InfoDungeonRewardChest2 value in this.ToValueArray()) {
-				// Adds each record as a parsed token, so the array holds nested objects and
+				// Adds each record as its ToJObject(), so the array holds nested objects and
 				// not JSON strings.
-				json.Add(JToken.Parse(value.Store()));
+				json.Add(value.ToJObject());
 			}
 			return json;
 		}

@@ -124,7 +124,7 @@ namespace Info
             JArray jArray = new JArray();
             // Using extension method instead of base index operator.
             foreach (InfoDungeonRoom2 item in this.ToValueArray())
-                jArray.Add(JToken.Parse(item.Store()));
+                jArray.Add(item.ToJObject());
             return jArray;
         }
 

@@ -95,7 +95,7 @@ namespace Info
 			var list = new JArray();
 			// The array holds each record as a JSON object.
 			foreach(var i in ToValueArray())
-				list.Add(JObject.Parse(i.Store()));
+				list.Add(i.ToJObject());
 
             return list;
 		}

@@ -134,7 +134,7 @@ namespace Info
 		{
 			JArray jArray = new JArray();
 			foreach( var v in this.ToValueArray() )
-				jArray.Add( JToken.Parse( v.Store() ) );
+				jArray.Add( v.ToJObject() );
 			return jArray;
 		}
 		

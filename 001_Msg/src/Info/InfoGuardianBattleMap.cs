@@ -124,7 +124,7 @@ public class InfoGuardianBattleMap : SafeDictionary<int, InfoGuardianBattle>, IJ
     {
         JArray jArray = new JArray();
         foreach(InfoGuardianBattle item in this.ToValueArray())
-            jArray.Add(JToken.Parse(item.Store()));
+            jArray.Add(item.ToJObject());
 
         return jArray;
     }

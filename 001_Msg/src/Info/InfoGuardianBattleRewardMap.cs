@@ -116,7 +116,7 @@ public class InfoGuardianBattleRewardMap : SafeDictionary<int, InfoGuardianBattl
     {
         JArray jArray = new JArray();
         foreach(InfoGuardianBattleReward item in this.ToValueArray())
-            jArray.Add(JToken.Parse(item.Store()));
+            jArray.Add(item.ToJObject());
 
         return jArray;
     }

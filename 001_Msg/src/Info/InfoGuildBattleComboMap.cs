@@ -148,7 +148,7 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Elements are parsed from the JSON of each record's Store(), so the result is an array of
+		/// Elements are each record's ToJObject(), so the result is an array of
 		/// objects.
 		/// </summary>
 		public JArray ToJArray()
@@ -156,7 +156,7 @@ namespace Info
 			JArray jArray = new JArray();
 			foreach (InfoGuildBattleCombo guildBattleCombo in this.ToValueArray())
 			{
-				jArray.Add(JToken.Parse(guildBattleCombo.Store()));
+				jArray.Add(guildBattleCombo.ToJObject());
 			}
 			return jArray;
 		}

@@ -137,9 +137,9 @@ namespace Info
 			
 			foreach (InfoGuildEmblemSymColor infoGuildEmblemSymColor in this.ToValueArray())
 			{
-				// Each element is parsed from the record's JSON text, so the array holds nested
+				// Each element is the record's ToJObject(), so the array holds nested
 				// objects, not strings.
-				jArray.Add(JToken.Parse(infoGuildEmblemSymColor.Store()));
+				jArray.Add(infoGuildEmblemSymColor.ToJObject());
 			}
 			return jArray;
 		}

@@ -141,9 +141,9 @@ namespace Info
 			
 			foreach (InfoGuildEmblemSym infoGuildEmblemSym in this.ToValueArray())
 			{
-				// Each element is added as the record's parsed JSON, so the array holds nested
+				// Each element is added as the record's ToJObject(), so the array holds nested
 				// objects.
-				jArray.Add(JToken.Parse(infoGuildEmblemSym.Store()));
+				jArray.Add(infoGuildEmblemSym.ToJObject());
 			}
 			return jArray;
 		}

@@ -127,7 +127,7 @@ namespace Info
 		{
 			JArray jArr = new JArray();
 			foreach (var cell in ToValueArray())
-				jArr.Add(JToken.Parse(cell.Store()));
+				jArr.Add(cell.ToJObject());
 			return jArr;
 		}
 

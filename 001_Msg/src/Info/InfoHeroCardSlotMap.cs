@@ -108,9 +108,9 @@ namespace Info {
 		public JArray ToJArray() {
 			JArray json = new JArray();
 			foreach (var value in ToValueArray()) {
-				// Each element is added as a nested object parsed from the record's JSON, so the
+				// Each element is added as the record's nested object (ToJObject), so the
 				// Load overloads can read this output back.
-				json.Add(JToken.Parse(value.Store()));
+				json.Add(value.ToJObject());
 			}
 			return json;
 		}

@@ -105,7 +105,7 @@ namespace Info {
 			foreach (var value in ToValueArray()) {
 				// Each record is added as a JSON object element, which Load's object-only parsing
 				// reads back.
-				json.Add(JToken.Parse(value.Store()));
+				json.Add(value.ToJObject());
 			}
 			return json;
 		}

@@ -128,8 +128,8 @@ namespace Info
             JArray jarray = new JArray();
             foreach (InfoInfiniteDungeonPhase infoInfiniteDungeonPhase in ToValueArray())
             {
-                // Each element is the record's JSON parsed from its stored text.
-                jarray.Add(JToken.Parse(infoInfiniteDungeonPhase.Store()));
+                // Each element is the record's JSON object (ToJObject).
+                jarray.Add(infoInfiniteDungeonPhase.ToJObject());
             }
             return jarray;
         }

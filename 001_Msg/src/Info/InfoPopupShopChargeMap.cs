@@ -130,7 +130,7 @@ namespace Info
 			foreach (var value in ToValueArray())
 			{
 				// Each array element is the record's JSON object, so this output loads back into a map.
-				jArray.Add(JObject.Parse(value.Store()));
+				jArray.Add(value.ToJObject());
 			}
 
 			return jArray;

@@ -108,9 +108,9 @@ namespace Info
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
-			// Each element is added as a nested object parsed from the text produced by Store, so
+			// Each element is added as the record's nested object (ToJObject), so
 			// Load(JArray) reads it back as a JObject.
-			foreach (InfoServerZone value in this.ToValueArray()) { jArray.Add(JObject.Parse(value.Store())); }
+			foreach (InfoServerZone value in this.ToValueArray()) { jArray.Add(value.ToJObject()); }
 			return jArray;
 		}
 

@@ -104,13 +104,13 @@ namespace Info
 		}
 
 		/// <summary>
-		/// Elements are the records parsed from each value's Store output, so Load(JArray)
+		/// Elements are each value's ToJObject(), so Load(JArray)
 		/// reads them back as records.
 		/// </summary>
 		public JArray ToJArray()
 		{
 			JArray jArray = new JArray();
-			foreach (InfoShop value in this.ToValueArray()) { jArray.Add(JToken.Parse(value.Store())); }
+			foreach (InfoShop value in this.ToValueArray()) { jArray.Add(value.ToJObject()); }
 			return jArray;
 		}
 

@@ -153,15 +153,14 @@ namespace Info
         }
 
         /// <summary>
-        /// Each element is the record's JSON text from Store(), parsed back so the array holds
-        /// nested objects.
+        /// Each element is the record's ToJObject(), so the array holds nested objects.
         /// </summary>
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
             foreach (InfoSkillActiveCondition infoSkillActiveCondition in ToValueArray())
             {
-                jArray.Add(JToken.Parse(infoSkillActiveCondition.Store()));
+                jArray.Add(infoSkillActiveCondition.ToJObject());
             }
             return jArray;
         }

@@ -151,8 +151,8 @@ namespace Info
             JArray jArray = new JArray();
             foreach (InfoSkillEffect infoSkillEffect in ToValueArray())
             {
-                // Elements are nested objects parsed from each record's JSON text.
-                jArray.Add(JObject.Parse(infoSkillEffect.Store()));
+                // Elements are each record's nested object (ToJObject).
+                jArray.Add(infoSkillEffect.ToJObject());
             }
             return jArray;
         }

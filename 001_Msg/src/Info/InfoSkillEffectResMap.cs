@@ -152,7 +152,7 @@ namespace Info
             foreach (InfoSkillEffectRes infoSkillEffectRes in ToValueArray())
             {
                 // Elements are JSON objects of each record.
-                jArray.Add(JObject.Parse(infoSkillEffectRes.Store()));
+                jArray.Add(infoSkillEffectRes.ToJObject());
             }
             return jArray;
         }

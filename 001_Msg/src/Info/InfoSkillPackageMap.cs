@@ -113,7 +113,7 @@ namespace Info
 		public JArray ToJArray()
 		{
 			var jArray = new JArray();
-			foreach (var value in ToValueArray()) jArray.Add(JToken.Parse(value.Store()));
+			foreach (var value in ToValueArray()) jArray.Add(value.ToJObject());
 			return jArray;
 		}
 

@@ -92,8 +92,8 @@ namespace Info
 		public JArray ToJArray()
 		{
 			JArray json = new JArray();
-			// Each element is a record's JSON parsed back into a token.
-			foreach (InfoStrengthenExpense value in ToValueArray()) json.Add(JToken.Parse(value.Store()));
+			// Each element is a record's JSON object (ToJObject).
+			foreach (InfoStrengthenExpense value in ToValueArray()) json.Add(value.ToJObject());
 			return json;
 		}
 

@@ -93,7 +93,7 @@ namespace Info
 		{
 			JArray json = new JArray();
 			// Elements are each tip's JSON as nested objects.
-			foreach (InfoTip value in ToValueArray()) json.Add(JToken.Parse(value.Store()));
+			foreach (InfoTip value in ToValueArray()) json.Add(value.ToJObject());
 			return json;
 		}
 

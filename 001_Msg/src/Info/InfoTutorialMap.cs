@@ -190,9 +190,9 @@ namespace Info
             var ret = new JArray();
             foreach (var value in ToValueArray())
             {
-                // Parses each record's Store text and adds it as a nested object, so the output is
+                // Adds each record's ToJObject() as a nested object, so the output is
                 // an array of records that Load(JArray) can read back.
-                ret.Add(JToken.Parse(value.Store()));
+                ret.Add(value.ToJObject());
             }
             return ret;
         }

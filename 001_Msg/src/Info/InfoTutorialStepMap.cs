@@ -184,7 +184,7 @@ namespace Info
             foreach (var value in ToValueArray())
             {
                 // Each element is the record's JSON object, so Load(JArray) reads it back.
-                ret.Add(JObject.Parse(value.Store()));
+                ret.Add(value.ToJObject());
             }
             return ret;
         }

@@ -141,8 +141,8 @@ namespace Info
 
 			foreach (InfoWeekBuff itemObject in ToValueArray())
 			{
-				// Elements are each record's Store() output parsed back into nested JSON objects.
-				jArray.Add(JToken.Parse(itemObject.Store()));
+				// Elements are each record's ToJObject(), nested JSON objects.
+				jArray.Add(itemObject.ToJObject());
 			}
 
 			return jArray;

@@ -126,7 +126,7 @@ namespace Log
             return jsonText;
         }
         /// <summary>
-        /// Each element is added as the record's parsed JSON, so the array holds nested objects
+        /// Each element is added as the record's ToJObject(), so the array holds nested objects
         /// that Load can read back.
         /// </summary>
         public JArray ToJArray()
@@ -135,7 +135,7 @@ namespace Log
 
             foreach (LogFriendBattle v in this.ToValueArray())
             {
-                json.Add(JObject.Parse(v.Store()));
+                json.Add(v.ToJObject());
             }
 
             return json;

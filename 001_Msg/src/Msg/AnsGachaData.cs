@@ -153,7 +153,7 @@ namespace Msg
         }
 
         /// <summary>
-        /// ugData is written as a nested object parsed from its Store() text. If ugData is
+        /// ugData is written as its nested object (ToJObject). If ugData is
         /// null, the property is written as JSON null.
         /// </summary>
         public JObject ToJObject()
@@ -165,7 +165,7 @@ namespace Msg
                 json = new JObject();
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("ugData", (ugData != null) ? JObject.Parse(ugData.Store()) : null);
+                json.Add("ugData", (ugData != null) ? ugData.ToJObject() : null);
             }
             catch
             {

@@ -132,14 +132,14 @@ namespace Data.Arena
             return json;
         }
         /// <summary>
-        /// Each element is added as the JSON parsed from the party's Store() string.
+        /// Each element is added as the party's ToJObject().
         /// </summary>
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
             foreach (ArenaParty value in ToValueArray())
             {
-                jArray.Add(JToken.Parse(value.Store()));
+                jArray.Add(value.ToJObject());
             }
             return jArray;
         }

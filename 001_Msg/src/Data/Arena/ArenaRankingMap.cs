@@ -129,14 +129,14 @@ namespace Data.Arena
             return json;
         }
         /// <summary>
-        /// Each element is added as the JSON object parsed from the row's Store() string.
+        /// Each element is added as the row's ToJObject().
         /// </summary>
         public JArray ToJArray()
         {
             JArray jArray = new JArray();
             foreach (ArenaRanking value in ToValueArray())
             {
-                jArray.Add(JToken.Parse(value.Store()));
+                jArray.Add(value.ToJObject());
             }
             return jArray;
         }

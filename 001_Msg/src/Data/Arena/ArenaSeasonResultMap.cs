@@ -108,7 +108,7 @@ namespace Data.Arena
 		{
 			JArray jArray = new JArray();
 			foreach(var value in this.ToValueArray())
-				jArray.Add(JToken.Parse(value.Store()));
+				jArray.Add(value.ToJObject());
 			return jArray;
 		}
 		// ToString

@@ -103,7 +103,7 @@ namespace Data.Dungeon
 		{
 			JArray jArray = new JArray();
 			foreach (var element in this.ToValueArray())
-				jArray.Add(JToken.Parse(element.Store()));
+				jArray.Add(element.ToJObject());
 			return jArray;
 		}
 		public override string ToString()

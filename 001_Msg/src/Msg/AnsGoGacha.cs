@@ -235,16 +235,15 @@ namespace Msg {
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				// A null map makes Store throw here; the catch makes the whole reply serialize as
-				// null, so Store() returns null.
-				json.Add("cDataMap", cDataMap.Store());
+				// A null map is written as a JSON null.
+				json.Add("cDataMap", (cDataMap != null)? cDataMap.Store(): null);
 				json.Add("igsn", igsn);
 				json.Add("cnt", cnt);
 				json.Add("imsn", imsn);
 				json.Add("d_cnt", d_cnt);
 				json.Add("c_cnt", c_cnt);
-				json.Add("aDataMap", aDataMap.Store());
-				json.Add("mDataMap", mDataMap.Store());
+				json.Add("aDataMap", (aDataMap != null)? aDataMap.Store(): null);
+				json.Add("mDataMap", (mDataMap != null)? mDataMap.Store(): null);
 			} catch {
 				return null;
 			}
@@ -271,16 +270,13 @@ namespace Msg {
 			// Scalar fields and msgStr are always overwritten, even with 0 or null.
 			this.msgCode = value.msgCode;
 			this.msgStr = value.msgStr;
-			// "is" is false for a null field, so a null map takes the else branch and shares the
-			// source's map instead of allocating one; the null check below can never be true.
-			if (this.cDataMap is IJsonClass) {
-				if (this.cDataMap == null) {
-					this.cDataMap = new CardMap();
-				}
-				(this.cDataMap as IJsonClass).CopyFrom(value.cDataMap);
+			// A non-null source map is copied into a new map of this reply's own (the maps are not
+			// IJsonClass, so they are tested against null); a null source map clears this one.
+			if (value.cDataMap != null) {
+				this.cDataMap = new CardMap();
+				this.cDataMap.CopyFrom(value.cDataMap);
 			} else {
-				// This shares the reference, so later changes to the map through either reply show
-				// in both.
+				// A null source map leaves this reply's map null too.
 				this.cDataMap = value.cDataMap;
 			}
 			this.igsn = value.igsn;
@@ -288,19 +284,15 @@ namespace Msg {
 			this.imsn = value.imsn;
 			this.d_cnt = value.d_cnt;
 			this.c_cnt = value.c_cnt;
-			if (this.aDataMap is IJsonClass) {
-				if (this.aDataMap == null) {
-					this.aDataMap = new AchieveDataMap();
-				}
-				(this.aDataMap as IJsonClass).CopyFrom(value.aDataMap);
+			if (value.aDataMap != null) {
+				this.aDataMap = new AchieveDataMap();
+				this.aDataMap.CopyFrom(value.aDataMap);
 			} else {
 				this.aDataMap = value.aDataMap;
 			}
-			if (this.mDataMap is IJsonClass) {
-				if (this.mDataMap == null) {
-					this.mDataMap = new Mail2Map();
-				}
-				(this.mDataMap as IJsonClass).CopyFrom(value.mDataMap);
+			if (value.mDataMap != null) {
+				this.mDataMap = new Mail2Map();
+				this.mDataMap.CopyFrom(value.mDataMap);
 			} else {
 				this.mDataMap = value.mDataMap;
 			}

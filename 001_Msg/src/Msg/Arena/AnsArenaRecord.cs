@@ -164,8 +164,7 @@ namespace Msg.Arena
 		}
 
 		/// <summary>
-		/// With arData null the Store call throws, the catch returns null, and Store then yields
-		/// null.
+		/// With arData null the record is written as a JSON null.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -177,7 +176,7 @@ namespace Msg.Arena
 
 				result.Add("msgCode", msgCode);
 				result.Add("msgStr", msgStr);
-				result.Add("arData", arData.Store());
+				result.Add("arData", (arData != null) ? JObject.Parse(arData.Store()) : null);
 			}
 			catch
 			{
@@ -208,7 +207,7 @@ namespace Msg.Arena
 			msgStr = value.msgStr;
 			// A null arData is not IJsonClass, so it takes the source's object by reference and
 			// both replies then hold the same record instance.
-			if (arData is IJsonClass)
+			if (arData is IJsonClass && value.arData != null)
 			{
 
 				if (arData == null)

@@ -419,18 +419,18 @@ namespace Msg.Arena
 				result.Add("is_tutorial_end", is_tutorial_end);
 				// Nested data is written as the string from Store, not as a nested object, so the
 				// property holds JSON text.
-				result.Add("chDataMap", chDataMap.Store());
-				result.Add("chExpDataMap", chExpDataMap.Store());
-				result.Add("arData", arData.Store());
-				result.Add("iData", iData.Store());
+				result.Add("chDataMap", chDataMap != null ? chDataMap.Store() : null);
+				result.Add("chExpDataMap", chExpDataMap != null ? chExpDataMap.Store() : null);
+				result.Add("arData", arData != null ? arData.Store() : null);
+				result.Add("iData", iData != null ? iData.Store() : null);
 				result.Add("idmsn", idmsn);
 				result.Add("idmsn_cnt", idmsn_cnt);
 				result.Add("idmsn_is_clear", idmsn_is_clear);
 				result.Add("d_score", d_score);
 				result.Add("c_score", c_score);
-				result.Add("aDataMap", aDataMap.Store());
-				result.Add("mDataMap", mDataMap.Store());
-				result.Add("drankData", drankData.Store());
+				result.Add("aDataMap", aDataMap != null ? aDataMap.Store() : null);
+				result.Add("mDataMap", mDataMap != null ? mDataMap.Store() : null);
+				result.Add("drankData", drankData != null ? drankData.Store() : null);
 				result.Add("pre_enemy_rank", pre_enemy_rank);
 				result.Add("d_stamina", d_stamina);
 				result.Add("c_stamina", c_stamina);

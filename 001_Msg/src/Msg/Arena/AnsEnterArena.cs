@@ -50,7 +50,7 @@ namespace Msg.Arena
 		
 		
 		/// <summary>
-		/// All object and map fields start as null, so ToJObject on a fresh instance returns null.
+		/// All object and map fields start as null, so ToJObject on a fresh instance writes them as null.
 		/// </summary>
 		public AnsEnterArena() { Clear(); }
 		/// <summary>
@@ -296,23 +296,28 @@ namespace Msg.Arena
 				result.Add("msgCode", msgCode);
 				result.Add("msgStr", msgStr);
 				result.Add("enemy_usn", enemy_usn);
-				// Nested data goes in as the JSON string from Store, not as a nested object.
-				result.Add("e_apData", e_apData.Store());
-				result.Add("e_arData", e_arData.Store());
-				result.Add("e_chDataMap", e_chDataMap.Store());
-				result.Add("e_chSlotDataMap", e_chSlotDataMap.Store());
-				result.Add("e_cDataMap", e_cDataMap.Store());
+				// Nested data goes in as the token parsed from its Store output, or null when unset.
+				result.Add("e_apData", e_apData != null ? ParseStored(e_apData.Store()) : null);
+				result.Add("e_arData", e_arData != null ? ParseStored(e_arData.Store()) : null);
+				result.Add("e_chDataMap", e_chDataMap != null ? ParseStored(e_chDataMap.Store()) : null);
+				result.Add("e_chSlotDataMap", e_chSlotDataMap != null ? ParseStored(e_chSlotDataMap.Store()) : null);
+				result.Add("e_cDataMap", e_cDataMap != null ? ParseStored(e_cDataMap.Store()) : null);
 				result.Add("enemyGuildBuff", enemyGuildBuff);
 				result.Add("ahsn", ahsn);
 				result.Add("enemy_nick", enemy_nick);
 				result.Add("enemy_arena_iagsn", enemy_arena_iagsn);
-				result.Add("chDataMap", chDataMap.Store());
+				result.Add("chDataMap", chDataMap != null ? ParseStored(chDataMap.Store()) : null);
 			}
 			catch
 			{
 				return null;
 			}
 			return result;
+		}
+		
+		private static JToken ParseStored(string text)
+		{
+			return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
 		}
 		
 		

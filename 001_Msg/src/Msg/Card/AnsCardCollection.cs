@@ -262,9 +262,11 @@ namespace Msg.Card
                 result = new JObject();
                 result.Add("msgCode", msgCode);
                 result.Add("msgStr", msgStr);
-                // With mDataMap null this call throws, the catch returns null, and Store then
-                // yields null for the whole message.
-                result.Add("mDataMap", mDataMap.Store());
+                // With mDataMap null the key is left out, so the other fields are still stored.
+                if (null != mDataMap) 
+                {
+                    result.Add("mDataMap", mDataMap.Store());
+                }
             } 
             catch 
             {

@@ -382,11 +382,11 @@ namespace Msg.Card
                 result.Add("msgStr", msgStr);
                 result.Add("d_gold", d_gold);
                 result.Add("c_gold", c_gold);
-                // If cData, aDataMap or mDataMap is null, the Store call throws, the catch returns
-                // null, and the whole message serializes to null.
-                result.Add("cData", cData.Store());
-                result.Add("aDataMap", aDataMap.Store());
-                result.Add("mDataMap", mDataMap.Store());
+                // Nested objects are written as JSON tokens; a null cData, aDataMap or mDataMap is
+                // written as a JSON null.
+                result.Add("cData", null != cData ? JToken.Parse(cData.Store()) : null);
+                result.Add("aDataMap", null != aDataMap ? JToken.Parse(aDataMap.Store()) : null);
+                result.Add("mDataMap", null != mDataMap ? JToken.Parse(mDataMap.Store()) : null);
                 result.Add("d_cash", d_cash);
                 result.Add("c_cash", c_cash);
             } 

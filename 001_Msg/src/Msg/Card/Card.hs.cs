@@ -265,11 +265,10 @@ namespace Msg.Card
 				json = new JObject();
 				json.Add("msgCode", msgCode );
 				json.Add("msgStr", msgStr );
-				// Nested objects are added as the result of their Store call, not as nested JSON
-				// objects.
-				json.Add("cData", cData.Store() );
-				json.Add("aDataMap", aDataMap.Store() );
-				json.Add("mDataMap", mDataMap.Store() );
+				// Nested objects are added as nested JSON (a null one as JSON null), which Load reads back.
+				json.Add("cData", cData != null ? cData.ToJObject() : null );
+				json.Add("aDataMap", aDataMap != null ? aDataMap.ToJArray() : null );
+				json.Add("mDataMap", mDataMap != null ? mDataMap.ToJArray() : null );
 				json.Add("d_gold", d_gold );
 				json.Add("c_gold", c_gold );
 				json.Add("mat_str", mat_str );

@@ -360,9 +360,9 @@ namespace Msg.Character
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("chData", chData.Store());
-				json.Add("chSlotData", chSlotData.Store());
-				json.Add("cData", cData.Store());
+				json.Add("chData", (chData != null) ? ToToken(chData.Store()) : null);
+				json.Add("chSlotData", (chSlotData != null) ? ToToken(chSlotData.Store()) : null);
+				json.Add("cData", (cData != null) ? ToToken(cData.Store()) : null);
 				json.Add("d_gold", d_gold);
 				json.Add("c_gold", c_gold);
 				json.Add("d_cash", d_cash);
@@ -370,14 +370,19 @@ namespace Msg.Character
 				json.Add("d_stamina_max", d_stamina_max);
 				json.Add("c_stamina_max", c_stamina_max);
 				json.Add("c_stamina", c_stamina);
-				json.Add("aDataMap", aDataMap.Store());
-				json.Add("mDataMap", mDataMap.Store());
+				json.Add("aDataMap", (aDataMap != null) ? ToToken(aDataMap.Store()) : null);
+				json.Add("mDataMap", (mDataMap != null) ? ToToken(mDataMap.Store()) : null);
 			}
 			catch
 			{
 				return null;
 			}
 			return json;
+		}
+
+		private static JToken ToToken(string jsonText)
+		{
+			return string.IsNullOrEmpty(jsonText) ? null : JToken.Parse(jsonText);
 		}
 
 		/// <summary>

@@ -190,7 +190,7 @@ namespace Msg.Character
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("crData", crData.Store());
+				json.Add("crData", (crData != null) ? JObject.Parse(crData.Store()) : null);
 			}
 			catch
 			{

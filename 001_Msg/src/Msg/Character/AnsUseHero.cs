@@ -172,8 +172,8 @@ namespace Msg.Character
 				json = new JObject();
 				json.Add("msgCode", this.msgCode);
 				json.Add("msgStr", this.msgStr);
-				// chData is stored as its own serialized JSON text, added as a string value.
-				json.Add("chData", ((IJsonClass)this.chData).Store());
+				// chData is stored as a nested JSON object, or as a JSON null when unset.
+				json.Add("chData", (this.chData != null) ? (JToken)JObject.Parse(((IJsonClass)this.chData).Store()) : (JToken)null);
 			}
 			catch
 			{

@@ -311,11 +311,11 @@ namespace Msg.DailyMission
 				json.Add("reward_iisn_cnt", reward_iisn_cnt);
 				// Nested objects are embedded as the text their Store returns, not as nested JSON
 				// objects.
-				json.Add("iData", iData.Store());
-				json.Add("cData1", cData1.Store());
-				json.Add("cData2", cData2.Store());
-				json.Add("aDataMap", aDataMap.Store());
-				json.Add("mDataMap", mDataMap.Store());
+				json.Add("iData", iData != null ? iData.Store() : null);
+				json.Add("cData1", cData1 != null ? cData1.Store() : null);
+				json.Add("cData2", cData2 != null ? cData2.Store() : null);
+				json.Add("aDataMap", aDataMap != null ? aDataMap.Store() : null);
+				json.Add("mDataMap", mDataMap != null ? mDataMap.Store() : null);
 			}
 			catch
 			{

@@ -215,9 +215,9 @@ namespace Msg.Dungeon
                 json = new JObject();
 
                 json.Add("msgCode", msgCode);
-                json.Add("user", user.Store());
-                json.Add("rewardCardList", rewardCardList.Store());
-                json.Add("rewardItemList", rewardItemList.Store());
+                json.Add("user", JToken.Parse(user.Store()));
+                json.Add("rewardCardList", JToken.Parse(rewardCardList.Store()));
+                json.Add("rewardItemList", JToken.Parse(rewardItemList.Store()));
                 json.Add("getKey", getKey);
             }
             catch

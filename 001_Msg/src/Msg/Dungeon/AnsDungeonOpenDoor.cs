@@ -207,7 +207,7 @@ namespace Msg.Dungeon
                 json.Add("d_cnt", d_cnt);
                 json.Add("d_item_cnt", d_item_cnt);
                 json.Add("c_item_cnt", c_item_cnt);
-                json.Add("udData", udData.Store());
+                json.Add("udData", JObject.Parse(udData.Store()));
             }
             catch
             {

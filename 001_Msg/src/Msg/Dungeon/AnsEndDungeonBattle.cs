@@ -629,8 +629,7 @@ namespace Msg.Dungeon
         }
 
         /// <summary>
-        /// Returns null, not an empty string, when ToJObject fails. This includes the case where
-        /// any map field is null.
+        /// Returns null, not an empty string, when ToJObject fails.
         /// </summary>
         public string Store(Newtonsoft.Json.Formatting formatting)
         {
@@ -651,9 +650,8 @@ namespace Msg.Dungeon
         public Newtonsoft.Json.Linq.JObject ToJObject()
         {
             Newtonsoft.Json.Linq.JObject jsonObject = null;
-            // Any exception while building, including calling Store on a map field that is null,
-            // is swallowed and the whole result becomes null. Every map field must therefore be
-            // non-null for the output to contain anything at all.
+            // Any exception while building is swallowed and the whole result becomes null. A map
+            // field that is null is written as a JSON null.
             try
             {
                 jsonObject = new Newtonsoft.Json.Linq.JObject();
@@ -665,11 +663,11 @@ namespace Msg.Dungeon
 
                 jsonObject.Add("next_idsn", next_idsn);
                 jsonObject.Add("next_room_no", next_room_no);
-                // A reply loaded from JSON without this property has a null map here, which makes
-                // the whole ToJObject call return null.
-                jsonObject.Add("chDataMap", chDataMap.Store());
-                jsonObject.Add("cDataMap", cDataMap.Store());
-                jsonObject.Add("iDataMap", iDataMap.Store());
+                // A reply loaded from JSON without this property has a null map here, which is
+                // written as a JSON null.
+                jsonObject.Add("chDataMap", null != chDataMap ? chDataMap.Store() : null);
+                jsonObject.Add("cDataMap", null != cDataMap ? cDataMap.Store() : null);
+                jsonObject.Add("iDataMap", null != iDataMap ? iDataMap.Store() : null);
                 jsonObject.Add("d_cash", d_cash);
                 jsonObject.Add("c_cash", c_cash);
                 jsonObject.Add("d_gold", d_gold);
@@ -694,15 +692,15 @@ namespace Msg.Dungeon
                 jsonObject.Add("d_fp3", d_fp3);
                 jsonObject.Add("d_fp4", d_fp4);
                 jsonObject.Add("d_fp5", d_fp5);
-                jsonObject.Add("chExpDataMap", chExpDataMap.Store());
+                jsonObject.Add("chExpDataMap", null != chExpDataMap ? chExpDataMap.Store() : null);
 
                 jsonObject.Add("is_chest_open", is_chest_open);
 
-                jsonObject.Add("mDataMap", mDataMap.Store());
-                jsonObject.Add("aDataMap", aDataMap.Store());
+                jsonObject.Add("mDataMap", null != mDataMap ? mDataMap.Store() : null);
+                jsonObject.Add("aDataMap", null != aDataMap ? aDataMap.Store() : null);
                 jsonObject.Add("d_stamina", d_stamina);
                 jsonObject.Add("c_stamina", c_stamina);
-                jsonObject.Add("dmDataMap", dmDataMap.Store());
+                jsonObject.Add("dmDataMap", null != dmDataMap ? dmDataMap.Store() : null);
             }
             catch
             {

@@ -385,8 +385,9 @@ namespace Msg.Dungeon
         }
 
         /// <summary>
-        /// If any map field is null, its Store() call throws. The catch then returns null for the
-        /// whole object, and Store passes that on as a null string.
+        /// A null map field is left out of the output, so Load keeps its default. If anything else
+        /// throws, the catch returns null for the whole object, and Store passes that on as a null
+        /// string.
         /// </summary>
         public JObject ToJObject()
         {
@@ -408,15 +409,14 @@ namespace Msg.Dungeon
 
                 json.Add("is_chest_open", this.is_chest_open);
 
-                // Each map is added as its Store() string, so the output nests the map as a JSON
-                // string, not as an object. Load only reads objects or arrays for these keys, so
-                // that string is skipped on reload.
-                json.Add("cDataMap", this.cDataMap.Store());
-                json.Add("iDataMap", this.iDataMap.Store());
+                // Each map's Store() text is parsed back into a token, so the output nests the
+                // map as an object or array, which Load reads for these keys.
+                if (this.cDataMap != null) json.Add("cDataMap", JToken.Parse(this.cDataMap.Store()));
+                if (this.iDataMap != null) json.Add("iDataMap", JToken.Parse(this.iDataMap.Store()));
 
-                json.Add("aDataMap", this.aDataMap.Store());
+                if (this.aDataMap != null) json.Add("aDataMap", JToken.Parse(this.aDataMap.Store()));
 
-                json.Add("mDataMap", this.mDataMap.Store());
+                if (this.mDataMap != null) json.Add("mDataMap", JToken.Parse(this.mDataMap.Store()));
             }
             catch
             {

@@ -243,9 +243,8 @@ namespace Msg.Dungeon
 
                 json.Add("score", this.score);
 
-                // Added as its Store() string, not as nested JSON. Load skips a string value for
-                // this key.
-                json.Add("idpmDataMap", this.idpmDataMap.Store());
+                // Added as nested JSON parsed from its Store() string, so Load can read it back.
+                json.Add("idpmDataMap", JToken.Parse(this.idpmDataMap.Store()));
             }
             catch
             {

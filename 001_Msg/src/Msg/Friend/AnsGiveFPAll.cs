@@ -262,8 +262,8 @@ namespace Msg.Friend {
         }
 
         /// <summary>
-        /// Any exception here, including one from calling Store on a map that is still null, makes
-        /// the whole result null. Store(formatting) then returns null as well.
+        /// Any exception here makes the whole result null. A map that is still null is written as
+        /// null. Store(formatting) then returns null as well.
         /// </summary>
         public JObject ToJObject() {
 
@@ -273,11 +273,11 @@ namespace Msg.Friend {
                 ret = new JObject();
                 ret.Add("msgCode",    msgCode);
                 ret.Add("msgStr",     msgStr);
-                ret.Add("aDataMap",   aDataMap.Store());
-                ret.Add("mDataMap",   mDataMap.Store());
+                ret.Add("aDataMap",   (aDataMap != null) ? aDataMap.Store() : null);
+                ret.Add("mDataMap",   (mDataMap != null) ? mDataMap.Store() : null);
                 ret.Add("d_fp",       d_fp);
                 ret.Add("c_fp",       c_fp);
-                ret.Add("dmDataMap",  dmDataMap.Store());
+                ret.Add("dmDataMap",  (dmDataMap != null) ? dmDataMap.Store() : null);
                 ret.Add("cnt",        cnt);
                 ret.Add("giftusnstr", giftusnstr);
             }

@@ -185,8 +185,7 @@ namespace Msg.Friend {
         }
 
         /// <summary>
-        /// When fDataMap is null, calling Store on it throws. That is caught, so this returns null
-        /// and Store() returns null.
+        /// When fDataMap is null, its key is left out, so a later Load leaves the map null.
         /// </summary>
         public JObject ToJObject() {
 
@@ -196,7 +195,7 @@ namespace Msg.Friend {
                 ret = new JObject();
                 ret.Add("msgCode",  msgCode);
                 ret.Add("msgStr",   msgStr);
-                ret.Add("fDataMap", fDataMap.Store());
+                if (fDataMap != null) ret.Add("fDataMap", JToken.Parse(fDataMap.Store()));
             }
             catch {
                 return null;

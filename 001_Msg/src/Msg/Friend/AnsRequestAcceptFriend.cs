@@ -289,10 +289,9 @@ namespace Msg.Friend
 			jobj.Add("msgCode", msgCode);
 			jobj.Add("msgStr", msgStr);
 			jobj.Add("f_usn", f_usn);
-			// The maps are added as their stored JSON strings, so they appear as string values
-			// rather than nested objects.
-			jobj.Add("aDataMap", aDataMap.Store());
-			jobj.Add("mDataMap", mDataMap.Store());
+			// The maps are added as nested JSON parsed from their stored text. A null map is left out.
+			if (aDataMap != null) jobj.Add("aDataMap", JToken.Parse(aDataMap.Store()));
+			if (mDataMap != null) jobj.Add("mDataMap", JToken.Parse(mDataMap.Store()));
 
 			} 
 			catch 

@@ -249,7 +249,7 @@ namespace Msg.Friend
 			jobj.Add("msgStr", msgStr);
 			jobj.Add("f_usn", f_usn);
 			// frData is added as its stored JSON string, not as a nested object.
-			jobj.Add("frData", frData.Store());
+			jobj.Add("frData", (frData != null) ? frData.Store() : null);
 
 			} 
 			catch 

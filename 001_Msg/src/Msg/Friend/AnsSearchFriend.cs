@@ -246,7 +246,7 @@ namespace Msg.Friend
 			jobj.Add("msgCode", msgCode);
 			jobj.Add("msgStr", msgStr);
 			// The map is added as its stored JSON string, not as a nested object.
-			jobj.Add("fDataMap", fDataMap.Store());
+			jobj.Add("fDataMap", (fDataMap != null) ? fDataMap.Store() : null);
 
 			} 
 			catch 

@@ -148,7 +148,7 @@ namespace Msg.FriendBattle
 				ret = new JObject();
 				ret.Add("msgCode", msgCode);
 				ret.Add("msgStr", msgStr);
-				ret.Add("fpDataMap", fpDataMap.Store());
+				ret.Add("fpDataMap", (fpDataMap != null) ? fpDataMap.Store() : null);
 			}
 			catch { return null; }
 			return ret;

@@ -177,8 +177,8 @@ public class AnsAcceptMemberGuild : NullCheck, IJsonClass {
 	}
 
 	/// <summary>
-	/// guData is written through its Store() result, so it is emitted as a JSON string value rather
-	/// than a nested object. Any exception during construction makes the method return null.
+	/// guData is written as a nested object, or as a JSON null when unset. Any exception during
+	/// construction makes the method return null.
 	/// </summary>
 	public JObject ToJObject() {
 		JObject		json = null;
@@ -186,7 +186,7 @@ public class AnsAcceptMemberGuild : NullCheck, IJsonClass {
 			json = new JObject(
 				new JProperty("msgCode", msgCode)
 				,new JProperty("msgStr", msgStr)
-				,new JProperty("guData", guData.Store())
+				,new JProperty("guData", guData != null ? guData.ToJObject() : null)
 				,new JProperty("is_news_notify", is_news_notify)
 			);
 		} catch {

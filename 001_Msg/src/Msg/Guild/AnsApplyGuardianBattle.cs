@@ -172,8 +172,8 @@ public class AnsApplyGuardianBattle : NullCheck, IJsonClass {
 	}
 
 	/// <summary>
-	/// guardianBattleApply is stored as its Store() string, not as a nested JObject. Any exception
-	/// while building makes the result null, and Store returns null.
+	/// guardianBattleApply is stored as a nested JObject built from its Store() text, or null when unset.
+	/// Any exception while building makes the result null, and Store returns null.
 	/// </summary>
 	public JObject ToJObject() {
 		JObject		json = null;
@@ -181,7 +181,7 @@ public class AnsApplyGuardianBattle : NullCheck, IJsonClass {
 			json = new JObject(
 				new JProperty("msgCode", msgCode)
 				,new JProperty("msgStr", msgStr)
-				,new JProperty("guardianBattleApply", guardianBattleApply.Store())
+				,new JProperty("guardianBattleApply", guardianBattleApply != null ? JObject.Parse(guardianBattleApply.Store()) : null)
 				,new JProperty("c_gold", c_gold)
 			);
 		} catch {

@@ -181,15 +181,19 @@ namespace Msg.Guild {
 			json = new JObject();
 			json.Add("msgCode", msgCode);
 			json.Add("msgStr", msgStr);
-			json.Add("gData", gData.Store());
+			json.Add("gData", ToToken(gData.Store()));
 			json.Add("d_gold", d_gold);
 			json.Add("c_gold", c_gold);
-			json.Add("aDataMap", aDataMap.Store());
-			json.Add("mDataMap", mDataMap.Store());
+			json.Add("aDataMap", ToToken(aDataMap.Store()));
+			json.Add("mDataMap", ToToken(mDataMap.Store()));
 		} catch {
 			return null;
 		}
 		return json;
+	}
+
+	private static JToken ToToken(string jsonText) {
+		return (jsonText != null) ? JToken.Parse(jsonText) : null;
 	}
 
 	public bool CopyFrom(object value) {

@@ -256,13 +256,13 @@ namespace Msg.Guild
 
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("enemyGuild", enemyGuild.Store());
-                json.Add("enemyGuildGuardian", enemyGuildGuardian.Store());
-                json.Add("enemyGuardianBattle", enemyGuardianBattle.Store());
-                json.Add("guardianBattle", guardianBattle.Store());
-                json.Add("guardianBattleUser", guardianBattleUser.Store());
-                json.Add("guardianBattleRecord", guardianBattleRecord.Store());
-                json.Add("guardianBattleRecordTotal", guardianBattleRecordTotal.Store());
+                json.Add("enemyGuild", JObject.Parse(enemyGuild.Store()));
+                json.Add("enemyGuildGuardian", JObject.Parse(enemyGuildGuardian.Store()));
+                json.Add("enemyGuardianBattle", JObject.Parse(enemyGuardianBattle.Store()));
+                json.Add("guardianBattle", JObject.Parse(guardianBattle.Store()));
+                json.Add("guardianBattleUser", JObject.Parse(guardianBattleUser.Store()));
+                json.Add("guardianBattleRecord", JObject.Parse(guardianBattleRecord.Store()));
+                json.Add("guardianBattleRecordTotal", JObject.Parse(guardianBattleRecordTotal.Store()));
             }
             catch
             {

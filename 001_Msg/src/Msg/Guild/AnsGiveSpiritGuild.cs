@@ -417,8 +417,8 @@ namespace Msg.Guild
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
 				json.Add("c_spirit", c_spirit);
-				json.Add("aDataMap", aDataMap.Store());
-				json.Add("mDataMap", mDataMap.Store());
+				json.Add("aDataMap", (aDataMap != null) ? aDataMap.Store() : null);
+				json.Add("mDataMap", (mDataMap != null) ? mDataMap.Store() : null);
 				json.Add("guardian_hp", guardian_hp);
 				json.Add("guardian_def", guardian_def);
 				json.Add("guardian_atk_earth", guardian_atk_earth);

@@ -221,15 +221,15 @@ namespace Msg.Guild
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("gData", gData.Store());
-				json.Add("guDataMap", guDataMap.Store());
+				json.Add("gData", gData != null ? ToToken(gData.Store()) : null);
+				json.Add("guDataMap", guDataMap != null ? ToToken(guDataMap.Store()) : null);
 				json.Add("is_glogin", is_glogin);
-				json.Add("gbData", gbData.Store());
+				json.Add("gbData", gbData != null ? ToToken(gbData.Store()) : null);
 				json.Add("igbsn_step", igbsn_step);
-				json.Add("gbrData", gbrData.Store());
-				json.Add("gbsrData", gbsrData.Store());
-				json.Add("umDataMap", umDataMap.Store());
-				json.Add("enemy_gData", enemy_gData.Store());
+				json.Add("gbrData", gbrData != null ? ToToken(gbrData.Store()) : null);
+				json.Add("gbsrData", gbsrData != null ? ToToken(gbsrData.Store()) : null);
+				json.Add("umDataMap", umDataMap != null ? ToToken(umDataMap.Store()) : null);
+				json.Add("enemy_gData", enemy_gData != null ? ToToken(enemy_gData.Store()) : null);
 				json.Add("gbattle_usn_str", gbattle_usn_str);
 			}
 			catch
@@ -237,6 +237,13 @@ namespace Msg.Guild
 				return null;
 			}
 			return json;
+		}
+
+		private static JToken ToToken(string jsonText)
+		{
+			if(string.IsNullOrEmpty(jsonText))
+				return null;
+			return JToken.Parse(jsonText);
 		}
 
 		public bool CopyFrom(object value)

@@ -177,14 +177,19 @@ namespace Msg.Guild
 				json.Add("msgStr", msgStr);
 				json.Add("join_status", join_status);
 				json.Add("gbattle_rank", gbattle_rank);
-				json.Add("gData", gData.Store());
-				json.Add("gbrDataMap", gbrDataMap.Store());
+				json.Add("gData", gData != null ? ToToken(gData.Store()) : null);
+				json.Add("gbrDataMap", gbrDataMap != null ? ToToken(gbrDataMap.Store()) : null);
 			}
 			catch
 			{
 				return null;
 			}
 			return json;
+		}
+
+		private static JToken ToToken(string jsonText)
+		{
+			return string.IsNullOrEmpty(jsonText) ? null : JToken.Parse(jsonText);
 		}
 
 		public bool CopyFrom(object value)

@@ -188,8 +188,8 @@ namespace Msg.Guild
                 
                 result.Add(new JProperty("msgCode", msgCode));
                 result.Add(new JProperty("msgStr", msgStr));
-                // gjuData is written as its stored string, not as a nested JSON object.
-                result.Add(new JProperty("gjuData", gjuData.Store()));
+                // gjuData is written as a nested JSON object built from its stored string.
+                result.Add(new JProperty("gjuData", JObject.Parse(gjuData.Store())));
 
             }catch {
                 return null;

@@ -190,8 +190,9 @@ namespace Msg.Guild
 				json = new JObject();
 				json.Add("msgCode", this.msgCode);
 				json.Add("msgStr", this.msgStr);
-				// Stores the map as its own serialized form under this key.
-				json.Add("gDataMap", this.gDataMap.Store());
+				// Stores the map as its own JSON token under this key, when the map is present.
+				if(null != this.gDataMap)
+					json.Add("gDataMap", JToken.Parse(this.gDataMap.Store()));
 				json.Add("is_lastpage", this.is_lastpage);
 			}
 			catch 

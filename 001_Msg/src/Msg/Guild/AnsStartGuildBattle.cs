@@ -287,12 +287,13 @@ namespace Msg.Guild
 				json.Add("c_gticket", this.c_gticket);
 				json.Add("d_gticket_extra", this.d_gticket_extra);
 				json.Add("c_gticket_extra", this.c_gticket_extra);
-				// Nested values are stored as their own serialized form. An exception in this
+				// Nested values are stored as JSON tokens parsed from their own serialized form,
+				// or as null when absent. An exception in this
 				// block makes the whole method return null.
-				json.Add("enemy_chData", this.enemy_chData.Store());
+				json.Add("enemy_chData", (null != this.enemy_chData) ? JToken.Parse(this.enemy_chData.Store()) : null);
 				json.Add("gbattle_usn_str", this.gbattle_usn_str);
 				json.Add("total_battle_cnt", this.total_battle_cnt);
-				json.Add("chDataMap", this.chDataMap.Store());
+				json.Add("chDataMap", (null != this.chDataMap) ? JToken.Parse(this.chDataMap.Store()) : null);
 			}
 			catch 
 			{

@@ -226,9 +226,11 @@ namespace Msg.Guild
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				// When gbDataMap is null this call throws, the catch returns null, and Store then
-				// returns null as well.
-				json.Add("gbDataMap", gbDataMap.Store());
+				// When gbDataMap is null the field is left out, so loading it back keeps the map null.
+				if (gbDataMap != null)
+				{
+					json.Add("gbDataMap", gbDataMap.Store());
+				}
 				json.Add("total_cnt", total_cnt);
 			}
 			catch

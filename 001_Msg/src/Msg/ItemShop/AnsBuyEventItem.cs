@@ -271,7 +271,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 	{
 		JObject json = null;
 		
-		// With iData null the call below throws, and the whole message stores as null.
+		// A null iData is stored as a JSON null; any other failure stores the whole message as null.
 		try
 		{
 			json = new JObject();
@@ -280,7 +280,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 			json.Add("msgStr", msgStr);
 			json.Add("d_cnt", d_cnt);
 			json.Add("c_cnt", c_cnt);
-			json.Add("iData", iData.Store());
+			json.Add("iData", iData != null ? JObject.Parse(iData.Store()) : null);
 		}
 		catch
 		{

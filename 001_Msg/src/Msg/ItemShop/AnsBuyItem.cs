@@ -348,8 +348,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 	{
 		JObject json = null;
 		
-		// With iData null, the Store call throws before the achievement fields are added, and the
-		// whole message stores as null.
+		// With iData null, the item is stored as a JSON null and the other fields are kept.
 		try
 		{
 			json = new JObject();
@@ -360,7 +359,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 			json.Add("c_gold", c_gold);
 			json.Add("d_cash", d_cash);
 			json.Add("c_cash", c_cash);
-			json.Add("iData", iData.Store());
+			json.Add("iData", iData == null ? null : JObject.Parse(iData.Store()));
 			json.Add("AchievementID", AchievementID);
 			json.Add("AchievementType", AchievementType);
 			json.Add("AchievementVal", AchievementVal);

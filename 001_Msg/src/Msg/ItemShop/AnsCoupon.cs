@@ -145,8 +145,8 @@ namespace Msg.ItemShop
 		}
 
 		/// <summary>
-		/// An exception from any step, including the map's Store, is caught, and the whole result
-		/// becomes null.
+		/// An exception from any step is caught, and the whole result becomes null. A null map is
+		/// left out.
 		/// </summary>
 		public JObject ToJObject() 
 		{
@@ -157,7 +157,7 @@ namespace Msg.ItemShop
 				jobj.Add("msgCode", msgCode);
 				jobj.Add("msgStr", msgStr);
 				jobj.Add("title", title);
-				jobj.Add("mDataMap", mDataMap.Store());
+				if (mDataMap != null) jobj.Add("mDataMap", mDataMap.Store());
 			}
 			catch { return null; }
 			return jobj; 

@@ -139,8 +139,8 @@ namespace Msg.ItemShop
 		}
 
 		/// <summary>
-		/// If building throws, for instance from the map's Store, the result is null rather than a
-		/// partial object.
+		/// If building throws, the result is null rather than a partial object. A null map is left
+		/// out.
 		/// </summary>
 		public JObject ToJObject() 
 		{
@@ -149,7 +149,7 @@ namespace Msg.ItemShop
 			{
 				jobj = new JObject();
 				jobj.Add("msgCode", msgCode);
-				jobj.Add("iDataMap", iDataMap.Store());
+				if (iDataMap != null) jobj.Add("iDataMap", iDataMap.Store());
 				jobj.Add("msgStr", msgStr);
 			}
 			catch { return null; }

@@ -314,9 +314,8 @@ namespace Msg.Mail
         }
 
         /// <summary>
-        /// Nested objects are written as their Store() strings, not as nested JSON. If any of the
-        /// six nested fields is null, the call throws inside the try and the whole method returns
-        /// null. A freshly cleared instance therefore cannot be stored.
+        /// Nested objects are written as their Store() strings, not as nested JSON. Any of the
+        /// six nested fields that is null is written as a JSON null.
         /// </summary>
         public JObject ToJObject()
         {
@@ -332,14 +331,14 @@ namespace Msg.Mail
                 json.Add("c_cash", c_cash );
                 json.Add("d_fp", d_fp );
                 json.Add("c_fp", c_fp );
-                json.Add("cDataMap", cDataMap.Store() );
-                json.Add("iData", iData.Store() );
+                json.Add("cDataMap", cDataMap != null ? cDataMap.Store() : null );
+                json.Add("iData", iData != null ? iData.Store() : null );
                 json.Add("d_dkey", d_dkey );
                 json.Add("c_dkey", c_dkey );
-                json.Add("aDataMap", aDataMap.Store() );
-                json.Add("mDataMap", mDataMap.Store() );
-                json.Add("gData", gData.Store() );
-                json.Add("guData", guData.Store() );
+                json.Add("aDataMap", aDataMap != null ? aDataMap.Store() : null );
+                json.Add("mDataMap", mDataMap != null ? mDataMap.Store() : null );
+                json.Add("gData", gData != null ? gData.Store() : null );
+                json.Add("guData", guData != null ? guData.Store() : null );
             }
             catch (Exception) { return null; }
             return json;

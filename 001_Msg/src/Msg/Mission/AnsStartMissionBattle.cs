@@ -279,8 +279,8 @@ break;
 
 		/// <summary>
 		/// Nested members are stored with their own Store(), so they appear as JSON strings inside
-		/// this object, not as nested objects. If any nested member is null, the call throws and
-		/// the whole result is null.
+		/// this object, not as nested objects. A nested member that is null is stored as a JSON
+		/// null.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -291,13 +291,13 @@ break;
 				json = new JObject(
 					new JProperty("msgCode", this.msgCode),
 					new JProperty("msgStr", this.msgStr),
-					new JProperty("f_hcData", this.f_hcData.Store()),
-					new JProperty("f_cDataMap", this.f_cDataMap.Store()),
+					new JProperty("f_hcData", (null != this.f_hcData) ? this.f_hcData.Store() : null),
+					new JProperty("f_cDataMap", (null != this.f_cDataMap) ? this.f_cDataMap.Store() : null),
 					new JProperty("c_stamina", this.c_stamina),
-					new JProperty("pmDataMap", this.pmDataMap.Store()),
-					new JProperty("mbData", this.mbData.Store()),
+					new JProperty("pmDataMap", (null != this.pmDataMap) ? this.pmDataMap.Store() : null),
+					new JProperty("mbData", (null != this.mbData) ? this.mbData.Store() : null),
 					new JProperty("d_fp", this.d_fp),
-					new JProperty("chDataMap", this.chDataMap.Store())
+					new JProperty("chDataMap", (null != this.chDataMap) ? this.chDataMap.Store() : null)
 				);
 			}
 			catch

@@ -706,25 +706,25 @@ namespace Msg.Mission
         jobject.Add("uhsn2", this.uhsn2);
         jobject.Add("uhsn3", this.uhsn3);
         jobject.Add("fuhsn", this.fuhsn);
-        // Nested maps and records are stored as their Store() strings, not as nested JSON objects.
-        // The output therefore holds JSON text inside string properties.
-        jobject.Add("cDataMap", this.cDataMap.Store());
-        jobject.Add("umData", this.umData.Store());
-        jobject.Add("iDataMap", this.iDataMap.Store());
-        jobject.Add("mqData", this.mqData.Store());
-        jobject.Add("chExpDataMap", this.chExpDataMap.Store());
-        jobject.Add("chDataMap", this.chDataMap.Store());
-        jobject.Add("aDataMap", this.aDataMap.Store());
+        // Nested maps and records are stored as nested JSON built from their Store() output. A
+        // missing map or record is written as JSON null.
+        jobject.Add("cDataMap", StoredToken(this.cDataMap != null ? this.cDataMap.Store() : null));
+        jobject.Add("umData", StoredToken(this.umData != null ? this.umData.Store() : null));
+        jobject.Add("iDataMap", StoredToken(this.iDataMap != null ? this.iDataMap.Store() : null));
+        jobject.Add("mqData", StoredToken(this.mqData != null ? this.mqData.Store() : null));
+        jobject.Add("chExpDataMap", StoredToken(this.chExpDataMap != null ? this.chExpDataMap.Store() : null));
+        jobject.Add("chDataMap", StoredToken(this.chDataMap != null ? this.chDataMap.Store() : null));
+        jobject.Add("aDataMap", StoredToken(this.aDataMap != null ? this.aDataMap.Store() : null));
         jobject.Add("d_cash", this.d_cash);
         jobject.Add("c_cash", this.c_cash);
-        jobject.Add("mDataMap", this.mDataMap.Store());
-        jobject.Add("mb_cData", this.mb_cData.Store());
+        jobject.Add("mDataMap", StoredToken(this.mDataMap != null ? this.mDataMap.Store() : null));
+        jobject.Add("mb_cData", StoredToken(this.mb_cData != null ? this.mb_cData.Store() : null));
         jobject.Add("d_fp", this.d_fp);
         jobject.Add("c_fp", this.c_fp);
         jobject.Add("d_stamina", this.d_stamina);
         jobject.Add("c_stamina", this.c_stamina);
         jobject.Add("uhsn4", this.uhsn4);
-        jobject.Add("dmDataMap", this.dmDataMap.Store());
+        jobject.Add("dmDataMap", StoredToken(this.dmDataMap != null ? this.dmDataMap.Store() : null));
       }
       catch
       {
@@ -733,6 +733,11 @@ namespace Msg.Mission
         return null;
       }
       return jobject;
+    }
+
+    private static JToken StoredToken(string text)
+    {
+      return text != null ? JToken.Parse(text) : null;
     }
 
     /// 复制
@@ -1099,14 +1104,20 @@ namespace Msg.Mission
         jobject = new JObject();
         jobject.Add("msgCode", this.msgCode);
         jobject.Add("msgStr", this.msgStr);
-        // The map is embedded as its Store() string. If any step throws, the whole result is null.
-        jobject.Add("mqDataMap", this.mqDataMap.Store());
+        // The map is embedded as nested JSON built from its Store() output. If any step throws,
+        // the whole result is null.
+        jobject.Add("mqDataMap", StoredToken(this.mqDataMap.Store()));
       }
       catch
       {
         return null;
       }
       return jobject;
+    }
+
+    private static JToken StoredToken(string text)
+    {
+      return text != null ? JToken.Parse(text) : null;
     }
 
     /// 复制

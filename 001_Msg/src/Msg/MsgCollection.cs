@@ -286,12 +286,12 @@ namespace Msg
 					json.Add("d_gold", this.d_gold);
 					json.Add("d_boost_gold", this.d_boost_gold);
 					json.Add("c_gold", this.c_gold);
-					// Nested members are stored as their own JSON text, so they appear as string
-					// values in the output, not as embedded objects.
-					json.Add("drankData", this.drankData.Store());
-					json.Add("uidData", this.uidData.Store());
-					json.Add("chDataMap", this.chDataMap.Store());
-					json.Add("chExpDataMap", this.chExpDataMap.Store());
+					// Nested members are stored as their own JSON text and parsed back, so they
+					// appear as embedded objects in the output.
+					json.Add("drankData", JToken.Parse(this.drankData.Store()));
+					json.Add("uidData", JToken.Parse(this.uidData.Store()));
+					json.Add("chDataMap", JToken.Parse(this.chDataMap.Store()));
+					json.Add("chExpDataMap", JToken.Parse(this.chExpDataMap.Store()));
 					json.Add("d_stamina", this.d_stamina);
 					json.Add("c_stamina", this.c_stamina);
 					json.Add("AchievementID", this.AchievementID);
@@ -574,10 +574,10 @@ namespace Msg
 					
 					json.Add("msgCode", this.msgCode);
 					json.Add("msgStr", this.msgStr);
-					json.Add("drankDataMap", this.drankDataMap.Store());
-					json.Add("umDataMap", this.umDataMap.Store());
-					json.Add("dresultData", this.dresultData.Store());
-					json.Add("dfrankDataMap", this.dfrankDataMap.Store());
+					json.Add("drankDataMap", JToken.Parse(this.drankDataMap.Store()));
+					json.Add("umDataMap", JToken.Parse(this.umDataMap.Store()));
+					json.Add("dresultData", JToken.Parse(this.dresultData.Store()));
+					json.Add("dfrankDataMap", JToken.Parse(this.dfrankDataMap.Store()));
 					json.Add("rank", this.rank);
 					json.Add("rank_ratio", this.rank_ratio);
 				} catch {

@@ -158,8 +158,8 @@ namespace Msg.Tutorial
         }
 
         /// <summary>
-        /// Any exception while building, including a null mDataMap, makes this return null, and
-        /// Store then returns null as well.
+        /// Any exception while building makes this return null, and Store then returns null as
+        /// well. A null mDataMap is left out.
         /// </summary>
         public JObject ToJObject()
         {
@@ -169,9 +169,9 @@ namespace Msg.Tutorial
                 result = new JObject();
                 result.Add("msgCode", msgCode);
                 result.Add("msgStr", msgStr);
-                // The map is written as the string Store returns, so it appears as a JSON string
-                // value and not as a nested object.
-                result.Add("mDataMap", mDataMap.Store()); 
+                // The map is written as a nested JSON array.
+                if (mDataMap != null)
+                    result.Add("mDataMap", mDataMap.ToJArray()); 
             }
             catch
             {
@@ -193,13 +193,15 @@ namespace Msg.Tutorial
 
             msgCode = value.msgCode;
             msgStr = value.msgStr;
-            // The is-check is false when mDataMap is null, so a null target takes the else branch
-            // and shares the source's map reference instead of copying it.
-            if (mDataMap is IJsonClass)
+            // The source's mails are copied into this reply's own map, emptied first; a null
+            // source map sets the target's map to null as well.
+            if (value.mDataMap != null)
             {   
                 if (mDataMap == null)
                     mDataMap = new Data.Mail2Map();
-                (mDataMap as IJsonClass).CopyFrom(value.mDataMap);
+                else
+                    mDataMap.Clear();
+                mDataMap.CopyFrom(value.mDataMap);
             }
             else 
             {   

@@ -139,9 +139,9 @@ namespace Msg.Tutorial
             {
                 result = new JObject();
                 result.Add("msgCode", msgCode);
-                // With battleScript null this throws, is caught, and the whole object becomes
-                // null, so Store returns null.
-                result.Add("battleScript", battleScript.Store()); 
+                // battleScript is stored as a nested object; with battleScript null the key is
+                // stored as a JSON null.
+                result.Add("battleScript", battleScript != null ? battleScript.ToJObject() : null); 
             }
             catch
             {

@@ -654,10 +654,10 @@ namespace Msg.User
 				json.Add("apt_rank_ratio", apt_rank_ratio);
 				json.Add("cardcollection_cnt", cardcollection_cnt);
 				json.Add("main_uhsn", main_uhsn);
-				json.Add("chDataMap", chDataMap.Store());
-				json.Add("chSlotDataMap", chSlotDataMap.Store());
-				json.Add("apData", apData.Store());
-				json.Add("cDataMap", cDataMap.Store());
+				json.Add("chDataMap", chDataMap != null ? chDataMap.Store() : null);
+				json.Add("chSlotDataMap", chSlotDataMap != null ? chSlotDataMap.Store() : null);
+				json.Add("apData", apData != null ? apData.Store() : null);
+				json.Add("cDataMap", cDataMap != null ? cDataMap.Store() : null);
 				json.Add("idungeon_score", idungeon_score);
 				json.Add("idungeon_phase", idungeon_phase);
 				json.Add("idungeon_rank", idungeon_rank);
@@ -667,7 +667,7 @@ namespace Msg.User
 				json.Add("igebcsn", igebcsn);
 				json.Add("igessn", igessn);
 				json.Add("igescsn", igescsn);
-				json.Add("gjuData", gjuData.Store());
+				json.Add("gjuData", gjuData != null ? gjuData.Store() : null);
 				json.Add("arena_iagsn", arena_iagsn);
 				json.Add("guild_role", guild_role);
 			}

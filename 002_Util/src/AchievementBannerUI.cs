@@ -83,9 +83,9 @@ public class AchievementBannerUI : BaseBehaviour
         if (m_isMoving) return;
 
 
-        // Achievement banners always take priority; daily missions wait until the achievement
-        // queue is empty.
-        if(0 < m_completeBannerList.Count)
+        // Achievement banners always take priority; daily missions wait until no queued
+        // achievement can be shown.
+        if(HasShowableAchievement())
         {
             if(0 < m_playingBannerList.Count)
             {
@@ -204,6 +204,17 @@ public class AchievementBannerUI : BaseBehaviour
         }
 
         return resultData;
+    }
+
+    private bool HasShowableAchievement()
+    {
+        foreach (int iasn in m_completeBannerList)
+        {
+            if (!showEndOfItemReward && CheckRewardItemTiming(iasn)) continue;
+            if (!showEndOfCharReward && CheckRewardCharTiming(iasn)) continue;
+            return true;
+        }
+        return false;
     }
 
     private bool CheckRewardItemTiming(int iasn)

@@ -5,15 +5,19 @@ public class AnimationSequence : MonoBehaviour
 {
     public AnimationClip[] sequence = new AnimationClip[0];
     
+    private bool hasStarted;
+    
     void OnEnable()
     {
-        // Restarts the sequence each time the object is enabled, on top of Unity's own call to
-        // Start.
-        Start();
+        // Restarts the sequence each time the object is re-enabled; the first activation is
+        // left to Unity's own call to Start.
+        if (hasStarted)
+            Start();
     }
     
     public void Start()
     {
+        hasStarted = true;
         for (var i = 0; i < sequence.Length; ++i)
         {
             var anim = sequence[i];

@@ -22,6 +22,7 @@ public class ArenaRankingItem : BaseBehaviour
     [SerializeField] private UILabel m_scoreLabel;
 
     private ArenaRanking m_arankData;
+    private CharacterThumbnail m_characterThumb;
 
     #endregion Member Variables
 
@@ -81,10 +82,13 @@ public class ArenaRankingItem : BaseBehaviour
             // "N0" adds thousands separators and drops decimals, e.g. 12345 becomes "12,345".
             SetLabelText( m_scoreLabel, m_arankData.score.ToString( "N0" ) );
 
-            // A new thumbnail prefab is loaded under the anchor on every call.
-            CharacterThumbnail characterThumb = PrefabManager.LoadPrefab( m_charThumbPosition, PrefabManager.Prefab.Character_CharacterThumbnail ).GetComponent<CharacterThumbnail>();
-            characterThumb.InitUI( gameObject );
-            characterThumb.SetUser( m_arankData.ihsn, m_arankData.level, m_arankData.arena_iagsn, m_arankData.usn );
+            // The thumbnail prefab is loaded under the anchor once and reused on later calls.
+            if( m_characterThumb == null )
+            {
+                m_characterThumb = PrefabManager.LoadPrefab( m_charThumbPosition, PrefabManager.Prefab.Character_CharacterThumbnail ).GetComponent<CharacterThumbnail>();
+                m_characterThumb.InitUI( gameObject );
+            }
+            m_characterThumb.SetUser( m_arankData.ihsn, m_arankData.level, m_arankData.arena_iagsn, m_arankData.usn );
 
             gameObject.SetActive( true );
         }

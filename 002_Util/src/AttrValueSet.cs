@@ -216,11 +216,11 @@ public class AttrRangeSet
         }
     }
     /// <summary>
-    /// Scales the total by 0.2, not by one quarter. For a total of 10, avg reads as 2.
+    /// Scales the total by one quarter. For a total of 10, avg reads as 2.5.
     /// </summary>
     public Range avg {
         get {
-            return sum * 0.2f;
+            return sum * 0.25f;
         }
     }
     /// <summary>

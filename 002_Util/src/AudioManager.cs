@@ -298,7 +298,7 @@ public class AudioManager : ManagerBase<AudioManager>
 	{
 		// The source is created on first access, so every read after that returns the same
 		// component.
-		get { return gameObject.GetComponent<AudioSource> () ?? gameObject.AddComponent<AudioSource>(); }
+		get { AudioSource source = gameObject.GetComponent<AudioSource> (); return source ? source : gameObject.AddComponent<AudioSource>(); }
 	}
 
 	#region bgm

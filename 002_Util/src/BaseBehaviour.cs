@@ -702,7 +702,7 @@ public class BaseBehaviour : BaseBehaviourBase
 
     public static TweenAlpha TweenAlphaChildrenFrom(GameObject go, float duration, float fromAlpha)
     {
-        var tweener = TweenAlphaChildren(go, duration, fromAlpha, TweenBase.Method.EaseInOut, false);
+        var tweener = TweenAlphaChildrenFrom(go, duration, fromAlpha, TweenBase.Method.EaseInOut, false);
         return tweener;
     }
 
@@ -750,14 +750,13 @@ public class BaseBehaviour : BaseBehaviourBase
     }
 
     /// <summary>
-    /// The ignoreTimeScale and method arguments are not used. Every call gets EaseInOut and scaled
-    /// time.
+    /// The ignoreTimeScale and method arguments are applied to the tween.
     /// </summary>
     public static TweenPosition TweenPositionBegin(GameObject go, float duration, Vector3 pos, bool ignoreTimeScale, TweenBase.Method method)
     {
         TweenPosition result = TweenPosition.Begin(go, duration, pos);
-        result.ignoreTimeScale = false;
-        result.method = TweenBase.Method.EaseInOut;
+        result.ignoreTimeScale = ignoreTimeScale;
+        result.method = method;
 
         return result;
     }

@@ -130,10 +130,9 @@ public class BaseTexture : MonoBehaviour
 
 	[SerializeField] Vector2 m_textureSheetPosition = Vector2.zero;
 	/// <summary>
-	/// The position is clamped to at least 1, so through this setter cell 0 can only be reached by
-	/// serialized data.
+	/// The position is clamped to a zero-based cell index inside the current sheet tiles.
 	/// </summary>
-	public Vector2 textureSheetPosition { get { return m_textureSheetPosition; } set { value.x = Mathf.Clamp(value.x, 1.0f, 512.0f); value.y = Mathf.Clamp(value.y, 1.0f, 512.0f); if (m_textureSheetPosition == value) return; m_textureSheetPosition = value; m_refreshNow = true; } }
+	public Vector2 textureSheetPosition { get { return m_textureSheetPosition; } set { value.x = Mathf.Clamp(value.x, 0.0f, m_textureSheetTiles.x - 1.0f); value.y = Mathf.Clamp(value.y, 0.0f, m_textureSheetTiles.y - 1.0f); if (m_textureSheetPosition == value) return; m_textureSheetPosition = value; m_refreshNow = true; } }
 	#endregion
 
 	#region Private Values
@@ -150,6 +149,7 @@ public class BaseTexture : MonoBehaviour
 
 	MeshFilter m_meshFilter;
 	MeshRenderer m_meshRenderer;
+	Mesh m_mesh;
 	
 	void OnEnable ()
 	{
@@ -212,10 +212,10 @@ public class BaseTexture : MonoBehaviour
 	{
 		if (CheckRequirement() == false) return;
 
-		// The existing sharedMesh is cleared and reused, so any other object sharing that mesh is
-		// rebuilt as well.
+		// The sharedMesh is cleared and reused only when this component created it; otherwise a
+		// new mesh is built.
 		Mesh mesh = m_meshFilter.sharedMesh;
-		if (mesh)
+		if (mesh && mesh == m_mesh)
 		{
 			mesh.Clear();
 		}
@@ -223,6 +223,7 @@ public class BaseTexture : MonoBehaviour
 		{
 			mesh = new Mesh();
 			mesh.name = "Cylinder";
+			m_mesh = mesh;
 		}
 
 		SetPivot();

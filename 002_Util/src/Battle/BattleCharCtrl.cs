@@ -1954,6 +1954,8 @@ namespace Battle
 		public IEnumerable<BattleSkillData> GetBattleSkillDataIter()
 		{
 			yield return attackSkillData;
+			yield return smashSkillData;
+			yield return spellSkillData;
 			yield return cardSkill_1_Data;
 			yield return cardSkill_2_Data;
 			yield return cardSkill_3_Data;

@@ -110,10 +110,9 @@ namespace Battle
 
         public bool IsPlaying(AnimationType animationType)
         {
-            // m_currentAnimation holds the exact clip name from the start event, but this compares
-            // it with the enum name case-sensitively, so a clip that matched in Awake only by
-            // ignoring case never reports as playing.
-            return m_currentAnimation == animationType.ToString();
+            // m_currentAnimation holds the exact clip name from the start event; it is compared
+            // with the enum name ignoring case, as clips were matched to types in Awake.
+            return string.Equals(m_currentAnimation, animationType.ToString(), StringComparison.OrdinalIgnoreCase);
         }
 
         public string currentAnimation
@@ -125,10 +124,10 @@ namespace Battle
         }
 
         /// <summary>
-        /// Keeps this instance from adding the start and end events to the same clip twice;
+        /// Keeps all instances from adding the start and end events to the same shared clip twice;
         /// duplicate events would fire each handler twice per cycle.
         /// </summary>
-        private SafeDictionary<AnimationClip, bool> s_animationEventMap = new SafeDictionary<AnimationClip, bool>();
+        private static SafeDictionary<AnimationClip, bool> s_animationEventMap = new SafeDictionary<AnimationClip, bool>();
 
         private void AddAnimationEvents()
         {

@@ -509,6 +509,8 @@ namespace Battle
 			if (!obj.m_battleCharCtrl.isSetup)
 				return -1;
 
+			if (!m_battleCharCtrl.canTurn && !obj.m_battleCharCtrl.canTurn)
+				return 0;
 			if (!m_battleCharCtrl.canTurn)
 				return 1;
 			if (!obj.m_battleCharCtrl.canTurn)

@@ -384,6 +384,14 @@ namespace Battle
                     }
                 }
             }
+            else
+            {
+                // On a server error, the progress is not kept, so the message is shown. The field
+                // stays: the next-wave timeouts still run and end the run with the heroes' hp.
+                CommonOkPopup.Show(GetScript("COMMON_ERROR"), string.IsNullOrEmpty(error) ? ans.msgStr : error, delegate (GameObject _go)
+                {
+                });
+            }
         }
 
         protected override void SetNextBattle(bool playBuff)

@@ -1287,10 +1287,10 @@ namespace Battle
 		}
 
 		/// <summary>
-		/// Returns only the rewards that match a recorded drop on icsn, level and rank, in drop
+		/// Returns the rewards that match a recorded drop on icsn, level and rank first, in drop
 		/// order. Each reward is used at most once, so two identical drops need two identical
-		/// rewards. Rewards with no matching drop, including mb_cData, are left out of the returned
-		/// list.
+		/// rewards. Rewards with no matching drop, including mb_cData, follow at the end of the
+		/// returned list.
 		/// </summary>
 		private List<Data.Card> SortByDropOrder(List<Data.Card> rewards)
 		{
@@ -1312,6 +1312,7 @@ namespace Battle
 				}
 			}
 
+			list.AddRange(rewards);
 			return list;
 		}
 

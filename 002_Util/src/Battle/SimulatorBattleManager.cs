@@ -12,8 +12,8 @@ namespace Battle
 	public class SimulatorBattleManager : BattleManager
 	{
 		/// <summary>
-		/// Stays null if the UI has no quest addon, and OnBattleStatisticsChanged dereferences it
-		/// without a check.
+		/// Stays null if the UI has no quest addon, and OnBattleStatisticsChanged then skips
+		/// the refresh.
 		/// </summary>
 		BattleUI_QuestAddon m_addon;
 
@@ -71,7 +71,8 @@ namespace Battle
 
 		protected override void OnBattleStatisticsChanged(BattleStatistics.Type type, int prevValue, int newValue)
 		{
-			m_addon.RefeshQuest();
+			if (m_addon != null)
+				m_addon.RefeshQuest();
 		}
 
 		protected override void OnEndCommand(BattleCharCtrl attacker, Command command, BattleCharCtrl target)

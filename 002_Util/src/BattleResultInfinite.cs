@@ -187,9 +187,9 @@ public class BattleResultInfinite : BaseBehaviour
 			// Counters end 0.2 seconds before the rank tween does, so numbers settle before the
 			// button appears.
 			NumberIncreaseCtrl.GO(m_myRankLabel, startNum, m_parent.m_currRank, delay - 0.2f, false, null, true, "COMMON_UNIT_RANK");
-			// The friend's rank moves the other way, from currRank to currRank - 1, since the
+			// The friend's rank moves the other way, from currRank to currRank + 1, since the
 			// player has passed them.
-			NumberIncreaseCtrl.GO(m_fRankLabel, m_parent.m_currRank, m_parent.m_currRank - 1, delay - 0.2f, false, null, true, "COMMON_UNIT_RANK");
+			NumberIncreaseCtrl.GO(m_fRankLabel, m_parent.m_currRank, m_parent.m_currRank + 1, delay - 0.2f, false, null, true, "COMMON_UNIT_RANK");
 		}
 		
 		yield return new WaitForSeconds(delay);

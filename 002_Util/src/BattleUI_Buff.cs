@@ -68,6 +68,7 @@ public class BattleUI_Buff : BaseBehaviour
         }
 
         m_needUpadate = false;
+        SetActive(m_guildBuffIcon, false);
 
         // With no character assigned, every slot is hidden.
         if (!m_battleCharCtrl)

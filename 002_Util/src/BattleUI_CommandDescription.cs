@@ -189,7 +189,7 @@ public class BattleUI_CommandDescription : BaseBehaviour
 
             if (string.IsNullOrEmpty(communDescriptionScriptKey))
             {
-                SetLabelText_new(m_lockDescriptionLabel, communDescriptionText, skillData.infoSkill.GetSource_name());
+                SetLabelText_new(m_lockDescriptionLabel, communDescriptionText, sourceKey);
             }
             else
             {

@@ -77,9 +77,9 @@ public class BattleUI_DropsAddon : BaseBehaviour
         int effectLevel = ((int)infoCard.rarity + 1) >> 1;
         GameObject drop = PrefabManager.LoadUIEffect(dropHolder, CardUtil.GetDropEffect(infoCard.attrtype, effectLevel));
 
-        // Target is in the effect panel's parent space, matching the frame the position tweens run
+        // Target is in the effect panel's local space, matching the frame the position tweens run
         // in.
-        Vector3 toPosition = battleUI.effectPanel.transform.parent.InverseTransformPoint(dropPosition.position);
+        Vector3 toPosition = battleUI.effectPanel.transform.InverseTransformPoint(dropPosition.position);
 
         float startDelay = 1.0f;
         float tweenDuration = 0.3f;

@@ -201,8 +201,11 @@ public class  BattleUI_TurnItem : BaseBehaviour {
 	public bool pressed { get; private set; }
 	private void OnPress(bool pressed) {
 		this.pressed = pressed;
-		// s_turnUI is only set in Awake, so a press before any item has woken, or after one was
-		// destroyed, finds no turn list.
+		// s_turnUI may have been cleared by another item's destroy, so search the parents again
+		// when it is missing.
+		if(!s_turnUI) {
+			s_turnUI = NGUITools.FindInParents<BattleUI_Turn>(this.gameObject);
+		}
 		s_turnUI.OnPress_item(this, pressed);
 	}
 

@@ -28,7 +28,7 @@ public class CardListPopup : PopupObject
 		SetCardCnt();
 
 		Util.CardUtil.InitNewCardList();
-		ShowPopup();
+		PreloadThumbnail();
 	}
 
 	void PreloadThumbnail()

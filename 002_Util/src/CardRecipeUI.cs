@@ -425,7 +425,10 @@ public class CardRecipeUI : BaseBehaviour
     /// </summary>
     private void OnSellCard(List<Data.Card> cardList)
     {
-        SetMCard();
+        if (null != m_icr)
+        {
+            SetMCard();
+        }
     }
 
     // 골드를 충전함

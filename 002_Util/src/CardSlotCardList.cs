@@ -109,8 +109,6 @@ public class CardSlotCardList : BaseBehaviour
 		{
 			Vector3 p = m_cardListTween.from;
 			m_cardListTween.transform.localPosition = p;
-
-			return p;
 		});
 	}
 

@@ -58,7 +58,7 @@ public class CardSlotPreviewItem : BaseBehaviour {
 	void SetSlotBuff () {
 		// Only an attributed slot with a nonzero ratio shows a bonus, e.g. ratio 15 gives "+15%";
 		// otherwise the label is cleared.
-		if (m_ihcs.attrtype != AttrType.None && m_ihcs.slot_attr_addatk_ratio != 0) {
+		if (m_ihcs != null && m_ihcs.attrtype != AttrType.None && m_ihcs.slot_attr_addatk_ratio != 0) {
 			m_slotBuffLabel.text = "+" + m_ihcs.slot_attr_addatk_ratio + "%";
 		}
 		else {

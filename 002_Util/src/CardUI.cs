@@ -841,7 +841,7 @@ public class CardUI : BaseBehaviour
 
             SetTimeout(0.4f, delegate ()
             {
-                return LoadEffect(m_effectPosition, PrefabManager.UIEffect.Card_UI_AwakeEffect, false);
+                LoadEffect(m_effectPosition, PrefabManager.UIEffect.Card_UI_AwakeEffect, false);
             });
 
             SetTimeout(3.7f, delegate () 

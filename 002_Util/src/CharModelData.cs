@@ -115,7 +115,9 @@ public class CharModelData : MonoBehaviour
 				m_movingEndFrame == frameData.m_movingEndFrame &&
 				m_returnStartFrame == frameData.m_returnStartFrame &&
 				m_returnEndFrame == frameData.m_returnEndFrame &&
-				m_hitFrameData.Equals(frameData.m_hitFrameData);
+				(m_hitFrameData == frameData.m_hitFrameData ||
+				(m_hitFrameData != null && frameData.m_hitFrameData != null &&
+				m_hitFrameData.SequenceEqual(frameData.m_hitFrameData)));
 		}
 
 		public override int GetHashCode()

@@ -43,7 +43,7 @@ public class CharacterItem : BaseBehaviour {
 	}
 
 	void OnLongClickThumbnail (GameObject go) {
-        popupManager.ShowCardSlotPopup(ic.sn, null, null);
+        popupManager.ShowCardSlotPopup(ic != null ? ic.sn : m_infoCharacterSN, null, null);
 	}
 
 	Info.InfoHeroGroup m_ihg;

@@ -1098,9 +1098,9 @@ public partial class ChattingMainUI : BaseBehaviour
                 }
             case 33:                // #33 "%s 길드원님이 접속하였습니다."
                 {
-                    if (msgArr.Length == 1)
+                    if (msgArr.Length == 2)
                     {
-                        rtnMsg = string.Format(chatMsg.msg, msgArr[0]);
+                        rtnMsg = string.Format(chatMsg.msg, msgArr[1]);
                     }
                     break;
                 }

@@ -164,14 +164,16 @@ public class EventShopConfirmPopup : PopupObject
             {
                 foreach (Data.Card data in msgAns.cDataMap.Values)
                 {
+                    if (data == null)
+                        continue;
                     if (data.is_new == "Y")
                         Util.CardUtil.AddCardCollection(data.icsn);
                     dataManager.myCardMap.Add(data.ucsn, data);
                 }
             }
             Data.Card cardData = null;
-            // Unlike the loop above, this one has no null check on cDataMap; the first non-null
-            // card becomes the result shown.
+            // The first non-null card becomes the result shown.
+            if (msgAns.cDataMap != null)
             foreach (Data.Card data in msgAns.cDataMap.Values) 
             {
                 if (data != null) 
@@ -186,9 +188,9 @@ public class EventShopConfirmPopup : PopupObject
                 popupObject.GetComponent<CardResultPopup>().ShowResult();
                 Util.MailUtil.OnAddMailData(msgAns.mDataMap);
                 Util.AchievementUtil.OnProcessAchieve(msgAns.aDataMap);
-                Info.InfoCard iic = infoManager.infoCardMap[cardData.icsn];
+                Info.InfoCard iic = cardData != null ? infoManager.infoCardMap[cardData.icsn] : null;
                 // Cards with rarity 5 or higher announce the pull as a system chat message.
-                if (iic.rarity >= 5) 
+                if (iic != null && iic.rarity >= 5) 
                 {
                     string cardName = string.Format("{0} {1}", iic.rarity.ToString(), iic.title);
                     uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(6, true, 1, dataManager.myUser.usn.ToString(), dataManager.myUser.nick, iic.icsn.ToString(), cardName);

@@ -292,7 +292,28 @@ public class FileManager : ManagerBase<FileManager>
 			yield return BaseBehaviourBase.ConstWaitForFixedUpdate;
 		}
 
-		fs.Close();
+		bool written = false;
+		try
+		{
+			fs.EndWrite(ar);
+			written = true;
+		}
+		catch (IOException)
+		{
+		}
+		try
+		{
+			fs.Close();
+		}
+		catch (IOException)
+		{
+			written = false;
+		}
+		if (!written)
+		{
+			File.Delete(tempPath);
+			yield break;
+		}
 		yield return BaseBehaviourBase.ConstWaitForFixedUpdate;
 
 		// dlcDir에 path 있으면 지웁니다.

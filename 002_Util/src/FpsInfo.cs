@@ -29,7 +29,7 @@ public class FpsInfo : MonoBehaviour
     private string m_date;
     private string m_time;
 
-    private Rect m_rect = new Rect(0, -4.3f, Screen.width, Screen.height);
+    private Rect m_rect;
     private float m_screenHeight; 
 
     #endregion
@@ -37,6 +37,11 @@ public class FpsInfo : MonoBehaviour
     #region Instance Method
 
     #region MonoBehaviour
+
+    private void Awake()
+    {
+        m_rect = new Rect(0, -4.3f, Screen.width, Screen.height);
+    }
 
     private void Update()
     {

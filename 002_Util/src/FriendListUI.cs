@@ -308,7 +308,7 @@ public class FriendListUI : BaseBehaviour
 
     /// <summary>
     /// Swaps in current FriendData objects without re-sorting, so toggling a favourite does not
-    /// reorder the rows. The indexer throws if a listed friend has left fDataMap.
+    /// reorder the rows. A listed friend who has left fDataMap keeps its old data.
     /// </summary>
     public void RefreshFavoriteData()
     {

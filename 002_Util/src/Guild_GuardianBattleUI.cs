@@ -76,6 +76,8 @@ public class Guild_GuardianBattleUI : BaseBehaviour
 	/// </summary>
 	public void ShowUI(GameObject parent)
 	{
+		// A countdown left running by an earlier call is stopped first, so only one timer runs.
+		StopTimer(m_remainTimeTimer);
 		if(GuildUtil.justLoaded == false)
 		{
 			m_remainTimeTimer = SetTimer(1.0f, true, SetRemainTime);

@@ -286,12 +286,12 @@ public class HeaderUI : BaseBehaviour {
 			});
 		}
 
-        // Runs the bar effect whenever the whole-number stamina changes, whether up or down, not
-        // only when it is full; m_oldStamina starts at 0, so the first update with stamina above
-        // zero also runs it.
+        // Runs the bar effect when the whole-number stamina changes and has reached the maximum;
+        // m_oldStamina starts at 0, so a first update with full stamina also runs it.
         if ((int)curStamina != m_oldStamina)
         {
-            PrefabManager.LoadUIEffect(m_staminaBar.gameObject, PrefabManager.UIEffect.Common_StaminaFullEffect);
+            if ((int)curStamina == dataManager.myUser.stamina_max)
+                PrefabManager.LoadUIEffect(m_staminaBar.gameObject, PrefabManager.UIEffect.Common_StaminaFullEffect);
             m_oldStamina = (int)curStamina;
         }
 	}

@@ -213,8 +213,8 @@ public class InfiniteDungeon : BaseBehaviour {
 
     private void SetGrade() {
         // Same rule as the reward popup: the grade comes from the phase only for the current
-        // season and is otherwise 0. Like SetScore, this assumes GetInfiniteDungeon is not null.
-        int grade = (dataManager.myIDungeon.iidsn == Util.DungeonUtil.GetInfiniteDungeon().iidsn ? (int)dataManager.myIDungeon.iidsn2_phase - 1 : 0);
+        // season and is otherwise 0. Like SetScore, no active season counts as another season.
+        int grade = (m_iid != null && dataManager.myIDungeon.iidsn == m_iid.iidsn ? (int)dataManager.myIDungeon.iidsn2_phase - 1 : 0);
         IDungeonGrade idungeonGrade = PrefabManager.LoadPrefab(m_gradePosition, PrefabManager.Prefab.Dungeon_InfiniteDungeonGrade).GetComponent<IDungeonGrade>();
         idungeonGrade.ShowGrade(infoManager.infoInfiniteDungeonMap[dataManager.myIDungeon.iidsn], grade);
     }
@@ -223,7 +223,7 @@ public class InfiniteDungeon : BaseBehaviour {
         m_allSeasonBestScore.text               = dataManager.myIDungeon.score.ToString("N0");
         // The all-time best is always shown; the season best shows 0 when the stored dungeon is
         // from another season.
-        m_currSeasonBestScore.text              = (dataManager.myIDungeon.iidsn == Util.DungeonUtil.GetInfiniteDungeon().iidsn ? dataManager.myIDungeon.iidsn_score.ToString("N0") : "0");
+        m_currSeasonBestScore.text              = (m_iid != null && dataManager.myIDungeon.iidsn == m_iid.iidsn ? dataManager.myIDungeon.iidsn_score.ToString("N0") : "0");
     }
 
     private void OnClickReward(GameObject go) {

@@ -398,14 +398,18 @@ public class IntroUI : BaseBehaviour
 		else
 		{
 			int num = this.m_downloadFailCount[filename];
-			// Each package is retried at most three times. After that nothing calls
-			// DownloadPackageData again, so the chain halts without a message.
+			// Each package is retried at most three times. After that an error popup is shown
+			// and the chain halts.
 			if (num < 3)
 			{
 				this.m_downloadFailCount[filename] = ++num;
 				this.m_downloadPackageQueue.Enqueue(filename);
 				Debug.LogWarning(string.Format("Retry download package [{0}] ({1})", filename, num));
 				this.DownloadPackageData();
+			}
+			else
+			{
+				CommonOkPopup.Show(BaseBehaviour.GetScript("COMMON_CONFIRM"), "Package download failed!\nCheck download server!!!", OnCloseErrorPopup);
 			}
 		}
 	}

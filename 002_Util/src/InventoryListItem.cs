@@ -29,6 +29,9 @@ public class InventoryListItem : BaseBehaviour
     private bool                              m_bUse                   = false;
     private InventoryListItem.OnClickItem     m_OnClickItem            = null;
     private Util.ItemShopUtil.OnShowItemDescPopup m_ShowItemDescPopup  = null;
+    private bool                              m_bLabelColorSaved       = false;
+    private Color                             m_NameLabelColor;
+    private Color                             m_DescriptionLabelColor;
 
     void Start()
     {
@@ -71,6 +74,13 @@ public class InventoryListItem : BaseBehaviour
         // trade the colours are left as they are.
         if (calledFromTrade == true)
         {
+            if (m_bLabelColorSaved == false)
+            {
+                m_NameLabelColor        = m_NameLabel.color;
+                m_DescriptionLabelColor = m_DescriptionLabel.color;
+                m_bLabelColorSaved      = true;
+            }
+
             if (inUse == true || infoManager.infoItemMap[itemData.iisn].is_trade == false)
             {
                 cover.SetActive(true);
@@ -78,6 +88,13 @@ public class InventoryListItem : BaseBehaviour
                 m_NameLabel.color        = Color.gray;
                 m_DescriptionLabel.color = Color.gray;
                 m_RemainLabel.color      = Color.gray;
+            }
+            else
+            {
+                cover.SetActive(false);
+
+                m_NameLabel.color        = m_NameLabelColor;
+                m_DescriptionLabel.color = m_DescriptionLabelColor;
             }
         }
 

@@ -174,7 +174,7 @@ public class ItemThumbnail : BaseBehaviour
 		// broken texture.
 		SetActive(m_thumbnail, false);
 
-		if (Util.ItemShopUtil.ItemMoneyType.Undefined == m_type)
+		if (Util.ItemShopUtil.ItemMoneyType.Item == m_type)
 		{
 			Util.ItemShopUtil.SetItemThumb(m_thumbnail, m_ii, (filename, bSuccess) => SetActive(m_thumbnail, bSuccess));
 		}

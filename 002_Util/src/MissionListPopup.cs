@@ -242,11 +242,11 @@ public class MissionListPopup : PopupObject
 
             m_missionList.Add(new MissionItemDetail(im, ++index));
 
-            // Matched against the mission's sort value, not its id, and this stores the progress
-            // count plus one so zero means no match.
+            // Matched against the mission's sort value, not its id, and this stores the card's
+            // position plus one so zero means no match.
             if (im.sort == m_imsnToShowFirst)
             {
-                firstShowIndex = progressIndex + 1;
+                firstShowIndex = index;
             }
 
             // Counts stages already played on this difficulty; the list opens on the first one not

@@ -239,14 +239,17 @@ public class OptionPopup : PopupObject
         if (maxFPS == GameManager.MaxFPS.High)
         {
             m_fpsSlider.sliderValue = 1f;
+            FormatLabel(m_fpsSliderLabel, "COMMON_HIGH");
         }
         else if (maxFPS == GameManager.MaxFPS.Middle)
         {
             m_fpsSlider.sliderValue = 0.5f;
+            FormatLabel(m_fpsSliderLabel, "COMMON_MIDDLE");
         }
         else if (maxFPS == GameManager.MaxFPS.Low)
         {
             m_fpsSlider.sliderValue = 0f;
+            FormatLabel(m_fpsSliderLabel, "COMMON_LOW");
         }
 
         m_fpsSlider.onValueChange = OnValueChange_fpsSlider;
@@ -257,8 +260,8 @@ public class OptionPopup : PopupObject
     {
         m_graphicSlider.onValueChange = null;
 
-        if (gqre == GameManager.GQ_RE.High) { m_graphicSlider.sliderValue = 1f; }
-        else if (gqre == GameManager.GQ_RE.Low) { m_graphicSlider.sliderValue = 0f; }
+        if (gqre == GameManager.GQ_RE.High) { m_graphicSlider.sliderValue = 1f; FormatLabel(m_graphicSliderLabel, "COMMON_HIGH"); }
+        else if (gqre == GameManager.GQ_RE.Low) { m_graphicSlider.sliderValue = 0f; FormatLabel(m_graphicSliderLabel, "COMMON_LOW"); }
 
         m_graphicSlider.onValueChange = OnValueChange_graphicSlider;
     }
@@ -271,8 +274,8 @@ public class OptionPopup : PopupObject
 
         m_uiSlider.onValueChange = null;
 
-        if (gqui == GameManager.GQ_UI.High) { m_uiSlider.sliderValue = 1f; }
-        else if (gqui == GameManager.GQ_UI.Low) { m_uiSlider.sliderValue = 0f; }
+        if (gqui == GameManager.GQ_UI.High) { m_uiSlider.sliderValue = 1f; FormatLabel(m_uiSliderLabel, "COMMON_HIGH"); }
+        else if (gqui == GameManager.GQ_UI.Low) { m_uiSlider.sliderValue = 0f; FormatLabel(m_uiSliderLabel, "COMMON_LOW"); }
 
         m_uiSlider.onValueChange = OnValueChange_uiSlider;
     }
@@ -281,9 +284,9 @@ public class OptionPopup : PopupObject
     {
         m_effectSlider.onValueChange = null;
 
-        if (gqef == GameManager.GQ_EF.High) { m_effectSlider.sliderValue = 1f; }
-        else if (gqef == GameManager.GQ_EF.Mid) { m_effectSlider.sliderValue = 0.5f; }
-        else { m_effectSlider.sliderValue = 0f; }
+        if (gqef == GameManager.GQ_EF.High) { m_effectSlider.sliderValue = 1f; FormatLabel(m_effectSliderLabel, "COMMON_HIGH"); }
+        else if (gqef == GameManager.GQ_EF.Mid) { m_effectSlider.sliderValue = 0.5f; FormatLabel(m_effectSliderLabel, "COMMON_MIDDLE"); }
+        else { m_effectSlider.sliderValue = 0f; FormatLabel(m_effectSliderLabel, "COMMON_LOW"); }
 
         m_effectSlider.onValueChange = OnValueChange_effectSlider;
     }

@@ -35,7 +35,8 @@ public class ParticleAngleCtrl : MonoBehaviour
 	public static void SetParticleAngle (GameObject go, float angle)
 	{
 		// Reuses the existing component or adds one, so repeated calls never stack components.
-		ParticleAngleCtrl particleAngle = go.GetComponent<ParticleAngleCtrl>() ?? go.AddComponent<ParticleAngleCtrl>();
+		ParticleAngleCtrl particleAngle = go.GetComponent<ParticleAngleCtrl>();
+		if (!particleAngle) particleAngle = go.AddComponent<ParticleAngleCtrl>();
 		particleAngle.SetParticleAngle(angle);
 	}
 

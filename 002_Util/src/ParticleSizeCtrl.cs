@@ -30,7 +30,11 @@ public class ParticleSizeCtrl : MonoBehaviour
 
 	public static void SetParticleSize (GameObject go, float size)
 	{
-		ParticleSizeCtrl particleSize = go.GetComponent<ParticleSizeCtrl>() ?? go.AddComponent<ParticleSizeCtrl>();
+		ParticleSizeCtrl particleSize = go.GetComponent<ParticleSizeCtrl>();
+		if (!particleSize)
+		{
+			particleSize = go.AddComponent<ParticleSizeCtrl>();
+		}
 		particleSize.SetParticleSize(size);
 	}
 

@@ -697,7 +697,8 @@ public class PopupManager : BaseBehaviour
         }
 
         // Only one popup closes at a time; any other close requested meanwhile is queued and
-        // starts when OnEndClosePopupEffect runs. A popup queued twice is closed twice.
+        // starts when OnEndClosePopupEffect runs. A queued popup already closed or destroyed by
+        // then is skipped.
         if (m_isClosePO != null)
         {
             m_closeQueue.Enqueue(closingPO);
@@ -792,6 +793,10 @@ public class PopupManager : BaseBehaviour
 
         // The cover is turned off and on again by the next ClosePopup, so queued closes run one
         // after another, each with its own effect.
+        while (m_closeQueue.Count > 0 && (m_closeQueue.Peek() == null || !m_popupList.Contains(m_closeQueue.Peek())))
+        {
+            m_closeQueue.Dequeue();
+        }
         if (m_closeQueue.Count > 0)
         {
             m_cover.SetActive(false);

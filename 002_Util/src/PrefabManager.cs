@@ -235,10 +235,21 @@ public class PrefabManager : BaseBehaviour
     public static GameObject LoadPrefab(GameObject parent, PrefabManager.Prefab prefab)
     {
         // For example, Card_Result_GachaResult loads "UIPrefab/Prefab/Card/Result/GachaResult".
-        // Every underscore splits a folder, so Chatting_ChattingMainUI_new resolves to
-        // "Chatting/ChattingMainUI/new" and PopupShop_PopupShopType4_1 to
-        // "PopupShop/PopupShopType4/1".
-        return ResourceManager.InstantiateResource(parent, "UIPrefab/Prefab/" + prefab.ToString().Replace('_', '/'));
+        // An underscore splits a folder only before an uppercase part, so Chatting_ChattingMainUI_new
+        // resolves to "Chatting/ChattingMainUI_new" and PopupShop_PopupShopType4_1 to
+        // "PopupShop/PopupShopType4_1".
+        return ResourceManager.InstantiateResource(parent, "UIPrefab/Prefab/" + PrefabPath(prefab.ToString()));
+    }
+
+    private static string PrefabPath(string name)
+    {
+        string[] parts = name.Split('_');
+        string path = parts[0];
+        for (int i = 1; i < parts.Length; i++)
+        {
+            path += (parts[i].Length > 0 && char.IsUpper(parts[i][0]) ? "/" : "_") + parts[i];
+        }
+        return path;
     }
 
     public static GameObject LoadUIEffect(GameObject parent, PrefabManager.UIEffect effect)

@@ -540,6 +540,7 @@ public class PvPMainUIArenaTab : BaseBehaviour
 		else
 		{
 			CommonOkPopup.Show(GetScript("COMMON_ERROR"), ansEnterArena.msgStr );
+			m_enterArenaButton.isEnabled = true;
 		}
 	}
 

@@ -852,11 +852,15 @@ public class ResourceManager : NetworkManager<ResourceManager>
 
 		if (!renderer.sharedMaterials[materialIndex])
 		{
-			renderer.sharedMaterials[materialIndex] = new Material(GetUIShader());
+			var sharedMaterials = renderer.sharedMaterials;
+			sharedMaterials[materialIndex] = new Material(GetUIShader());
+			renderer.sharedMaterials = sharedMaterials;
 		}
 		if (!isSharedMaterial && !renderer.materials[materialIndex])
 		{
-			renderer.materials[materialIndex] = new Material(GetUIShader());
+			var materials = renderer.materials;
+			materials[materialIndex] = new Material(GetUIShader());
+			renderer.materials = materials;
 		}
 
 		filename = filename ?? string.Empty;

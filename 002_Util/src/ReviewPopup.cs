@@ -63,9 +63,10 @@ public class ReviewPopup : PopupObject
 		else
 		{
 			CommonOkPopup.Show(BaseBehaviour.GetScript("COMMON_ERROR"), ansRegReview.msgStr, null);
-			// Only the review button is re-enabled here, so after a failed cancel the cancel
-			// button stays disabled, and shortcut-key closing stays blocked.
+			// Both buttons are re-enabled here, so the user can retry either answer and
+			// shortcut-key closing works again.
 			this.m_goReviewBtn.GetComponent<UIImageButton>().isEnabled = true;
+			this.m_cancelBtn.GetComponent<UIImageButton>().isEnabled = true;
 		}
 	}
 

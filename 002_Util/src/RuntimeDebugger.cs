@@ -229,7 +229,7 @@ public class RuntimeDebugger : BaseBehaviour
 
 	void UnhandledExceptionHandler(System.Object sender, UnhandledExceptionEventArgs e)
 	{
-		LogError("RuntimeDebugger: Unhandled Exception Handler from " + sender + "\n" + e.ToString());
+		LogError("RuntimeDebugger: Unhandled Exception Handler from " + sender + "\n" + e.ExceptionObject);
 	}
 
 	/// <summary>
@@ -257,6 +257,7 @@ public class RuntimeDebugger : BaseBehaviour
 		s_logBuilder.Length = 0;
 
 		AppendText(GetLogPath(), s);
+		FlushLogStream();
 	}
 
 	void FlushLogStream()
@@ -628,9 +629,10 @@ public class RuntimeDebugger : BaseBehaviour
 
 			string[] st_split = st.ToString().Split(new char[] { '\n' });
 			// A missing stack trace is replaced by one captured here, and its first 8 lines are
-			// dropped so the frames of this logger do not lead the trace. This throws if the
-			// captured trace has fewer than 8 lines.
-			string stackTraceSplitted = string.Join("<br>\n", st_split, 8, st_split.Length - 8); // 8행부터 표시해줌.
+			// dropped so the frames of this logger do not lead the trace. A captured trace with
+			// fewer than 8 lines yields an empty trace.
+			int skip = Math.Min(8, st_split.Length);
+			string stackTraceSplitted = string.Join("<br>\n", st_split, skip, st_split.Length - skip); // 8행부터 표시해줌.
 			stackTrace = stackTraceSplitted;
 		}
 		else

@@ -197,13 +197,15 @@ public class ShopTab_Normal : BaseBehaviour
     }
 
     /// <summary>
-    /// Entries of the category that are on sale and whose iisn resolves in the item map, ordered by
-    /// ascending sort. The query is lazy and runs each time it is enumerated.
+    /// Entries of the category that are on sale and whose iisn resolves in the item map (the
+    /// package map for packages), ordered by ascending sort. The query is lazy and runs each time
+    /// it is enumerated.
     /// </summary>
     IEnumerable<Info.InfoShop> GetSortedInfoShop(Enum.ShopCategory category)
     {
         var temp = from infoShop in infoManager.infoShopMap.Values
-               where (infoShop.shopcat == category) && ItemShopUtil.IsInSale(infoShop) && infoManager.infoItemMap[infoShop.iisn]
+               where (infoShop.shopcat == category) && ItemShopUtil.IsInSale(infoShop)
+                   && ((infoShop.is_package && infoManager.infoItemPackageMap[infoShop.iisn]) || (!infoShop.is_package && infoManager.infoItemMap[infoShop.iisn]))
                select infoShop;
 
         var infoShopList = from infoShop in temp

@@ -147,11 +147,12 @@ public class ToolTipUI : BaseBehaviour
     }
 
     /// <summary>
-    /// A timer from an earlier call is not stopped here; calling TurnOffToolTip first avoids
-    /// leaving it running.
+    /// A timer from an earlier call is stopped here before the new one starts.
     /// </summary>
     public void ShowGBuffToolTip(int issn, int endTime)
     {
+        if (m_timerID > 0)
+            m_timerID = StopTimer(m_timerID);
         ShowSkillToolTip(issn);
         // The subtitle stays empty until the first repeat fires one second later.
         m_timerID = SetTimer(1f, true, (System.Action)delegate {

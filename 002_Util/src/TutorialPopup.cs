@@ -55,6 +55,7 @@ public class TutorialPopup : PopupObject
     private Info.InfoNPCScript m_infoNPCScript;
     private int m_isgsn;
     private Util.StoryUtil.OnFinish m_onFinishStory;
+    private bool m_skipping;
 
     private void Awake()
     {
@@ -178,7 +179,10 @@ public class TutorialPopup : PopupObject
     {
         if (m_mode == ScriptMode.Story)
         {
-            NextStoryScript();
+            if (!m_skipping)
+            {
+                NextStoryScript();
+            }
         }
         else if (m_mode == ScriptMode.GuildBattle)
         {
@@ -800,6 +804,8 @@ public class TutorialPopup : PopupObject
 
     private void FinishStoryScript()
     {
+        // Blocks further next/skip taps while the covers slide out, so the story finishes once.
+        m_skipping = true;
         m_storyModeCoverT.Play(false);
         m_storyModeCoverB.Play(false);
 
@@ -826,8 +832,9 @@ public class TutorialPopup : PopupObject
 
     private void OnClickSkip(GameObject go)
     {
-        if (m_mode == ScriptMode.Story)
+        if (m_mode == ScriptMode.Story && !m_skipping)
         {
+            m_skipping = true;
             ClearScreen();
             StartCoroutine(SkipStoryCoroutine());
         }

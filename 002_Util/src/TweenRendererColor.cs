@@ -13,6 +13,8 @@ public class TweenRendererColor : UITweener
 
 	private List<Material>                         m_materials = new List<Material>();
 	private Dictionary<Renderer, Material[]>       m_backup    = new Dictionary<Renderer, Material[]>();
+	private Dictionary<Renderer, Material[]>       m_copies    = new Dictionary<Renderer, Material[]>();
+	private bool                                   m_restored  = false;
 
 	void Start()
 	{
@@ -56,6 +58,7 @@ public class TweenRendererColor : UITweener
 			}
 
 			r.sharedMaterials = mats;
+			m_copies[ r ] = mats;
 		}
 	}
 	
@@ -72,6 +75,16 @@ public class TweenRendererColor : UITweener
 
 		if( m_materials == null )
 			return;
+
+		if( m_restored )
+		{
+			m_restored = false;
+			foreach( var pair in m_copies )
+			{
+				if( pair.Key != null )
+					pair.Key.sharedMaterials = pair.Value;
+			}
+		}
 
 		// All copies get the same colour, whatever their original tints were.
 		foreach( var m in m_materials )
@@ -97,7 +110,7 @@ public class TweenRendererColor : UITweener
 
 	private void OnFinished()
 	{
-		foreach( var r in m_renderers )
+		foreach( var r in m_renderers ?? new Renderer[0] )
 		{
 			if( r == null )
 				continue;
@@ -110,6 +123,8 @@ public class TweenRendererColor : UITweener
 				r.sharedMaterials = materials;
 			}
 		}
+
+		m_restored = true;
 
 		if( onFinished != null )
 		{

@@ -72,7 +72,8 @@ public class UITwinkle : MonoBehaviour
     {
         if (!go) return null;
         // Reuses an existing UITwinkle, or adds one if there is none.
-        return go.GetComponent<UITwinkle>() ?? go.AddComponent<UITwinkle>();
+        var twinkle = go.GetComponent<UITwinkle>();
+        return twinkle ? twinkle : go.AddComponent<UITwinkle>();
     }
 
     #endregion
@@ -188,9 +189,9 @@ public class UITwinkle : MonoBehaviour
 
         // 既存のTweenを破棄
         var colorTween = GetComponent<TweenColor>();
-        // Destroy takes effect at the end of the frame, so this can race with the Begin below,
-        // which looks up a TweenColor component.
-        Destroy(colorTween);
+        // DestroyImmediate removes it at once, so the Begin below, which looks up a TweenColor
+        // component, adds a fresh one.
+        DestroyImmediate(colorTween);
 
         // 新たにTweenを作成
         var newColorTween = TweenColor.Begin(gameObject, this.timeGaps[ this.m_timeGapIndex++ ], this.colors[ this.m_colorIndex++ ]);

@@ -40,13 +40,17 @@ public class UniWebViewEdgeInsets
 
 	public static bool operator == (UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
 	{
-		// The left operand must not be null, because Equals is called on it. A null right operand
+		// A null left operand equals only a null right operand. Otherwise a null right operand
 		// compares unequal.
+		if (object.ReferenceEquals(inset1, null))
+		{
+			return object.ReferenceEquals(inset2, null);
+		}
 		return inset1.Equals(inset2);
 	}
 
 	public static bool operator != (UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
 	{
-		return !inset1.Equals(inset2);
+		return !(inset1 == inset2);
 	}
 }

@@ -94,6 +94,11 @@ namespace Util
                 if (s_DeviceID == null)
                 {
                     s_DeviceID = PlayerPrefs.GetString(c_DeviceID, GetGUID());
+                    if (!PlayerPrefs.HasKey(c_DeviceID))
+                    {
+                        PlayerPrefs.SetString(c_DeviceID, s_DeviceID);
+                        PlayerPrefs.Save();
+                    }
                 }
                 return s_DeviceID;
             }

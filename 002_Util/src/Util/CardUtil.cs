@@ -1555,6 +1555,13 @@ namespace Util
                 return null;
 
             Info.InfoSkill info_s = infoManager.infoSkillMap[infoCard.issn];
+            if (info_s)
+            {
+                if (bActive && info_s.skillType != Battle.SkillType.Smash)
+                    info_s = null;
+                if (!bActive && info_s.skillType != Battle.SkillType.Passive)
+                    info_s = null;
+            }
             return info_s;
         }
 

@@ -343,9 +343,9 @@ namespace Util
                 FriendData aData = new FriendData(-1, UtilBase.GetScript("TUTORIAL_ALLERIA"), "N", 0, now,
                     now, 6, 1, now, now, now, "N", 1170, 13, now, AttrType.Fire);
 
-                // Dictionary.Add throws if key -1 is already present, so this branch relies on
-                // being reached only once while that state lasts.
-                dataManager.fDataMap.Add(-1, aData);
+                // The entry under key -1 is set or replaced, so this branch can be reached more
+                // than once while that state lasts.
+                dataManager.fDataMap[-1] = aData;
                 friend_list.Add(dataManager.fDataMap[-1]);
                 return friend_list;
             }

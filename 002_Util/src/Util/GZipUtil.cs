@@ -65,10 +65,18 @@ namespace Util
                             int length = unZip.CanSeek ? (int) unZip.Length : 0;
                             if (length > 0)
                             {
-                                sourceBytes = new byte[length];
-                                // A single Read call may return fewer bytes than asked for, and
-                                // its return value is not checked.
-                                unZip.Read(sourceBytes, 0, length);
+                                // A single Read call may return fewer bytes than asked for, so
+                                // reading continues until the end of the stream.
+                                using (var strmOut = new MemoryStream())
+                                {
+                                    var chunk = new byte[length];
+                                    int read;
+                                    while ((read = unZip.Read(chunk, 0, chunk.Length)) > 0)
+                                    {
+                                        strmOut.Write(chunk, 0, read);
+                                    }
+                                    sourceBytes = strmOut.ToArray();
+                                }
                             }
                             else
                             {

@@ -110,9 +110,8 @@ namespace Util
 			{
 				return false;
 			}
-			// The level is read from this hero's own group character, not from the prerequisite
-			// hero.
-			Character character = HeroUtil.GetCharacter(infoHero.ihgsn);
+			// The level is read from the prerequisite hero's group character.
+			Character character = HeroUtil.GetCharacter(infoHero2.ihgsn);
 			return character && character.level >= infoHero.need_ihsn_lv;
 		}
 

@@ -273,8 +273,8 @@ namespace Util {
 			}
 			
 			// Builds a title like "Area-3. Mission" for the tutorial mission that unlocks the
-			// menu. The number counts the area's missions from index 1 whose play limit for that
-			// difficulty is not used up.
+			// menu. The number is that mission's position in the area from index 1, skipping earlier
+			// missions whose play limit for that difficulty is used up.
 			if(info.open_tutorial_step > 0) {
 				InfoMissionDetail imd = MissionUtil.GetInfoMissionDetailByInfoSN(infoManager.infoTutorialStepMap[info.open_tutorial_step].start_imdsn);
 				InfoMission2 im2 = MissionUtil.GetInfoMissionByInfoSN(imd.imsn);
@@ -285,6 +285,11 @@ namespace Util {
 					InfoMission2 tmpIm2 = infoManager.infoMission2Map[ima2.imwsn][ima2.sort][i];
 					if(tmpIm2 == null) {
 						continue;
+					}
+					
+					if(tmpIm2 == im2) {
+						missionIndex++;
+						break;
 					}
 					
 					// Missino Difficulty가 변경될 것에 대비

@@ -136,6 +136,7 @@ namespace Util
 			if (party.Load(stored))
 			{
 				// 보유하지 않은 캐릭터는 파티에서 제외
+				if (dataManager)
 				for (int i = party.maxParty - 1; i >= 0; i--)
 				{
 					int charSN = party[i];

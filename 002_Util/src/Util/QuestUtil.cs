@@ -51,8 +51,8 @@ namespace Util
 
         public static InfoMissionQuest GetInfoMissionQuest(InfoMissionDetail imd, int order)
         {
-            // Throws if the quest group or the order is missing, for example once every step of a
-            // group is cleared and order goes past the last quest.
+            // Returns null if the quest group or the order is missing, for example once every step
+            // of a group is cleared and order goes past the last quest.
             InfoMissionQuest imq = infoManager.infoMissionQuestMap[InfoMissionDetail.Get_imqgsn(imd)][order];
             return imq;
         }

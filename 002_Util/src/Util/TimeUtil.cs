@@ -30,7 +30,7 @@ namespace Util
         {
             // Shifts the synced clock by whole hours. The gap is then recomputed from the shifted
             // time.
-            s_serverTime += 3600 * hour;
+            s_serverTime = TimeUtil.now + 3600 * hour;
             s_serverTimeGap = 0;
             // The gap is zeroed first because `now` already adds it; otherwise the old gap would
             // be subtracted back out.

@@ -82,8 +82,12 @@ namespace Util
         {
             int regenTime = TimeUtil.now - dataManager.myUser.last_stamina_time;
             // Counts down to the next tick, e.g. regen 300 s with 130 s elapsed -> 170 s ->
-            // "2:50". This divides by staminaRegenTime without the zero guard used above.
-            int time = regenTime % infoManager.infoGame.staminaRegenTime;
+            // "2:50". This divides by staminaRegenTime with the same zero guard used above.
+            int time = 0;
+            if (infoManager.infoGame.staminaRegenTime > 0)
+            {
+                time = regenTime % infoManager.infoGame.staminaRegenTime;
+            }
             int min = Mathf.FloorToInt((infoManager.infoGame.staminaRegenTime - time) / 60);
             int sec = (infoManager.infoGame.staminaRegenTime - time) % 60;
             string nextStaminaTime = min.ToString() + ":" + sec.ToString("D2");

@@ -226,6 +226,12 @@ public class WorldMapUI : BaseBehaviour {
 
         // Jumps straight to the world's position with no slide, then builds pages around it.
         m_missionWorld.transform.localPosition = new Vector3(-(order - 1) * WIDTH, m_missionWorld.transform.localPosition.y, m_missionWorld.transform.localPosition.z);
+        if (m_currMissionWorld != null) {
+            Destroy(m_prevMissionWorld.gameObject);
+            Destroy(m_currMissionWorld.gameObject);
+            Destroy(m_nextMissionWorld.gameObject);
+            m_currMissionWorld = null;
+        }
         ShowMap(order);
 
         m_targetOrder = order;

@@ -40,5 +40,27 @@ namespace Game.Tests
 			Assert.False(tutorial);
 			Assert.Equal(0, popups.popupCnt);
 		}
+
+		// A queued close whose popup was destroyed meanwhile is passed over: the closes queued after it still run.
+		[Fact]
+		public void AQueuedPopupDestroyedMeanwhileDoesNotStopTheClosesAfterIt()
+		{
+			GameFixture.FirstScene();
+			PopupManager popups = PopupManager.instance;
+			List<string> closed = new List<string>();
+			GameObject ok = popups.Show(PopupManager.Popup.Common_CommonOk, go => closed.Add("ok"));
+			GameObject yesNo = popups.Show(PopupManager.Popup.Common_CommonYesNo, go => closed.Add("yes-no"));
+			GameObject input = popups.Show(PopupManager.Popup.Common_CommonInput, go => closed.Add("input"));
+			FrameLoop.Run(10);
+
+			popups.DestroyPopup(ok);
+			popups.DestroyPopup(yesNo);
+			popups.DestroyPopup(input);
+			Object.Destroy(yesNo);
+			FrameLoop.Run(10, () => !popups.isClosing && !input);
+			Assert.Equal(new[] { "ok", "input" }, closed);
+			Assert.False(input);
+			Assert.False(popups.isClosing);
+		}
 	}
 }

@@ -213,6 +213,9 @@ namespace Game.Tests
 			GameFixture.TapWhenShown("BattleResultRewards.m_nextBtn");
 			GameFixture.TapWhenShown("BattleResultCharacters.m_goNextStageBtn");
 			GameFixture.Do("tap PartyPopup.m_startBtn");
+			// The boss smashed first: on the hero's turn its smash cools down.
+			MissionJobTests.HerosTurn();
+			Assert.True(Shown<Battle.BattleField>().enemyCharCtrls[0].smashSkillData.isCoolTime);
 			AttackOnTheHerosTurn();
 
 			// The hero falls: the continue refused and confirmed, the loss sent, and back to the list with the advice.

@@ -183,9 +183,9 @@ namespace Data
             AchieveComplete[] valueArray = this.ToValueArray();
             foreach (AchieveComplete jClass in valueArray)
             {
-                // Each element is the string from Store(), so the array holds JSON-encoded strings
-                // rather than nested objects, and Load(JArray) cannot read this output back.
-                jArray.Add(jClass.Store());
+                // Each element is the record's ToJObject(), so the array holds JSON objects that
+                // Load(JArray) can read back.
+                jArray.Add(jClass.ToJObject());
             }
 
             return jArray;

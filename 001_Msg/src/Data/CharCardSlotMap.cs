@@ -100,7 +100,7 @@ public string Store(Formatting formatting)
 public JArray ToJArray()
 {
     JArray jArray = new JArray();
-    foreach (CharCardSlot value in ToValueArray()) { jArray.Add(value.Store()); }
+    foreach (CharCardSlot value in ToValueArray()) { jArray.Add(value.ToJObject()); }
     return jArray;
 }
 

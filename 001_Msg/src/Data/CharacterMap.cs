@@ -96,7 +96,7 @@ public string Store(Formatting formatting)
 public JArray ToJArray()
 {
     JArray jArray = new JArray();
-    foreach (Character value in ToValueArray()) { jArray.Add(value.Store()); }
+    foreach (Character value in ToValueArray()) { jArray.Add(value.ToJObject()); }
     return jArray;
 }
 

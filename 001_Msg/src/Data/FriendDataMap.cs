@@ -102,7 +102,7 @@ namespace Data
 		{
 			JArray jArray = new JArray();
 			foreach (var element in this.ToValueArray())
-				jArray.Add(element.Store());
+				jArray.Add(element.ToJObject());
 			return jArray;
 		}
 		public override string ToString()

@@ -87,7 +87,7 @@ namespace Data
 		public JArray ToJArray()
 		{
 			JArray json = new JArray();
-			foreach (var value in ToValueArray()) { json.Add(value.Store()); }
+			foreach (var value in ToValueArray()) { json.Add(value.ToJObject()); }
 			return json;
 		}
 

@@ -104,7 +104,7 @@ namespace Data.Dungeon
 		{
 			JArray jArray = new JArray();
 			foreach (var element in this.ToValueArray())
-				jArray.Add(element.Store());
+				jArray.Add(element.ToJObject());
 			return jArray;
 		}
 		public override string ToString()

@@ -525,9 +525,9 @@ namespace Msg {
 		}
 
 		/// <summary>
-		/// Calls Store on every child with no null check. If any child is null, the exception is
-		/// caught and the whole result is null, not a partial object. Clear sets the children to
-		/// null, so a freshly constructed instance produces null here until they are filled.
+		/// Calls ToJObject/ToJArray on every child with no null check. If any child is null, the
+		/// exception is caught and the whole result is null, not a partial object. Clear sets the
+		/// children to null, so a freshly constructed instance produces null here until filled.
 		/// </summary>
 		public JObject ToJObject() {
 			JObject json = null;
@@ -542,48 +542,48 @@ namespace Msg {
 				json.Add("idmsn", idmsn); //디폴트임무순번(튜토리얼)
 				json.Add("idmsn_cnt", idmsn_cnt); //디폴트임무카운팅(튜토리얼)
 				json.Add("idmsn_is_clear", idmsn_is_clear); //디폴트임무(튜토리얼) 최종여부
-				// Children are stored through their own Store and parsed back into tokens, so each
+				// Each child is added as its own ToJObject (a record) or ToJArray (a map), so each
 				// nested object stays a nested object or array in the output.
-				json.Add("uData", JToken.Parse(uData.Store())); //유저 데이터
-				json.Add("cDataMap", JToken.Parse(cDataMap.Store())); //캐릭터별 카드 레벨 데이터
-				json.Add("chDataMap", JToken.Parse(chDataMap.Store())); //유저 캐릭터 데이터
-				json.Add("chSlotDataMap", JToken.Parse(chSlotDataMap.Store())); //캐릭터별 카드 슬롯 데이터
-				json.Add("chHaveDataMap", JToken.Parse(chHaveDataMap.Store())); //카드 수집 캐릭터별 소지 카드
-				json.Add("iDataMap", JToken.Parse(iDataMap.Store())); //유저 보유 아이템 데이터
-				json.Add("mDataMap", JToken.Parse(mDataMap.Store())); //스테이지별 임무진행 데이터
-				json.Add("dDataMap", JToken.Parse(dDataMap.Store())); //던전 클리어 데이터
-				json.Add("mqDataMap", JToken.Parse(mqDataMap.Store())); //마스터/특별임무별 퀘스트 수행자료
-				json.Add("fDataMap", JToken.Parse(fDataMap.Store())); //친구 닉네임 목록
-				json.Add("frDataMap", JToken.Parse(frDataMap.Store())); //친구 닉네임 목록 (나를 친구 추가한 사람들)
-				json.Add("fwDataMap", JToken.Parse(fwDataMap.Store())); //친구 닉네임 목록 (친구 요청 온 사람들)
-				json.Add("udmData", JToken.Parse(udmData.Store())); //데일리 미션 수행여부
-				json.Add("ccDataMap", JToken.Parse(ccDataMap.Store())); //카드 수집 데이터
-				json.Add("cccDataMap", JToken.Parse(cccDataMap.Store())); //카드 수집 보상 데이터
-				json.Add("tcDataMap", JToken.Parse(tcDataMap.Store())); //PvP 익명 카드 덱
-				json.Add("umDataMap", JToken.Parse(umDataMap.Store())); //메일 수신함
-				json.Add("uaData", JToken.Parse(uaData.Store())); //업적진행 데이터
-				json.Add("uacDataMap", JToken.Parse(uacDataMap.Store())); //레어업적별 달성확인
-				json.Add("utData", JToken.Parse(utData.Store())); //튜토리얼 데이터
-				json.Add("gData", JToken.Parse(gData.Store())); //길드
-				json.Add("ugData", JToken.Parse(ugData.Store())); //미니가챠 주사위 데이터
-				json.Add("ucData", JToken.Parse(ucData.Store())); //유저 기타 설정 정보
+				json.Add("uData", uData.ToJObject()); //유저 데이터
+				json.Add("cDataMap", cDataMap.ToJArray()); //캐릭터별 카드 레벨 데이터
+				json.Add("chDataMap", chDataMap.ToJArray()); //유저 캐릭터 데이터
+				json.Add("chSlotDataMap", chSlotDataMap.ToJArray()); //캐릭터별 카드 슬롯 데이터
+				json.Add("chHaveDataMap", chHaveDataMap.ToJArray()); //카드 수집 캐릭터별 소지 카드
+				json.Add("iDataMap", iDataMap.ToJArray()); //유저 보유 아이템 데이터
+				json.Add("mDataMap", mDataMap.ToJArray()); //스테이지별 임무진행 데이터
+				json.Add("dDataMap", dDataMap.ToJArray()); //던전 클리어 데이터
+				json.Add("mqDataMap", mqDataMap.ToJArray()); //마스터/특별임무별 퀘스트 수행자료
+				json.Add("fDataMap", fDataMap.ToJArray()); //친구 닉네임 목록
+				json.Add("frDataMap", frDataMap.ToJArray()); //친구 닉네임 목록 (나를 친구 추가한 사람들)
+				json.Add("fwDataMap", fwDataMap.ToJArray()); //친구 닉네임 목록 (친구 요청 온 사람들)
+				json.Add("udmData", udmData.ToJObject()); //데일리 미션 수행여부
+				json.Add("ccDataMap", ccDataMap.ToJArray()); //카드 수집 데이터
+				json.Add("cccDataMap", cccDataMap.ToJArray()); //카드 수집 보상 데이터
+				json.Add("tcDataMap", tcDataMap.ToJArray()); //PvP 익명 카드 덱
+				json.Add("umDataMap", umDataMap.ToJArray()); //메일 수신함
+				json.Add("uaData", uaData.ToJObject()); //업적진행 데이터
+				json.Add("uacDataMap", uacDataMap.ToJArray()); //레어업적별 달성확인
+				json.Add("utData", utData.ToJObject()); //튜토리얼 데이터
+				json.Add("gData", gData.ToJObject()); //길드
+				json.Add("ugData", ugData.ToJObject()); //미니가챠 주사위 데이터
+				json.Add("ucData", ucData.ToJObject()); //유저 기타 설정 정보
 				// Booleans go out as "Y"/"N" strings rather than JSON true/false. Keep this
 				// matched to the ToBoolean reads in Load.
 				json.Add("is_coupon", is_coupon ? "Y" : "N"); //쿠폰 발급 가능여부
-				json.Add("apData", JToken.Parse(apData.Store())); //아레나 상대 파티정보(업데이트 불필요)
-				json.Add("arData", JToken.Parse(arData.Store()));
-				json.Add("uidData", JToken.Parse(uidData.Store())); //무한의 탑 진행 데이터
-				json.Add("guData", JToken.Parse(guData.Store())); //길드원 전용데이터(업데이트 불필요)
+				json.Add("apData", apData.ToJObject()); //아레나 상대 파티정보(업데이트 불필요)
+				json.Add("arData", arData.ToJObject());
+				json.Add("uidData", uidData.ToJObject()); //무한의 탑 진행 데이터
+				json.Add("guData", guData.ToJObject()); //길드원 전용데이터(업데이트 불필요)
 				json.Add("ilbsn", ilbsn);
 				json.Add("login_month_cnt", login_month_cnt); //이달의 출석 횟수
 				json.Add("idgsn", idgsn); // ListGuideScenarioTypeDef.PSIL_GUIDE_SCENARIO_INGAME 진행여부
 				json.Add("idgsn_duetime", idgsn_duetime); // 인게임가이드시나리오 만료일
-				json.Add("gjuDataMap", JToken.Parse(gjuDataMap.Store())); //길드신청 유저 목록
-				json.Add("upsDataMap", JToken.Parse(upsDataMap.Store())); //공략집 아이템 구매 데이터
+				json.Add("gjuDataMap", gjuDataMap.ToJArray()); //길드신청 유저 목록
+				json.Add("upsDataMap", upsDataMap.ToJArray()); //공략집 아이템 구매 데이터
 				json.Add("use_select_server", use_select_server ? "Y" : "N"); //서버 선택 플래그
 				json.Add("use_log_file", use_log_file ? "Y" : "N"); //진단 파일 전송 플래그
-				json.Add("ucmDataMap", JToken.Parse(ucmDataMap.Store())); //교환 훈장 데이터
-				json.Add("uesDataMap", JToken.Parse(uesDataMap.Store()));
+				json.Add("ucmDataMap", ucmDataMap.ToJArray()); //교환 훈장 데이터
+				json.Add("uesDataMap", uesDataMap.ToJArray());
 			}
 			catch { return null; }
 			return json;

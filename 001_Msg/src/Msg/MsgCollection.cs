@@ -269,8 +269,8 @@ namespace Msg
 			}
 			
 			/// <summary>
-			/// Any exception while building the object, including a null nested member whose Store
-			/// is called, makes the whole result null rather than a partial object.
+			/// Any exception while building the object, including a null nested member whose
+			/// ToJObject/ToJArray is called, makes the whole result null rather than a partial object.
 			/// </summary>
 			public JObject ToJObject() {
 				JObject json = null;
@@ -286,12 +286,12 @@ namespace Msg
 					json.Add("d_gold", this.d_gold);
 					json.Add("d_boost_gold", this.d_boost_gold);
 					json.Add("c_gold", this.c_gold);
-					// Nested members are stored as their own JSON text and parsed back, so they
+					// Nested members are added as their ToJObject or ToJArray, so they
 					// appear as embedded objects in the output.
-					json.Add("drankData", JToken.Parse(this.drankData.Store()));
-					json.Add("uidData", JToken.Parse(this.uidData.Store()));
-					json.Add("chDataMap", JToken.Parse(this.chDataMap.Store()));
-					json.Add("chExpDataMap", JToken.Parse(this.chExpDataMap.Store()));
+					json.Add("drankData", this.drankData.ToJObject());
+					json.Add("uidData", this.uidData.ToJObject());
+					json.Add("chDataMap", this.chDataMap.ToJArray());
+					json.Add("chExpDataMap", this.chExpDataMap.ToJArray());
 					json.Add("d_stamina", this.d_stamina);
 					json.Add("c_stamina", this.c_stamina);
 					json.Add("AchievementID", this.AchievementID);
@@ -564,8 +564,8 @@ namespace Msg
 			}
 			
 			/// <summary>
-			/// If any of the four nested members is null, its Store call throws and the whole
-			/// method returns null.
+			/// If any of the four nested members is null, its ToJObject or ToJArray call throws and
+			/// the whole method returns null.
 			/// </summary>
 			public JObject ToJObject() {
 				JObject json = null;
@@ -574,10 +574,10 @@ namespace Msg
 					
 					json.Add("msgCode", this.msgCode);
 					json.Add("msgStr", this.msgStr);
-					json.Add("drankDataMap", JToken.Parse(this.drankDataMap.Store()));
-					json.Add("umDataMap", JToken.Parse(this.umDataMap.Store()));
-					json.Add("dresultData", JToken.Parse(this.dresultData.Store()));
-					json.Add("dfrankDataMap", JToken.Parse(this.dfrankDataMap.Store()));
+					json.Add("drankDataMap", this.drankDataMap.ToJArray());
+					json.Add("umDataMap", this.umDataMap.ToJArray());
+					json.Add("dresultData", this.dresultData.ToJObject());
+					json.Add("dfrankDataMap", this.dfrankDataMap.ToJArray());
 					json.Add("rank", this.rank);
 					json.Add("rank_ratio", this.rank_ratio);
 				} catch {

@@ -176,7 +176,7 @@ namespace Msg.Arena
 
 				result.Add("msgCode", msgCode);
 				result.Add("msgStr", msgStr);
-				result.Add("arData", (arData != null) ? JObject.Parse(arData.Store()) : null);
+				result.Add("arData", (arData != null) ? arData.ToJObject() : null);
 			}
 			catch
 			{

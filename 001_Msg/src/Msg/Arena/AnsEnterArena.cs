@@ -296,28 +296,23 @@ namespace Msg.Arena
 				result.Add("msgCode", msgCode);
 				result.Add("msgStr", msgStr);
 				result.Add("enemy_usn", enemy_usn);
-				// Nested data goes in as the token parsed from its Store output, or null when unset.
-				result.Add("e_apData", e_apData != null ? ParseStored(e_apData.Store()) : null);
-				result.Add("e_arData", e_arData != null ? ParseStored(e_arData.Store()) : null);
-				result.Add("e_chDataMap", e_chDataMap != null ? ParseStored(e_chDataMap.Store()) : null);
-				result.Add("e_chSlotDataMap", e_chSlotDataMap != null ? ParseStored(e_chSlotDataMap.Store()) : null);
-				result.Add("e_cDataMap", e_cDataMap != null ? ParseStored(e_cDataMap.Store()) : null);
+				// Nested data goes in as its ToJObject or ToJArray, or null when unset.
+				result.Add("e_apData", e_apData != null ? e_apData.ToJObject() : null);
+				result.Add("e_arData", e_arData != null ? e_arData.ToJObject() : null);
+				result.Add("e_chDataMap", e_chDataMap != null ? e_chDataMap.ToJArray() : null);
+				result.Add("e_chSlotDataMap", e_chSlotDataMap != null ? e_chSlotDataMap.ToJArray() : null);
+				result.Add("e_cDataMap", e_cDataMap != null ? e_cDataMap.ToJArray() : null);
 				result.Add("enemyGuildBuff", enemyGuildBuff);
 				result.Add("ahsn", ahsn);
 				result.Add("enemy_nick", enemy_nick);
 				result.Add("enemy_arena_iagsn", enemy_arena_iagsn);
-				result.Add("chDataMap", chDataMap != null ? ParseStored(chDataMap.Store()) : null);
+				result.Add("chDataMap", chDataMap != null ? chDataMap.ToJArray() : null);
 			}
 			catch
 			{
 				return null;
 			}
 			return result;
-		}
-		
-		private static JToken ParseStored(string text)
-		{
-			return string.IsNullOrEmpty(text) ? null : JToken.Parse(text);
 		}
 		
 		

@@ -384,9 +384,9 @@ namespace Msg.Card
                 result.Add("c_gold", c_gold);
                 // Nested objects are written as JSON tokens; a null cData, aDataMap or mDataMap is
                 // written as a JSON null.
-                result.Add("cData", null != cData ? JToken.Parse(cData.Store()) : null);
-                result.Add("aDataMap", null != aDataMap ? JToken.Parse(aDataMap.Store()) : null);
-                result.Add("mDataMap", null != mDataMap ? JToken.Parse(mDataMap.Store()) : null);
+                result.Add("cData", null != cData ? cData.ToJObject() : null);
+                result.Add("aDataMap", null != aDataMap ? aDataMap.ToJArray() : null);
+                result.Add("mDataMap", null != mDataMap ? mDataMap.ToJArray() : null);
                 result.Add("d_cash", d_cash);
                 result.Add("c_cash", c_cash);
             } 

@@ -349,8 +349,8 @@ namespace Msg.Character
 		}
 	    
 		/// <summary>
-		/// Any exception while building, including one from a nested Store call, discards the
-		/// partial object and returns null.
+		/// Any exception while building, including one from a nested ToJObject or ToJArray call,
+		/// discards the partial object and returns null.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -360,9 +360,9 @@ namespace Msg.Character
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("chData", (chData != null) ? ToToken(chData.Store()) : null);
-				json.Add("chSlotData", (chSlotData != null) ? ToToken(chSlotData.Store()) : null);
-				json.Add("cData", (cData != null) ? ToToken(cData.Store()) : null);
+				json.Add("chData", (chData != null) ? chData.ToJObject() : null);
+				json.Add("chSlotData", (chSlotData != null) ? chSlotData.ToJObject() : null);
+				json.Add("cData", (cData != null) ? cData.ToJObject() : null);
 				json.Add("d_gold", d_gold);
 				json.Add("c_gold", c_gold);
 				json.Add("d_cash", d_cash);
@@ -370,19 +370,14 @@ namespace Msg.Character
 				json.Add("d_stamina_max", d_stamina_max);
 				json.Add("c_stamina_max", c_stamina_max);
 				json.Add("c_stamina", c_stamina);
-				json.Add("aDataMap", (aDataMap != null) ? ToToken(aDataMap.Store()) : null);
-				json.Add("mDataMap", (mDataMap != null) ? ToToken(mDataMap.Store()) : null);
+				json.Add("aDataMap", (aDataMap != null) ? aDataMap.ToJArray() : null);
+				json.Add("mDataMap", (mDataMap != null) ? mDataMap.ToJArray() : null);
 			}
 			catch
 			{
 				return null;
 			}
 			return json;
-		}
-
-		private static JToken ToToken(string jsonText)
-		{
-			return string.IsNullOrEmpty(jsonText) ? null : JToken.Parse(jsonText);
 		}
 
 		/// <summary>

@@ -179,7 +179,7 @@ namespace Msg.Character
 		}
 	    
 		/// <summary>
-		/// A failure anywhere, including in the nested character Store, makes this return null
+		/// A failure anywhere, including in the nested character ToJObject, makes this return null
 		/// rather than partial JSON.
 		/// </summary>
 		public JObject ToJObject()
@@ -190,7 +190,7 @@ namespace Msg.Character
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("crData", (crData != null) ? JObject.Parse(crData.Store()) : null);
+				json.Add("crData", (crData != null) ? crData.ToJObject() : null);
 			}
 			catch
 			{

@@ -173,7 +173,7 @@ namespace Msg.Character
 				json.Add("msgCode", this.msgCode);
 				json.Add("msgStr", this.msgStr);
 				// chData is stored as a nested JSON object, or as a JSON null when unset.
-				json.Add("chData", (this.chData != null) ? (JToken)JObject.Parse(((IJsonClass)this.chData).Store()) : (JToken)null);
+				json.Add("chData", (this.chData != null) ? this.chData.ToJObject() : null);
 			}
 			catch
 			{

@@ -203,8 +203,8 @@ namespace Msg.Dungeon
         }
 
         /// <summary>
-        /// A null user or reward list makes its Store() throw, and the whole result becomes null. A
-        /// reply that lacked any of these keys therefore cannot be stored.
+        /// A null user or reward list makes its ToJObject() or ToJArray() throw, and the whole
+        /// result becomes null. A reply that lacked any of these keys therefore cannot be stored.
         /// </summary>
         public JObject ToJObject()
         {
@@ -215,9 +215,9 @@ namespace Msg.Dungeon
                 json = new JObject();
 
                 json.Add("msgCode", msgCode);
-                json.Add("user", JToken.Parse(user.Store()));
-                json.Add("rewardCardList", JToken.Parse(rewardCardList.Store()));
-                json.Add("rewardItemList", JToken.Parse(rewardItemList.Store()));
+                json.Add("user", user.ToJObject());
+                json.Add("rewardCardList", rewardCardList.ToJArray());
+                json.Add("rewardItemList", rewardItemList.ToJArray());
                 json.Add("getKey", getKey);
             }
             catch

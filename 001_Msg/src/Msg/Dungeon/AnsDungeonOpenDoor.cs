@@ -190,8 +190,8 @@ namespace Msg.Dungeon
         }
 
         /// <summary>
-        /// A null udData makes Store() throw, so the whole result is null rather than missing only
-        /// that key.
+        /// A null udData makes ToJObject() throw, so the whole result is null rather than missing
+        /// only that key.
         /// </summary>
         public JObject ToJObject()
         {
@@ -207,7 +207,7 @@ namespace Msg.Dungeon
                 json.Add("d_cnt", d_cnt);
                 json.Add("d_item_cnt", d_item_cnt);
                 json.Add("c_item_cnt", c_item_cnt);
-                json.Add("udData", JObject.Parse(udData.Store()));
+                json.Add("udData", udData.ToJObject());
             }
             catch
             {

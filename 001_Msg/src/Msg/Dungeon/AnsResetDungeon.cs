@@ -409,14 +409,14 @@ namespace Msg.Dungeon
 
                 json.Add("is_chest_open", this.is_chest_open);
 
-                // Each map's Store() text is parsed back into a token, so the output nests the
-                // map as an object or array, which Load reads for these keys.
-                if (this.cDataMap != null) json.Add("cDataMap", JToken.Parse(this.cDataMap.Store()));
-                if (this.iDataMap != null) json.Add("iDataMap", JToken.Parse(this.iDataMap.Store()));
+                // Each map is added as its ToJArray(), so the output nests the map as an
+                // array, which Load reads for these keys.
+                if (this.cDataMap != null) json.Add("cDataMap", this.cDataMap.ToJArray());
+                if (this.iDataMap != null) json.Add("iDataMap", this.iDataMap.ToJArray());
 
-                if (this.aDataMap != null) json.Add("aDataMap", JToken.Parse(this.aDataMap.Store()));
+                if (this.aDataMap != null) json.Add("aDataMap", this.aDataMap.ToJArray());
 
-                if (this.mDataMap != null) json.Add("mDataMap", JToken.Parse(this.mDataMap.Store()));
+                if (this.mDataMap != null) json.Add("mDataMap", this.mDataMap.ToJArray());
             }
             catch
             {

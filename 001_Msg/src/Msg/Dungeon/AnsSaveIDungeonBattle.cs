@@ -228,7 +228,8 @@ namespace Msg.Dungeon
         }
 
         /// <summary>
-        /// A null idpmDataMap makes Store() throw, and the catch returns null for the whole object.
+        /// A null idpmDataMap makes ToJArray() throw, and the catch returns null for the whole
+        /// object.
         /// </summary>
         public JObject ToJObject()
         {
@@ -243,8 +244,8 @@ namespace Msg.Dungeon
 
                 json.Add("score", this.score);
 
-                // Added as nested JSON parsed from its Store() string, so Load can read it back.
-                json.Add("idpmDataMap", JToken.Parse(this.idpmDataMap.Store()));
+                // Added as nested JSON (its ToJArray()), so Load can read it back.
+                json.Add("idpmDataMap", this.idpmDataMap.ToJArray());
             }
             catch
             {

@@ -583,15 +583,6 @@ namespace Msg.Dungeon
 			return result;
 		}
 
-		private static JToken ToToken(string text)
-		{
-			if (string.IsNullOrEmpty(text))
-			{
-				return null;
-			}
-			return JToken.Parse(text);
-		}
-
 		/// <summary>
 		/// Any failure returns null for the whole object. A missing slot, map or character is
 		/// written as JSON null.
@@ -605,23 +596,23 @@ namespace Msg.Dungeon
 				jobject.Add("msgCode", this.msgCode);
 				jobject.Add("msgStr", this.msgStr);
 				jobject.Add("c_stamina", this.c_stamina);
-				// The nested value is added as a child token parsed from its JSON text, so Load
+				// The nested value is added as a child token (its ToJObject or ToJArray), so Load
 				// reads it back as JObject or JArray.
-				jobject.Add("f_hcData1", this.f_hcData1 == null ? null : ToToken(this.f_hcData1.Store()));
-				jobject.Add("f_hcData2", this.f_hcData2 == null ? null : ToToken(this.f_hcData2.Store()));
-				jobject.Add("f_hcData3", this.f_hcData3 == null ? null : ToToken(this.f_hcData3.Store()));
-				jobject.Add("f_hcData4", this.f_hcData4 == null ? null : ToToken(this.f_hcData4.Store()));
-				jobject.Add("f_hcData5", this.f_hcData5 == null ? null : ToToken(this.f_hcData5.Store()));
-				jobject.Add("f_cDataMap1", this.f_cDataMap1 == null ? null : ToToken(this.f_cDataMap1.Store()));
-				jobject.Add("f_cDataMap2", this.f_cDataMap2 == null ? null : ToToken(this.f_cDataMap2.Store()));
-				jobject.Add("f_cDataMap3", this.f_cDataMap3 == null ? null : ToToken(this.f_cDataMap3.Store()));
-				jobject.Add("f_cDataMap4", this.f_cDataMap4 == null ? null : ToToken(this.f_cDataMap4.Store()));
-				jobject.Add("f_cDataMap5", this.f_cDataMap5 == null ? null : ToToken(this.f_cDataMap5.Store()));
-				jobject.Add("chData1", this.chData1 == null ? null : ToToken(this.chData1.Store()));
-				jobject.Add("chData2", this.chData2 == null ? null : ToToken(this.chData2.Store()));
-				jobject.Add("chData3", this.chData3 == null ? null : ToToken(this.chData3.Store()));
-				jobject.Add("chData4", this.chData4 == null ? null : ToToken(this.chData4.Store()));
-				jobject.Add("chDataMap", this.chDataMap == null ? null : ToToken(this.chDataMap.Store()));
+				jobject.Add("f_hcData1", this.f_hcData1 == null ? null : this.f_hcData1.ToJObject());
+				jobject.Add("f_hcData2", this.f_hcData2 == null ? null : this.f_hcData2.ToJObject());
+				jobject.Add("f_hcData3", this.f_hcData3 == null ? null : this.f_hcData3.ToJObject());
+				jobject.Add("f_hcData4", this.f_hcData4 == null ? null : this.f_hcData4.ToJObject());
+				jobject.Add("f_hcData5", this.f_hcData5 == null ? null : this.f_hcData5.ToJObject());
+				jobject.Add("f_cDataMap1", this.f_cDataMap1 == null ? null : this.f_cDataMap1.ToJArray());
+				jobject.Add("f_cDataMap2", this.f_cDataMap2 == null ? null : this.f_cDataMap2.ToJArray());
+				jobject.Add("f_cDataMap3", this.f_cDataMap3 == null ? null : this.f_cDataMap3.ToJArray());
+				jobject.Add("f_cDataMap4", this.f_cDataMap4 == null ? null : this.f_cDataMap4.ToJArray());
+				jobject.Add("f_cDataMap5", this.f_cDataMap5 == null ? null : this.f_cDataMap5.ToJArray());
+				jobject.Add("chData1", this.chData1 == null ? null : this.chData1.ToJObject());
+				jobject.Add("chData2", this.chData2 == null ? null : this.chData2.ToJObject());
+				jobject.Add("chData3", this.chData3 == null ? null : this.chData3.ToJObject());
+				jobject.Add("chData4", this.chData4 == null ? null : this.chData4.ToJObject());
+				jobject.Add("chDataMap", this.chDataMap == null ? null : this.chDataMap.ToJArray());
 				jobject.Add("d_fp1", this.d_fp1);
 				jobject.Add("d_fp2", this.d_fp2);
 				jobject.Add("d_fp3", this.d_fp3);

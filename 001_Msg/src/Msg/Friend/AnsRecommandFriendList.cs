@@ -195,7 +195,7 @@ namespace Msg.Friend {
                 ret = new JObject();
                 ret.Add("msgCode",  msgCode);
                 ret.Add("msgStr",   msgStr);
-                if (fDataMap != null) ret.Add("fDataMap", JToken.Parse(fDataMap.Store()));
+                if (fDataMap != null) ret.Add("fDataMap", fDataMap.ToJArray());
             }
             catch {
                 return null;

@@ -279,8 +279,8 @@ namespace Msg.Friend
 		/// </summary>
 		public JObject ToJObject() 
 		{
-			// Any exception while building, including from a map's Store, makes this return null,
-			// and Store then returns null too.
+			// Any exception while building, including from a map's ToJArray, makes this return
+			// null, and Store then returns null too.
 			JObject jobj = null;
 			try 
 			{
@@ -289,9 +289,9 @@ namespace Msg.Friend
 			jobj.Add("msgCode", msgCode);
 			jobj.Add("msgStr", msgStr);
 			jobj.Add("f_usn", f_usn);
-			// The maps are added as nested JSON parsed from their stored text. A null map is left out.
-			if (aDataMap != null) jobj.Add("aDataMap", JToken.Parse(aDataMap.Store()));
-			if (mDataMap != null) jobj.Add("mDataMap", JToken.Parse(mDataMap.Store()));
+			// The maps are added as nested JSON (their ToJArray). A null map is left out.
+			if (aDataMap != null) jobj.Add("aDataMap", aDataMap.ToJArray());
+			if (mDataMap != null) jobj.Add("mDataMap", mDataMap.ToJArray());
 
 			} 
 			catch 

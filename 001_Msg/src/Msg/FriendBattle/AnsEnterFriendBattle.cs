@@ -204,10 +204,10 @@ namespace Msg.FriendBattle
 				ret = new JObject();
 				ret.Add("msgCode", msgCode);
 				ret.Add("msgStr", msgStr);
-				ret.Add("enemy_apData", JToken.Parse(enemy_apData.Store()));
-				ret.Add("enemyCharacterMap", JToken.Parse(enemyCharacterMap.Store()));
-				ret.Add("enemyCharCardSlotMap", JToken.Parse(enemyCharCardSlotMap.Store()));
-				ret.Add("enemyCardMap", JToken.Parse(enemyCardMap.Store()));
+				ret.Add("enemy_apData", enemy_apData.ToJObject());
+				ret.Add("enemyCharacterMap", enemyCharacterMap.ToJArray());
+				ret.Add("enemyCharCardSlotMap", enemyCharCardSlotMap.ToJArray());
+				ret.Add("enemyCardMap", enemyCardMap.ToJArray());
 				ret.Add("enemyGuildBuff", enemyGuildBuff);
 				ret.Add("enemy_nick", enemy_nick);
 				ret.Add("enemy_usn", enemy_usn);

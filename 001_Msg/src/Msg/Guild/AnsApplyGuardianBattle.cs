@@ -172,7 +172,7 @@ public class AnsApplyGuardianBattle : NullCheck, IJsonClass {
 	}
 
 	/// <summary>
-	/// guardianBattleApply is stored as a nested JObject built from its Store() text, or null when unset.
+	/// guardianBattleApply is stored as a nested JObject (its ToJObject()), or null when unset.
 	/// Any exception while building makes the result null, and Store returns null.
 	/// </summary>
 	public JObject ToJObject() {
@@ -181,7 +181,7 @@ public class AnsApplyGuardianBattle : NullCheck, IJsonClass {
 			json = new JObject(
 				new JProperty("msgCode", msgCode)
 				,new JProperty("msgStr", msgStr)
-				,new JProperty("guardianBattleApply", guardianBattleApply != null ? JObject.Parse(guardianBattleApply.Store()) : null)
+				,new JProperty("guardianBattleApply", guardianBattleApply != null ? guardianBattleApply.ToJObject() : null)
 				,new JProperty("c_gold", c_gold)
 			);
 		} catch {

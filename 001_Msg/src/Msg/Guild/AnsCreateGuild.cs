@@ -172,8 +172,8 @@ namespace Msg.Guild {
 	}
 
 	/// <summary>
-	/// If gData or either map is null, its Store call throws. The catch then turns the whole result
-	/// into null, so Store also returns null.
+	/// If gData or either map is null, its ToJObject or ToJArray call throws. The catch then turns
+	/// the whole result into null, so Store also returns null.
 	/// </summary>
 	public JObject ToJObject() {
 		JObject json = null;
@@ -181,19 +181,15 @@ namespace Msg.Guild {
 			json = new JObject();
 			json.Add("msgCode", msgCode);
 			json.Add("msgStr", msgStr);
-			json.Add("gData", ToToken(gData.Store()));
+			json.Add("gData", gData.ToJObject());
 			json.Add("d_gold", d_gold);
 			json.Add("c_gold", c_gold);
-			json.Add("aDataMap", ToToken(aDataMap.Store()));
-			json.Add("mDataMap", ToToken(mDataMap.Store()));
+			json.Add("aDataMap", aDataMap.ToJArray());
+			json.Add("mDataMap", mDataMap.ToJArray());
 		} catch {
 			return null;
 		}
 		return json;
-	}
-
-	private static JToken ToToken(string jsonText) {
-		return (jsonText != null) ? JToken.Parse(jsonText) : null;
 	}
 
 	public bool CopyFrom(object value) {

@@ -244,8 +244,8 @@ namespace Msg.Guild
 
         /// <summary>
         /// Any exception while building the object makes this return null instead of a partial
-        /// object. That includes calling Store on a null nested field, so Store() then returns null
-        /// too.
+        /// object. That includes calling ToJObject on a null nested field, so Store() then returns
+        /// null too.
         /// </summary>
         public JObject ToJObject()
         {
@@ -256,13 +256,13 @@ namespace Msg.Guild
 
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("enemyGuild", JObject.Parse(enemyGuild.Store()));
-                json.Add("enemyGuildGuardian", JObject.Parse(enemyGuildGuardian.Store()));
-                json.Add("enemyGuardianBattle", JObject.Parse(enemyGuardianBattle.Store()));
-                json.Add("guardianBattle", JObject.Parse(guardianBattle.Store()));
-                json.Add("guardianBattleUser", JObject.Parse(guardianBattleUser.Store()));
-                json.Add("guardianBattleRecord", JObject.Parse(guardianBattleRecord.Store()));
-                json.Add("guardianBattleRecordTotal", JObject.Parse(guardianBattleRecordTotal.Store()));
+                json.Add("enemyGuild", enemyGuild.ToJObject());
+                json.Add("enemyGuildGuardian", enemyGuildGuardian.ToJObject());
+                json.Add("enemyGuardianBattle", enemyGuardianBattle.ToJObject());
+                json.Add("guardianBattle", guardianBattle.ToJObject());
+                json.Add("guardianBattleUser", guardianBattleUser.ToJObject());
+                json.Add("guardianBattleRecord", guardianBattleRecord.ToJObject());
+                json.Add("guardianBattleRecordTotal", guardianBattleRecordTotal.ToJObject());
             }
             catch
             {

@@ -201,8 +201,8 @@ namespace Msg.Guild
 
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("guardianBattle", JToken.Parse(guardianBattle.Store()));
-                json.Add("guardianBattleRewardMap", JToken.Parse(guardianBattleRewardMap.Store()));
+                json.Add("guardianBattle", guardianBattle.ToJObject());
+                json.Add("guardianBattleRewardMap", guardianBattleRewardMap.ToJArray());
             }
             catch
             {

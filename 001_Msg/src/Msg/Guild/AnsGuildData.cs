@@ -210,8 +210,8 @@ namespace Msg.Guild
 		}
 
 		/// <summary>
-		/// Each nested Store call runs inside the try. If any of them throws, the whole result is
-		/// null, so one failing member drops every field.
+		/// Each nested ToJObject or ToJArray call runs inside the try. If any of them throws, the
+		/// whole result is null, so one failing member drops every field.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -221,15 +221,15 @@ namespace Msg.Guild
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("gData", gData != null ? ToToken(gData.Store()) : null);
-				json.Add("guDataMap", guDataMap != null ? ToToken(guDataMap.Store()) : null);
+				json.Add("gData", gData != null ? gData.ToJObject() : null);
+				json.Add("guDataMap", guDataMap != null ? guDataMap.ToJArray() : null);
 				json.Add("is_glogin", is_glogin);
-				json.Add("gbData", gbData != null ? ToToken(gbData.Store()) : null);
+				json.Add("gbData", gbData != null ? gbData.ToJObject() : null);
 				json.Add("igbsn_step", igbsn_step);
-				json.Add("gbrData", gbrData != null ? ToToken(gbrData.Store()) : null);
-				json.Add("gbsrData", gbsrData != null ? ToToken(gbsrData.Store()) : null);
-				json.Add("umDataMap", umDataMap != null ? ToToken(umDataMap.Store()) : null);
-				json.Add("enemy_gData", enemy_gData != null ? ToToken(enemy_gData.Store()) : null);
+				json.Add("gbrData", gbrData != null ? gbrData.ToJObject() : null);
+				json.Add("gbsrData", gbsrData != null ? gbsrData.ToJObject() : null);
+				json.Add("umDataMap", umDataMap != null ? umDataMap.ToJArray() : null);
+				json.Add("enemy_gData", enemy_gData != null ? enemy_gData.ToJObject() : null);
 				json.Add("gbattle_usn_str", gbattle_usn_str);
 			}
 			catch
@@ -237,13 +237,6 @@ namespace Msg.Guild
 				return null;
 			}
 			return json;
-		}
-
-		private static JToken ToToken(string jsonText)
-		{
-			if(string.IsNullOrEmpty(jsonText))
-				return null;
-			return JToken.Parse(jsonText);
 		}
 
 		public bool CopyFrom(object value)

@@ -164,8 +164,8 @@ namespace Msg.Guild
 		}
 
 		/// <summary>
-		/// Returns null when any step throws, for example a nested Store call. Store then also
-		/// returns null.
+		/// Returns null when any step throws, for example a nested ToJObject or ToJArray call.
+		/// Store then also returns null.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -177,19 +177,14 @@ namespace Msg.Guild
 				json.Add("msgStr", msgStr);
 				json.Add("join_status", join_status);
 				json.Add("gbattle_rank", gbattle_rank);
-				json.Add("gData", gData != null ? ToToken(gData.Store()) : null);
-				json.Add("gbrDataMap", gbrDataMap != null ? ToToken(gbrDataMap.Store()) : null);
+				json.Add("gData", gData != null ? gData.ToJObject() : null);
+				json.Add("gbrDataMap", gbrDataMap != null ? gbrDataMap.ToJArray() : null);
 			}
 			catch
 			{
 				return null;
 			}
 			return json;
-		}
-
-		private static JToken ToToken(string jsonText)
-		{
-			return string.IsNullOrEmpty(jsonText) ? null : JToken.Parse(jsonText);
 		}
 
 		public bool CopyFrom(object value)

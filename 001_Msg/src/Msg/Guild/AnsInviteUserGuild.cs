@@ -177,7 +177,7 @@ namespace Msg.Guild
         }
 
         /// <summary>
-        /// Returns null when gjuData is null or building fails, since its Store call throws.
+        /// Returns null when gjuData is null or building fails, since its ToJObject call throws.
         /// </summary>
         public JObject ToJObject()
         {
@@ -188,8 +188,8 @@ namespace Msg.Guild
                 
                 result.Add(new JProperty("msgCode", msgCode));
                 result.Add(new JProperty("msgStr", msgStr));
-                // gjuData is written as a nested JSON object built from its stored string.
-                result.Add(new JProperty("gjuData", JObject.Parse(gjuData.Store())));
+                // gjuData is written as a nested JSON object (its ToJObject()).
+                result.Add(new JProperty("gjuData", gjuData.ToJObject()));
 
             }catch {
                 return null;

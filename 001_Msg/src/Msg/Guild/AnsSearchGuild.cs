@@ -192,7 +192,7 @@ namespace Msg.Guild
 				json.Add("msgStr", this.msgStr);
 				// Stores the map as its own JSON token under this key, when the map is present.
 				if(null != this.gDataMap)
-					json.Add("gDataMap", JToken.Parse(this.gDataMap.Store()));
+					json.Add("gDataMap", this.gDataMap.ToJArray());
 				json.Add("is_lastpage", this.is_lastpage);
 			}
 			catch 

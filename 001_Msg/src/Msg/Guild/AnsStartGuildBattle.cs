@@ -287,13 +287,13 @@ namespace Msg.Guild
 				json.Add("c_gticket", this.c_gticket);
 				json.Add("d_gticket_extra", this.d_gticket_extra);
 				json.Add("c_gticket_extra", this.c_gticket_extra);
-				// Nested values are stored as JSON tokens parsed from their own serialized form,
+				// Nested values are stored as JSON tokens (their ToJObject or ToJArray),
 				// or as null when absent. An exception in this
 				// block makes the whole method return null.
-				json.Add("enemy_chData", (null != this.enemy_chData) ? JToken.Parse(this.enemy_chData.Store()) : null);
+				json.Add("enemy_chData", (null != this.enemy_chData) ? this.enemy_chData.ToJObject() : null);
 				json.Add("gbattle_usn_str", this.gbattle_usn_str);
 				json.Add("total_battle_cnt", this.total_battle_cnt);
-				json.Add("chDataMap", (null != this.chDataMap) ? JToken.Parse(this.chDataMap.Store()) : null);
+				json.Add("chDataMap", (null != this.chDataMap) ? this.chDataMap.ToJArray() : null);
 			}
 			catch 
 			{

@@ -280,7 +280,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 			json.Add("msgStr", msgStr);
 			json.Add("d_cnt", d_cnt);
 			json.Add("c_cnt", c_cnt);
-			json.Add("iData", iData != null ? JObject.Parse(iData.Store()) : null);
+			json.Add("iData", iData != null ? iData.ToJObject() : null);
 		}
 		catch
 		{

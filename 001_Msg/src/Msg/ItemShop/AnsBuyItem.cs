@@ -359,7 +359,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 			json.Add("c_gold", c_gold);
 			json.Add("d_cash", d_cash);
 			json.Add("c_cash", c_cash);
-			json.Add("iData", iData == null ? null : JObject.Parse(iData.Store()));
+			json.Add("iData", iData == null ? null : iData.ToJObject());
 			json.Add("AchievementID", AchievementID);
 			json.Add("AchievementType", AchievementType);
 			json.Add("AchievementVal", AchievementVal);

@@ -706,25 +706,25 @@ namespace Msg.Mission
         jobject.Add("uhsn2", this.uhsn2);
         jobject.Add("uhsn3", this.uhsn3);
         jobject.Add("fuhsn", this.fuhsn);
-        // Nested maps and records are stored as nested JSON built from their Store() output. A
+        // Nested maps and records are stored as nested JSON (their ToJArray() or ToJObject()). A
         // missing map or record is written as JSON null.
-        jobject.Add("cDataMap", StoredToken(this.cDataMap != null ? this.cDataMap.Store() : null));
-        jobject.Add("umData", StoredToken(this.umData != null ? this.umData.Store() : null));
-        jobject.Add("iDataMap", StoredToken(this.iDataMap != null ? this.iDataMap.Store() : null));
-        jobject.Add("mqData", StoredToken(this.mqData != null ? this.mqData.Store() : null));
-        jobject.Add("chExpDataMap", StoredToken(this.chExpDataMap != null ? this.chExpDataMap.Store() : null));
-        jobject.Add("chDataMap", StoredToken(this.chDataMap != null ? this.chDataMap.Store() : null));
-        jobject.Add("aDataMap", StoredToken(this.aDataMap != null ? this.aDataMap.Store() : null));
+        jobject.Add("cDataMap", this.cDataMap != null ? this.cDataMap.ToJArray() : null);
+        jobject.Add("umData", this.umData != null ? this.umData.ToJObject() : null);
+        jobject.Add("iDataMap", this.iDataMap != null ? this.iDataMap.ToJArray() : null);
+        jobject.Add("mqData", this.mqData != null ? this.mqData.ToJObject() : null);
+        jobject.Add("chExpDataMap", this.chExpDataMap != null ? this.chExpDataMap.ToJArray() : null);
+        jobject.Add("chDataMap", this.chDataMap != null ? this.chDataMap.ToJArray() : null);
+        jobject.Add("aDataMap", this.aDataMap != null ? this.aDataMap.ToJArray() : null);
         jobject.Add("d_cash", this.d_cash);
         jobject.Add("c_cash", this.c_cash);
-        jobject.Add("mDataMap", StoredToken(this.mDataMap != null ? this.mDataMap.Store() : null));
-        jobject.Add("mb_cData", StoredToken(this.mb_cData != null ? this.mb_cData.Store() : null));
+        jobject.Add("mDataMap", this.mDataMap != null ? this.mDataMap.ToJArray() : null);
+        jobject.Add("mb_cData", this.mb_cData != null ? this.mb_cData.ToJObject() : null);
         jobject.Add("d_fp", this.d_fp);
         jobject.Add("c_fp", this.c_fp);
         jobject.Add("d_stamina", this.d_stamina);
         jobject.Add("c_stamina", this.c_stamina);
         jobject.Add("uhsn4", this.uhsn4);
-        jobject.Add("dmDataMap", StoredToken(this.dmDataMap != null ? this.dmDataMap.Store() : null));
+        jobject.Add("dmDataMap", this.dmDataMap != null ? this.dmDataMap.ToJArray() : null);
       }
       catch
       {
@@ -733,11 +733,6 @@ namespace Msg.Mission
         return null;
       }
       return jobject;
-    }
-
-    private static JToken StoredToken(string text)
-    {
-      return text != null ? JToken.Parse(text) : null;
     }
 
     /// 复制
@@ -1104,20 +1099,15 @@ namespace Msg.Mission
         jobject = new JObject();
         jobject.Add("msgCode", this.msgCode);
         jobject.Add("msgStr", this.msgStr);
-        // The map is embedded as nested JSON built from its Store() output. If any step throws,
+        // The map is embedded as nested JSON (its ToJArray()). If any step throws,
         // the whole result is null.
-        jobject.Add("mqDataMap", StoredToken(this.mqDataMap.Store()));
+        jobject.Add("mqDataMap", this.mqDataMap.ToJArray());
       }
       catch
       {
         return null;
       }
       return jobject;
-    }
-
-    private static JToken StoredToken(string text)
-    {
-      return text != null ? JToken.Parse(text) : null;
     }
 
     /// 复制

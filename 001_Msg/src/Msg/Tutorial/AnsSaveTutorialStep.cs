@@ -162,9 +162,9 @@ namespace Msg.Tutorial
                 result = new JObject();
                 result.Add("msgCode", msgCode);
                 result.Add("msgStr", msgStr);
-                // Store's string output is parsed back into a JSON token; a null map throws, is caught,
+                // The map is added as its ToJArray(); a null map throws, is caught,
                 // and this method returns null.
-                result.Add("mDataMap", JToken.Parse(mDataMap.Store())); 
+                result.Add("mDataMap", mDataMap.ToJArray()); 
             }
             catch
             {

@@ -50,7 +50,7 @@ namespace Msg.Arena
 		
 		
 		/// <summary>
-		/// All object and map fields start as null, so ToJObject on a fresh instance returns null.
+		/// All object and map fields start as null, so ToJObject on a fresh instance writes them as null.
 		/// </summary>
 		public AnsEnterArena() { Clear(); }
 		/// <summary>
@@ -296,17 +296,17 @@ namespace Msg.Arena
 				result.Add("msgCode", msgCode);
 				result.Add("msgStr", msgStr);
 				result.Add("enemy_usn", enemy_usn);
-				// Nested data goes in as the JSON string from Store, not as a nested object.
-				result.Add("e_apData", e_apData.Store());
-				result.Add("e_arData", e_arData.Store());
-				result.Add("e_chDataMap", e_chDataMap.Store());
-				result.Add("e_chSlotDataMap", e_chSlotDataMap.Store());
-				result.Add("e_cDataMap", e_cDataMap.Store());
+				// Nested data goes in as its ToJObject or ToJArray, or null when unset.
+				result.Add("e_apData", e_apData != null ? e_apData.ToJObject() : null);
+				result.Add("e_arData", e_arData != null ? e_arData.ToJObject() : null);
+				result.Add("e_chDataMap", e_chDataMap != null ? e_chDataMap.ToJArray() : null);
+				result.Add("e_chSlotDataMap", e_chSlotDataMap != null ? e_chSlotDataMap.ToJArray() : null);
+				result.Add("e_cDataMap", e_cDataMap != null ? e_cDataMap.ToJArray() : null);
 				result.Add("enemyGuildBuff", enemyGuildBuff);
 				result.Add("ahsn", ahsn);
 				result.Add("enemy_nick", enemy_nick);
 				result.Add("enemy_arena_iagsn", enemy_arena_iagsn);
-				result.Add("chDataMap", chDataMap.Store());
+				result.Add("chDataMap", chDataMap != null ? chDataMap.ToJArray() : null);
 			}
 			catch
 			{

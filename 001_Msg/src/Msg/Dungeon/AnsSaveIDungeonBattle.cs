@@ -228,7 +228,8 @@ namespace Msg.Dungeon
         }
 
         /// <summary>
-        /// A null idpmDataMap makes Store() throw, and the catch returns null for the whole object.
+        /// A null idpmDataMap makes ToJArray() throw, and the catch returns null for the whole
+        /// object.
         /// </summary>
         public JObject ToJObject()
         {
@@ -243,9 +244,8 @@ namespace Msg.Dungeon
 
                 json.Add("score", this.score);
 
-                // Added as its Store() string, not as nested JSON. Load skips a string value for
-                // this key.
-                json.Add("idpmDataMap", this.idpmDataMap.Store());
+                // Added as nested JSON (its ToJArray()), so Load can read it back.
+                json.Add("idpmDataMap", this.idpmDataMap.ToJArray());
             }
             catch
             {

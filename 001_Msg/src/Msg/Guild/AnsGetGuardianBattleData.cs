@@ -244,8 +244,8 @@ namespace Msg.Guild
 
         /// <summary>
         /// Any exception while building the object makes this return null instead of a partial
-        /// object. That includes calling Store on a null nested field, so Store() then returns null
-        /// too.
+        /// object. That includes calling ToJObject on a null nested field, so Store() then returns
+        /// null too.
         /// </summary>
         public JObject ToJObject()
         {
@@ -256,13 +256,13 @@ namespace Msg.Guild
 
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("enemyGuild", enemyGuild.Store());
-                json.Add("enemyGuildGuardian", enemyGuildGuardian.Store());
-                json.Add("enemyGuardianBattle", enemyGuardianBattle.Store());
-                json.Add("guardianBattle", guardianBattle.Store());
-                json.Add("guardianBattleUser", guardianBattleUser.Store());
-                json.Add("guardianBattleRecord", guardianBattleRecord.Store());
-                json.Add("guardianBattleRecordTotal", guardianBattleRecordTotal.Store());
+                json.Add("enemyGuild", enemyGuild.ToJObject());
+                json.Add("enemyGuildGuardian", enemyGuildGuardian.ToJObject());
+                json.Add("enemyGuardianBattle", enemyGuardianBattle.ToJObject());
+                json.Add("guardianBattle", guardianBattle.ToJObject());
+                json.Add("guardianBattleUser", guardianBattleUser.ToJObject());
+                json.Add("guardianBattleRecord", guardianBattleRecord.ToJObject());
+                json.Add("guardianBattleRecordTotal", guardianBattleRecordTotal.ToJObject());
             }
             catch
             {

@@ -210,8 +210,8 @@ namespace Msg.Guild
 		}
 
 		/// <summary>
-		/// Each nested Store call runs inside the try. If any of them throws, the whole result is
-		/// null, so one failing member drops every field.
+		/// Each nested ToJObject or ToJArray call runs inside the try. If any of them throws, the
+		/// whole result is null, so one failing member drops every field.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -221,15 +221,15 @@ namespace Msg.Guild
 				json = new JObject();
 				json.Add("msgCode", msgCode);
 				json.Add("msgStr", msgStr);
-				json.Add("gData", gData.Store());
-				json.Add("guDataMap", guDataMap.Store());
+				json.Add("gData", gData != null ? gData.ToJObject() : null);
+				json.Add("guDataMap", guDataMap != null ? guDataMap.ToJArray() : null);
 				json.Add("is_glogin", is_glogin);
-				json.Add("gbData", gbData.Store());
+				json.Add("gbData", gbData != null ? gbData.ToJObject() : null);
 				json.Add("igbsn_step", igbsn_step);
-				json.Add("gbrData", gbrData.Store());
-				json.Add("gbsrData", gbsrData.Store());
-				json.Add("umDataMap", umDataMap.Store());
-				json.Add("enemy_gData", enemy_gData.Store());
+				json.Add("gbrData", gbrData != null ? gbrData.ToJObject() : null);
+				json.Add("gbsrData", gbsrData != null ? gbsrData.ToJObject() : null);
+				json.Add("umDataMap", umDataMap != null ? umDataMap.ToJArray() : null);
+				json.Add("enemy_gData", enemy_gData != null ? enemy_gData.ToJObject() : null);
 				json.Add("gbattle_usn_str", gbattle_usn_str);
 			}
 			catch

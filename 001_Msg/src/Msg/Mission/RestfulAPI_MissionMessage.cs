@@ -706,25 +706,25 @@ namespace Msg.Mission
         jobject.Add("uhsn2", this.uhsn2);
         jobject.Add("uhsn3", this.uhsn3);
         jobject.Add("fuhsn", this.fuhsn);
-        // Nested maps and records are stored as their Store() strings, not as nested JSON objects.
-        // The output therefore holds JSON text inside string properties.
-        jobject.Add("cDataMap", this.cDataMap.Store());
-        jobject.Add("umData", this.umData.Store());
-        jobject.Add("iDataMap", this.iDataMap.Store());
-        jobject.Add("mqData", this.mqData.Store());
-        jobject.Add("chExpDataMap", this.chExpDataMap.Store());
-        jobject.Add("chDataMap", this.chDataMap.Store());
-        jobject.Add("aDataMap", this.aDataMap.Store());
+        // Nested maps and records are stored as nested JSON (their ToJArray() or ToJObject()). A
+        // missing map or record is written as JSON null.
+        jobject.Add("cDataMap", this.cDataMap != null ? this.cDataMap.ToJArray() : null);
+        jobject.Add("umData", this.umData != null ? this.umData.ToJObject() : null);
+        jobject.Add("iDataMap", this.iDataMap != null ? this.iDataMap.ToJArray() : null);
+        jobject.Add("mqData", this.mqData != null ? this.mqData.ToJObject() : null);
+        jobject.Add("chExpDataMap", this.chExpDataMap != null ? this.chExpDataMap.ToJArray() : null);
+        jobject.Add("chDataMap", this.chDataMap != null ? this.chDataMap.ToJArray() : null);
+        jobject.Add("aDataMap", this.aDataMap != null ? this.aDataMap.ToJArray() : null);
         jobject.Add("d_cash", this.d_cash);
         jobject.Add("c_cash", this.c_cash);
-        jobject.Add("mDataMap", this.mDataMap.Store());
-        jobject.Add("mb_cData", this.mb_cData.Store());
+        jobject.Add("mDataMap", this.mDataMap != null ? this.mDataMap.ToJArray() : null);
+        jobject.Add("mb_cData", this.mb_cData != null ? this.mb_cData.ToJObject() : null);
         jobject.Add("d_fp", this.d_fp);
         jobject.Add("c_fp", this.c_fp);
         jobject.Add("d_stamina", this.d_stamina);
         jobject.Add("c_stamina", this.c_stamina);
         jobject.Add("uhsn4", this.uhsn4);
-        jobject.Add("dmDataMap", this.dmDataMap.Store());
+        jobject.Add("dmDataMap", this.dmDataMap != null ? this.dmDataMap.ToJArray() : null);
       }
       catch
       {
@@ -1099,8 +1099,9 @@ namespace Msg.Mission
         jobject = new JObject();
         jobject.Add("msgCode", this.msgCode);
         jobject.Add("msgStr", this.msgStr);
-        // The map is embedded as its Store() string. If any step throws, the whole result is null.
-        jobject.Add("mqDataMap", this.mqDataMap.Store());
+        // The map is embedded as nested JSON (its ToJArray()). If any step throws,
+        // the whole result is null.
+        jobject.Add("mqDataMap", this.mqDataMap.ToJArray());
       }
       catch
       {

@@ -193,10 +193,7 @@ public class AchievementBannerUI : BaseBehaviour
         int resultData = 0;
         for(int i = 0; i < m_completeBannerList.Count; i++)
         {
-            // With showEndOfItemReward off, MISSION_GOLD and CARD_COLLECTION banners wait in the
-            // queue until the flag is set again.
-            if (!showEndOfItemReward && CheckRewardItemTiming(m_completeBannerList[i])) continue;
-            if (!showEndOfCharReward && CheckRewardCharTiming(m_completeBannerList[i])) continue;
+            if (IsHeldBack(m_completeBannerList[i])) continue;
 
             resultData = m_completeBannerList[i];
             m_completeBannerList.RemoveAt(i);
@@ -208,13 +205,14 @@ public class AchievementBannerUI : BaseBehaviour
 
     private bool HasShowableAchievement()
     {
-        foreach (int iasn in m_completeBannerList)
-        {
-            if (!showEndOfItemReward && CheckRewardItemTiming(iasn)) continue;
-            if (!showEndOfCharReward && CheckRewardCharTiming(iasn)) continue;
-            return true;
-        }
-        return false;
+        return m_completeBannerList.Exists(iasn => !IsHeldBack(iasn));
+    }
+
+    // With showEndOfItemReward off, MISSION_GOLD and CARD_COLLECTION banners wait in the
+    // queue until the flag is set again.
+    private bool IsHeldBack(int iasn)
+    {
+        return (!showEndOfItemReward && CheckRewardItemTiming(iasn)) || (!showEndOfCharReward && CheckRewardCharTiming(iasn));
     }
 
     private bool CheckRewardItemTiming(int iasn)

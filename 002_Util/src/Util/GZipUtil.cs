@@ -69,12 +69,7 @@ namespace Util
                                 // reading continues until the end of the stream.
                                 using (var strmOut = new MemoryStream())
                                 {
-                                    var chunk = new byte[length];
-                                    int read;
-                                    while ((read = unZip.Read(chunk, 0, chunk.Length)) > 0)
-                                    {
-                                        strmOut.Write(chunk, 0, read);
-                                    }
+                                    unZip.CopyTo(strmOut);
                                     sourceBytes = strmOut.ToArray();
                                 }
                             }

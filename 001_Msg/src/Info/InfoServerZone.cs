@@ -20,13 +20,13 @@ namespace Info
 
 		public const string ClassName = "InfoServerZone";
 
-		public int iszsn = (int)0; //!< 서버 지역별 접속 서버 정보 일련번호
+		public int iszsn = 0; //!< 서버 지역별 접속 서버 정보 일련번호
 
-		public string title = (string)null; //!< 서버 지역 명칭
+		public string title = null; //!< 서버 지역 명칭
 
-		public int timezone_offset = (int)0; //!< 시간대
+		public int timezone_offset = 0; //!< 시간대
 
-		public string domain = (string)null; //!< 지역별 서버 도메인
+		public string domain = null; //!< 지역별 서버 도메인
 
 		#region IJsonClassInfo <task:NSJsonGencsWriter.WriteAggregationMethod>
 
@@ -70,12 +70,12 @@ namespace Info
 		/// </summary>
 		public static int Get_iszsn(InfoServerZone value)
 		{
-			return (value == null) ? (int)0 : (int)value.iszsn;
+			return (value == null) ? 0 : value.iszsn;
 		}
 
 		public static string Get_title(InfoServerZone value)
 		{
-			return (value == null) ? (string)null : (string)value.title;
+			return (value == null) ? null : value.title;
 		}
 
 		/// <summary>
@@ -93,12 +93,12 @@ namespace Info
 
 		public static int Get_timezone_offset(InfoServerZone value)
 		{
-			return (value == null) ? (int)0 : (int)value.timezone_offset;
+			return (value == null) ? 0 : value.timezone_offset;
 		}
 
 		public static string Get_domain(InfoServerZone value)
 		{
-			return (value == null) ? (string)null : (string)value.domain;
+			return (value == null) ? null : value.domain;
 		}
 
 		public string GetSource_domain()
@@ -135,10 +135,10 @@ namespace Info
 
 		public void Clear()
 		{
-			iszsn = (int)0;
-			title = (string)null;
-			timezone_offset = (int)0;
-			domain = (string)null;
+			iszsn = 0;
+			title = null;
+			timezone_offset = 0;
+			domain = null;
 		}
 
 		#region Primary Key Value Methods

@@ -20,63 +20,63 @@ namespace Info
 
 		public const string ClassName = "InfoShop";
 
-		public int issn = (int)0; //!< 상점판매상품리스트 일련번호
+		public int issn = 0; //!< 상점판매상품리스트 일련번호
 
-		public string title = (string)null; //!< 판매상품 제목
+		public string title = null; //!< 판매상품 제목
 
-		public bool is_package = (bool)false; //!< 패키지 상품
+		public bool is_package = false; //!< 패키지 상품
 
-		public int iisn = (int)0; //!< 아이템정보 일련번호
+		public int iisn = 0; //!< 아이템정보 일련번호
 
-		public bool is_sale = (bool)false; //!< 판매 여부
+		public bool is_sale = false; //!< 판매 여부
 
 		/// <summary>
 		/// Read from and written to JSON as the enum's integer value.
 		/// </summary>
-		public Enum.ShopCategory shopcat = (Enum.ShopCategory)Enum.ShopCategory.None; //!< 상점분류(gachaponwithcash,community,specialitem,levellimit,lifepackage,event,pickaxe)
+		public Enum.ShopCategory shopcat = Enum.ShopCategory.None; //!< 상점분류(gachaponwithcash,community,specialitem,levellimit,lifepackage,event,pickaxe)
 
-		public int sort = (int)0; //!< 분류 정렬
+		public int sort = 0; //!< 분류 정렬
 
-		public int price_gold = (int)0; //!< 판매금화가격
+		public int price_gold = 0; //!< 판매금화가격
 
-		public int price_cash = (int)0; //!< 판매현금가격
+		public int price_cash = 0; //!< 판매현금가격
 
-		public string discount_gold_msg = (string)null; //!< 금화할인 문구
+		public string discount_gold_msg = null; //!< 금화할인 문구
 
-		public string discount_cash_msg = (string)null; //!< 현금할인 문구
+		public string discount_cash_msg = null; //!< 현금할인 문구
 
 		/// <summary>
 		/// Both sale times are read through JsonClassUtil.ToTimestamp, unlike the other integers.
 		/// </summary>
-		public int sale_start_time = (int)0; //!< 판매시작시간
+		public int sale_start_time = 0; //!< 판매시작시간
 
-		public int sale_end_time = (int)0; //!< 판매종료시간
+		public int sale_end_time = 0; //!< 판매종료시간
 
-		public Enum.ShopBadgeType badgetype = (Enum.ShopBadgeType)Enum.ShopBadgeType.None; //!< 판매뱃지(none,new,best,sale)
+		public Enum.ShopBadgeType badgetype = Enum.ShopBadgeType.None; //!< 판매뱃지(none,new,best,sale)
 
-		public int itemcnt = (int)0; //!< 아이템수량
+		public int itemcnt = 0; //!< 아이템수량
 
-		public int discount_price_gold = (int)0; //!< 판매금화할인가격
+		public int discount_price_gold = 0; //!< 판매금화할인가격
 
-		public int discount_price_cash = (int)0; //!< 판매현금할인가격
+		public int discount_price_cash = 0; //!< 판매현금할인가격
 
-		public bool is_discount_gold = (bool)false; //!< 금화가격 할인여부
+		public bool is_discount_gold = false; //!< 금화가격 할인여부
 
-		public bool is_discount_cash = (bool)false; //!< 현금가격 할인여부
+		public bool is_discount_cash = false; //!< 현금가격 할인여부
 
-		public string thumbnail = (string)null; //!< 썸네일부분
+		public string thumbnail = null; //!< 썸네일부분
 
-		public string thumbnail_bg = (string)null; //!< 썸네일 백그라운드
+		public string thumbnail_bg = null; //!< 썸네일 백그라운드
 
-		public string thumbnail_fontcolor = (string)null; //!< 글자색
+		public string thumbnail_fontcolor = null; //!< 글자색
 
-		public int thumbnail_fontsize = (int)0; //!< 글자크기
+		public int thumbnail_fontsize = 0; //!< 글자크기
 
-		public bool is_recommend = (bool)false; //!< 추천 상품
+		public bool is_recommend = false; //!< 추천 상품
 
-		public int bonus_value = (int)0; //!< 연계보상 값
+		public int bonus_value = 0; //!< 연계보상 값
 
-		public string bonus_msg = (string)null; //!< 연계보상 메시지
+		public string bonus_msg = null; //!< 연계보상 메시지
 
 		#region IJsonClassInfo <task:NSJsonGencsWriter.WriteAggregationMethod>
 
@@ -141,12 +141,12 @@ namespace Info
 		/// </summary>
 		public static int Get_issn(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.issn;
+			return (value == null) ? 0 : value.issn;
 		}
 
 		public static string Get_title(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.title;
+			return (value == null) ? null : value.title;
 		}
 
 		/// <summary>
@@ -164,42 +164,42 @@ namespace Info
 
 		public static bool Get_is_package(InfoShop value)
 		{
-			return (value == null) ? (bool)false : (bool)value.is_package;
+			return (value == null) ? false : value.is_package;
 		}
 
 		public static int Get_iisn(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.iisn;
+			return (value == null) ? 0 : value.iisn;
 		}
 
 		public static bool Get_is_sale(InfoShop value)
 		{
-			return (value == null) ? (bool)false : (bool)value.is_sale;
+			return (value == null) ? false : value.is_sale;
 		}
 
 		public static Enum.ShopCategory Get_shopcat(InfoShop value)
 		{
-			return (value == null) ? (Enum.ShopCategory)Enum.ShopCategory.None : (Enum.ShopCategory)value.shopcat;
+			return (value == null) ? Enum.ShopCategory.None : value.shopcat;
 		}
 
 		public static int Get_sort(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.sort;
+			return (value == null) ? 0 : value.sort;
 		}
 
 		public static int Get_price_gold(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.price_gold;
+			return (value == null) ? 0 : value.price_gold;
 		}
 
 		public static int Get_price_cash(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.price_cash;
+			return (value == null) ? 0 : value.price_cash;
 		}
 
 		public static string Get_discount_gold_msg(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.discount_gold_msg;
+			return (value == null) ? null : value.discount_gold_msg;
 		}
 
 		public string GetSource_discount_gold_msg()
@@ -213,7 +213,7 @@ namespace Info
 
 		public static string Get_discount_cash_msg(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.discount_cash_msg;
+			return (value == null) ? null : value.discount_cash_msg;
 		}
 
 		public string GetSource_discount_cash_msg()
@@ -227,47 +227,47 @@ namespace Info
 
 		public static int Get_sale_start_time(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.sale_start_time;
+			return (value == null) ? 0 : value.sale_start_time;
 		}
 
 		public static int Get_sale_end_time(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.sale_end_time;
+			return (value == null) ? 0 : value.sale_end_time;
 		}
 
 		public static Enum.ShopBadgeType Get_badgetype(InfoShop value)
 		{
-			return (value == null) ? (Enum.ShopBadgeType)Enum.ShopBadgeType.None : (Enum.ShopBadgeType)value.badgetype;
+			return (value == null) ? Enum.ShopBadgeType.None : value.badgetype;
 		}
 
 		public static int Get_itemcnt(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.itemcnt;
+			return (value == null) ? 0 : value.itemcnt;
 		}
 
 		public static int Get_discount_price_gold(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.discount_price_gold;
+			return (value == null) ? 0 : value.discount_price_gold;
 		}
 
 		public static int Get_discount_price_cash(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.discount_price_cash;
+			return (value == null) ? 0 : value.discount_price_cash;
 		}
 
 		public static bool Get_is_discount_gold(InfoShop value)
 		{
-			return (value == null) ? (bool)false : (bool)value.is_discount_gold;
+			return (value == null) ? false : value.is_discount_gold;
 		}
 
 		public static bool Get_is_discount_cash(InfoShop value)
 		{
-			return (value == null) ? (bool)false : (bool)value.is_discount_cash;
+			return (value == null) ? false : value.is_discount_cash;
 		}
 
 		public static string Get_thumbnail(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.thumbnail;
+			return (value == null) ? null : value.thumbnail;
 		}
 
 		public string GetSource_thumbnail()
@@ -281,7 +281,7 @@ namespace Info
 
 		public static string Get_thumbnail_bg(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.thumbnail_bg;
+			return (value == null) ? null : value.thumbnail_bg;
 		}
 
 		public string GetSource_thumbnail_bg()
@@ -295,7 +295,7 @@ namespace Info
 
 		public static string Get_thumbnail_fontcolor(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.thumbnail_fontcolor;
+			return (value == null) ? null : value.thumbnail_fontcolor;
 		}
 
 		public string GetSource_thumbnail_fontcolor()
@@ -309,22 +309,22 @@ namespace Info
 
 		public static int Get_thumbnail_fontsize(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.thumbnail_fontsize;
+			return (value == null) ? 0 : value.thumbnail_fontsize;
 		}
 
 		public static bool Get_is_recommend(InfoShop value)
 		{
-			return (value == null) ? (bool)false : (bool)value.is_recommend;
+			return (value == null) ? false : value.is_recommend;
 		}
 
 		public static int Get_bonus_value(InfoShop value)
 		{
-			return (value == null) ? (int)0 : (int)value.bonus_value;
+			return (value == null) ? 0 : value.bonus_value;
 		}
 
 		public static string Get_bonus_msg(InfoShop value)
 		{
-			return (value == null) ? (string)null : (string)value.bonus_msg;
+			return (value == null) ? null : value.bonus_msg;
 		}
 
 		public string GetSource_bonus_msg()
@@ -361,32 +361,32 @@ namespace Info
 
 		public void Clear()
 		{
-			issn = (int)0;
-			title = (string)null;
-			is_package = (bool)false;
-			iisn = (int)0;
-			is_sale = (bool)false;
-			shopcat = (Enum.ShopCategory)Enum.ShopCategory.None;
-			sort = (int)0;
-			price_gold = (int)0;
-			price_cash = (int)0;
-			discount_gold_msg = (string)null;
-			discount_cash_msg = (string)null;
-			sale_start_time = (int)0;
-			sale_end_time = (int)0;
-			badgetype = (Enum.ShopBadgeType)Enum.ShopBadgeType.None;
-			itemcnt = (int)0;
-			discount_price_gold = (int)0;
-			discount_price_cash = (int)0;
-			is_discount_gold = (bool)false;
-			is_discount_cash = (bool)false;
-			thumbnail = (string)null;
-			thumbnail_bg = (string)null;
-			thumbnail_fontcolor = (string)null;
-			thumbnail_fontsize = (int)0;
-			is_recommend = (bool)false;
-			bonus_value = (int)0;
-			bonus_msg = (string)null;
+			issn = 0;
+			title = null;
+			is_package = false;
+			iisn = 0;
+			is_sale = false;
+			shopcat = Enum.ShopCategory.None;
+			sort = 0;
+			price_gold = 0;
+			price_cash = 0;
+			discount_gold_msg = null;
+			discount_cash_msg = null;
+			sale_start_time = 0;
+			sale_end_time = 0;
+			badgetype = Enum.ShopBadgeType.None;
+			itemcnt = 0;
+			discount_price_gold = 0;
+			discount_price_cash = 0;
+			is_discount_gold = false;
+			is_discount_cash = false;
+			thumbnail = null;
+			thumbnail_bg = null;
+			thumbnail_fontcolor = null;
+			thumbnail_fontsize = 0;
+			is_recommend = false;
+			bonus_value = 0;
+			bonus_msg = null;
 		}
 
 		#region Primary Key Value Methods

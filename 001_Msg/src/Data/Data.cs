@@ -208,25 +208,25 @@ namespace Data
 		
 		public void Clear()
 		{
-			this.phase = (global::System.Int32)0;
+			this.phase = 0;
 			this.chData1 = null;
 			this.chData2 = null;
 			this.chData3 = null;
 			this.chData4 = null;
-			this.is_boss = (global::System.String)null;
-			this.boss_mon_pos = (global::System.Int32)0;
-			this.drop_icsn1 = (global::System.Int32)0;
-			this.drop_icsn2 = (global::System.Int32)0;
-			this.drop_icsn3 = (global::System.Int32)0;
-			this.drop_icsn4 = (global::System.Int32)0;
-			this.drop_icsn_lv1 = (global::System.Int32)0;
-			this.drop_icsn_lv2 = (global::System.Int32)0;
-			this.drop_icsn_lv3 = (global::System.Int32)0;
-			this.drop_icsn_lv4 = (global::System.Int32)0;
-			this.drop_icsn_rank1 = (global::System.Int32)0;
-			this.drop_icsn_rank2 = (global::System.Int32)0;
-			this.drop_icsn_rank3 = (global::System.Int32)0;
-			this.drop_icsn_rank4 = (global::System.Int32)0;
+			this.is_boss = null;
+			this.boss_mon_pos = 0;
+			this.drop_icsn1 = 0;
+			this.drop_icsn2 = 0;
+			this.drop_icsn3 = 0;
+			this.drop_icsn4 = 0;
+			this.drop_icsn_lv1 = 0;
+			this.drop_icsn_lv2 = 0;
+			this.drop_icsn_lv3 = 0;
+			this.drop_icsn_lv4 = 0;
+			this.drop_icsn_rank1 = 0;
+			this.drop_icsn_rank2 = 0;
+			this.drop_icsn_rank3 = 0;
+			this.drop_icsn_rank4 = 0;
 		}
 		
 		public int GetPK1()
@@ -279,7 +279,7 @@ namespace Data
 						#region Properties
 						
 						case "phase":
-							this.phase = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.phase = JsonClassUtil.ToInteger(Value);
 							break;
 						case "chData1":
 							// A value that is not a JSON object (for example a string or JSON
@@ -297,46 +297,46 @@ namespace Data
 							this.chData4 = global::Data.Character.Parse(Value as global::Newtonsoft.Json.Linq.JObject);
 							break;
 						case "is_boss":
-							this.is_boss = (global::System.String)JsonClassUtil.ToString(Value);
+							this.is_boss = JsonClassUtil.ToString(Value);
 							break;
 						case "boss_mon_pos":
-							this.boss_mon_pos = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.boss_mon_pos = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn1":
-							this.drop_icsn1 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn1 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn2":
-							this.drop_icsn2 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn2 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn3":
-							this.drop_icsn3 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn3 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn4":
-							this.drop_icsn4 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn4 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_lv1":
-							this.drop_icsn_lv1 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_lv1 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_lv2":
-							this.drop_icsn_lv2 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_lv2 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_lv3":
-							this.drop_icsn_lv3 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_lv3 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_lv4":
-							this.drop_icsn_lv4 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_lv4 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_rank1":
-							this.drop_icsn_rank1 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_rank1 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_rank2":
-							this.drop_icsn_rank2 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_rank2 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_rank3":
-							this.drop_icsn_rank3 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_rank3 = JsonClassUtil.ToInteger(Value);
 							break;
 						case "drop_icsn_rank4":
-							this.drop_icsn_rank4 = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.drop_icsn_rank4 = JsonClassUtil.ToInteger(Value);
 							break;
 						
 						#endregion
@@ -419,7 +419,7 @@ namespace Data
 			
 			#region Properties
 			
-			this.phase = (global::System.Int32)value.phase;
+			this.phase = value.phase;
 			// The IJsonClass test is false whenever this.chData1 is null, so the null check inside
 			// this branch never creates a new Character. A null slot therefore takes the other
 			// branch and shares the source's Character by reference, while a filled slot copies
@@ -463,20 +463,20 @@ namespace Data
 			{
 				this.chData4 = value.chData4;
 			}
-			this.is_boss = (global::System.String)value.is_boss;
-			this.boss_mon_pos = (global::System.Int32)value.boss_mon_pos;
-			this.drop_icsn1 = (global::System.Int32)value.drop_icsn1;
-			this.drop_icsn2 = (global::System.Int32)value.drop_icsn2;
-			this.drop_icsn3 = (global::System.Int32)value.drop_icsn3;
-			this.drop_icsn4 = (global::System.Int32)value.drop_icsn4;
-			this.drop_icsn_lv1 = (global::System.Int32)value.drop_icsn_lv1;
-			this.drop_icsn_lv2 = (global::System.Int32)value.drop_icsn_lv2;
-			this.drop_icsn_lv3 = (global::System.Int32)value.drop_icsn_lv3;
-			this.drop_icsn_lv4 = (global::System.Int32)value.drop_icsn_lv4;
-			this.drop_icsn_rank1 = (global::System.Int32)value.drop_icsn_rank1;
-			this.drop_icsn_rank2 = (global::System.Int32)value.drop_icsn_rank2;
-			this.drop_icsn_rank3 = (global::System.Int32)value.drop_icsn_rank3;
-			this.drop_icsn_rank4 = (global::System.Int32)value.drop_icsn_rank4;
+			this.is_boss = value.is_boss;
+			this.boss_mon_pos = value.boss_mon_pos;
+			this.drop_icsn1 = value.drop_icsn1;
+			this.drop_icsn2 = value.drop_icsn2;
+			this.drop_icsn3 = value.drop_icsn3;
+			this.drop_icsn4 = value.drop_icsn4;
+			this.drop_icsn_lv1 = value.drop_icsn_lv1;
+			this.drop_icsn_lv2 = value.drop_icsn_lv2;
+			this.drop_icsn_lv3 = value.drop_icsn_lv3;
+			this.drop_icsn_lv4 = value.drop_icsn_lv4;
+			this.drop_icsn_rank1 = value.drop_icsn_rank1;
+			this.drop_icsn_rank2 = value.drop_icsn_rank2;
+			this.drop_icsn_rank3 = value.drop_icsn_rank3;
+			this.drop_icsn_rank4 = value.drop_icsn_rank4;
 			#endregion
 			
 			return true;
@@ -728,9 +728,9 @@ namespace Data
 		
 		public void Clear()
 		{
-			this.imsn = (global::System.Int32)0;
-			this.difficulty = (global::System.Int32)0;
-			this.step = (global::System.Int32)0;
+			this.imsn = 0;
+			this.difficulty = 0;
+			this.step = 0;
 		}
 		
 		public int GetPK1()
@@ -781,13 +781,13 @@ namespace Data
 						#region Properties
 						
 						case "imsn":
-							this.imsn = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.imsn = JsonClassUtil.ToInteger(Value);
 							break;
 						case "difficulty":
-							this.difficulty = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.difficulty = JsonClassUtil.ToInteger(Value);
 							break;
 						case "step":
-							this.step = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.step = JsonClassUtil.ToInteger(Value);
 							break;
 						
 						#endregion
@@ -848,9 +848,9 @@ namespace Data
 			
 			#region Properties
 			
-			this.imsn = (global::System.Int32)value.imsn;
-			this.difficulty = (global::System.Int32)value.difficulty;
-			this.step = (global::System.Int32)value.step;
+			this.imsn = value.imsn;
+			this.difficulty = value.difficulty;
+			this.step = value.step;
 			#endregion
 			
 			return true;
@@ -1133,15 +1133,15 @@ namespace Data
 		
 		public void Clear()
 		{
-			this.sn = (global::System.Int32)0;
-			this.nick = (global::System.String)null;
-			this.usn = (global::System.Int32)0;
-			this.ucsn = (global::System.Int32)0;
-			this.iisn = (global::System.Int32)0;
-			this.amt = (global::System.Int32)0;
-			this.price = (global::System.Int32)0;
-			this.start_time = (global::System.Int32)0;
-			this.end_time = (global::System.Int32)0;
+			this.sn = 0;
+			this.nick = null;
+			this.usn = 0;
+			this.ucsn = 0;
+			this.iisn = 0;
+			this.amt = 0;
+			this.price = 0;
+			this.start_time = 0;
+			this.end_time = 0;
 		}
 		
 		public int GetPK1()
@@ -1187,34 +1187,34 @@ namespace Data
 						#region Properties
 						
 						case "sn":
-							this.sn = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.sn = JsonClassUtil.ToInteger(Value);
 							break;
 						case "nick":
-							this.nick = (global::System.String)JsonClassUtil.ToString(Value);
+							this.nick = JsonClassUtil.ToString(Value);
 							break;
 						case "usn":
-							this.usn = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.usn = JsonClassUtil.ToInteger(Value);
 							break;
 						case "ucsn":
-							this.ucsn = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.ucsn = JsonClassUtil.ToInteger(Value);
 							break;
 						case "iisn":
-							this.iisn = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.iisn = JsonClassUtil.ToInteger(Value);
 							break;
 						case "amt":
-							this.amt = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.amt = JsonClassUtil.ToInteger(Value);
 							break;
 						case "price":
-							this.price = (global::System.Int32)JsonClassUtil.ToInteger(Value);
+							this.price = JsonClassUtil.ToInteger(Value);
 							break;
 						case "start_time":
 							// The value is read through ToTimestamp rather than ToInteger and is
 							// then narrowed to Int32. Store emits the plain integer, so text
 							// produced by Store goes back through ToTimestamp when it is reloaded.
-							this.start_time = (global::System.Int32)JsonClassUtil.ToTimestamp(Value);
+							this.start_time = JsonClassUtil.ToTimestamp(Value);
 							break;
 						case "end_time":
-							this.end_time = (global::System.Int32)JsonClassUtil.ToTimestamp(Value);
+							this.end_time = JsonClassUtil.ToTimestamp(Value);
 							break;
 						
 						#endregion
@@ -1289,15 +1289,15 @@ namespace Data
 			
 			#region Properties
 			
-			this.sn = (global::System.Int32)value.sn;
-			this.nick = (global::System.String)value.nick;
-			this.usn = (global::System.Int32)value.usn;
-			this.ucsn = (global::System.Int32)value.ucsn;
-			this.iisn = (global::System.Int32)value.iisn;
-			this.amt = (global::System.Int32)value.amt;
-			this.price = (global::System.Int32)value.price;
-			this.start_time = (global::System.Int32)value.start_time;
-			this.end_time = (global::System.Int32)value.end_time;
+			this.sn = value.sn;
+			this.nick = value.nick;
+			this.usn = value.usn;
+			this.ucsn = value.ucsn;
+			this.iisn = value.iisn;
+			this.amt = value.amt;
+			this.price = value.price;
+			this.start_time = value.start_time;
+			this.end_time = value.end_time;
 			#endregion
 			
 			return true;

@@ -37,8 +37,8 @@ namespace Info {
 
 		public string GetClassName() { return ClassName; } 
 
-		public static Int32 Get_idsn(InfoDungeon2 value) { return (value != null) ? (Int32)value.idsn : (Int32)0; }
-		public static String Get_title(InfoDungeon2 value) { return (value != null) ? (String)value.title : (String)null; }
+		public static Int32 Get_idsn(InfoDungeon2 value) { return (value != null) ? value.idsn : 0; }
+		public static String Get_title(InfoDungeon2 value) { return (value != null) ? value.title : null; }
 		/// <summary>
 		/// Builds a lookup key naming this field and its record, e.g. idsn 7 gives
 		/// "InfoDungeon2.title.idsn=7".
@@ -48,23 +48,23 @@ namespace Info {
 			a += ".idsn=" + this.GetPK1();
 			return a;
 		}
-		public static String Get_filename(InfoDungeon2 value) { return (value != null) ? (String)value.filename : (String)null; }
+		public static String Get_filename(InfoDungeon2 value) { return (value != null) ? value.filename : null; }
 		public string GetSource_filename() {
 			string a = this.GetClassName() + ".filename";
 			a += ".idsn=" + this.GetPK1();
 			return a;
 		}
-		public static Int32 Get_dungeontype(InfoDungeon2 value) { return (value != null) ? (Int32)value.dungeontype : (Int32)0; }
-		public static Int32 Get_weekday(InfoDungeon2 value) { return (value != null) ? (Int32)value.weekday : (Int32)0; }
-		public static Int32 Get_start_hour(InfoDungeon2 value) { return (value != null) ? (Int32)value.start_hour : (Int32)0; }
-		public static Int32 Get_end_hour(InfoDungeon2 value) { return (value != null) ? (Int32)value.end_hour : (Int32)0; }
-		public static Int32 Get_start_time(InfoDungeon2 value) { return (value != null) ? (Int32)value.start_time : (Int32)0; }
-		public static Int32 Get_end_time(InfoDungeon2 value) { return (value != null) ? (Int32)value.end_time : (Int32)0; }
-		public static Int32 Get_party_cnt(InfoDungeon2 value) { return (value != null) ? (Int32)value.party_cnt : (Int32)0; }
-		public static Int32 Get_party_friend_cnt(InfoDungeon2 value) { return (value != null) ? (Int32)value.party_friend_cnt : (Int32)0; }
-		public static Int32 Get_next_idsn(InfoDungeon2 value) { return (value != null) ? (Int32)value.next_idsn : (Int32)0; }
-		public static Int32 Get_rcm_fighting_power(InfoDungeon2 value) { return (value != null) ? (Int32)value.rcm_fighting_power : (Int32)0; }
-		public static Int32 Get_idgsn(InfoDungeon2 value) { return (value != null) ? (Int32)value.idgsn : (Int32)0; }
+		public static Int32 Get_dungeontype(InfoDungeon2 value) { return (value != null) ? value.dungeontype : 0; }
+		public static Int32 Get_weekday(InfoDungeon2 value) { return (value != null) ? value.weekday : 0; }
+		public static Int32 Get_start_hour(InfoDungeon2 value) { return (value != null) ? value.start_hour : 0; }
+		public static Int32 Get_end_hour(InfoDungeon2 value) { return (value != null) ? value.end_hour : 0; }
+		public static Int32 Get_start_time(InfoDungeon2 value) { return (value != null) ? value.start_time : 0; }
+		public static Int32 Get_end_time(InfoDungeon2 value) { return (value != null) ? value.end_time : 0; }
+		public static Int32 Get_party_cnt(InfoDungeon2 value) { return (value != null) ? value.party_cnt : 0; }
+		public static Int32 Get_party_friend_cnt(InfoDungeon2 value) { return (value != null) ? value.party_friend_cnt : 0; }
+		public static Int32 Get_next_idsn(InfoDungeon2 value) { return (value != null) ? value.next_idsn : 0; }
+		public static Int32 Get_rcm_fighting_power(InfoDungeon2 value) { return (value != null) ? value.rcm_fighting_power : 0; }
+		public static Int32 Get_idgsn(InfoDungeon2 value) { return (value != null) ? value.idgsn : 0; }
 
 		/// <summary>
 		/// Returns null for empty text or the literal "null". Otherwise it always returns an

@@ -20,8 +20,8 @@ namespace Info {
 
 		public string GetClassName() { return ClassName; } 
 
-		public static Int32 Get_idrcsn(InfoDungeonRewardChest2 value) { return (value != null) ? (Int32)value.idrcsn : (Int32)0; }
-		public static Int32 Get_itpcsn(InfoDungeonRewardChest2 value) { return (value != null) ? (Int32)value.itpcsn : (Int32)0; }
+		public static Int32 Get_idrcsn(InfoDungeonRewardChest2 value) { return (value != null) ? value.idrcsn : 0; }
+		public static Int32 Get_itpcsn(InfoDungeonRewardChest2 value) { return (value != null) ? value.itpcsn : 0; }
 
 		/// <summary>
 		/// Returns null only for empty text or "null". Unparseable text still produces an instance

@@ -38,10 +38,10 @@ namespace Info {
 
 		public string GetClassName() { return ClassName; } 
 
-		public static Int32 Get_idrsn(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.idrsn : (Int32)0; }
-		public static Int32 Get_idsn(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.idsn : (Int32)0; }
-		public static Int32 Get_room_no(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.room_no : (Int32)0; }
-		public static String Get_title(InfoDungeonRoom2 value) { return (value != null) ? (String)value.title : (String)null; }
+		public static Int32 Get_idrsn(InfoDungeonRoom2 value) { return (value != null) ? value.idrsn : 0; }
+		public static Int32 Get_idsn(InfoDungeonRoom2 value) { return (value != null) ? value.idsn : 0; }
+		public static Int32 Get_room_no(InfoDungeonRoom2 value) { return (value != null) ? value.room_no : 0; }
+		public static String Get_title(InfoDungeonRoom2 value) { return (value != null) ? value.title : null; }
 		/// <summary>
 		/// The key uses both parts of the identity, e.g. idsn 7 and room_no 2 give
 		/// "InfoDungeonRoom2.title.idsn=7,room_no=2".
@@ -52,30 +52,30 @@ namespace Info {
 			a += ",room_no=" + this.GetPK2();
 			return a;
 		}
-		public static Int32 Get_idrcsn(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.idrcsn : (Int32)0; }
-		public static String Get_bg_filename(InfoDungeonRoom2 value) { return (value != null) ? (String)value.bg_filename : (String)null; }
+		public static Int32 Get_idrcsn(InfoDungeonRoom2 value) { return (value != null) ? value.idrcsn : 0; }
+		public static String Get_bg_filename(InfoDungeonRoom2 value) { return (value != null) ? value.bg_filename : null; }
 		public string GetSource_bg_filename() {
 			string a = this.GetClassName() + ".bg_filename";
 			a += ".idsn=" + this.GetPK1();
 			a += ",room_no=" + this.GetPK2();
 			return a;
 		}
-		public static Int32 Get_d_stamina(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.d_stamina : (Int32)0; }
-		public static String Get_chest_filename(InfoDungeonRoom2 value) { return (value != null) ? (String)value.chest_filename : (String)null; }
+		public static Int32 Get_d_stamina(InfoDungeonRoom2 value) { return (value != null) ? value.d_stamina : 0; }
+		public static String Get_chest_filename(InfoDungeonRoom2 value) { return (value != null) ? value.chest_filename : null; }
 		public string GetSource_chest_filename() {
 			string a = this.GetClassName() + ".chest_filename";
 			a += ".idsn=" + this.GetPK1();
 			a += ",room_no=" + this.GetPK2();
 			return a;
 		}
-		public static Int32 Get_icsn1(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn1 : (Int32)0; }
-		public static Int32 Get_icsn2(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn2 : (Int32)0; }
-		public static Int32 Get_icsn3(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn3 : (Int32)0; }
-		public static Int32 Get_icsn4(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn4 : (Int32)0; }
-		public static Int32 Get_icsn_lv1(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn_lv1 : (Int32)0; }
-		public static Int32 Get_icsn_lv2(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn_lv2 : (Int32)0; }
-		public static Int32 Get_icsn_lv3(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn_lv3 : (Int32)0; }
-		public static Int32 Get_icsn_lv4(InfoDungeonRoom2 value) { return (value != null) ? (Int32)value.icsn_lv4 : (Int32)0; }
+		public static Int32 Get_icsn1(InfoDungeonRoom2 value) { return (value != null) ? value.icsn1 : 0; }
+		public static Int32 Get_icsn2(InfoDungeonRoom2 value) { return (value != null) ? value.icsn2 : 0; }
+		public static Int32 Get_icsn3(InfoDungeonRoom2 value) { return (value != null) ? value.icsn3 : 0; }
+		public static Int32 Get_icsn4(InfoDungeonRoom2 value) { return (value != null) ? value.icsn4 : 0; }
+		public static Int32 Get_icsn_lv1(InfoDungeonRoom2 value) { return (value != null) ? value.icsn_lv1 : 0; }
+		public static Int32 Get_icsn_lv2(InfoDungeonRoom2 value) { return (value != null) ? value.icsn_lv2 : 0; }
+		public static Int32 Get_icsn_lv3(InfoDungeonRoom2 value) { return (value != null) ? value.icsn_lv3 : 0; }
+		public static Int32 Get_icsn_lv4(InfoDungeonRoom2 value) { return (value != null) ? value.icsn_lv4 : 0; }
 
 		/// <summary>
 		/// Empty text or "null" gives null. Bad JSON still gives a fresh instance with cleared

@@ -90,63 +90,63 @@ namespace Data
 		/// </summary>
 		public static int Get_f_usn(FriendData value)
 		{
-			return (value != null) ? value.f_usn : (int)0;
+			return (value != null) ? value.f_usn : 0;
 		}
 		public static string Get_f_nick(FriendData value)
 		{
-			return (value != null) ? value.f_nick : (string)null;
+			return (value != null) ? value.f_nick : null;
 		}
 		public static string Get_is_favorite(FriendData value)
 		{
-			return (value != null) ? value.is_favorite : (string)null;
+			return (value != null) ? value.is_favorite : null;
 		}
 		public static int Get_use_time(FriendData value)
 		{
-			return (value != null) ? value.use_time : (int)0;
+			return (value != null) ? value.use_time : 0;
 		}
 		public static int Get_create_time(FriendData value)
 		{
-			return (value != null) ? value.create_time : (int)0;
+			return (value != null) ? value.create_time : 0;
 		}
 		public static int Get_last_login_time(FriendData value)
 		{
-			return (value != null) ? value.last_login_time : (int)0;
+			return (value != null) ? value.last_login_time : 0;
 		}
 		public static int Get_ihsn(FriendData value)
 		{
-			return (value != null) ? value.ihsn : (int)0;
+			return (value != null) ? value.ihsn : 0;
 		}
 		public static int Get_ihsn_level(FriendData value)
 		{
-			return (value != null) ? value.ihsn_level : (int)0;
+			return (value != null) ? value.ihsn_level : 0;
 		}
 		public static int Get_es_gift_time(FriendData value)
 		{
-			return (value != null) ? value.es_gift_time : (int)0;
+			return (value != null) ? value.es_gift_time : 0;
 		}
 		public static int Get_fp_gift_time(FriendData value)
 		{
-			return (value != null) ? value.fp_gift_time : (int)0;
+			return (value != null) ? value.fp_gift_time : 0;
 		}
 		public static int Get_last_pvp_time(FriendData value)
 		{
-			return (value != null) ? value.last_pvp_time : (int)0;
+			return (value != null) ? value.last_pvp_time : 0;
 		}
 		public static string Get_is_recommand(FriendData value)
 		{
-			return (value != null) ? value.is_recommand : (string)null;
+			return (value != null) ? value.is_recommand : null;
 		}
 		public static int Get_stat_sum(FriendData value)
 		{
-			return (value != null) ? value.stat_sum : (int)0;
+			return (value != null) ? value.stat_sum : 0;
 		}
 		public static int Get_arena_iagsn(FriendData value)
 		{
-			return (value != null) ? value.arena_iagsn : (int)0;
+			return (value != null) ? value.arena_iagsn : 0;
 		}
 		public static int Get_use_fp_time(FriendData value)
 		{
-			return (value != null) ? value.use_fp_time : (int)0;
+			return (value != null) ? value.use_fp_time : 0;
 		}
 		public static AttrType Get_atk_attrtype(FriendData value)
 		{

@@ -172,12 +172,12 @@ namespace Info
         /// <summary>
         /// get value of [ sn ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_sn(InfoArena value) { return (value != null) ? value.sn : (int)(0); }
+        public static int Get_sn(InfoArena value) { return (value != null) ? value.sn : 0; }
 
         /// <summary>
         /// get value of [ name ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_name(InfoArena value) { return (value != null) ? value.name : (string)(null); }
+        public static string Get_name(InfoArena value) { return (value != null) ? value.name : null; }
 
         /// <summary>
         /// get source string of [ name ] for multilanguage
@@ -197,17 +197,17 @@ namespace Info
         /// <summary>
         /// get value of [ seasonStartTime ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_seasonStartTime(InfoArena value) { return (value != null) ? value.seasonStartTime : (int)(0); }
+        public static int Get_seasonStartTime(InfoArena value) { return (value != null) ? value.seasonStartTime : 0; }
 
         /// <summary>
         /// get value of [ seasonEndTime ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_seasonEndTime(InfoArena value) { return (value != null) ? value.seasonEndTime : (int)(0); }
+        public static int Get_seasonEndTime(InfoArena value) { return (value != null) ? value.seasonEndTime : 0; }
 
         /// <summary>
         /// get value of [ map ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_map(InfoArena value) { return (value != null) ? value.map : (string)(null); }
+        public static string Get_map(InfoArena value) { return (value != null) ? value.map : null; }
 
         /// <summary>
         /// get source string of [ map ] for multilanguage
@@ -224,72 +224,72 @@ namespace Info
         /// <summary>
         /// get value of [ preStage ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_preStage(InfoArena value) { return (value != null) ? value.preStage : (int)(0); }
+        public static int Get_preStage(InfoArena value) { return (value != null) ? value.preStage : 0; }
 
         /// <summary>
         /// get value of [ baseScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_baseScore(InfoArena value) { return (value != null) ? value.baseScore : (int)(0); }
+        public static int Get_baseScore(InfoArena value) { return (value != null) ? value.baseScore : 0; }
 
         /// <summary>
         /// get value of [ winScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_winScore(InfoArena value) { return (value != null) ? value.winScore : (int)(0); }
+        public static int Get_winScore(InfoArena value) { return (value != null) ? value.winScore : 0; }
 
         /// <summary>
         /// get value of [ minWinScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_minWinScore(InfoArena value) { return (value != null) ? value.minWinScore : (int)(0); }
+        public static int Get_minWinScore(InfoArena value) { return (value != null) ? value.minWinScore : 0; }
 
         /// <summary>
         /// get value of [ maxWinScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_maxWinScore(InfoArena value) { return (value != null) ? value.maxWinScore : (int)(0); }
+        public static int Get_maxWinScore(InfoArena value) { return (value != null) ? value.maxWinScore : 0; }
 
         /// <summary>
         /// get value of [ loseScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_loseScore(InfoArena value) { return (value != null) ? value.loseScore : (int)(0); }
+        public static int Get_loseScore(InfoArena value) { return (value != null) ? value.loseScore : 0; }
 
         /// <summary>
         /// get value of [ minLoseScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_minLoseScore(InfoArena value) { return (value != null) ? value.minLoseScore : (int)(0); }
+        public static int Get_minLoseScore(InfoArena value) { return (value != null) ? value.minLoseScore : 0; }
 
         /// <summary>
         /// get value of [ maxLoseScore ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_maxLoseScore(InfoArena value) { return (value != null) ? value.maxLoseScore : (int)(0); }
+        public static int Get_maxLoseScore(InfoArena value) { return (value != null) ? value.maxLoseScore : 0; }
 
         /// <summary>
         /// get value of [ defenseWinRewardGold ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_defenseWinRewardGold(InfoArena value) { return (value != null) ? value.defenseWinRewardGold : (int)(0); }
+        public static int Get_defenseWinRewardGold(InfoArena value) { return (value != null) ? value.defenseWinRewardGold : 0; }
 
         /// <summary>
         /// get value of [ winningStreakBonusSN ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_winningStreakBonusSN(InfoArena value) { return (value != null) ? value.winningStreakBonusSN : (int)(0); }
+        public static int Get_winningStreakBonusSN(InfoArena value) { return (value != null) ? value.winningStreakBonusSN : 0; }
 
         /// <summary>
         /// get value of [ winningStreakBonusAmount ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_winningStreakBonusAmount(InfoArena value) { return (value != null) ? value.winningStreakBonusAmount : (int)(0); }
+        public static int Get_winningStreakBonusAmount(InfoArena value) { return (value != null) ? value.winningStreakBonusAmount : 0; }
 
         /// <summary>
         /// get value of [ winningStreakBonusInterval ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_winningStreakBonusInterval(InfoArena value) { return (value != null) ? value.winningStreakBonusInterval : (int)(0); }
+        public static int Get_winningStreakBonusInterval(InfoArena value) { return (value != null) ? value.winningStreakBonusInterval : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus1 ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus1(InfoArena value) { return (value != null) ? value.attackWinBonus1 : (int)(0); }
+        public static int Get_attackWinBonus1(InfoArena value) { return (value != null) ? value.attackWinBonus1 : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus1Type ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_attackWinBonus1Type(InfoArena value) { return (value != null) ? value.attackWinBonus1Type : (string)(null); }
+        public static string Get_attackWinBonus1Type(InfoArena value) { return (value != null) ? value.attackWinBonus1Type : null; }
 
         /// <summary>
         /// get source string of [ attackWinBonus1Type ] for multilanguage
@@ -307,22 +307,22 @@ namespace Info
         /// <summary>
         /// get value of [ attackWinBonus1SN ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus1SN(InfoArena value) { return (value != null) ? value.attackWinBonus1SN : (int)(0); }
+        public static int Get_attackWinBonus1SN(InfoArena value) { return (value != null) ? value.attackWinBonus1SN : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus1Amount ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus1Amount(InfoArena value) { return (value != null) ? value.attackWinBonus1Amount : (int)(0); }
+        public static int Get_attackWinBonus1Amount(InfoArena value) { return (value != null) ? value.attackWinBonus1Amount : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus2 ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus2(InfoArena value) { return (value != null) ? value.attackWinBonus2 : (int)(0); }
+        public static int Get_attackWinBonus2(InfoArena value) { return (value != null) ? value.attackWinBonus2 : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus2Type ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_attackWinBonus2Type(InfoArena value) { return (value != null) ? value.attackWinBonus2Type : (string)(null); }
+        public static string Get_attackWinBonus2Type(InfoArena value) { return (value != null) ? value.attackWinBonus2Type : null; }
 
         /// <summary>
         /// get source string of [ attackWinBonus2Type ] for multilanguage
@@ -339,22 +339,22 @@ namespace Info
         /// <summary>
         /// get value of [ attackWinBonus2SN ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus2SN(InfoArena value) { return (value != null) ? value.attackWinBonus2SN : (int)(0); }
+        public static int Get_attackWinBonus2SN(InfoArena value) { return (value != null) ? value.attackWinBonus2SN : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus2Amount ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus2Amount(InfoArena value) { return (value != null) ? value.attackWinBonus2Amount : (int)(0); }
+        public static int Get_attackWinBonus2Amount(InfoArena value) { return (value != null) ? value.attackWinBonus2Amount : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus3 ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus3(InfoArena value) { return (value != null) ? value.attackWinBonus3 : (int)(0); }
+        public static int Get_attackWinBonus3(InfoArena value) { return (value != null) ? value.attackWinBonus3 : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus3Type ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_attackWinBonus3Type(InfoArena value) { return (value != null) ? value.attackWinBonus3Type : (string)(null); }
+        public static string Get_attackWinBonus3Type(InfoArena value) { return (value != null) ? value.attackWinBonus3Type : null; }
 
         /// <summary>
         /// get source string of [ attackWinBonus3Type ] for multilanguage
@@ -371,22 +371,22 @@ namespace Info
         /// <summary>
         /// get value of [ attackWinBonus3SN ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus3SN(InfoArena value) { return (value != null) ? value.attackWinBonus3SN : (int)(0); }
+        public static int Get_attackWinBonus3SN(InfoArena value) { return (value != null) ? value.attackWinBonus3SN : 0; }
 
         /// <summary>
         /// get value of [ attackWinBonus3Amount ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_attackWinBonus3Amount(InfoArena value) { return (value != null) ? value.attackWinBonus3Amount : (int)(0); }
+        public static int Get_attackWinBonus3Amount(InfoArena value) { return (value != null) ? value.attackWinBonus3Amount : 0; }
 
         /// <summary>
         /// get value of [ win_iisn ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_win_iisn(InfoArena value) { return (value != null) ? value.win_iisn : (int)(0); }
+        public static int Get_win_iisn(InfoArena value) { return (value != null) ? value.win_iisn : 0; }
 
         /// <summary>
         /// get value of [ lose_iisn ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_lose_iisn(InfoArena value) { return (value != null) ? value.lose_iisn : (int)(0); }
+        public static int Get_lose_iisn(InfoArena value) { return (value != null) ? value.lose_iisn : 0; }
 
         /// <summary>
         /// Json 문자열로 InfoArena  생성

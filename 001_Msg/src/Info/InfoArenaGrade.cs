@@ -76,12 +76,12 @@ namespace Info
         /// <summary>
         /// get value of [ iagsn ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_iagsn(InfoArenaGrade value) { return (value != null) ? value.iagsn : (int)(0); }
+        public static int Get_iagsn(InfoArenaGrade value) { return (value != null) ? value.iagsn : 0; }
 
         /// <summary>
         /// get value of [ title ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_title(InfoArenaGrade value) { return (value != null) ? value.title : (string)(null); }
+        public static string Get_title(InfoArenaGrade value) { return (value != null) ? value.title : null; }
 
         /// <summary>
         /// get source string of [ title ] for multilanguage
@@ -101,17 +101,17 @@ namespace Info
         /// <summary>
         /// get value of [ rank ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_rank(InfoArenaGrade value) { return (value != null) ? value.rank : (int)(0); }
+        public static int Get_rank(InfoArenaGrade value) { return (value != null) ? value.rank : 0; }
 
         /// <summary>
         /// get value of [ rank_ratio ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_rank_ratio(InfoArenaGrade value) { return (value != null) ? value.rank_ratio : (int)(0); }
+        public static int Get_rank_ratio(InfoArenaGrade value) { return (value != null) ? value.rank_ratio : 0; }
 
         /// <summary>
         /// get value of [ filename ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_filename(InfoArenaGrade value) { return (value != null) ? value.filename : (string)(null); }
+        public static string Get_filename(InfoArenaGrade value) { return (value != null) ? value.filename : null; }
 
         /// <summary>
         /// get source string of [ filename ] for multilanguage
@@ -128,7 +128,7 @@ namespace Info
         /// <summary>
         /// get value of [ star_filename ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_star_filename(InfoArenaGrade value) { return (value != null) ? value.star_filename : (string)(null); }
+        public static string Get_star_filename(InfoArenaGrade value) { return (value != null) ? value.star_filename : null; }
 
         /// <summary>
         /// get source string of [ star_filename ] for multilanguage
@@ -145,12 +145,12 @@ namespace Info
         /// <summary>
         /// get value of [ star_cnt ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_star_cnt(InfoArenaGrade value) { return (value != null) ? value.star_cnt : (int)(0); }
+        public static int Get_star_cnt(InfoArenaGrade value) { return (value != null) ? value.star_cnt : 0; }
 
         /// <summary>
         /// get value of [ frame_filename ] (for SafeDictionary.Get)
         /// </summary>
-        public static string Get_frame_filename(InfoArenaGrade value) { return (value != null) ? value.frame_filename : (string)(null); }
+        public static string Get_frame_filename(InfoArenaGrade value) { return (value != null) ? value.frame_filename : null; }
 
         /// <summary>
         /// get source string of [ frame_filename ] for multilanguage
@@ -167,7 +167,7 @@ namespace Info
         /// <summary>
         /// get value of [ next_season_score ] (for SafeDictionary.Get)
         /// </summary>
-        public static int Get_next_season_score(InfoArenaGrade value) { return (value != null) ? value.next_season_score : (int)(0); }
+        public static int Get_next_season_score(InfoArenaGrade value) { return (value != null) ? value.next_season_score : 0; }
 
         /// <summary>
         /// Json 문자열로 InfoArenaGrade  생성

@@ -347,17 +347,17 @@ namespace Info
     /// <summary>
     /// Static getter for 'Get_sn'.
     /// </summary>
-    public static int Get_sn(InfoBattle value) { return (value != null) ? (int)value.sn : (0); }
+    public static int Get_sn(InfoBattle value) { return (value != null) ? value.sn : (0); }
 
     /// <summary>
     /// Static getter for 'Get_seasonStartTime'.
     /// </summary>
-    public static int Get_seasonStartTime(InfoBattle value) { return (value != null) ? (int)value.seasonStartTime : (0); }
+    public static int Get_seasonStartTime(InfoBattle value) { return (value != null) ? value.seasonStartTime : (0); }
 
     /// <summary>
     /// Static getter for 'Get_seasonEndTime'.
     /// </summary>
-    public static int Get_seasonEndTime(InfoBattle value) { return (value != null) ? (int)value.seasonEndTime : (0); }
+    public static int Get_seasonEndTime(InfoBattle value) { return (value != null) ? value.seasonEndTime : (0); }
 
     /// <summary>
     /// Static getter for 'Get_weaknessDamageRate'.
@@ -407,32 +407,32 @@ namespace Info
     /// <summary>
     /// Static getter for 'Get_minAtk'.
     /// </summary>
-    public static int Get_minAtk(InfoBattle value) { return (value != null) ? (int)value.minAtk : (0); }
+    public static int Get_minAtk(InfoBattle value) { return (value != null) ? value.minAtk : (0); }
 
     /// <summary>
     /// Static getter for 'Get_maxAtk'.
     /// </summary>
-    public static int Get_maxAtk(InfoBattle value) { return (value != null) ? (int)value.maxAtk : (0); }
+    public static int Get_maxAtk(InfoBattle value) { return (value != null) ? value.maxAtk : (0); }
 
     /// <summary>
     /// Static getter for 'Get_minHp'.
     /// </summary>
-    public static int Get_minHp(InfoBattle value) { return (value != null) ? (int)value.minHp : (0); }
+    public static int Get_minHp(InfoBattle value) { return (value != null) ? value.minHp : (0); }
 
     /// <summary>
     /// Static getter for 'Get_maxHp'.
     /// </summary>
-    public static int Get_maxHp(InfoBattle value) { return (value != null) ? (int)value.maxHp : (0); }
+    public static int Get_maxHp(InfoBattle value) { return (value != null) ? value.maxHp : (0); }
 
     /// <summary>
     /// Static getter for 'Get_minSpeed'.
     /// </summary>
-    public static int Get_minSpeed(InfoBattle value) { return (value != null) ? (int)value.minSpeed : (0); }
+    public static int Get_minSpeed(InfoBattle value) { return (value != null) ? value.minSpeed : (0); }
 
     /// <summary>
     /// Static getter for 'Get_maxSpeed'.
     /// </summary>
-    public static int Get_maxSpeed(InfoBattle value) { return (value != null) ? (int)value.maxSpeed : (0); }
+    public static int Get_maxSpeed(InfoBattle value) { return (value != null) ? value.maxSpeed : (0); }
 
     /// <summary>
     /// Static getter for 'Get_frontRowHitRatio'.
@@ -529,7 +529,7 @@ namespace Info
     /// <summary>
     /// Static getter for 'Get_continueCost'.
     /// </summary>
-    public static int Get_continueCost(InfoBattle value) { return (value != null) ? (int)value.continueCost : (0); }
+    public static int Get_continueCost(InfoBattle value) { return (value != null) ? value.continueCost : (0); }
 
     /// <summary>
     /// Static getter for 'Get_idle_speed_fast'.

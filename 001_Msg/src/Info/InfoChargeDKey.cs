@@ -56,28 +56,28 @@ namespace Info
 		/// </summary>
 		public static int Get_icdsn(InfoChargeDKey value)
 		{
-			return (value != null ? value.icdsn : (int)0);
+			return (value != null ? value.icdsn : 0);
 		}
 		
 
 
 		public static int Get_buy_d_key(InfoChargeDKey value)
 		{
-			return (value != null ? value.buy_d_key : (int)0);
+			return (value != null ? value.buy_d_key : 0);
 		}
 		
 
 
 		public static int Get_imsn(InfoChargeDKey value)
 		{
-			return (value != null ? value.imsn : (int)0);
+			return (value != null ? value.imsn : 0);
 		}
 		
 
 
 		public static int Get_price(InfoChargeDKey value)
 		{
-			return (value != null ? value.price : (int)0);
+			return (value != null ? value.price : 0);
 		}
 		
 

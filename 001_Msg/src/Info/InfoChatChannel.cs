@@ -79,14 +79,14 @@ namespace Info
 
 		public static int Get_iccsn(InfoChatChannel value)
 		{
-			return (value != null ? value.iccsn : (int)0);
+			return (value != null ? value.iccsn : 0);
 		}
 		
 
 
 		public static int Get_channeltype(InfoChatChannel value)
 		{
-			return (value != null ? value.channeltype : (int)0);
+			return (value != null ? value.channeltype : 0);
 		}
 		
 
@@ -96,7 +96,7 @@ namespace Info
 		/// </summary>
 		public static string Get_title(InfoChatChannel value)
 		{
-			return value != null ? (string)value.title : (string)null;
+			return value != null ? value.title : null;
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Info
 
 		public static string Get_description(InfoChatChannel value)
 		{
-			return value != null ? (string)value.description : (string)null;
+			return value != null ? value.description : null;
 		}
 
 		public string GetSource_description()
@@ -126,7 +126,7 @@ namespace Info
 
 		public static string Get_server_ip(InfoChatChannel value)
 		{
-			return value != null ? (string)value.server_ip : (string)null;
+			return value != null ? value.server_ip : null;
 		}
 
 		public string GetSource_server_ip()
@@ -139,28 +139,28 @@ namespace Info
 
 		public static int Get_server_port(InfoChatChannel value)
 		{
-			return (value != null ? value.server_port : (int)0);
+			return (value != null ? value.server_port : 0);
 		}
 		
 
 
 		public static int Get_user_maxcnt(InfoChatChannel value)
 		{
-			return (value != null ? value.user_maxcnt : (int)0);
+			return (value != null ? value.user_maxcnt : 0);
 		}
 		
 
 
 		public static int Get_channel_min(InfoChatChannel value)
 		{
-			return (value != null ? value.channel_min : (int)0);
+			return (value != null ? value.channel_min : 0);
 		}
 		
 
 
 		public static int Get_channel_max(InfoChatChannel value)
 		{
-			return (value != null ? value.channel_max : (int)0);
+			return (value != null ? value.channel_max : 0);
 		}
 		
 

@@ -44,14 +44,14 @@ namespace Info
 
 		public static int Get_msgtype(InfoChatMsg value)
 		{
-			return (value != null ? value.msgtype : (int)0);
+			return (value != null ? value.msgtype : 0);
 		}
 		
 
 
 		public static string Get_msg(InfoChatMsg value)
 		{
-			return value != null ? (string)value.msg : (string)null;
+			return value != null ? value.msg : null;
 		}
 
 		/// <summary>

@@ -64,15 +64,15 @@ namespace Data.Dungeon
 		/// </summary>
 		public static int Get_iidsn(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.iidsn : (int)0;
+			return (value != null) ? value.iidsn : 0;
 		}
 		public static int Get_iidrsn1(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.iidrsn1 : (int)0;
+			return (value != null) ? value.iidrsn1 : 0;
 		}
 		public static int Get_total_rank(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.total_rank : (int)0;
+			return (value != null) ? value.total_rank : 0;
 		}
 		public static float Get_total_rank_ratio(iDungeonSeasonResult value)
 		{
@@ -80,19 +80,19 @@ namespace Data.Dungeon
 		}
 		public static int Get_iidrsn2(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.iidrsn2 : (int)0;
+			return (value != null) ? value.iidrsn2 : 0;
 		}
 		public static int Get_friend_rank(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.friend_rank : (int)0;
+			return (value != null) ? value.friend_rank : 0;
 		}
 		public static int Get_iidrsn3(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.iidrsn3 : (int)0;
+			return (value != null) ? value.iidrsn3 : 0;
 		}
 		public static int Get_phase(iDungeonSeasonResult value)
 		{
-			return (value != null) ? value.phase : (int)0;
+			return (value != null) ? value.phase : 0;
 		}
 
 		/// <summary>

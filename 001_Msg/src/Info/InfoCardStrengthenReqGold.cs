@@ -190,22 +190,22 @@ namespace Info
                 {
                     case "icsrgsn":
                         // Foreign Field
-                        this.icsrgsn = (int)JsonClassUtil.ToInteger(value);
+                        this.icsrgsn = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "rare":
                         // PrimaryKey Field
-                        this.rare = (int)JsonClassUtil.ToInteger(value);
+                        this.rare = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "rank":
                         // PrimaryKey Field
-                        this.rank = (int)JsonClassUtil.ToInteger(value);
+                        this.rank = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "d_gold":
                         // Field
-                        this.d_gold = (int)JsonClassUtil.ToInteger(value);
+                        this.d_gold = JsonClassUtil.ToInteger(value);
                         break;
                 }
             }

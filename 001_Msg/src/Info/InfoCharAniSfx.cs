@@ -196,17 +196,17 @@ namespace Info
                 {
                     case "icsn":
                         // PrimaryKey Field
-                        this.icsn = (int)JsonClassUtil.ToInteger(value);
+                        this.icsn = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "status_idle":
                         // Field
-                        this.status_idle = (string)JsonClassUtil.ToString(value);
+                        this.status_idle = JsonClassUtil.ToString(value);
                         break;
 
                     case "battle_idle":
                         // Field
-                        this.battle_idle = (string)JsonClassUtil.ToString(value);
+                        this.battle_idle = JsonClassUtil.ToString(value);
                         break;
                 }
             }

@@ -276,42 +276,42 @@ namespace Info
                 {
                     case "icwesn":
                         // PrimaryKey Field
-                        this.icwesn = (int)JsonClassUtil.ToInteger(value);
+                        this.icwesn = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "icsn":
                         // Foreign Field
-                        this.icsn = (int)JsonClassUtil.ToInteger(value);
+                        this.icsn = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "deck_rank":
                         // Field
-                        this.deck_rank = (int)JsonClassUtil.ToInteger(value);
+                        this.deck_rank = JsonClassUtil.ToInteger(value);
                         break;
 
                     case "effect":
                         // Field
-                        this.effect = (string)JsonClassUtil.ToString(value);
+                        this.effect = JsonClassUtil.ToString(value);
                         break;
 
                     case "effect_earth":
                         // Field
-                        this.effect_earth = (string)JsonClassUtil.ToString(value);
+                        this.effect_earth = JsonClassUtil.ToString(value);
                         break;
 
                     case "effect_fire":
                         // Field
-                        this.effect_fire = (string)JsonClassUtil.ToString(value);
+                        this.effect_fire = JsonClassUtil.ToString(value);
                         break;
 
                     case "effect_air":
                         // Field
-                        this.effect_air = (string)JsonClassUtil.ToString(value);
+                        this.effect_air = JsonClassUtil.ToString(value);
                         break;
 
                     case "effect_water":
                         // Field
-                        this.effect_water = (string)JsonClassUtil.ToString(value);
+                        this.effect_water = JsonClassUtil.ToString(value);
                         break;
                 }
             }

@@ -767,39 +767,39 @@ namespace Info
 			try
 			{
 				jobject = new JObject();
-				jobject.Add("ihsn", (int)ihsn);
-				jobject.Add("ihgsn", (int)ihgsn);
-				jobject.Add("slot_num", (int)slot_num);
-				jobject.Add("icsn", (int)icsn);
+				jobject.Add("ihsn", ihsn);
+				jobject.Add("ihgsn", ihgsn);
+				jobject.Add("slot_num", slot_num);
+				jobject.Add("icsn", icsn);
 				// The obsolete description is still read, written and copied, so the JSON round
 				// trip keeps it.
 				jobject.Add("description", description);
 				jobject.Add("upgrade_desc", upgrade_desc);
-				jobject.Add("badgetype", (int)badgetype);
-				jobject.Add("add_stamina", (int)add_stamina);
-				jobject.Add("need_ihsn", (int)need_ihsn);
-				jobject.Add("need_ihsn_lv", (int)need_ihsn_lv);
-				jobject.Add("soulstone_price", (int)soulstone_price);
+				jobject.Add("badgetype", badgetype);
+				jobject.Add("add_stamina", add_stamina);
+				jobject.Add("need_ihsn", need_ihsn);
+				jobject.Add("need_ihsn_lv", need_ihsn_lv);
+				jobject.Add("soulstone_price", soulstone_price);
 				jobject.Add("soulstone_unlock_type", (int)soulstone_unlock_type);
-				jobject.Add("soulstone_unlock_value", (int)soulstone_unlock_value);
-				jobject.Add("gold_price", (int)gold_price);
+				jobject.Add("soulstone_unlock_value", soulstone_unlock_value);
+				jobject.Add("gold_price", gold_price);
 				jobject.Add("gold_unlock_type", (int)gold_unlock_type);
-				jobject.Add("gold_unlock_value", (int)gold_unlock_value);
-				jobject.Add("ihsesn", (int)ihsesn);
+				jobject.Add("gold_unlock_value", gold_unlock_value);
+				jobject.Add("ihsesn", ihsesn);
 				jobject.Add("slotbuff_desc", slotbuff_desc);
-				jobject.Add("bg_red", (int)bg_red);
-				jobject.Add("bg_blue", (int)bg_blue);
-				jobject.Add("bg_green", (int)bg_green);
+				jobject.Add("bg_red", bg_red);
+				jobject.Add("bg_blue", bg_blue);
+				jobject.Add("bg_green", bg_green);
 				jobject.Add("bg_power", (float)bg_power);
 				jobject.Add("is_soulstone_sale", is_soulstone_sale);
-				jobject.Add("sale_soulstone_price", (int)sale_soulstone_price);
-				jobject.Add("sale_start_time", (int)sale_start_time);
-				jobject.Add("sale_end_time", (int)sale_end_time);
-				jobject.Add("add_hp", (int)add_hp);
-				jobject.Add("add_atk_earth", (int)add_atk_earth);
-				jobject.Add("add_atk_fire", (int)add_atk_fire);
-				jobject.Add("add_atk_air", (int)add_atk_air);
-				jobject.Add("add_atk_water", (int)add_atk_water);
+				jobject.Add("sale_soulstone_price", sale_soulstone_price);
+				jobject.Add("sale_start_time", sale_start_time);
+				jobject.Add("sale_end_time", sale_end_time);
+				jobject.Add("add_hp", add_hp);
+				jobject.Add("add_atk_earth", add_atk_earth);
+				jobject.Add("add_atk_fire", add_atk_fire);
+				jobject.Add("add_atk_air", add_atk_air);
+				jobject.Add("add_atk_water", add_atk_water);
 			}
 			catch
 			{

@@ -41,7 +41,7 @@ public bool Load(JArray jArray)
         // exception stops the load, but records already added stay in the map.
         foreach (JToken jToken in jArray) {
             CharCardSlot value = CharCardSlot.Parse(jToken as JObject);
-            if ((CharCardSlot)value) this[value.uhsn] = value;
+            if (value) this[value.uhsn] = value;
         }
     }catch{return false;}
     return true;
@@ -54,7 +54,7 @@ public bool Load(JObject jObject)
         foreach (JProperty jProperty in jObject.Values<JProperty>()) {
             JToken jToken = jProperty.Value;
             CharCardSlot value = CharCardSlot.Parse(jToken as JObject);
-            if ((CharCardSlot)value) this[value.uhsn] = value;
+            if (value) this[value.uhsn] = value;
         }
     }catch{return false;}
     return true;

@@ -41,7 +41,7 @@ public bool Load(JArray jArray)
         // keeps the partial result.
         foreach (JToken jToken in jArray) {
             CharGainExp value = CharGainExp.Parse(jToken as JObject);
-            if ((CharGainExp)value) this[value.uhsn] = value;
+            if (value) this[value.uhsn] = value;
         }
     }catch{return false;}
     return true;
@@ -53,7 +53,7 @@ public bool Load(JObject jObject)
         foreach (JProperty jProperty in jObject.Values<JProperty>()) {
             JToken jToken = jProperty.Value;
             CharGainExp value = CharGainExp.Parse(jToken as JObject);
-            if ((CharGainExp)value) this[value.uhsn] = value;
+            if (value) this[value.uhsn] = value;
         }
     }catch{return false;}
     return true;

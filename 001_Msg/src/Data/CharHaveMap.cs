@@ -40,7 +40,7 @@ public bool Load(JArray jArray)
         // partial contents kept.
         foreach (JToken jToken in jArray) {
             CharHave value = CharHave.Parse(jToken as JObject);
-            if ((CharHave)value) this[value.ihsn] = value;
+            if (value) this[value.ihsn] = value;
         }
     }catch{return false;}
     return true;
@@ -52,7 +52,7 @@ public bool Load(JObject jObject)
         foreach (JProperty jProperty in jObject.Values<JProperty>()) {
             JToken jToken = jProperty.Value;
             CharHave value = CharHave.Parse(jToken as JObject);
-            if ((CharHave)value) this[value.ihsn] = value;
+            if (value) this[value.ihsn] = value;
         }
     }catch{return false;}
     return true;

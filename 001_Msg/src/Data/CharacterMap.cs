@@ -40,7 +40,7 @@ public bool Load(JArray jArray)
         // false, keeping what was already added.
         foreach (JToken jToken in jArray) {
             Character value = Character.Parse(jToken as JObject);
-            if ((Character)value) this[value.uhsn] = value;
+            if (value) this[value.uhsn] = value;
         }
     }catch{return false;}
     return true;
@@ -52,7 +52,7 @@ public bool Load(JObject jObject)
         foreach (JProperty jProperty in jObject.Values<JProperty>()) {
             JToken jToken = jProperty.Value;
             Character value = Character.Parse(jToken as JObject);
-            if ((Character)value) this[value.uhsn] = value;
+            if (value) this[value.uhsn] = value;
         }
     }catch{return false;}
     return true;

@@ -51,7 +51,7 @@ namespace Data
                 {
                     // Tokens that are not JSON objects become null and are skipped by the check
                     // below.
-                    GuildBattleHistory newValue = GuildBattleHistory.Parse((JObject)(jToken as JObject));
+                    GuildBattleHistory newValue = GuildBattleHistory.Parse(jToken as JObject);
                     if ((bool)newValue)
                         this[newValue.gbsn] = newValue;
                 }
@@ -71,7 +71,7 @@ namespace Data
                 foreach (JProperty jProperty in jObject.Values<JProperty>())
                 {
                     JToken jToken = jProperty.Value;
-                    GuildBattleHistory newValue = GuildBattleHistory.Parse((JObject)(jToken as JObject));
+                    GuildBattleHistory newValue = GuildBattleHistory.Parse(jToken as JObject);
                     if ((bool)newValue)
                         this[newValue.gbsn] = newValue;
                 }

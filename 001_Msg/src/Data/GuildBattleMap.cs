@@ -54,7 +54,7 @@ namespace Data
                 {
                     // A token that is not a JSON object becomes null here, and Parse then returns
                     // null for it.
-                    GuildBattle newValue = GuildBattle.Parse((JObject)(jToken as JObject));
+                    GuildBattle newValue = GuildBattle.Parse(jToken as JObject);
                     // Entries whose NullCheck bool conversion is false are skipped.
                     if ((bool)newValue)
                         this[newValue.gbsn] = newValue;
@@ -75,7 +75,7 @@ namespace Data
                 foreach (JProperty jProperty in jObject.Values<JProperty>())
                 {
                     JToken jToken = jProperty.Value;
-                    GuildBattle newValue = GuildBattle.Parse((JObject)(jToken as JObject));
+                    GuildBattle newValue = GuildBattle.Parse(jToken as JObject);
                     if ((bool)newValue)
                         this[newValue.gbsn] = newValue;
                 }

@@ -49,7 +49,7 @@ namespace Data
                 foreach (JToken jToken in jArray)
                 {
                     // A token that is not an object turns into null and is skipped.
-                    GuildBattleRank newValue = GuildBattleRank.Parse((JObject)(jToken as JObject));
+                    GuildBattleRank newValue = GuildBattleRank.Parse(jToken as JObject);
                     if ((bool)newValue)
                         this[newValue.rank] = newValue;
                 }
@@ -69,7 +69,7 @@ namespace Data
                 foreach (JProperty jProperty in jObject.Values<JProperty>())
                 {
                     JToken jToken = jProperty.Value;
-                    GuildBattleRank newValue = GuildBattleRank.Parse((JObject)(jToken as JObject));
+                    GuildBattleRank newValue = GuildBattleRank.Parse(jToken as JObject);
                     if ((bool)newValue)
                         this[newValue.rank] = newValue;
                 }

@@ -316,7 +316,7 @@ namespace Info
             {
                 // JObject.Parse throws on arrays and scalars as well as on malformed text, and
                 // those failures also land in the catch.
-                json = (JObject)JObject.Parse(jsonText);
+                json = JObject.Parse(jsonText);
             }
             catch (Exception ex)
             {

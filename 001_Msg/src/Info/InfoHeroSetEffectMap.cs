@@ -138,7 +138,7 @@ namespace Info
         }
         public override string ToString()
         {
-            return string.Format("InfoHeroSetEffect[{0}]", ((Dictionary<int, InfoHeroSetEffect>)this).Count);
+            return string.Format("InfoHeroSetEffect[{0}]", Count);
         }
         InfoHeroSetEffect[] IJsonClassMap<InfoHeroSetEffect>.ToValueArray()
         {

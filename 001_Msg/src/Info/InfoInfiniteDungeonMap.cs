@@ -133,7 +133,7 @@ namespace Info
         }
         public override string ToString()
         {
-            return string.Format("InfoInfiniteDungeon[{0}]", ((Dictionary<int, InfoInfiniteDungeon>)this).Count);
+            return string.Format("InfoInfiniteDungeon[{0}]", Count);
         }
         InfoInfiniteDungeon[] IJsonClassMap<InfoInfiniteDungeon>.ToValueArray()
         {

@@ -136,7 +136,7 @@ namespace Info
         public override string ToString()
         {
             // Counts groups by iidpsn, not individual phases; two groups of three phases print 2.
-            return string.Format("InfoInfiniteDungeonPhase[{0}]", ((Dictionary<int, SafeDictionary<int, InfoInfiniteDungeonPhase>>)this).Count);
+            return string.Format("InfoInfiniteDungeonPhase[{0}]", Count);
         }
         InfoInfiniteDungeonPhase[] IJsonClassMap<InfoInfiniteDungeonPhase>.ToValueArray()
         {

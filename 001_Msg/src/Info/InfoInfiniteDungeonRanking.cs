@@ -223,7 +223,7 @@ namespace Info {
 				
 				JProperty _property = _token as JProperty;
 				string _name = _property.Name;
-				JToken _value = _property.Value as JToken;
+				JToken _value = _property.Value;
 
 				switch (_name)
 				{

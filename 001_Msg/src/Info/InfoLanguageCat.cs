@@ -134,7 +134,7 @@ namespace Info {
 			// order, so the last one wins.
 			foreach(var obj in json.Properties()) {
 				if(obj is JProperty) {
-					JProperty jProperty = obj as JProperty;
+					JProperty jProperty = obj;
 					String name = jProperty.Name;
 					JToken jToken = jProperty.Value;
 					switch (name) {

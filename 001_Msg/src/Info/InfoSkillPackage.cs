@@ -234,7 +234,7 @@ namespace Info
 		/// </summary>
 		public int GetPK1()
 		{
-			return (int)(sn);
+			return sn;
 		}
 
 		/// <summary>

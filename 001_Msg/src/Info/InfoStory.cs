@@ -172,7 +172,7 @@ namespace Info
 		/// </summary>
 		public int GetPK1()
 		{
-			return (int)(imdsn);
+			return imdsn;
 		}
 
 		/// <summary>

@@ -54,8 +54,7 @@ public class BaseBehaviourBase : MonoBehaviour
         }
         var type = typeof(T);
         var go = new GameObject(type.Name, type);
-        var inst = go.GetComponent<T>();
-        return inst;
+        return go.GetComponent<T>();
     }
 
     #endregion Singleton
@@ -1483,8 +1482,7 @@ public class BaseBehaviourBase : MonoBehaviour
         var values = (T[])System.Enum.GetValues(type);
         // The int overload of Random.Range excludes its upper bound, so the index is always from 0
         // to Length - 1.
-        var t = values[UnityEngine.Random.Range(0, values.Length)];
-        return t;
+        return values[UnityEngine.Random.Range(0, values.Length)];
     }
 
     /// <summary>

@@ -305,8 +305,7 @@ public static class JsonClassUtil {
 			return null;
 		}
 
-		var result = token.ToString();
-		return result;
+		return token.ToString();
 	}
 
 	/// <summary>

@@ -109,8 +109,7 @@ namespace Data
                 Debug.LogWarning(e.ToString());
             }
 
-            var result = this.Load(json);
-            return result;
+            return this.Load(json);
         }
 
         /// <summary>

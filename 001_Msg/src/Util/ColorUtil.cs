@@ -88,8 +88,7 @@ namespace Util
 			var g = (byte)((hex >> 8) & ColorUtil.FF);
 			var b = (byte)((hex) & ColorUtil.FF);
 
-			var color = new UnityEngine.Color32(r, g, b, a);
-			return color;
+			return new UnityEngine.Color32(r, g, b, a);
 		}
 
 		public static UnityEngine.Color32 FromHexRGB(uint hex)
@@ -100,8 +99,7 @@ namespace Util
 			var g = (byte)((hex >> 8) & ColorUtil.FF);
 			var b = (byte)((hex) & ColorUtil.FF);
 
-			var color = new UnityEngine.Color32(r, g, b, a);
-			return color;
+			return new UnityEngine.Color32(r, g, b, a);
 		}
 
 		public static UnityEngine.Color32 FromHexRGBA(uint hex)

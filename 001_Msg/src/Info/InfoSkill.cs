@@ -765,9 +765,9 @@ namespace Info
 		public string Store(Formatting formatting)
 		{
 			string json = null;
-			JArray jsonObj = ToJArray();
-			if (jsonObj != null)
-				json = jsonObj.ToString(formatting);
+			JArray jArray = ToJArray();
+			if (jArray != null)
+				json = jArray.ToString(formatting);
 
 			return json;
 		}
@@ -778,13 +778,13 @@ namespace Info
 		/// </summary>
 		public JArray ToJArray()
 		{
-			JArray jsonObj = new JArray();
+			JArray jArray = new JArray();
 			var dataArray = ToValueArray();
 			foreach (var data in dataArray)
 			{
-				jsonObj.Add(data.ToJObject());
+				jArray.Add(data.ToJObject());
 			}
-			return jsonObj;
+			return jArray;
 		}
 
 		public override string ToString()

@@ -469,12 +469,12 @@ namespace Info
             // failure stay in the map.
             try
             {
-                foreach (Newtonsoft.Json.Linq.JToken jObject in jArray)
+                foreach (Newtonsoft.Json.Linq.JToken jToken in jArray)
                 {
                     // A non-object entry turns null through the cast, so Parse returns null and
                     // the test skips it. Records sharing an iccsn are assigned to the same key in
                     // array order.
-                    InfoCardCollection jsonClass = InfoCardCollection.Parse(jObject as Newtonsoft.Json.Linq.JObject);
+                    InfoCardCollection jsonClass = InfoCardCollection.Parse(jToken as Newtonsoft.Json.Linq.JObject);
                     if (jsonClass)
                         this[jsonClass.iccsn] = jsonClass;
                 }

@@ -250,11 +250,11 @@ namespace Info
             // remain.
             try
             {
-                foreach (Newtonsoft.Json.Linq.JToken jObject in jArray)
+                foreach (Newtonsoft.Json.Linq.JToken jToken in jArray)
                 {
                     // Non-object entries become null through the cast and are skipped. Entries
                     // with the same base_rare are assigned to one key in array order.
-                    InfoCardEvolutionReqGold jsonClass = InfoCardEvolutionReqGold.Parse(jObject as Newtonsoft.Json.Linq.JObject);
+                    InfoCardEvolutionReqGold jsonClass = InfoCardEvolutionReqGold.Parse(jToken as Newtonsoft.Json.Linq.JObject);
                     if (jsonClass)
                         this[jsonClass.base_rare] = jsonClass;
                 }

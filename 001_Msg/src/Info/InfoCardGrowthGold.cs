@@ -248,11 +248,11 @@ namespace Info
             // A null array or a mid-loop exception returns false, keeping entries already added.
             try
             {
-                foreach (Newtonsoft.Json.Linq.JToken jObject in jArray)
+                foreach (Newtonsoft.Json.Linq.JToken jToken in jArray)
                 {
                     // Non-object entries become null and are skipped. Duplicate rarities are
                     // assigned to one key in array order.
-                    InfoCardGrowthGold jsonClass = InfoCardGrowthGold.Parse(jObject as Newtonsoft.Json.Linq.JObject);
+                    InfoCardGrowthGold jsonClass = InfoCardGrowthGold.Parse(jToken as Newtonsoft.Json.Linq.JObject);
                     if (jsonClass)
                         this[jsonClass.rarity] = jsonClass;
                 }

@@ -126,16 +126,16 @@ public struct GrowthValue :
 	/// </summary>
 	public bool Load(GrowthValue source)
 	{
-		var targetValues = source.m_values;
-		if (targetValues == null)
+		var sourceValues = source.m_values;
+		if (sourceValues == null)
 		{
 			return false;
 		}
 
 		// Running from the top index down makes the first write grow the array once to full size.
-		for (var i = targetValues.Length - 1; 0 <= i; --i)
+		for (var i = sourceValues.Length - 1; 0 <= i; --i)
 		{
-			this[i] = targetValues[i];
+			this[i] = sourceValues[i];
 		}
 		return true;
 	}//Load

@@ -193,7 +193,7 @@ namespace Msg.Guild
                         // JsonClassUtil decides how it handles non-numeric or out-of-range tokens;
                         // the result is then cast to Int32.
                         case "msgCode":  ///< typeof(Int32): 返回結果代碼
-                            msgCode = (System.Int32)JsonClassUtil.ToInteger(value);
+                            msgCode = JsonClassUtil.ToInteger(value);
                             break;
                         case "msgStr":  ///< typeof(String): 回傳結果說明
                             msgStr = JsonClassUtil.ToString(value);

@@ -144,7 +144,7 @@ namespace Msg.Guild
                     switch (name)
                     {
                         case "msgCode":  ///< typeof(Int32): 返回結果代碼
-                            msgCode = (System.Int32)JsonClassUtil.ToInteger(value);
+                            msgCode = JsonClassUtil.ToInteger(value);
                             break;
                         case "msgStr":  ///< typeof(String): 回傳結果說明
                             msgStr = JsonClassUtil.ToString(value);

@@ -152,20 +152,20 @@ namespace Msg.Guild
                     switch (name)
                     {
                         case "msgCode":  ///< typeof(Int32): 返回結果代碼
-                            msgCode = (System.Int32)JsonClassUtil.ToInteger(value);
+                            msgCode = JsonClassUtil.ToInteger(value);
                             break;
                         case "msgStr":  ///< typeof(String): 回傳結果說明
                             msgStr = JsonClassUtil.ToString(value);
                             break;
                         case "myGuardianHP":  ///< typeof(Int32):
                             // Each integer is read through JsonClassUtil and then cast to Int32.
-                            myGuardianHP = (System.Int32)JsonClassUtil.ToInteger(value);
+                            myGuardianHP = JsonClassUtil.ToInteger(value);
                             break;
                         case "enemyGuildSN":  ///< typeof(Int32):
-                            enemyGuildSN = (System.Int32)JsonClassUtil.ToInteger(value);
+                            enemyGuildSN = JsonClassUtil.ToInteger(value);
                             break;
                         case "enemyGuardianHP":  ///< typeof(Int32):
-                            enemyGuardianHP = (System.Int32)JsonClassUtil.ToInteger(value);
+                            enemyGuardianHP = JsonClassUtil.ToInteger(value);
                             break;
                     }
                 }

@@ -44,13 +44,13 @@ namespace Msg.Guild
 			/// or null) instead of throwing, so callers can read a failed or absent answer
 			/// directly.
 			/// </summary>
-			public static int Get_msgCode(AnsEnterGuardianBattle value) { return (value != null ? value.msgCode : (int)0); }
-			public static int Get_d_gc(AnsEnterGuardianBattle value) { return (value != null ? value.d_gc : (int)0); }
-			public static int Get_c_gc(AnsEnterGuardianBattle value) { return (value != null ? value.c_gc : (int)0); }
-			public static int Get_myGuardianHP(AnsEnterGuardianBattle value) { return (value != null ? value.myGuardianHP : (int)0); }
-			public static int Get_enemyGuardianHP(AnsEnterGuardianBattle value) { return (value != null ? value.enemyGuardianHP : (int)0); }
+			public static int Get_msgCode(AnsEnterGuardianBattle value) { return (value != null ? value.msgCode : 0); }
+			public static int Get_d_gc(AnsEnterGuardianBattle value) { return (value != null ? value.d_gc : 0); }
+			public static int Get_c_gc(AnsEnterGuardianBattle value) { return (value != null ? value.c_gc : 0); }
+			public static int Get_myGuardianHP(AnsEnterGuardianBattle value) { return (value != null ? value.myGuardianHP : 0); }
+			public static int Get_enemyGuardianHP(AnsEnterGuardianBattle value) { return (value != null ? value.enemyGuardianHP : 0); }
 			public static Data.GuardianBattleUserMap Get_guardianBattleUserMap(AnsEnterGuardianBattle value) { return (value != null ? value.guardianBattleUserMap : null); }
-			public static string Get_msgStr(AnsEnterGuardianBattle value) { return (value != null ? value.msgStr : (string)null); }
+			public static string Get_msgStr(AnsEnterGuardianBattle value) { return (value != null ? value.msgStr : null); }
 
 			/// <summary>
 			/// Empty text or the literal text "null" gives a null message. Any other text always
@@ -77,11 +77,11 @@ namespace Msg.Guild
 			}
 			public void Clear()
 			{
-				this.msgCode = (int)0;
-				this.d_gc = (int)0;
-				this.c_gc = (int)0;
-				this.myGuardianHP = (int)0;
-				this.enemyGuardianHP = (int)0;
+				this.msgCode = 0;
+				this.d_gc = 0;
+				this.c_gc = 0;
+				this.myGuardianHP = 0;
+				this.enemyGuardianHP = 0;
 				this.guardianBattleUserMap = null;
 				this.msgStr = null;
 			}
@@ -283,9 +283,9 @@ namespace Msg.Guild
 			/// </summary>
 			public string is_news_notify;
 		#region JsonIO
-			public static int Get_msgCode(AnsExpelUserGuild value) { return (value != null ? value.msgCode : (int)0); }
-			public static string Get_msgStr(AnsExpelUserGuild value) { return (value != null ? value.msgStr : (string)null); }
-			public static string Get_is_news_notify(AnsExpelUserGuild value) { return (value != null ? value.is_news_notify : (string)null); }
+			public static int Get_msgCode(AnsExpelUserGuild value) { return (value != null ? value.msgCode : 0); }
+			public static string Get_msgStr(AnsExpelUserGuild value) { return (value != null ? value.msgStr : null); }
+			public static string Get_is_news_notify(AnsExpelUserGuild value) { return (value != null ? value.is_news_notify : null); }
 
 			/// <summary>
 			/// Returns an instance even when parsing fails, with msgCode set to the common error
@@ -310,7 +310,7 @@ namespace Msg.Guild
 			}
 			public void Clear()
 			{
-				this.msgCode = (int)0;
+				this.msgCode = 0;
 				this.msgStr = null;
 				this.is_news_notify = null;
 			}
@@ -448,10 +448,10 @@ namespace Msg.Guild
 			public Data.GuildPostMap gbDataMap;
 			public int total_cnt;
 		#region JsonIO
-			public static int Get_msgCode(AnsGetBoardGuild value) { return (value != null ? value.msgCode : (int)0); }
-			public static string Get_msgStr(AnsGetBoardGuild value) { return (value != null ? value.msgStr : (string)null); }
+			public static int Get_msgCode(AnsGetBoardGuild value) { return (value != null ? value.msgCode : 0); }
+			public static string Get_msgStr(AnsGetBoardGuild value) { return (value != null ? value.msgStr : null); }
 			public static Data.GuildPostMap Get_gbDataMap(AnsGetBoardGuild value) { return (value != null ? value.gbDataMap : null); }
-			public static int Get_total_cnt(AnsGetBoardGuild value) { return (value != null ? value.total_cnt : (int)0); }
+			public static int Get_total_cnt(AnsGetBoardGuild value) { return (value != null ? value.total_cnt : 0); }
 
 			/// <summary>
 			/// Returns an instance even when parsing fails, with msgCode set to the common error
@@ -476,10 +476,10 @@ namespace Msg.Guild
 			}
 			public void Clear()
 			{
-				this.msgCode = (int)0;
+				this.msgCode = 0;
 				this.msgStr = null;
 				this.gbDataMap = null;
-				this.total_cnt = (int)0;
+				this.total_cnt = 0;
 			}
 			/// <summary>
 			/// On a parse failure the error fields are set, then false is returned through
@@ -636,10 +636,10 @@ namespace Msg.Guild
 			public int myGuardianHP;
 			public int enemyGuardianHP;
 		#region JsonIO
-			public static int Get_msgCode(AnsGetCurGuardianHP value) { return (value != null ? value.msgCode : (int)0); }
-			public static string Get_msgStr(AnsGetCurGuardianHP value) { return (value != null ? value.msgStr : (string)null); }
-			public static int Get_myGuardianHP(AnsGetCurGuardianHP value) { return (value != null ? value.myGuardianHP : (int)0); }
-			public static int Get_enemyGuardianHP(AnsGetCurGuardianHP value) { return (value != null ? value.enemyGuardianHP : (int)0); }
+			public static int Get_msgCode(AnsGetCurGuardianHP value) { return (value != null ? value.msgCode : 0); }
+			public static string Get_msgStr(AnsGetCurGuardianHP value) { return (value != null ? value.msgStr : null); }
+			public static int Get_myGuardianHP(AnsGetCurGuardianHP value) { return (value != null ? value.myGuardianHP : 0); }
+			public static int Get_enemyGuardianHP(AnsGetCurGuardianHP value) { return (value != null ? value.enemyGuardianHP : 0); }
 
 			/// <summary>
 			/// Returns an instance even when parsing fails, with msgCode set to the common error
@@ -664,10 +664,10 @@ namespace Msg.Guild
 			}
 			public void Clear()
 			{
-				this.msgCode = (int)0;
+				this.msgCode = 0;
 				this.msgStr = null;
-				this.myGuardianHP = (int)0;
-				this.enemyGuardianHP = (int)0;
+				this.myGuardianHP = 0;
+				this.enemyGuardianHP = 0;
 			}
 			/// <summary>
 			/// On a parse failure the error fields are set, then false is returned through

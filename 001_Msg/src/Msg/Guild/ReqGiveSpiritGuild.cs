@@ -50,7 +50,7 @@ namespace Msg.Guild
         {
             // A null request reads as 0, the same value Clear assigns. A caller cannot tell a
             // missing request from a zero contribution.
-            return (value == null) ? (int)0 : value.d_spirit;
+            return (value == null) ? 0 : value.d_spirit;
         }
 
     /**
@@ -92,7 +92,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.d_spirit = (int)0;
+            this.d_spirit = 0;
     }
 
     /**

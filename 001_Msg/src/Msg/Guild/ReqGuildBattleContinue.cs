@@ -50,7 +50,7 @@ namespace Msg.Guild
         {
             // A null request reads as 0, the cleared value, so a null request and a zero ugbsn
             // look the same.
-            return (value == null) ? (int)0 : value.ugbsn;
+            return (value == null) ? 0 : value.ugbsn;
         }
 
     /**
@@ -92,7 +92,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.ugbsn = (int)0;
+            this.ugbsn = 0;
     }
 
     /**

@@ -49,7 +49,7 @@ namespace Msg.Guild
         public static int Get_gbsn(ReqGuildBattleRank value)
         {
             // Null maps to 0, matching the cleared state, so the two cannot be told apart.
-            return (value == null) ? (int)0 : value.gbsn;
+            return (value == null) ? 0 : value.gbsn;
         }
 
     /**
@@ -90,7 +90,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.gbsn = (int)0;
+            this.gbsn = 0;
     }
 
     /**

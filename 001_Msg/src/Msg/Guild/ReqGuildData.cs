@@ -50,7 +50,7 @@ namespace Msg.Guild
         public static string Get_is_only_guilddata(ReqGuildData value)
         {
             // A null request returns null, the same as a cleared field.
-            return (value == null) ? (string)null : value.is_only_guilddata;
+            return (value == null) ? null : value.is_only_guilddata;
         }
 
     /**
@@ -91,7 +91,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.is_only_guilddata = (string)null;
+            this.is_only_guilddata = null;
     }
 
     /**

@@ -49,7 +49,7 @@ namespace Msg.Guild
         public static int Get_gsn(ReqGuildHome value)
         {
             // A null request yields 0, which is also the cleared value.
-            return (value == null) ? (int)0 : value.gsn;
+            return (value == null) ? 0 : value.gsn;
         }
 
     /**
@@ -90,7 +90,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.gsn = (int)0;
+            this.gsn = 0;
     }
 
     /**

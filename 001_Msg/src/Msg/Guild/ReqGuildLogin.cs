@@ -48,7 +48,7 @@ namespace Msg.Guild
         public static int Get_usn(ReqGuildLogin value)
         {
             // Null maps to 0, the same as the cleared value.
-            return (value == null) ? (int)0 : value.usn;
+            return (value == null) ? 0 : value.usn;
         }
 
     /**
@@ -88,7 +88,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.usn = (int)0;
+            this.usn = 0;
     }
 
     /**

@@ -49,7 +49,7 @@ namespace Msg.Guild
         public static int Get_usn(ReqGuildMemberData value)
         {
             // A null request returns 0, matching a cleared request.
-            return (value == null) ? (int)0 : value.usn;
+            return (value == null) ? 0 : value.usn;
         }
 
     /**
@@ -90,7 +90,7 @@ namespace Msg.Guild
     /** Clear (set to initial values) */
     public void Clear()
     {
-            this.usn = (int)0;
+            this.usn = 0;
     }
 
     /**

@@ -25,7 +25,7 @@ namespace Msg.Guild
 		}
 		
 		public static System.Int32 Get_usn(ReqRejectMemberGuild value) {
-			return value != null ? (System.Int32)value.usn : (System.Int32)0;
+			return value != null ? value.usn : 0;
 		}
 		
 		public static ReqRejectMemberGuild Parse(string jsonText) {

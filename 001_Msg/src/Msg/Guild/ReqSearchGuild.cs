@@ -28,15 +28,15 @@ namespace Msg.Guild
 		}
 		
 		public static System.String Get_category(ReqSearchGuild value) {
-			return value != null ? (System.String)value.category : (System.String)null;
+			return value != null ? value.category : null;
 		}
 		
 		public static System.String Get_keyword(ReqSearchGuild value) {
-			return value != null ? (System.String)value.keyword : (System.String)null;
+			return value != null ? value.keyword : null;
 		}
 		
 		public static System.Int32 Get_page(ReqSearchGuild value) {
-			return value != null ? (System.Int32)value.page : (System.Int32)0;
+			return value != null ? value.page : 0;
 		}
 		
 		public static ReqSearchGuild Parse(string jsonText) {
@@ -59,8 +59,8 @@ namespace Msg.Guild
 		}
 		
 		public void Clear() {
-			category = (System.String)null;
-			keyword = (System.String)null;
+			category = null;
+			keyword = null;
 			page = 0;
 		}
 		

@@ -26,11 +26,11 @@ namespace Msg.Guild
 		}
 		
 		public static System.Int32 Get_usn(ReqSetGradeGuild value) {
-			return value != null ? (System.Int32)value.usn : (System.Int32)0;
+			return value != null ? value.usn : 0;
 		}
 		
 		public static System.Int32 Get_role(ReqSetGradeGuild value) {
-			return value != null ? (System.Int32)value.role : (System.Int32)0;
+			return value != null ? value.role : 0;
 		}
 		
 		public static ReqSetGradeGuild Parse(string jsonText) {

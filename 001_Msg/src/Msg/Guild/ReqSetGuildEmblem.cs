@@ -38,27 +38,27 @@ namespace Msg.Guild
 		}
 		
 		public static System.Int32 Get_igefsn(ReqSetGuildEmblem value) {
-			return value != null ? (System.Int32)value.igefsn : (System.Int32)0;
+			return value != null ? value.igefsn : 0;
 		}
 		
 		public static System.Int32 Get_igefcsn(ReqSetGuildEmblem value) {
-			return value != null ? (System.Int32)value.igefcsn : (System.Int32)0;
+			return value != null ? value.igefcsn : 0;
 		}
 		
 		public static System.Int32 Get_igebsn(ReqSetGuildEmblem value) {
-			return value != null ? (System.Int32)value.igebsn : (System.Int32)0;
+			return value != null ? value.igebsn : 0;
 		}
 		
 		public static System.Int32 Get_igebcsn(ReqSetGuildEmblem value) {
-			return value != null ? (System.Int32)value.igebcsn : (System.Int32)0;
+			return value != null ? value.igebcsn : 0;
 		}
 		
 		public static System.Int32 Get_igessn(ReqSetGuildEmblem value) {
-			return value != null ? (System.Int32)value.igessn : (System.Int32)0;
+			return value != null ? value.igessn : 0;
 		}
 		
 		public static System.Int32 Get_igescsn(ReqSetGuildEmblem value) {
-			return value != null ? (System.Int32)value.igescsn : (System.Int32)0;
+			return value != null ? value.igescsn : 0;
 		}
 		
 		public static ReqSetGuildEmblem Parse(string jsonText) {

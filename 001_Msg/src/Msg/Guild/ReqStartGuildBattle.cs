@@ -35,23 +35,23 @@ namespace Msg.Guild
 		}
 		
 		public static System.Int32 Get_gbsn(ReqStartGuildBattle value) {
-			return value != null ? (System.Int32)value.gbsn : (System.Int32)0;
+			return value != null ? value.gbsn : 0;
 		}
 		
 		public static System.Int32 Get_uhsn1(ReqStartGuildBattle value) {
-			return value != null ? (System.Int32)value.uhsn1 : (System.Int32)0;
+			return value != null ? value.uhsn1 : 0;
 		}
 		
 		public static System.Int32 Get_uhsn2(ReqStartGuildBattle value) {
-			return value != null ? (System.Int32)value.uhsn2 : (System.Int32)0;
+			return value != null ? value.uhsn2 : 0;
 		}
 		
 		public static System.Int32 Get_uhsn3(ReqStartGuildBattle value) {
-			return value != null ? (System.Int32)value.uhsn3 : (System.Int32)0;
+			return value != null ? value.uhsn3 : 0;
 		}
 		
 		public static System.Int32 Get_uhsn4(ReqStartGuildBattle value) {
-			return value != null ? (System.Int32)value.uhsn4 : (System.Int32)0;
+			return value != null ? value.uhsn4 : 0;
 		}
 		
 		public static ReqStartGuildBattle Parse(string jsonText) {

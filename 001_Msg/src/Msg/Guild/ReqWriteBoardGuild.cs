@@ -27,11 +27,11 @@ namespace Msg.Guild
 		}
 		
 		public static System.String Get_msg(ReqWriteBoardGuild value) {
-			return value != null ? (System.String)value.msg : (System.String)null;
+			return value != null ? value.msg : null;
 		}
 		
 		public static System.Int32 Get_page(ReqWriteBoardGuild value) {
-			return value != null ? (System.Int32)value.page : (System.Int32)0;
+			return value != null ? value.page : 0;
 		}
 		
 		public static ReqWriteBoardGuild Parse(string jsonText) {
@@ -53,7 +53,7 @@ namespace Msg.Guild
 		}
 		
 		public void Clear() {
-			msg = (System.String)null;
+			msg = null;
 			page = 0;
 		}
 		

@@ -87,7 +87,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_msgCode(AnsTradeRegister value)
         {
-            return (value != null) ? (int)value.msgCode : (int)0;
+            return (value != null) ? value.msgCode : 0;
         }
 
 
@@ -96,7 +96,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static string Get_msgStr(AnsTradeRegister value)
         {
-            return (value != null) ? (string)value.msgStr : (string)null;
+            return (value != null) ? value.msgStr : null;
         }
 
 
@@ -105,7 +105,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_tsn(AnsTradeRegister value)
         {
-            return (value != null) ? (int)value.tsn : (int)0;
+            return (value != null) ? value.tsn : 0;
         }
 
 
@@ -114,7 +114,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_d_gold(AnsTradeRegister value)
         {
-            return (value != null) ? (int)value.d_gold : (int)0;
+            return (value != null) ? value.d_gold : 0;
         }
 
 
@@ -123,7 +123,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_c_gold(AnsTradeRegister value)
         {
-            return (value != null) ? (int)value.c_gold : (int)0;
+            return (value != null) ? value.c_gold : 0;
         }
 
 
@@ -132,7 +132,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_end_time(AnsTradeRegister value)
         {
-            return (value != null) ? (int)value.end_time : (int)0;
+            return (value != null) ? value.end_time : 0;
         }
 
         /// <summary>
@@ -169,12 +169,12 @@ namespace Msg.Trade
         /// </summary>
         public void Clear()
         {
-            msgCode = (int)0;
-            msgStr = (string)null;
-            tsn = (int)0;
-            d_gold = (int)0;
-            c_gold = (int)0;
-            end_time = (int)0;
+            msgCode = 0;
+            msgStr = null;
+            tsn = 0;
+            d_gold = 0;
+            c_gold = 0;
+            end_time = 0;
         }
 
 

@@ -56,7 +56,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_userSN(ReqMyTradeGoods value)
         {
-            return (value != null) ? (int)value.userSN : (int)0;
+            return (value != null) ? value.userSN : 0;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Msg.Trade
         /// </summary>
         public void Clear()
         {
-            userSN = (int)0;
+            userSN = 0;
         }
 
 

@@ -55,7 +55,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_tsn(ReqTradeBuy value)
         {
-            return (value != null) ? (int)value.tsn : (int)0;
+            return (value != null) ? value.tsn : 0;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Msg.Trade
         /// </summary>
         public void Clear()
         {
-            tsn = (int)0;
+            tsn = 0;
         }
 
 

@@ -55,7 +55,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_usn(ReqTradeCheckExpire value)
         {
-            return (value != null) ? (int)value.usn : (int)0;
+            return (value != null) ? value.usn : 0;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Msg.Trade
         /// </summary>
         public void Clear()
         {
-            usn = (int)0;
+            usn = 0;
         }
 
 

@@ -79,7 +79,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static string Get_searchKeyword(ReqTradeGoods value)
         {
-            return (value != null) ? (string)value.searchKeyword : (string)null;
+            return (value != null) ? value.searchKeyword : null;
         }
 
 
@@ -88,7 +88,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_sortCriteria(ReqTradeGoods value)
         {
-            return (value != null) ? (int)value.sortCriteria : (int)0;
+            return (value != null) ? value.sortCriteria : 0;
         }
 
 
@@ -97,7 +97,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_pageNumber(ReqTradeGoods value)
         {
-            return (value != null) ? (int)value.pageNumber : (int)0;
+            return (value != null) ? value.pageNumber : 0;
         }
 
 
@@ -106,7 +106,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_pageBlockNumber(ReqTradeGoods value)
         {
-            return (value != null) ? (int)value.pageBlockNumber : (int)0;
+            return (value != null) ? value.pageBlockNumber : 0;
         }
 
         /// <summary>
@@ -141,10 +141,10 @@ namespace Msg.Trade
         /// </summary>
         public void Clear()
         {
-            searchKeyword = (string)null;
-            sortCriteria = (int)0;
-            pageNumber = (int)0;
-            pageBlockNumber = (int)0;
+            searchKeyword = null;
+            sortCriteria = 0;
+            pageNumber = 0;
+            pageBlockNumber = 0;
         }
 
 

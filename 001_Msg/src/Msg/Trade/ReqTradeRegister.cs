@@ -88,7 +88,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_iisn(ReqTradeRegister value)
         {
-            return (value != null) ? (int)value.iisn : (int)0;
+            return (value != null) ? value.iisn : 0;
         }
 
 
@@ -97,7 +97,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_ucsn(ReqTradeRegister value)
         {
-            return (value != null) ? (int)value.ucsn : (int)0;
+            return (value != null) ? value.ucsn : 0;
         }
 
 
@@ -106,7 +106,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_price(ReqTradeRegister value)
         {
-            return (value != null) ? (int)value.price : (int)0;
+            return (value != null) ? value.price : 0;
         }
 
 
@@ -115,7 +115,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_duration(ReqTradeRegister value)
         {
-            return (value != null) ? (int)value.duration : (int)0;
+            return (value != null) ? value.duration : 0;
         }
 
 
@@ -124,7 +124,7 @@ namespace Msg.Trade
         /// </summary>
         unsafe public static int Get_amount(ReqTradeRegister value)
         {
-            return (value != null) ? (int)value.amount : (int)0;
+            return (value != null) ? value.amount : 0;
         }
 
         /// <summary>
@@ -159,11 +159,11 @@ namespace Msg.Trade
         /// </summary>
         public void Clear()
         {
-            iisn = (int)0;
-            ucsn = (int)0;
-            price = (int)0;
-            duration = (int)0;
-            amount = (int)0;
+            iisn = 0;
+            ucsn = 0;
+            price = 0;
+            duration = 0;
+            amount = 0;
         }
 
 

@@ -46,8 +46,8 @@ namespace Msg.Character
 		/// Null-tolerant accessors return the field's default (0 or null) for a null instance, so
 		/// callers need not check first.
 		/// </summary>
-		public static int Get_msgCode(AnsInsertCardToSlotAll value) { return (value != null) ? value.msgCode : (int)0; }
-		public static string Get_msgStr(AnsInsertCardToSlotAll value) { return (value != null) ? value.msgStr : (string)null; }
+		public static int Get_msgCode(AnsInsertCardToSlotAll value) { return (value != null) ? value.msgCode : 0; }
+		public static string Get_msgStr(AnsInsertCardToSlotAll value) { return (value != null) ? value.msgStr : null; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -80,8 +80,8 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.msgCode = (int)0;
-			this.msgStr = (string)null;
+			this.msgCode = 0;
+			this.msgStr = null;
 		}
 		
 		#region JSON Load

@@ -44,8 +44,8 @@ namespace Msg.Character
 		/// <summary>
 		/// Null-tolerant accessors return 0 or null for a null instance.
 		/// </summary>
-		public static int Get_msgCode(AnsInsertItem value) { return (value != null) ? value.msgCode : (int)0; }
-		public static string Get_msgStr(AnsInsertItem value) { return (value != null) ? value.msgStr : (string)null; }
+		public static int Get_msgCode(AnsInsertItem value) { return (value != null) ? value.msgCode : 0; }
+		public static string Get_msgStr(AnsInsertItem value) { return (value != null) ? value.msgStr : null; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -77,8 +77,8 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.msgCode = (int)0;
-			this.msgStr = (string)null;
+			this.msgCode = 0;
+			this.msgStr = null;
 		}
 		
 		#region JSON Load

@@ -45,8 +45,8 @@ namespace Msg.Character
 		/// <summary>
 		/// For a null instance these return 0 and null instead of throwing.
 		/// </summary>
-		public static int Get_msgCode(AnsSetMainChar value) { return (value != null) ? value.msgCode : (int)0; }
-		public static string Get_msgStr(AnsSetMainChar value) { return (value != null) ? value.msgStr : (string)null; }
+		public static int Get_msgCode(AnsSetMainChar value) { return (value != null) ? value.msgCode : 0; }
+		public static string Get_msgStr(AnsSetMainChar value) { return (value != null) ? value.msgStr : null; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -78,8 +78,8 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.msgCode = (int)0;
-			this.msgStr = (string)null;
+			this.msgCode = 0;
+			this.msgStr = null;
 		}
 		
 		#region JSON Load

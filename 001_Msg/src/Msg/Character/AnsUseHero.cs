@@ -47,8 +47,8 @@ namespace Msg.Character
 		{
 			return AnsUseHero.ClassName;
 		}
-		public static int Get_msgCode(AnsUseHero value) { return (value != null) ? value.msgCode : (int)0; }
-		public static string Get_msgStr(AnsUseHero value) { return (value != null) ? value.msgStr : (string)null; }
+		public static int Get_msgCode(AnsUseHero value) { return (value != null) ? value.msgCode : 0; }
+		public static string Get_msgStr(AnsUseHero value) { return (value != null) ? value.msgStr : null; }
 		/// <summary>
 		/// Returns null for a null instance as well as for an unset chData.
 		/// </summary>
@@ -84,8 +84,8 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.msgCode = (int)0;
-			this.msgStr = (string)null;
+			this.msgCode = 0;
+			this.msgStr = null;
 			this.chData = (Data.Character)null;
 		}
 		

@@ -43,8 +43,8 @@ namespace Msg.Character
 		/// <summary>
 		/// Return 0 for a null instance.
 		/// </summary>
-		public static int Get_ihsn(ReqBuyCharacter value) { return (value != null) ? value.ihsn : (int)0; }
-		public static int Get_imsn(ReqBuyCharacter value) { return (value != null) ? value.imsn : (int)0; }
+		public static int Get_ihsn(ReqBuyCharacter value) { return (value != null) ? value.ihsn : 0; }
+		public static int Get_imsn(ReqBuyCharacter value) { return (value != null) ? value.imsn : 0; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -77,8 +77,8 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.ihsn = (int)0;
-			this.imsn = (int)0;
+			this.ihsn = 0;
+			this.imsn = 0;
 		}
 		
 		#region JSON Load

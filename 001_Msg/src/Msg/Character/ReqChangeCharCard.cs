@@ -57,13 +57,13 @@ namespace Msg.Character
 		/// <summary>
 		/// Each accessor returns 0 for a null instance, the same value as an unset field.
 		/// </summary>
-		public static int Get_uhsn(ReqChangeCharCard value) { return (value != null) ? value.uhsn : (int)0; }
-		public static int Get_slot_ucsn1(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn1 : (int)0; }
-		public static int Get_slot_ucsn2(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn2 : (int)0; }
-		public static int Get_slot_ucsn3(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn3 : (int)0; }
-		public static int Get_slot_ucsn4(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn4 : (int)0; }
-		public static int Get_slot_ucsn5(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn5 : (int)0; }
-		public static int Get_slot_ucsn6(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn6 : (int)0; }
+		public static int Get_uhsn(ReqChangeCharCard value) { return (value != null) ? value.uhsn : 0; }
+		public static int Get_slot_ucsn1(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn1 : 0; }
+		public static int Get_slot_ucsn2(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn2 : 0; }
+		public static int Get_slot_ucsn3(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn3 : 0; }
+		public static int Get_slot_ucsn4(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn4 : 0; }
+		public static int Get_slot_ucsn5(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn5 : 0; }
+		public static int Get_slot_ucsn6(ReqChangeCharCard value) { return (value != null) ? value.slot_ucsn6 : 0; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -96,13 +96,13 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.uhsn = (int)0;
-			this.slot_ucsn1 = (int)0;
-			this.slot_ucsn2 = (int)0;
-			this.slot_ucsn3 = (int)0;
-			this.slot_ucsn4 = (int)0;
-			this.slot_ucsn5 = (int)0;
-			this.slot_ucsn6 = (int)0;
+			this.uhsn = 0;
+			this.slot_ucsn1 = 0;
+			this.slot_ucsn2 = 0;
+			this.slot_ucsn3 = 0;
+			this.slot_ucsn4 = 0;
+			this.slot_ucsn5 = 0;
+			this.slot_ucsn6 = 0;
 		}
 		
 		#region JSON Load

@@ -47,28 +47,28 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msgCode( AnsDeleteMailAll value ) { return ( value != null ) ? value.msgCode : (int)0; }
+		public static int Get_msgCode( AnsDeleteMailAll value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsDeleteMailAll value ) { return ( value != null ) ? value.msgStr : null; }
-		public static int Get_msn1( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn1 : (int)0; }
-		public static int Get_msn2( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn2 : (int)0; }
-		public static int Get_msn3( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn3 : (int)0; }
-		public static int Get_msn4( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn4 : (int)0; }
-		public static int Get_msn5( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn5 : (int)0; }
-		public static int Get_msn6( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn6 : (int)0; }
-		public static int Get_msn7( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn7 : (int)0; }
-		public static int Get_msn8( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn8 : (int)0; }
-		public static int Get_msn9( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn9 : (int)0; }
-		public static int Get_msn10( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn10 : (int)0; }
-		public static int Get_msn11( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn11 : (int)0; }
-		public static int Get_msn12( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn12 : (int)0; }
-		public static int Get_msn13( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn13 : (int)0; }
-		public static int Get_msn14( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn14 : (int)0; }
-		public static int Get_msn15( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn15 : (int)0; }
-		public static int Get_msn16( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn16 : (int)0; }
-		public static int Get_msn17( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn17 : (int)0; }
-		public static int Get_msn18( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn18 : (int)0; }
-		public static int Get_msn19( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn19 : (int)0; }
-		public static int Get_msn20( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn20 : (int)0; }
+		public static int Get_msn1( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn1 : 0; }
+		public static int Get_msn2( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn2 : 0; }
+		public static int Get_msn3( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn3 : 0; }
+		public static int Get_msn4( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn4 : 0; }
+		public static int Get_msn5( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn5 : 0; }
+		public static int Get_msn6( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn6 : 0; }
+		public static int Get_msn7( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn7 : 0; }
+		public static int Get_msn8( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn8 : 0; }
+		public static int Get_msn9( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn9 : 0; }
+		public static int Get_msn10( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn10 : 0; }
+		public static int Get_msn11( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn11 : 0; }
+		public static int Get_msn12( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn12 : 0; }
+		public static int Get_msn13( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn13 : 0; }
+		public static int Get_msn14( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn14 : 0; }
+		public static int Get_msn15( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn15 : 0; }
+		public static int Get_msn16( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn16 : 0; }
+		public static int Get_msn17( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn17 : 0; }
+		public static int Get_msn18( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn18 : 0; }
+		public static int Get_msn19( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn19 : 0; }
+		public static int Get_msn20( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn20 : 0; }
 		
 		// Constructors.
 		public AnsDeleteMailAll()

@@ -29,7 +29,7 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msgCode( AnsMail value ) { return ( value != null ) ? value.msgCode : (int)0; }
+		public static int Get_msgCode( AnsMail value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsMail value ) { return ( value != null ) ? value.msgStr : null; }
 		public static Mail2Map Get_umDataMap( AnsMail value ) { return ( value != null ) ? value.umDataMap : (Mail2Map)null; }
 		

@@ -28,9 +28,9 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msgCode( AnsMailCheckNew value ) { return ( value != null ) ? value.msgCode : (int)0; }
+		public static int Get_msgCode( AnsMailCheckNew value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsMailCheckNew value ) { return ( value != null ) ? value.msgStr : null; }
-		public static int Get_new_cnt( AnsMailCheckNew value ) { return ( value != null ) ? value.new_cnt : (int)0; }
+		public static int Get_new_cnt( AnsMailCheckNew value ) { return ( value != null ) ? value.new_cnt : 0; }
 		
 		// Constructors.
 		public AnsMailCheckNew()

@@ -26,7 +26,7 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msn( ReqAcceptMail value ) { return ( value != null ) ? value.msn : (int)0; }
+		public static int Get_msn( ReqAcceptMail value ) { return ( value != null ) ? value.msn : 0; }
 		
 		// Constructors.
 		public ReqAcceptMail()

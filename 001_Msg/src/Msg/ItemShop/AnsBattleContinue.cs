@@ -30,19 +30,19 @@ namespace Msg.ItemShop
 		}
 		
 		public static System.Int32 Get_msgCode(AnsBattleContinue value) {
-			return value != null ? (System.Int32)value.msgCode : (System.Int32)0;
+			return value != null ? value.msgCode : 0;
 		}
 		
 		public static System.String Get_msgStr(AnsBattleContinue value) {
-			return value != null ? (System.String)value.msgStr : (System.String)null;
+			return value != null ? value.msgStr : null;
 		}
 		
 		public static System.Int32 Get_d_cash(AnsBattleContinue value) {
-			return value != null ? (System.Int32)value.d_cash : (System.Int32)0;
+			return value != null ? value.d_cash : 0;
 		}
 		
 		public static System.Int32 Get_c_cash(AnsBattleContinue value) {
-			return value != null ? (System.Int32)value.c_cash : (System.Int32)0;
+			return value != null ? value.c_cash : 0;
 		}
 		
 		public static AnsBattleContinue Parse(string jsonText) {
@@ -65,7 +65,7 @@ namespace Msg.ItemShop
 		
 		public void Clear() {
 			msgCode = 0;
-			msgStr = (System.String)null;
+			msgStr = null;
 			d_cash = 0;
 			c_cash = 0;
 		}

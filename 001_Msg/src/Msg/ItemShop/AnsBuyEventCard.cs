@@ -70,7 +70,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.msgCode;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static string Get_msgStr(AnsBuyEventCard value)
@@ -79,7 +79,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.msgStr;
 		}
-		return (string)null;
+		return null;
 	}
 	
 	public static Data.CardMap Get_cDataMap(AnsBuyEventCard value)
@@ -97,7 +97,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.d_cnt;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_c_cnt(AnsBuyEventCard value)
@@ -106,7 +106,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.c_cnt;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static Data.Mail2Map Get_mDataMap(AnsBuyEventCard value)

@@ -70,7 +70,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.msgCode;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static string Get_msgStr(AnsBuyEventGacha value)
@@ -79,7 +79,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.msgStr;
 		}
-		return (string)null;
+		return null;
 	}
 	
 	public static int Get_d_cnt(AnsBuyEventGacha value)
@@ -88,7 +88,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.d_cnt;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_c_cnt(AnsBuyEventGacha value)
@@ -97,7 +97,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.c_cnt;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static Data.CardMap Get_cDataMap(AnsBuyEventGacha value)

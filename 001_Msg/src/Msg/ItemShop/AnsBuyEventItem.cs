@@ -66,7 +66,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 		{
 			return value.msgCode;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static string Get_msgStr(AnsBuyEventItem value)
@@ -75,7 +75,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 		{
 			return value.msgStr;
 		}
-		return (string)null;
+		return null;
 	}
 	
 	public static int Get_d_cnt(AnsBuyEventItem value)
@@ -84,7 +84,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 		{
 			return value.d_cnt;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_c_cnt(AnsBuyEventItem value)
@@ -93,7 +93,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 		{
 			return value.c_cnt;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static Data.Item Get_iData(AnsBuyEventItem value)

@@ -76,7 +76,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.msgCode;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static string Get_msgStr(AnsBuyItem value)
@@ -85,7 +85,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.msgStr;
 		}
-		return (string)null;
+		return null;
 	}
 	
 	public static int Get_d_gold(AnsBuyItem value)
@@ -94,7 +94,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.d_gold;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_c_gold(AnsBuyItem value)
@@ -103,7 +103,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.c_gold;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_d_cash(AnsBuyItem value)
@@ -112,7 +112,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.d_cash;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_c_cash(AnsBuyItem value)
@@ -121,7 +121,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.c_cash;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static Data.Item Get_iData(AnsBuyItem value)
@@ -139,7 +139,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.AchievementID;
 		}
-		return (string)null;
+		return null;
 	}
 	
 	public static int Get_AchievementType(AnsBuyItem value)
@@ -148,7 +148,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.AchievementType;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	public static int Get_AchievementVal(AnsBuyItem value)
@@ -157,7 +157,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.AchievementVal;
 		}
-		return (int)0;
+		return 0;
 	}
 	
 	#endregion // 생성자들 (constructors)

@@ -64,12 +64,12 @@ namespace Msg {
 		/// Each static getter returns 0 or null when the reply itself is null, so callers can read
 		/// fields without a separate null check.
 		/// </summary>
-		public static int Get_msgCode (AnsRegNick value) { return (value!=null) ? value.msgCode : (int)0; }
+		public static int Get_msgCode (AnsRegNick value) { return (value!=null) ? value.msgCode : 0; }
 		public static String Get_msgStr (AnsRegNick value) { return (value!=null) ? value.msgStr : (String)null; }
-		public static int Get_usn (AnsRegNick value) { return (value!=null) ? value.usn : (int)0; }
-		public static int Get_ts (AnsRegNick value) { return (value!=null) ? value.ts : (int)0; }
+		public static int Get_usn (AnsRegNick value) { return (value!=null) ? value.usn : 0; }
+		public static int Get_ts (AnsRegNick value) { return (value!=null) ? value.ts : 0; }
 		public static String Get_k (AnsRegNick value) { return (value!=null) ? value.k : (String)null; }
-		public static int Get_server_time (AnsRegNick value) { return (value!=null) ? value.server_time : (int)0; }
+		public static int Get_server_time (AnsRegNick value) { return (value!=null) ? value.server_time : 0; }
 		public static Data.User Get_uData (AnsRegNick value) { return (value!=null) ? value.uData : (Data.User)null; }
 		public static Data.CardMap Get_cDataMap (AnsRegNick value) { return (value!=null) ? value.cDataMap : (Data.CardMap)null; }
 		public static Data.CharacterMap Get_chDataMap (AnsRegNick value) { return (value!=null) ? value.chDataMap : (Data.CharacterMap)null; }

@@ -53,11 +53,11 @@ namespace Msg {
 		/// <summary>
 		/// Static getters return 0 or null when the reply is null.
 		/// </summary>
-		public static int Get_msgCode (AnsSetCharacterFormation value) { return (value!=null) ? value.msgCode : (int)0; }
-		public static int Get_userSN (AnsSetCharacterFormation value) { return (value!=null) ? value.userSN : (int)0; }
-		public static int Get_characterSN (AnsSetCharacterFormation value) { return (value!=null) ? value.characterSN : (int)0; }
-		public static int Get_x (AnsSetCharacterFormation value) { return (value!=null) ? value.x : (int)0; }
-		public static int Get_y (AnsSetCharacterFormation value) { return (value!=null) ? value.y : (int)0; }
+		public static int Get_msgCode (AnsSetCharacterFormation value) { return (value!=null) ? value.msgCode : 0; }
+		public static int Get_userSN (AnsSetCharacterFormation value) { return (value!=null) ? value.userSN : 0; }
+		public static int Get_characterSN (AnsSetCharacterFormation value) { return (value!=null) ? value.characterSN : 0; }
+		public static int Get_x (AnsSetCharacterFormation value) { return (value!=null) ? value.x : 0; }
+		public static int Get_y (AnsSetCharacterFormation value) { return (value!=null) ? value.y : 0; }
 		public static JObject Get_characterFormation (AnsSetCharacterFormation value) { return (value!=null) ? value.characterFormation : (JObject)null; }
 		
 		/// <summary>

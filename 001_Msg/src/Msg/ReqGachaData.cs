@@ -42,7 +42,7 @@ namespace Msg
 		/// </summary>
 		public static int Get_usn(ReqGachaData value)
 		{
-			return (value != null) ? value.usn : (int)0;
+			return (value != null) ? value.usn : 0;
 		}
 
 		/// <summary>string to JSON structure</summary>

@@ -42,7 +42,7 @@ namespace Msg
 		/// </summary>
 		public static int Get_userSN(ReqGetCharCardSlot value)
 		{
-			return (value != null) ? value.userSN : (int)0;
+			return (value != null) ? value.userSN : 0;
 		}
 
 		/// <summary>string to JSON structure</summary>

@@ -41,7 +41,7 @@ namespace Msg
 		/// </summary>
 		public static int Get_userSN(ReqGetCharacterFormation value)
 		{
-			return (value != null) ? value.userSN : (int)0;
+			return (value != null) ? value.userSN : 0;
 		}
 
 		/// <summary>string to JSON structure</summary>

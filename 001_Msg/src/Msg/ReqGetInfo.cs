@@ -79,7 +79,7 @@ namespace Msg
 
 		public static int Get_langVersion(ReqGetInfo value)
 		{
-			return (value != null) ? value.langVersion : (int)0;
+			return (value != null) ? value.langVersion : 0;
 		}
 
 		/// <summary>string to JSON structure</summary>

@@ -53,17 +53,17 @@ namespace Msg
 		/// </summary>
 		public static int Get_igsn(ReqGoGacha value)
 		{
-			return (value != null) ? value.igsn : (int)0;
+			return (value != null) ? value.igsn : 0;
 		}
 
 		public static int Get_cnt(ReqGoGacha value)
 		{
-			return (value != null) ? value.cnt : (int)0;
+			return (value != null) ? value.cnt : 0;
 		}
 
 		public static int Get_imsn(ReqGoGacha value)
 		{
-			return (value != null) ? value.imsn : (int)0;
+			return (value != null) ? value.imsn : 0;
 		}
 
 		public static string Get_is_onemore(ReqGoGacha value)

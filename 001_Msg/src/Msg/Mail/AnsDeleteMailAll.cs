@@ -223,28 +223,28 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msgCode", (JToken)this.msgCode );
-				ret.Add( "msgStr", (JToken)this.msgStr );
-				ret.Add( "msn1", (JToken)this.msn1 );
-				ret.Add( "msn2", (JToken)this.msn2 );
-				ret.Add( "msn3", (JToken)this.msn3 );
-				ret.Add( "msn4", (JToken)this.msn4 );
-				ret.Add( "msn5", (JToken)this.msn5 );
-				ret.Add( "msn6", (JToken)this.msn6 );
-				ret.Add( "msn7", (JToken)this.msn7 );
-				ret.Add( "msn8", (JToken)this.msn8 );
-				ret.Add( "msn9", (JToken)this.msn9 );
-				ret.Add( "msn10", (JToken)this.msn10 );
-				ret.Add( "msn11", (JToken)this.msn11 );
-				ret.Add( "msn12", (JToken)this.msn12 );
-				ret.Add( "msn13", (JToken)this.msn13 );
-				ret.Add( "msn14", (JToken)this.msn14 );
-				ret.Add( "msn15", (JToken)this.msn15 );
-				ret.Add( "msn16", (JToken)this.msn16 );
-				ret.Add( "msn17", (JToken)this.msn17 );
-				ret.Add( "msn18", (JToken)this.msn18 );
-				ret.Add( "msn19", (JToken)this.msn19 );
-				ret.Add( "msn20", (JToken)this.msn20 );
+				ret.Add( "msgCode", this.msgCode );
+				ret.Add( "msgStr", this.msgStr );
+				ret.Add( "msn1", this.msn1 );
+				ret.Add( "msn2", this.msn2 );
+				ret.Add( "msn3", this.msn3 );
+				ret.Add( "msn4", this.msn4 );
+				ret.Add( "msn5", this.msn5 );
+				ret.Add( "msn6", this.msn6 );
+				ret.Add( "msn7", this.msn7 );
+				ret.Add( "msn8", this.msn8 );
+				ret.Add( "msn9", this.msn9 );
+				ret.Add( "msn10", this.msn10 );
+				ret.Add( "msn11", this.msn11 );
+				ret.Add( "msn12", this.msn12 );
+				ret.Add( "msn13", this.msn13 );
+				ret.Add( "msn14", this.msn14 );
+				ret.Add( "msn15", this.msn15 );
+				ret.Add( "msn16", this.msn16 );
+				ret.Add( "msn17", this.msn17 );
+				ret.Add( "msn18", this.msn18 );
+				ret.Add( "msn19", this.msn19 );
+				ret.Add( "msn20", this.msn20 );
 			}
 			catch
 			{

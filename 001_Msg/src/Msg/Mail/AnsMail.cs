@@ -138,9 +138,9 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msgCode", (JToken)this.msgCode );
-				ret.Add( "msgStr", (JToken)this.msgStr );
-				ret.Add( "umDataMap", (JToken)this.umDataMap.Store() );
+				ret.Add( "msgCode", this.msgCode );
+				ret.Add( "msgStr", this.msgStr );
+				ret.Add( "umDataMap", this.umDataMap.Store() );
 			}
 			catch
 			{

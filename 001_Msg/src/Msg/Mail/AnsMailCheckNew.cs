@@ -128,9 +128,9 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msgCode", (JToken)this.msgCode );
-				ret.Add( "msgStr", (JToken)this.msgStr );
-				ret.Add( "new_cnt", (JToken)this.new_cnt );
+				ret.Add( "msgCode", this.msgCode );
+				ret.Add( "msgStr", this.msgStr );
+				ret.Add( "new_cnt", this.new_cnt );
 			}
 			catch
 			{

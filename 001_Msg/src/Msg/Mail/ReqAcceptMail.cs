@@ -116,7 +116,7 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msn", (JToken)this.msn );
+				ret.Add( "msn", this.msn );
 			}
 			catch
 			{

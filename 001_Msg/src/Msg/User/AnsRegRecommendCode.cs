@@ -188,9 +188,9 @@ namespace Msg.User
 			try
 			{
 				json = new JObject();
-				json.Add("msgCode", (JToken)msgCode);
-				json.Add("msgStr", (JToken)msgStr);
-				json.Add("mDataMap", (JToken)mDataMap.Store());
+				json.Add("msgCode", msgCode);
+				json.Add("msgStr", msgStr);
+				json.Add("mDataMap", mDataMap.Store());
 			}
 			catch
 			{

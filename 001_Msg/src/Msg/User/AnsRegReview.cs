@@ -199,10 +199,10 @@ namespace Msg.User
 			try
 			{
 				json = new JObject();
-				json.Add("msgCode", (JToken)msgCode);
-				json.Add("msgStr", (JToken)msgStr);
-				json.Add("d_cash", (JToken)d_cash);
-				json.Add("mDataMap", (JToken)mDataMap.Store());
+				json.Add("msgCode", msgCode);
+				json.Add("msgStr", msgStr);
+				json.Add("d_cash", d_cash);
+				json.Add("mDataMap", mDataMap.Store());
 			}
 			catch
 			{

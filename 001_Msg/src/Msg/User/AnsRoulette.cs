@@ -199,10 +199,10 @@ namespace Msg.User
 			try
 			{
 				json = new JObject();
-				json.Add("msgCode", (JToken)msgCode);
-				json.Add("msgStr", (JToken)msgStr);
-				json.Add("irdsn", (JToken)irdsn);
-				json.Add("mDataMap", (JToken)mDataMap.Store());
+				json.Add("msgCode", msgCode);
+				json.Add("msgStr", msgStr);
+				json.Add("irdsn", irdsn);
+				json.Add("mDataMap", mDataMap.Store());
 			}
 			catch
 			{

@@ -63,13 +63,13 @@ namespace Msg {
 		/// callers can read fields without checking the reply first.
 		/// </summary>
 		public static int Get_msgCode (AnsReLogin value) { return (value!=null) ? value.msgCode : 0; }
-		public static String Get_msgStr (AnsReLogin value) { return (value!=null) ? value.msgStr : (String)null; }
-		public static Data.DailyMission Get_udmData (AnsReLogin value) { return (value!=null) ? value.udmData : (Data.DailyMission)null; }
-		public static String Get_is_tlogin (AnsReLogin value) { return (value!=null) ? value.is_tlogin : (String)null; }
+		public static String Get_msgStr (AnsReLogin value) { return (value!=null) ? value.msgStr : null; }
+		public static Data.DailyMission Get_udmData (AnsReLogin value) { return (value!=null) ? value.udmData : null; }
+		public static String Get_is_tlogin (AnsReLogin value) { return (value!=null) ? value.is_tlogin : null; }
 		public static int Get_idmsn (AnsReLogin value) { return (value!=null) ? value.idmsn : 0; }
 		public static int Get_idmsn_cnt (AnsReLogin value) { return (value!=null) ? value.idmsn_cnt : 0; }
-		public static String Get_idmsn_is_clear (AnsReLogin value) { return (value!=null) ? value.idmsn_is_clear : (String)null; }
-		public static Data.Mail2Map Get_umDataMap (AnsReLogin value) { return (value!=null) ? value.umDataMap : (Data.Mail2Map)null; }
+		public static String Get_idmsn_is_clear (AnsReLogin value) { return (value!=null) ? value.idmsn_is_clear : null; }
+		public static Data.Mail2Map Get_umDataMap (AnsReLogin value) { return (value!=null) ? value.umDataMap : null; }
 		public static int Get_ilbsn (AnsReLogin value) { return (value!=null) ? value.ilbsn : 0; }
 		public static int Get_login_month_cnt (AnsReLogin value) { return (value!=null) ? value.login_month_cnt : 0; }
 		

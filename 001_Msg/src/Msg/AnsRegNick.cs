@@ -65,16 +65,16 @@ namespace Msg {
 		/// fields without a separate null check.
 		/// </summary>
 		public static int Get_msgCode (AnsRegNick value) { return (value!=null) ? value.msgCode : 0; }
-		public static String Get_msgStr (AnsRegNick value) { return (value!=null) ? value.msgStr : (String)null; }
+		public static String Get_msgStr (AnsRegNick value) { return (value!=null) ? value.msgStr : null; }
 		public static int Get_usn (AnsRegNick value) { return (value!=null) ? value.usn : 0; }
 		public static int Get_ts (AnsRegNick value) { return (value!=null) ? value.ts : 0; }
-		public static String Get_k (AnsRegNick value) { return (value!=null) ? value.k : (String)null; }
+		public static String Get_k (AnsRegNick value) { return (value!=null) ? value.k : null; }
 		public static int Get_server_time (AnsRegNick value) { return (value!=null) ? value.server_time : 0; }
-		public static Data.User Get_uData (AnsRegNick value) { return (value!=null) ? value.uData : (Data.User)null; }
-		public static Data.CardMap Get_cDataMap (AnsRegNick value) { return (value!=null) ? value.cDataMap : (Data.CardMap)null; }
-		public static Data.CharacterMap Get_chDataMap (AnsRegNick value) { return (value!=null) ? value.chDataMap : (Data.CharacterMap)null; }
-		public static Data.CharCardSlotMap Get_chSlotDataMap (AnsRegNick value) { return (value!=null) ? value.chSlotDataMap : (Data.CharCardSlotMap)null; }
-		public static Data.Tutorial Get_utData (AnsRegNick value) { return (value!=null) ? value.utData : (Data.Tutorial)null; }
+		public static Data.User Get_uData (AnsRegNick value) { return (value!=null) ? value.uData : null; }
+		public static Data.CardMap Get_cDataMap (AnsRegNick value) { return (value!=null) ? value.cDataMap : null; }
+		public static Data.CharacterMap Get_chDataMap (AnsRegNick value) { return (value!=null) ? value.chDataMap : null; }
+		public static Data.CharCardSlotMap Get_chSlotDataMap (AnsRegNick value) { return (value!=null) ? value.chSlotDataMap : null; }
+		public static Data.Tutorial Get_utData (AnsRegNick value) { return (value!=null) ? value.utData : null; }
 		
 		/// <summary>
 		/// Returns null only for null, empty or the literal text "null". Malformed JSON still

@@ -49,7 +49,7 @@ namespace Msg {
 		/// Static getters return 0 or null for a null reply, so a missing reply reads as zero gold.
 		/// </summary>
 		public static int Get_msgCode (AnsSellCard value) { return (value!=null) ? value.msgCode : 0; }
-		public static String Get_msgStr (AnsSellCard value) { return (value!=null) ? value.msgStr : (String)null; }
+		public static String Get_msgStr (AnsSellCard value) { return (value!=null) ? value.msgStr : null; }
 		public static int Get_d_gold (AnsSellCard value) { return (value!=null) ? value.d_gold : 0; }
 		public static int Get_c_gold (AnsSellCard value) { return (value!=null) ? value.c_gold : 0; }
 		

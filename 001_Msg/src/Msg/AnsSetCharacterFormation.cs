@@ -58,7 +58,7 @@ namespace Msg {
 		public static int Get_characterSN (AnsSetCharacterFormation value) { return (value!=null) ? value.characterSN : 0; }
 		public static int Get_x (AnsSetCharacterFormation value) { return (value!=null) ? value.x : 0; }
 		public static int Get_y (AnsSetCharacterFormation value) { return (value!=null) ? value.y : 0; }
-		public static JObject Get_characterFormation (AnsSetCharacterFormation value) { return (value!=null) ? value.characterFormation : (JObject)null; }
+		public static JObject Get_characterFormation (AnsSetCharacterFormation value) { return (value!=null) ? value.characterFormation : null; }
 		
 		/// <summary>
 		/// Returns null only for null, empty or the literal text "null". Malformed JSON still

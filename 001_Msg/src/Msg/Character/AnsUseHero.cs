@@ -52,7 +52,7 @@ namespace Msg.Character
 		/// <summary>
 		/// Returns null for a null instance as well as for an unset chData.
 		/// </summary>
-		public static Data.Character Get_chData(AnsUseHero value) { return (value != null) ? value.chData : (Data.Character)null; }
+		public static Data.Character Get_chData(AnsUseHero value) { return (value != null) ? value.chData : null; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -86,7 +86,7 @@ namespace Msg.Character
 		{
 			this.msgCode = 0;
 			this.msgStr = null;
-			this.chData = (Data.Character)null;
+			this.chData = null;
 		}
 		
 		#region JSON Load

@@ -174,11 +174,11 @@ namespace Msg.Guild
 							// unloaded.
 							if (jv is JObject)
 							{
-								((Data.GuildPostMap)gbDataMap).Load(jv as JObject);
+								gbDataMap.Load(jv as JObject);
 							}
 							else if (jv is JArray)
 							{
-								((Data.GuildPostMap)gbDataMap).Load(jv as JArray);
+								gbDataMap.Load(jv as JArray);
 							}
 						}
 						break;

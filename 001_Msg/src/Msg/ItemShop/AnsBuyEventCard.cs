@@ -88,7 +88,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.cDataMap;
 		}
-		return (Data.CardMap)null;
+		return null;
 	}
 	
 	public static int Get_d_cnt(AnsBuyEventCard value)
@@ -115,7 +115,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.mDataMap;
 		}
-		return (Data.Mail2Map)null;
+		return null;
 	}
 	
 	public static Data.AchieveDataMap Get_aDataMap(AnsBuyEventCard value)
@@ -124,7 +124,7 @@ public class AnsBuyEventCard : NullCheck, IJsonClass
 		{
 			return value.aDataMap;
 		}
-		return (Data.AchieveDataMap)null;
+		return null;
 	}
 	
 	#endregion // 생성자들 (constructors)

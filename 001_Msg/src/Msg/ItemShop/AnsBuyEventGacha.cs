@@ -106,7 +106,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.cDataMap;
 		}
-		return (Data.CardMap)null;
+		return null;
 	}
 	
 	public static Data.Mail2Map Get_mDataMap(AnsBuyEventGacha value)
@@ -115,7 +115,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.mDataMap;
 		}
-		return (Data.Mail2Map)null;
+		return null;
 	}
 	
 	public static Data.AchieveDataMap Get_aDataMap(AnsBuyEventGacha value)
@@ -124,7 +124,7 @@ public class AnsBuyEventGacha : NullCheck, IJsonClass
 		{
 			return value.aDataMap;
 		}
-		return (Data.AchieveDataMap)null;
+		return null;
 	}
 	
 	#endregion // 생성자들 (constructors)

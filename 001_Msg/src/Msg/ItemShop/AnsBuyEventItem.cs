@@ -102,7 +102,7 @@ public class AnsBuyEventItem : NullCheck, IJsonClass
 		{
 			return value.iData;
 		}
-		return (Data.Item)null;
+		return null;
 	}
 	
 	#endregion // 생성자들 (constructors)

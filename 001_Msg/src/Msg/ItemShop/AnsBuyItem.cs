@@ -130,7 +130,7 @@ public class AnsBuyItem : NullCheck, IJsonClass
 		{
 			return value.iData;
 		}
-		return (Data.Item)null;
+		return null;
 	}
 	
 	public static string Get_AchievementID(AnsBuyItem value)

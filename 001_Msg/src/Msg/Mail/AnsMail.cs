@@ -31,7 +31,7 @@ namespace Msg.Mail
 		// Static methods for null check.
 		public static int Get_msgCode( AnsMail value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsMail value ) { return ( value != null ) ? value.msgStr : null; }
-		public static Mail2Map Get_umDataMap( AnsMail value ) { return ( value != null ) ? value.umDataMap : (Mail2Map)null; }
+		public static Mail2Map Get_umDataMap( AnsMail value ) { return ( value != null ) ? value.umDataMap : null; }
 		
 		// Constructors.
 		public AnsMail()

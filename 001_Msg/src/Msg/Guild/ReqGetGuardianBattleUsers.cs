@@ -36,9 +36,8 @@ namespace Msg.Guild
 		{
 			// Empty text and the literal "null" both mean no message, so Parse returns null rather
 			// than an empty instance.
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetGuardianBattleUsers result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -54,9 +53,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetGuardianBattleUsers Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetGuardianBattleUsers result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -74,9 +72,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -99,9 +96,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetGuardianBattleUsers.Load : Cannot load JObject(null)!");
 				result = false;
@@ -135,8 +131,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				// An empty converter array keeps default JSON output; with Formatting.None, usn 42
 				// gives {"usn":42}.
@@ -168,9 +163,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGetGuardianBattleUsers value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

@@ -43,9 +43,8 @@ namespace Msg.Guild
 		public static global::Msg.Guild.ReqGetGuardianHP Parse(string jsonText)
 		{
 			// Empty text or "null" yields a null message, not an instance with zeroed fields.
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetGuardianHP result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -60,9 +59,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetGuardianHP Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetGuardianHP result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -82,9 +80,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -107,9 +104,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetGuardianHP.Load : Cannot load JObject(null)!");
 				result = false;
@@ -162,8 +158,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
 			}
@@ -194,9 +189,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGetGuardianHP value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

@@ -30,9 +30,8 @@ namespace Msg.Guild
 		public static global::Msg.Guild.ReqGetGuildHonor Parse(string jsonText)
 		{
 			// "null" text is treated like an empty string and gives a null message.
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetGuildHonor result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -47,9 +46,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetGuildHonor Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetGuildHonor result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -67,9 +65,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -92,9 +89,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetGuildHonor.Load : Cannot load JObject(null)!");
 				result = false;
@@ -127,8 +123,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				// With Formatting.None, igbsn 7 serialises as {"igbsn":7}.
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
@@ -157,9 +152,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGetGuildHonor value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

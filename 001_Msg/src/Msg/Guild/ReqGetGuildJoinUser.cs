@@ -32,9 +32,8 @@ namespace Msg.Guild
 		/// </summary>
 		public static global::Msg.Guild.ReqGetGuildJoinUser Parse(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetGuildJoinUser result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -50,9 +49,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetGuildJoinUser Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetGuildJoinUser result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -70,9 +68,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -95,9 +92,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetGuildJoinUser.Load : Cannot load JObject(null)!");
 				result = false;
@@ -130,8 +126,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				// usn 5 is written as {"usn":5} when no indentation is requested.
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
@@ -162,9 +157,8 @@ namespace Msg.Guild
 		/// </summary>
 		public bool CopyFrom(global::Msg.Guild.ReqGetGuildJoinUser value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

@@ -36,9 +36,8 @@ namespace Msg.Guild
 		public static global::Msg.Guild.ReqGetGuildRank Parse(string jsonText)
 		{
 			// Empty or "null" text gives a null message, not one with zeroed fields.
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetGuildRank result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -53,9 +52,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetGuildRank Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetGuildRank result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -74,9 +72,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -99,9 +96,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetGuildRank.Load : Cannot load JObject(null)!");
 				result = false;
@@ -145,8 +141,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
 			}
@@ -175,9 +170,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGetGuildRank value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

@@ -30,9 +30,8 @@ namespace Msg.Guild
 		public static global::Msg.Guild.ReqGetMonthRanking Parse(string jsonText)
 		{
 			// Treats both an empty string and "null" as no message.
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetMonthRanking result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -47,9 +46,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetMonthRanking Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetMonthRanking result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -67,9 +65,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -91,9 +88,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetMonthRanking.Load : Cannot load JObject(null)!");
 				result = false;
@@ -126,8 +122,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				// usn 12 serialises as {"usn":12} with Formatting.None.
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
@@ -156,9 +151,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGetMonthRanking value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

@@ -30,9 +30,8 @@ namespace Msg.Guild
 		public static global::Msg.Guild.ReqGetNewsGuild Parse(string jsonText)
 		{
 			// A null message comes back for empty text or the literal "null".
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGetNewsGuild result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -47,9 +46,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGetNewsGuild Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGetNewsGuild result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -67,9 +65,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -92,9 +89,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGetNewsGuild.Load : Cannot load JObject(null)!");
 				result = false;
@@ -127,8 +123,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				// usn 4 gives {"usn":4} with Formatting.None.
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
@@ -156,9 +151,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGetNewsGuild value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

@@ -31,9 +31,8 @@ namespace Msg.Guild
 		public static global::Msg.Guild.ReqGiveMoneyGuild Parse(string jsonText)
 		{
 			// Empty or "null" text gives null, not a donation of 0.
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			global::Msg.Guild.ReqGiveMoneyGuild result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = null;
 			}
@@ -48,9 +47,8 @@ namespace Msg.Guild
 		}
 		public static global::Msg.Guild.ReqGiveMoneyGuild Parse(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			global::Msg.Guild.ReqGiveMoneyGuild result;
-			if (flag)
+			if (json == null)
 			{
 				result = null;
 			}
@@ -68,9 +66,8 @@ namespace Msg.Guild
 		}
 		public bool Load(string jsonText)
 		{
-			bool flag = string.IsNullOrEmpty(jsonText) || jsonText == "null";
 			bool result;
-			if (flag)
+			if (string.IsNullOrEmpty(jsonText) || jsonText == "null")
 			{
 				result = false;
 			}
@@ -92,9 +89,8 @@ namespace Msg.Guild
 		}
 		public bool Load(global::Newtonsoft.Json.Linq.JObject json)
 		{
-			bool flag = json == null;
 			bool result;
-			if (flag)
+			if (json == null)
 			{
 				global::UnityEngine.Debug.LogWarning("ReqGiveMoneyGuild.Load : Cannot load JObject(null)!");
 				result = false;
@@ -128,8 +124,7 @@ namespace Msg.Guild
 		{
 			string result = null;
 			global::Newtonsoft.Json.Linq.JObject jObject = this.ToJObject();
-			bool flag = jObject != null;
-			if (flag)
+			if (jObject != null)
 			{
 				result = jObject.ToString(formatting, new global::Newtonsoft.Json.JsonConverter[0]);
 			}
@@ -157,9 +152,8 @@ namespace Msg.Guild
 		}
 		public bool CopyFrom(global::Msg.Guild.ReqGiveMoneyGuild value)
 		{
-			bool flag = value == null;
 			bool result;
-			if (flag)
+			if (value == null)
 			{
 				result = false;
 			}

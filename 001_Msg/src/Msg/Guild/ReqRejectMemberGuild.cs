@@ -94,13 +94,13 @@ namespace Msg.Guild
 		}
 		
 		public string Store(Newtonsoft.Json.Formatting formatting) {
-			string jsnoText = null;
+			string jsonText = null;
 			Newtonsoft.Json.Linq.JObject json = ToJObject();
 			if (json != null) {
-				jsnoText = json.ToString(formatting);
+				jsonText = json.ToString(formatting);
 			}
 
-			return jsnoText;
+			return jsonText;
 		}
 
 		public Newtonsoft.Json.Linq.JObject ToJObject() {

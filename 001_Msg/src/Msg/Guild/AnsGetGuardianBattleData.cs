@@ -190,8 +190,7 @@ namespace Msg.Guild
 
                     switch (name)
                     {
-                        // JsonClassUtil decides how it handles non-numeric or out-of-range tokens;
-                        // the result is then cast to Int32.
+                        // JsonClassUtil decides how it handles non-numeric or out-of-range tokens.
                         case "msgCode":  ///< typeof(Int32): 返回結果代碼
                             msgCode = JsonClassUtil.ToInteger(value);
                             break;

@@ -158,7 +158,7 @@ namespace Msg.Guild
                             msgStr = JsonClassUtil.ToString(value);
                             break;
                         case "myGuardianHP":  ///< typeof(Int32):
-                            // Each integer is read through JsonClassUtil and then cast to Int32.
+                            // Each integer is read through JsonClassUtil.ToInteger.
                             myGuardianHP = JsonClassUtil.ToInteger(value);
                             break;
                         case "enemyGuildSN":  ///< typeof(Int32):

@@ -47,12 +47,12 @@ namespace Msg.Character
 		{
 			return AnsUseHero.ClassName;
 		}
-		public static int Get_msgCode(AnsUseHero value) { return (value != null) ? value.msgCode : (int)0; }
-		public static string Get_msgStr(AnsUseHero value) { return (value != null) ? value.msgStr : (string)null; }
+		public static int Get_msgCode(AnsUseHero value) { return (value != null) ? value.msgCode : 0; }
+		public static string Get_msgStr(AnsUseHero value) { return (value != null) ? value.msgStr : null; }
 		/// <summary>
 		/// Returns null for a null instance as well as for an unset chData.
 		/// </summary>
-		public static Data.Character Get_chData(AnsUseHero value) { return (value != null) ? value.chData : (Data.Character)null; }
+		public static Data.Character Get_chData(AnsUseHero value) { return (value != null) ? value.chData : null; }
 		#endregion // Getter
 		
 		#region JSON Parse
@@ -84,9 +84,9 @@ namespace Msg.Character
 		
 		public void Clear()
 		{
-			this.msgCode = (int)0;
-			this.msgStr = (string)null;
-			this.chData = (Data.Character)null;
+			this.msgCode = 0;
+			this.msgStr = null;
+			this.chData = null;
 		}
 		
 		#region JSON Load

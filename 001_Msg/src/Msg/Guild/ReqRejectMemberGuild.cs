@@ -25,7 +25,7 @@ namespace Msg.Guild
 		}
 		
 		public static System.Int32 Get_usn(ReqRejectMemberGuild value) {
-			return value != null ? (System.Int32)value.usn : (System.Int32)0;
+			return value != null ? value.usn : 0;
 		}
 		
 		public static ReqRejectMemberGuild Parse(string jsonText) {
@@ -94,13 +94,13 @@ namespace Msg.Guild
 		}
 		
 		public string Store(Newtonsoft.Json.Formatting formatting) {
-			string jsnoText = null;
+			string jsonText = null;
 			Newtonsoft.Json.Linq.JObject json = ToJObject();
 			if (json != null) {
-				jsnoText = json.ToString(formatting);
+				jsonText = json.ToString(formatting);
 			}
 
-			return jsnoText;
+			return jsonText;
 		}
 
 		public Newtonsoft.Json.Linq.JObject ToJObject() {

@@ -47,28 +47,28 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msgCode( AnsDeleteMailAll value ) { return ( value != null ) ? value.msgCode : (int)0; }
+		public static int Get_msgCode( AnsDeleteMailAll value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsDeleteMailAll value ) { return ( value != null ) ? value.msgStr : null; }
-		public static int Get_msn1( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn1 : (int)0; }
-		public static int Get_msn2( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn2 : (int)0; }
-		public static int Get_msn3( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn3 : (int)0; }
-		public static int Get_msn4( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn4 : (int)0; }
-		public static int Get_msn5( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn5 : (int)0; }
-		public static int Get_msn6( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn6 : (int)0; }
-		public static int Get_msn7( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn7 : (int)0; }
-		public static int Get_msn8( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn8 : (int)0; }
-		public static int Get_msn9( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn9 : (int)0; }
-		public static int Get_msn10( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn10 : (int)0; }
-		public static int Get_msn11( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn11 : (int)0; }
-		public static int Get_msn12( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn12 : (int)0; }
-		public static int Get_msn13( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn13 : (int)0; }
-		public static int Get_msn14( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn14 : (int)0; }
-		public static int Get_msn15( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn15 : (int)0; }
-		public static int Get_msn16( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn16 : (int)0; }
-		public static int Get_msn17( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn17 : (int)0; }
-		public static int Get_msn18( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn18 : (int)0; }
-		public static int Get_msn19( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn19 : (int)0; }
-		public static int Get_msn20( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn20 : (int)0; }
+		public static int Get_msn1( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn1 : 0; }
+		public static int Get_msn2( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn2 : 0; }
+		public static int Get_msn3( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn3 : 0; }
+		public static int Get_msn4( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn4 : 0; }
+		public static int Get_msn5( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn5 : 0; }
+		public static int Get_msn6( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn6 : 0; }
+		public static int Get_msn7( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn7 : 0; }
+		public static int Get_msn8( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn8 : 0; }
+		public static int Get_msn9( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn9 : 0; }
+		public static int Get_msn10( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn10 : 0; }
+		public static int Get_msn11( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn11 : 0; }
+		public static int Get_msn12( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn12 : 0; }
+		public static int Get_msn13( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn13 : 0; }
+		public static int Get_msn14( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn14 : 0; }
+		public static int Get_msn15( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn15 : 0; }
+		public static int Get_msn16( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn16 : 0; }
+		public static int Get_msn17( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn17 : 0; }
+		public static int Get_msn18( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn18 : 0; }
+		public static int Get_msn19( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn19 : 0; }
+		public static int Get_msn20( AnsDeleteMailAll value ) { return ( value != null ) ? value.msn20 : 0; }
 		
 		// Constructors.
 		public AnsDeleteMailAll()
@@ -223,28 +223,28 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msgCode", (JToken)this.msgCode );
-				ret.Add( "msgStr", (JToken)this.msgStr );
-				ret.Add( "msn1", (JToken)this.msn1 );
-				ret.Add( "msn2", (JToken)this.msn2 );
-				ret.Add( "msn3", (JToken)this.msn3 );
-				ret.Add( "msn4", (JToken)this.msn4 );
-				ret.Add( "msn5", (JToken)this.msn5 );
-				ret.Add( "msn6", (JToken)this.msn6 );
-				ret.Add( "msn7", (JToken)this.msn7 );
-				ret.Add( "msn8", (JToken)this.msn8 );
-				ret.Add( "msn9", (JToken)this.msn9 );
-				ret.Add( "msn10", (JToken)this.msn10 );
-				ret.Add( "msn11", (JToken)this.msn11 );
-				ret.Add( "msn12", (JToken)this.msn12 );
-				ret.Add( "msn13", (JToken)this.msn13 );
-				ret.Add( "msn14", (JToken)this.msn14 );
-				ret.Add( "msn15", (JToken)this.msn15 );
-				ret.Add( "msn16", (JToken)this.msn16 );
-				ret.Add( "msn17", (JToken)this.msn17 );
-				ret.Add( "msn18", (JToken)this.msn18 );
-				ret.Add( "msn19", (JToken)this.msn19 );
-				ret.Add( "msn20", (JToken)this.msn20 );
+				ret.Add( "msgCode", this.msgCode );
+				ret.Add( "msgStr", this.msgStr );
+				ret.Add( "msn1", this.msn1 );
+				ret.Add( "msn2", this.msn2 );
+				ret.Add( "msn3", this.msn3 );
+				ret.Add( "msn4", this.msn4 );
+				ret.Add( "msn5", this.msn5 );
+				ret.Add( "msn6", this.msn6 );
+				ret.Add( "msn7", this.msn7 );
+				ret.Add( "msn8", this.msn8 );
+				ret.Add( "msn9", this.msn9 );
+				ret.Add( "msn10", this.msn10 );
+				ret.Add( "msn11", this.msn11 );
+				ret.Add( "msn12", this.msn12 );
+				ret.Add( "msn13", this.msn13 );
+				ret.Add( "msn14", this.msn14 );
+				ret.Add( "msn15", this.msn15 );
+				ret.Add( "msn16", this.msn16 );
+				ret.Add( "msn17", this.msn17 );
+				ret.Add( "msn18", this.msn18 );
+				ret.Add( "msn19", this.msn19 );
+				ret.Add( "msn20", this.msn20 );
 			}
 			catch
 			{

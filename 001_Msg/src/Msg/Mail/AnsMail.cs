@@ -29,9 +29,9 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msgCode( AnsMail value ) { return ( value != null ) ? value.msgCode : (int)0; }
+		public static int Get_msgCode( AnsMail value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsMail value ) { return ( value != null ) ? value.msgStr : null; }
-		public static Mail2Map Get_umDataMap( AnsMail value ) { return ( value != null ) ? value.umDataMap : (Mail2Map)null; }
+		public static Mail2Map Get_umDataMap( AnsMail value ) { return ( value != null ) ? value.umDataMap : null; }
 		
 		// Constructors.
 		public AnsMail()
@@ -138,9 +138,9 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msgCode", (JToken)this.msgCode );
-				ret.Add( "msgStr", (JToken)this.msgStr );
-				ret.Add( "umDataMap", (JToken)this.umDataMap.Store() );
+				ret.Add( "msgCode", this.msgCode );
+				ret.Add( "msgStr", this.msgStr );
+				ret.Add( "umDataMap", this.umDataMap.Store() );
 			}
 			catch
 			{

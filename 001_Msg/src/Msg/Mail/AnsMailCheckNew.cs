@@ -28,9 +28,9 @@ namespace Msg.Mail
 		}
 		
 		// Static methods for null check.
-		public static int Get_msgCode( AnsMailCheckNew value ) { return ( value != null ) ? value.msgCode : (int)0; }
+		public static int Get_msgCode( AnsMailCheckNew value ) { return ( value != null ) ? value.msgCode : 0; }
 		public static string Get_msgStr( AnsMailCheckNew value ) { return ( value != null ) ? value.msgStr : null; }
-		public static int Get_new_cnt( AnsMailCheckNew value ) { return ( value != null ) ? value.new_cnt : (int)0; }
+		public static int Get_new_cnt( AnsMailCheckNew value ) { return ( value != null ) ? value.new_cnt : 0; }
 		
 		// Constructors.
 		public AnsMailCheckNew()
@@ -128,9 +128,9 @@ namespace Msg.Mail
 			try
 			{
 				ret = new JObject();
-				ret.Add( "msgCode", (JToken)this.msgCode );
-				ret.Add( "msgStr", (JToken)this.msgStr );
-				ret.Add( "new_cnt", (JToken)this.new_cnt );
+				ret.Add( "msgCode", this.msgCode );
+				ret.Add( "msgStr", this.msgStr );
+				ret.Add( "new_cnt", this.new_cnt );
 			}
 			catch
 			{

@@ -170,7 +170,7 @@ public abstract class BattleUI_CommandButton : BaseBehaviour
         // the skill's own thumbnail is used.
         var card = infoManager.infoCardMapByISSN[Info.InfoSkill.Get_sn(skill)];
         string filename = null;
-        if ((NullCheck)card)
+        if (card)
         {
             filename = Util.CardUtil.GetCardThumbnailName(card.filename);
             // A new image is requested only when the material name differs from the target file.
@@ -194,7 +194,7 @@ public abstract class BattleUI_CommandButton : BaseBehaviour
                 SetActive(m_background, false);
             }
         }
-        else if ((NullCheck)skill)
+        else if (skill)
         {
             filename = Info.InfoSkill.Get_thumbnail(skill);
             if (thumbnail && thumbnail.material && thumbnail.material.name != filename)

@@ -61,8 +61,8 @@ public class BattleUI_CommandDescription : BaseBehaviour
         var skill = skillDataEnable ? skillData.infoSkill : null;
         // Without skill info, the command name serves as both the localisation key and the
         // fallback text.
-        var sourceKey = (NullCheck)skill ? skill.GetSource_name() : command.ToString();
-        var skillName = (NullCheck)skill ? Util.SkillUtil.GetSkillName(skillData) : FormatScript(sourceKey);
+        var sourceKey = skill ? skill.GetSource_name() : command.ToString();
+        var skillName = skill ? Util.SkillUtil.GetSkillName(skillData) : FormatScript(sourceKey);
         if (!string.IsNullOrEmpty(skillName))
         {
             SetLabelText_new(m_skillNameLabel, skillName, sourceKey);

@@ -1024,7 +1024,7 @@ public class CardSlotPopup : PopupObject
             // considered.
             Info.InfoCard infoCard = BaseBehaviour.infoManager.infoCardMap[ card.icsn ];
             
-            if( (NullCheck)infoCard == false )
+            if( infoCard == false )
             {
                 continue;
             }

@@ -74,7 +74,7 @@ public class BattleUI_DropsAddon : BaseBehaviour
         
         // Maps rarity to level by rounding half up: rarity 0 gives 0, 1 and 2 give 1, 3 and 4 give
         // 2, 5 gives 3.
-        int effectLevel = ((int)infoCard.rarity + 1) >> 1;
+        int effectLevel = (infoCard.rarity + 1) >> 1;
         GameObject drop = PrefabManager.LoadUIEffect(dropHolder, CardUtil.GetDropEffect(infoCard.attrtype, effectLevel));
 
         // Target is in the effect panel's local space, matching the frame the position tweens run

@@ -151,7 +151,7 @@ public class CardSlotCardList : BaseBehaviour
 
 		if (m_selectedCardList.Count > 0)
 		{
-			m_selectedCardRowList = MakeCardRowList(m_selectedCardList, (int)m_selectedCardList.Count);
+			m_selectedCardRowList = MakeCardRowList(m_selectedCardList, m_selectedCardList.Count);
 		}
 		else
 		{
@@ -197,7 +197,7 @@ public class CardSlotCardList : BaseBehaviour
 
 		if (m_selectedCardList.Count > 0)
 		{
-			m_selectedCardRowList = MakeCardRowList(m_selectedCardList, (int)m_selectedCardList.Count);
+			m_selectedCardRowList = MakeCardRowList(m_selectedCardList, m_selectedCardList.Count);
 		}
 		else
 		{

@@ -828,12 +828,12 @@ public class FriendHomePopup : PopupObject
     private int[] MakeCardSNArray()
     {
         int[] arrCardsn = new int[Util.CharacterUtil.MAX_SLOT];
-        arrCardsn[0] = (int)m_charCardSlotData.slot_ucsn1;
-        arrCardsn[1] = (int)m_charCardSlotData.slot_ucsn2;
-        arrCardsn[2] = (int)m_charCardSlotData.slot_ucsn3;
-        arrCardsn[3] = (int)m_charCardSlotData.slot_ucsn4;
-        arrCardsn[4] = (int)m_charCardSlotData.slot_ucsn5;
-        arrCardsn[5] = (int)m_charCardSlotData.slot_ucsn6;
+        arrCardsn[0] = m_charCardSlotData.slot_ucsn1;
+        arrCardsn[1] = m_charCardSlotData.slot_ucsn2;
+        arrCardsn[2] = m_charCardSlotData.slot_ucsn3;
+        arrCardsn[3] = m_charCardSlotData.slot_ucsn4;
+        arrCardsn[4] = m_charCardSlotData.slot_ucsn5;
+        arrCardsn[5] = m_charCardSlotData.slot_ucsn6;
 
         return arrCardsn;
     }

@@ -599,7 +599,7 @@ public class BattleResultCharacters : BaseBehaviour
 		tutorialManager.ClearScreen();
 		tutorialManager.TutorialStartPause();
 		uiManager.OpenUI (UIManager.State.Main, UIManager.Effect.FadeBlack, delegate(GameObject go) {
-			popupManager.DestroyPopup((PopupObject)m_parent);
+			popupManager.DestroyPopup(m_parent);
 		},delegate(GameObject go) {
 		});
 	}

@@ -366,7 +366,7 @@ public class DataManager : NetworkManager<DataManager>
 		{
 			return myCardMap;
 		}
-		else if (friendHomeCardMap.Values.FirstOrDefault() is Card && (friendHomeCardMap.Values.First() as Card).usn == usn)
+		else if (friendHomeCardMap.Values.FirstOrDefault() is Card && friendHomeCardMap.Values.First().usn == usn)
 		{
 			return friendHomeCardMap;
 		}
@@ -385,7 +385,7 @@ public class DataManager : NetworkManager<DataManager>
 		{
 			return myCharacterMap;
 		}
-		else if (friendHomeCharacterMap.Values.FirstOrDefault() is Character && (friendHomeCharacterMap.Values.First() as Character).usn == usn)
+		else if (friendHomeCharacterMap.Values.FirstOrDefault() is Character && friendHomeCharacterMap.Values.First().usn == usn)
 		{
 			return friendHomeCharacterMap;
 		}

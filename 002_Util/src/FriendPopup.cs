@@ -159,7 +159,7 @@ public class FriendPopup : PopupObject
             {
                 CommonYesNoPopup.Show(string.Empty, GetScript("COMMON_CASH_NOT_ENOUGH"), GetScript("COMMON_MOVETO"),
                     () => {
-                        ShopMainPopup.Show((Enum.ShopCategory)ClientEnum.ShopCategory.ChargeCash);
+                        ShopMainPopup.Show(ClientEnum.ShopCategory.ChargeCash);
                     },
                     null);
                 return;

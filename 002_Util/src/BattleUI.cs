@@ -208,43 +208,43 @@ public class BattleUI : BaseBehaviour
 	/// </summary>
 	public IEnumerable<BattleUI_StatusUI> GetStatusUIIter()
 	{
-		if ((bool)m_player1StatusUI && (bool)m_player1StatusUI.battleCharCtrl)
+		if (m_player1StatusUI && m_player1StatusUI.battleCharCtrl)
 		{
 			yield return m_player1StatusUI;
 		}
-		if ((bool)m_player2StatusUI && (bool)m_player2StatusUI.battleCharCtrl)
+		if (m_player2StatusUI && m_player2StatusUI.battleCharCtrl)
 		{
 			yield return m_player2StatusUI;
 		}
-		if ((bool)m_player3StatusUI && (bool)m_player3StatusUI.battleCharCtrl)
+		if (m_player3StatusUI && m_player3StatusUI.battleCharCtrl)
 		{
 			yield return m_player3StatusUI;
 		}
-		if ((bool)m_player4StatusUI && (bool)m_player4StatusUI.battleCharCtrl)
+		if (m_player4StatusUI && m_player4StatusUI.battleCharCtrl)
 		{
 			yield return m_player4StatusUI;
 		}
-		if ((bool)m_player5StatusUI && (bool)m_player5StatusUI.battleCharCtrl)
+		if (m_player5StatusUI && m_player5StatusUI.battleCharCtrl)
 		{
 			yield return m_player5StatusUI;
 		}
-		if ((bool)m_enemy1StatusUI && (bool)m_enemy1StatusUI.battleCharCtrl)
+		if (m_enemy1StatusUI && m_enemy1StatusUI.battleCharCtrl)
 		{
 			yield return m_enemy1StatusUI;
 		}
-		if ((bool)m_enemy2StatusUI && (bool)m_enemy2StatusUI.battleCharCtrl)
+		if (m_enemy2StatusUI && m_enemy2StatusUI.battleCharCtrl)
 		{
 			yield return m_enemy2StatusUI;
 		}
-		if ((bool)m_enemy3StatusUI && (bool)m_enemy3StatusUI.battleCharCtrl)
+		if (m_enemy3StatusUI && m_enemy3StatusUI.battleCharCtrl)
 		{
 			yield return m_enemy3StatusUI;
 		}
-		if ((bool)m_enemy4StatusUI && (bool)m_enemy4StatusUI.battleCharCtrl)
+		if (m_enemy4StatusUI && m_enemy4StatusUI.battleCharCtrl)
 		{
 			yield return m_enemy4StatusUI;
 		}
-		if ((bool)m_enemy5StatusUI && (bool)m_enemy5StatusUI.battleCharCtrl)
+		if (m_enemy5StatusUI && m_enemy5StatusUI.battleCharCtrl)
 		{
 			yield return m_enemy5StatusUI;
 		}
@@ -266,27 +266,27 @@ public class BattleUI : BaseBehaviour
 
 	public IEnumerable<BattleUI_CommandButton> GetAllCommandButtons()
 	{
-		if ((bool)m_itemButton)
+		if (m_itemButton)
 		{
 			yield return m_itemButton;
 		}
-		if ((bool)m_attackButton)
+		if (m_attackButton)
 		{
 			yield return m_attackButton;
 		}
-		if ((bool)m_ultimateButton)
+		if (m_ultimateButton)
 		{
 			yield return m_ultimateButton;
 		}
-		if ((bool)m_cardSkill_1_Button)
+		if (m_cardSkill_1_Button)
 		{
 			yield return m_cardSkill_1_Button;
 		}
-		if ((bool)m_cardSkill_2_Button)
+		if (m_cardSkill_2_Button)
 		{
 			yield return m_cardSkill_2_Button;
 		}
-		if ((bool)m_cardSkill_3_Button)
+		if (m_cardSkill_3_Button)
 		{
 			yield return m_cardSkill_3_Button;
 		}
@@ -331,13 +331,13 @@ public class BattleUI : BaseBehaviour
 			BaseBehaviour.SetActive(m_turnLabel, BaseBehaviour.gameManager.isDebugMode);
 			BaseBehaviour.AddOnClick(m_optionButton, OnClick_optionButton);
 			BaseBehaviour.SetActive(m_phase, false);
-			if ((bool)m_autoButton)
+			if (m_autoButton)
 			{
 				m_autoButton.isSelected = false;
 				BaseBehaviour.AddOnClick(m_autoButton, OnClick_autoButton);
 			}
 			BaseBehaviour.SetActive(m_autoModeDescriptionLabel, false);
-			if ((bool)m_fastButton)
+			if (m_fastButton)
 			{
 				m_fastButton.isSelected = false;
 				BaseBehaviour.AddOnClick(m_fastButton, OnClick_fastButton);
@@ -434,11 +434,11 @@ public class BattleUI : BaseBehaviour
 		{
 			// The old button is released before the new one is pressed, so a drag from one button
 			// to another always sees a release before the next press.
-			if ((bool)m_selectedButton && (bool)m_selectedButton.gameObject)
+			if (m_selectedButton && m_selectedButton.gameObject)
 			{
 				OnPress_commandButton(m_selectedButton.gameObject, isPressed: false);
 			}
-			if ((bool)battleUI_CommandButton && (bool)battleUI_CommandButton.gameObject)
+			if (battleUI_CommandButton && battleUI_CommandButton.gameObject)
 			{
 				OnPress_commandButton(battleUI_CommandButton.gameObject, isPressed: true);
 			}
@@ -481,7 +481,7 @@ public class BattleUI : BaseBehaviour
 	{
 		BaseBehaviour.uiManager.DeleteHistory(UIManager.State.Battle);
 		BattleUtil.onChange_showAttrGuide -= OnChange_showAttrGuide;
-		if ((bool)m_battleManager)
+		if (m_battleManager)
 		{
 			m_battleManager.Cleanup();
 		}
@@ -604,7 +604,7 @@ public class BattleUI : BaseBehaviour
 	private void RollBackTween(Transform t)
 	{
 		UITweener component = t.GetComponent<UITweener>();
-		if ((bool)component)
+		if (component)
 		{
 			component.Play(forward: false);
 		}
@@ -622,7 +622,7 @@ public class BattleUI : BaseBehaviour
 			});
 			tutorialManager.DisableCover();
 		}
-		else if ((bool)BattleOptionPopup.instance)
+		else if (BattleOptionPopup.instance)
 		{
 			popupManager.DestroyPopup(BattleOptionPopup.instance);
 		}
@@ -647,7 +647,7 @@ public class BattleUI : BaseBehaviour
 				BaseBehaviour.SetLabelText_new(m_autoModeDescriptionLabel, BaseBehaviour.GetScript(Script.BATTLE_UI_AUTO_DESCRIPTION), "BATTLE_UI_AUTO_DESCRIPTION");
 			}
 			TweenAlpha component = BaseBehaviour.GetComponent<TweenAlpha>(m_autoModeDescriptionLabel);
-			if ((bool)component)
+			if (component)
 			{
 				component.Reset();
 				component.Play(forward: true);
@@ -687,7 +687,7 @@ public class BattleUI : BaseBehaviour
 			// blocked for any other reason, nothing is shown.
 			BaseBehaviour.SetActive(m_fastModeDescriptionLabel, !string.IsNullOrEmpty(text));
 			TweenAlpha component = BaseBehaviour.GetComponent<TweenAlpha>(m_fastModeDescriptionLabel);
-			if ((bool)component)
+			if (component)
 			{
 				component.Reset();
 				component.Play(forward: true);
@@ -734,7 +734,7 @@ public class BattleUI : BaseBehaviour
 			return;
 		}
 		BattleSkillData skillData = currentCharacter.GetSkillData(command);
-		if ((bool)skillData && !skillData.canUse)
+		if (skillData && !skillData.canUse)
 		{
 			SelectCommand(battleManager.GetCommand());
 			commandButton.HighlightCooldown();
@@ -764,10 +764,10 @@ public class BattleUI : BaseBehaviour
 	private Command GetCommand(GameObject go)
 	{
 		Command result = Command.None;
-		if ((bool)go)
+		if (go)
 		{
 			BattleUI_CommandButton component = go.GetComponent<BattleUI_CommandButton>();
-			if ((bool)component)
+			if (component)
 			{
 				result = component.command;
 			}
@@ -1054,7 +1054,7 @@ public class BattleUI : BaseBehaviour
 		if (!(battleManager == null))
 		{
 			BattleCharCtrl battleCharCtrl = battleManager.currentCharacter;
-			if ((bool)battleCharCtrl)
+			if (battleCharCtrl)
 			{
 				AttrRangeSet attrRangeSet = m_commandDescription.Set(battleCharCtrl, command);
 				// The enemy panels' attribute matchups are only updated for player characters'
@@ -1073,7 +1073,7 @@ public class BattleUI : BaseBehaviour
 				}
 				string text = null;
 				BattleSkillData skillData = battleCharCtrl.GetSkillData(command);
-				if ((bool)skillData && skillData.canUse)
+				if (skillData && skillData.canUse)
 				{
 					SkillTargetType skillTargetType = ((!skillData.infoSkill) ? SkillTargetType.None : skillData.infoSkill.skillTarget);
 					text = BattleUtil.GetTargetHint(skillTargetType);
@@ -1088,7 +1088,7 @@ public class BattleUI : BaseBehaviour
 				if (!isOnTurnStart)
 				{
 					int skillSpeed;
-					if ((bool)skillData && (bool)skillData.infoSkill)
+					if (skillData && skillData.infoSkill)
 					{
 						skillSpeed = skillData.infoSkill.d_speed;
 					}
@@ -1309,7 +1309,7 @@ public class BattleUI : BaseBehaviour
 	public void DestroyUIAni(PrefabManager.UIEffect effect)
 	{
 		GameObject gameObject = m_uiAniMap[effect];
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
@@ -1353,7 +1353,7 @@ public class BattleUI : BaseBehaviour
 	public GameObject AddAddon(AddonType addon)
 	{
 		GameObject gameObject = m_addons[addon];
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
@@ -1463,7 +1463,7 @@ public class BattleUI : BaseBehaviour
 		if (MissionBattleManager.hasInstance)
 		{
 			Info.InfoMissionQuest infoMissionQuest = Util.QuestUtil.GetInfoMissionQuest(MissionBattleManager.instance.imd);
-			if ((bool)infoMissionQuest)
+			if (infoMissionQuest)
 			{
 				component.ShowHelp(HelpPopup.HelpContent.Battle, m_optionButton, new int[2] { 0, 2 });
 			}

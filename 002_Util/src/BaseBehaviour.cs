@@ -68,8 +68,7 @@ public class BaseBehaviour : BaseBehaviourBase
     public static GameObject InstantiateUIPrefab(GameObject parent, GameObject prefab, bool preservePosition, bool preserveRotation, bool preserveScale)
     {
         PreprocessUIPrefab(prefab);
-        GameObject instance = InstantiatePrefab(parent, prefab, preservePosition, preserveRotation, preserveScale);
-        return instance;
+        return InstantiatePrefab(parent, prefab, preservePosition, preserveRotation, preserveScale);
     }
 
 
@@ -649,20 +648,17 @@ public class BaseBehaviour : BaseBehaviourBase
     public static TweenAlpha TweenAlphaChildren(Component component, float duration, float alpha)
     {
         if (!component) return null;
-        var tweener = TweenAlphaChildren(component.gameObject, duration, alpha);
-        return tweener;
+        return TweenAlphaChildren(component.gameObject, duration, alpha);
     }
 
     public static TweenAlpha TweenAlphaChildren(GameObject go, float duration, float alpha)
     {
-        var tweener = TweenAlphaChildren(go, duration, alpha, TweenBase.Method.EaseInOut, false);
-        return tweener;
+        return TweenAlphaChildren(go, duration, alpha, TweenBase.Method.EaseInOut, false);
     }
 
     public static TweenAlpha TweenAlphaChildren(GameObject go, float duration, float alpha, TweenBase.Method method, bool ignoreTimeScale)
     {
-        var tweener = TweenAlphaChildren(go, duration, alpha, method, ignoreTimeScale, false);
-        return tweener;
+        return TweenAlphaChildren(go, duration, alpha, method, ignoreTimeScale, false);
     }
 
     /// <summary>
@@ -702,8 +698,7 @@ public class BaseBehaviour : BaseBehaviourBase
 
     public static TweenAlpha TweenAlphaChildrenFrom(GameObject go, float duration, float fromAlpha)
     {
-        var tweener = TweenAlphaChildrenFrom(go, duration, fromAlpha, TweenBase.Method.EaseInOut, false);
-        return tweener;
+        return TweenAlphaChildrenFrom(go, duration, fromAlpha, TweenBase.Method.EaseInOut, false);
     }
 
     /// <summary>

@@ -151,8 +151,7 @@ public class BattleStartAni : BaseBehaviour {
 		// BoxCollider.
 		var boxCollider2D = go.collider as BoxCollider;
 		if (!boxCollider2D) return 0;
-		var width = boxCollider2D.size.x;
-		return width;
+		return boxCollider2D.size.x;
 	}
 
 	private void OnSet() {

@@ -19,7 +19,6 @@ public class BattleTargetEffect : BaseBehaviour {
 		// as uniform. For example, 0.5 × 2 gives 1.
 		var effectParentScale = transform.parent.localScale.x;
 		var bodyParentScale = transform.parent.parent.localScale.x;
-		var scale = effectParentScale * bodyParentScale;
-		return scale;
+		return effectParentScale * bodyParentScale;
 	}
 }

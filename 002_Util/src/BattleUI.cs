@@ -256,8 +256,7 @@ public class BattleUI : BaseBehaviour
 	/// </summary>
 	public BattleUI_StatusUI GetStatusUI(BattleCharCtrl battleCharCtrl)
 	{
-		BattleUI_StatusUI result = m_characterStatsItemMap[battleCharCtrl];
-		return result;
+		return m_characterStatsItemMap[battleCharCtrl];
 	}
 
 	public UITabButton autoButton => m_autoButton;
@@ -597,8 +596,7 @@ public class BattleUI : BaseBehaviour
 		Vector3 localPosition = t.localPosition;
 		localPosition.x += byPosX;
 		localPosition.y += byPosY;
-		TweenPosition result = TweenPosition.Begin(t.gameObject, m_hideDuration, localPosition);
-		return result;
+		return TweenPosition.Begin(t.gameObject, m_hideDuration, localPosition);
 	}
 
 	private void RollBackTween(Transform t)
@@ -1115,8 +1113,7 @@ public class BattleUI : BaseBehaviour
 	public Vector3 GetLocalPosition(Transform target)
 	{
 		Vector3 position = GetPosition(target);
-		Vector3 result = m_effectPanel.transform.InverseTransformPoint(position);
-		return result;
+		return m_effectPanel.transform.InverseTransformPoint(position);
 	}
 
 	public Vector3 GetPosition(Transform target)
@@ -1389,8 +1386,7 @@ public class BattleUI : BaseBehaviour
 		{
 			return null;
 		}
-		T component = gameObject.GetComponent<T>();
-		return component;
+		return gameObject.GetComponent<T>();
 	}
 
 	public void TurnOnBossEffect(bool isOn)

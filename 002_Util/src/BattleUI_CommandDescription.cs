@@ -224,7 +224,6 @@ public class BattleUI_CommandDescription : BaseBehaviour
 
     private string GetAtkText(Range range, Script atkScript, Script atkRangeScript)
     {
-        string atkText = string.Format(range.min == range.max ? GetScript(atkScript) : GetScript(atkRangeScript), range.min, range.max);
-        return atkText;
+        return string.Format(range.min == range.max ? GetScript(atkScript) : GetScript(atkRangeScript), range.min, range.max);
     }
 }

@@ -24,8 +24,7 @@ public class CopyTransform : MonoBehaviour
     {
         if (gameObject == null) return null;
 
-        CopyTransform result = gameObject.GetComponent<CopyTransform>();
-        return result;
+        return gameObject.GetComponent<CopyTransform>();
     }
 
     public static void SetTarget(GameObject gameObject, Transform target)

@@ -330,8 +330,7 @@ public class DataManager : NetworkManager<DataManager>
 	{
 		get
 		{
-			var baseUrl = PlayerPrefs.GetString(SavedBaseUrlKey, string.Empty);
-			return baseUrl;
+			return PlayerPrefs.GetString(SavedBaseUrlKey, string.Empty);
 		}
 		set
 		{
@@ -375,8 +374,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public Card GetCard(int ucsn)
 	{
-		var card = myCardMap[ucsn] ?? friendHomeCardMap[ucsn] ?? otherUserCardMap[ucsn];
-		return card;
+		return myCardMap[ucsn] ?? friendHomeCardMap[ucsn] ?? otherUserCardMap[ucsn];
 	}
 
 	public CharacterMap GetCharacterMap(int usn)
@@ -394,8 +392,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public Character GetCharacter(int uhsn)
 	{
-		var character = myCharacterMap[uhsn] ?? friendHomeCharacterMap[uhsn] ?? otherUserCharacterMap[uhsn];
-		return character;
+		return myCharacterMap[uhsn] ?? friendHomeCharacterMap[uhsn] ?? otherUserCharacterMap[uhsn];
 	}
 
 	public CharCardSlotMap GetCharCardSlotMap(int usn)
@@ -410,8 +407,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public CharCardSlot GetCharCardSlot(int uhsn)
 	{
-		var charCardSlot = myCharCardSlotMap[uhsn] ?? friendHomeCharCardSlotMap[uhsn] ?? otherUserCharCardSlotMap[uhsn];
-		return charCardSlot;
+		return myCharCardSlotMap[uhsn] ?? friendHomeCharCardSlotMap[uhsn] ?? otherUserCharCardSlotMap[uhsn];
 	}
 
 	public GuildUser myGuildUser

@@ -151,8 +151,7 @@ public class FileManager : ManagerBase<FileManager>
 		if (bytes != null)
 		{
 			// 텍스트 파일만을 읽음
-			string data = System.Text.Encoding.UTF8.GetString(bytes);
-			return data;
+			return System.Text.Encoding.UTF8.GetString(bytes);
 		}
 
 		return string.Empty;
@@ -163,8 +162,7 @@ public class FileManager : ManagerBase<FileManager>
 		if (bytes != null)
 		{
 			// 텍스트 파일만을 읽음
-			string data = System.Text.Encoding.UTF8.GetString(bytes);
-			return data;
+			return System.Text.Encoding.UTF8.GetString(bytes);
 		}
 
 		return string.Empty;
@@ -381,8 +379,7 @@ public class FileManager : ManagerBase<FileManager>
 		}
 		sb.Append(file);
 
-		string url = sb.ToString();
-		return url;
+		return sb.ToString();
 	}
 	#endregion
 }

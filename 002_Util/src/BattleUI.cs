@@ -1144,22 +1144,22 @@ public class BattleUI : BaseBehaviour
 
 	public void ShowMissLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtMissEffect, EffectDummyType.d_ui);
+		ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtMissEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowDodgeLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtDodgeEffect, EffectDummyType.d_ui);
+		ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtDodgeEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowResistLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtResistEffect, EffectDummyType.d_ui);
+		ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtResistEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowImmuneLabel(BattleCharCtrl target)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtImmuneEffect, EffectDummyType.d_ui);
+		ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtImmuneEffect, EffectDummyType.d_ui);
 	}
 
 	public void ShowDamageLabel(List<BattleCharCtrl> targets, float damagedRatio)
@@ -1181,7 +1181,7 @@ public class BattleUI : BaseBehaviour
 		{
 			int number = (int)(damagedRatio * (float)target.status.damagedAmount);
 			PrefabManager.UIEffect uiEffect = ((!target.status.isCriticalHit) ? PrefabManager.UIEffect.Battle_UI_TxtDamageEffect : PrefabManager.UIEffect.Battle_UI_TxtCriticalEffect);
-			GameObject gameObject = ShowLabel(target, uiEffect, EffectDummyType.d_ui, number);
+			ShowLabel(target, uiEffect, EffectDummyType.d_ui, number);
 		}
 	}
 
@@ -1208,7 +1208,7 @@ public class BattleUI : BaseBehaviour
 
 	public void ShowHealLabel(BattleCharCtrl target, float ratio)
 	{
-		GameObject gameObject = ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtHealEffect, EffectDummyType.d_ui, (int)(ratio * (float)target.status.healedAmount));
+		ShowLabel(target, PrefabManager.UIEffect.Battle_UI_TxtHealEffect, EffectDummyType.d_ui, (int)(ratio * (float)target.status.healedAmount));
 	}
 
 	public float ShowSkillLabel(Info.InfoSkill infoSkill, int skillLevel)

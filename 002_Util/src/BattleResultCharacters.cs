@@ -239,7 +239,7 @@ public class BattleResultCharacters : BaseBehaviour
 		m_dungeonBtns.SetActive (true);
 		// Dungeon type 0 leads on to the next room (the dungeon key screen in OnClickDungeonBtn);
 		// any other type returns to the event list.
-		if (infoManager.infoDungeon2Map [m_parent.m_idr.idsn].dungeontype == 0) {
+		if (infoManager.infoDungeon2Map [m_parent.m_idr.idsn].dungeontype == (int)DungeonUtil.DungeonType.Normal) {
 			m_dungeonListBtnLabel.text = GetScript ("BATTLE_RESULT_GO_NEXT_ROOM");
 		} else {
 			m_dungeonListBtnLabel.text = GetScript ("BATTLE_RESULT_GO_EVENT");
@@ -536,7 +536,7 @@ public class BattleResultCharacters : BaseBehaviour
 
 		if(go == m_dungeonListBtn){
 			if(m_parent.mode == PartyPopup.BattleType.Dungeon){
-				if (infoManager.infoDungeon2Map [m_parent.m_idr.idsn].dungeontype == 0) {
+				if (infoManager.infoDungeon2Map [m_parent.m_idr.idsn].dungeontype == (int)DungeonUtil.DungeonType.Normal) {
 					m_parent.ShowDungeonKey();
 				} else {
 					m_parent.GoDungeonList();

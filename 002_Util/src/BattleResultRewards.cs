@@ -506,7 +506,7 @@ public class BattleResultRewards : BaseBehaviour
 		}
 		else if(m_parent.mode == PartyPopup.BattleType.Dungeon)
 		{
-			if(infoManager.infoDungeon2Map[m_parent.m_idr.idsn].dungeontype == 0)
+			if(infoManager.infoDungeon2Map[m_parent.m_idr.idsn].dungeontype == (int)DungeonUtil.DungeonType.Normal)
 			{
 				m_parent.GoDungeonList();
             }

@@ -616,7 +616,7 @@ public class CardInfoPopup : PopupObject
         }
         int menuId = 0;
         bool canPlay = false;
-        if (info.dungeontype == 0)
+        if (info.dungeontype == (int)DungeonUtil.DungeonType.Normal)
         {
             menuId = MenuUtil.IMSN_DUNGEON_NORMAL;
             canPlay = DungeonUtil.CanPlay(info);
@@ -631,11 +631,11 @@ public class CardInfoPopup : PopupObject
         {
             CommonOkPopup.Show(GetScript("CARD_INFO_LEVEL_LOW"));
         }
-        else if (!canPlay && info.dungeontype == 0)
+        else if (!canPlay && info.dungeontype == (int)DungeonUtil.DungeonType.Normal)
         {
             CommonOkPopup.Show(GetScript("CARD_INFO_MCARD_CANT_PLAY"));
         }
-        else if (!canPlay && info.dungeontype != 0)
+        else if (!canPlay && info.dungeontype != (int)DungeonUtil.DungeonType.Normal)
         {
             CommonOkPopup.Show(GetScript("CARD_INFO_MCARD_NOT_OPEN"));
         }
@@ -655,7 +655,7 @@ public class CardInfoPopup : PopupObject
         {
             uiManager.OpenUI(UIManager.State.DungeonEntrance, UIManager.Effect.Cloud, (dungeonEntrance) =>
                 {
-                    if (id.dungeontype == 0)
+                    if (id.dungeontype == (int)DungeonUtil.DungeonType.Normal)
                     {
                         dungeonEntrance.GetComponent<DungeonEntranceUI>().ShowListPopup(DungeonUtil.DungeonCategory.DC_Normal, id.idsn, true, false);
                     }

@@ -103,9 +103,9 @@ public class ChattingChannelPopup : PopupObject
         }
 
         // Out-of-range input leaves the popup open so the player can correct it.
-        if (nChannel < 1 || nChannel > 9999)
+        if (nChannel < ChattingMainUI.MinChannel || nChannel > ChattingMainUI.MaxChannel)
         {
-	        CommonOkPopup.Show(string.Format(BaseBehaviour.GetScript("CHAT_CHANNEL_OUT_OF_RANGE"), 1, 9999));
+	        CommonOkPopup.Show(string.Format(BaseBehaviour.GetScript("CHAT_CHANNEL_OUT_OF_RANGE"), ChattingMainUI.MinChannel, ChattingMainUI.MaxChannel));
 		}
         else
         {

@@ -506,19 +506,19 @@ public class CardThumbnailUI : BaseBehaviour
 			
 			// Each pair of sort codes shares one value (ascending and descending of the same key);
 			// any other sort code hides the sort box.
-			if (swCardSortType == 10 || swCardSortType == 11)		// 비용
+			if (swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_COSTHIGH || swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_COSTLOW)		// 비용
 			{
 				SetLabelText_new(m_sortInfoLabel, m_infoCardData.cost.ToString("N0"), null);
 			}
-			else if (swCardSortType == 14 || swCardSortType == 15)// 공격력
+			else if (swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_ATKHIGH || swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_ATKLOW)// 공격력
 			{
 				SetLabelText_new(m_sortInfoLabel, m_cardData.atk.ToString("N0"), null);	
 			}
-			else if (swCardSortType == 16 || swCardSortType == 17)// 체력
+			else if (swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_HPHIGH || swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_HPLOW)// 체력
 			{
 				SetLabelText_new(m_sortInfoLabel, m_cardData.hp.ToString("N0"), null);
 			}
-			else if (swCardSortType == 19)						// 타입
+			else if (swCardSortType == (int)Util.CardUtil.CARD_SORT.CS_CARDTYPE)						// 타입
 			{
 				if (infoManager.infoCardMap[m_cardData.icsn].cardtype == Enum.CardType.Normal)
 				{

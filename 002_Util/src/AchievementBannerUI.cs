@@ -54,7 +54,7 @@ public class AchievementBannerUI : BaseBehaviour
 
         // Chapter 21 shows an ending popup first, and its banner is only queued once the popup's
         // OK callback runs.
-        if (chapterNumber == 21)
+        if (chapterNumber == Util.StoryUtil.LAST_CHAPTER)
         {
             CommonOkPopup popup = CommonOkPopup.Show(string.Empty, GetScript("STORY_ENDING_MSG"), (GameObject userData) =>
             {

@@ -52,7 +52,7 @@ public class CardCollectionThumbnailUI : CardThumbnailUI {
 			// indexer throws if the card is missing from the map; this is reached only when
 			// m_showCardColor is true, which in non-count mode implies the key exists.
 			Data.CardCollection cc = dataManager.myCardCollectionMap[m_infoCardData.icsn];
-			if (cc != null && cc.fullup_time != 943887600) {
+			if (cc != null && cc.fullup_time != Util.TimeUtil.NULL_TIMESTAMP) {
 				Util.CardUtil.SetPrismShader (m_cardTexture, false);
 			}
 			else {

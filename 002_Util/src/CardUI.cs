@@ -188,7 +188,7 @@ public class CardUI : BaseBehaviour
         if (cardData == null) return;
         // The prism shader is only switched on here, never off, so a reused CardUI keeps it from
         // an earlier card.
-        if(dataManager.myCardCollectionMap[cardData.icsn] != null && dataManager.myCardCollectionMap[cardData.icsn].fullup_time != 943887600) { CardUtil.SetPrismShader(m_cardTexture, true); }
+        if(dataManager.myCardCollectionMap[cardData.icsn] != null && dataManager.myCardCollectionMap[cardData.icsn].fullup_time != Util.TimeUtil.NULL_TIMESTAMP) { CardUtil.SetPrismShader(m_cardTexture, true); }
         SetCardUI(cardData, showCard);
     }
 

@@ -217,11 +217,11 @@ public class CharacterThumbnail : BaseBehaviour {
 	/// </summary>
 	public void SetGuildRole(int role) {
 		m_guildObj.SetActive(true);
-		if (role == 3)
+		if (role == Util.GuildUtil.ROLE_MASTER)
 			m_guildRole.spriteName = "ico_master";
-		else if (role == 2)
+		else if (role == Util.GuildUtil.ROLE_SUBMASTER)
 			m_guildRole.spriteName = "ico_sub_master";
-		m_guildRole.gameObject.SetActive(role == 3 || role == 2);
+		m_guildRole.gameObject.SetActive(role == Util.GuildUtil.ROLE_MASTER || role == Util.GuildUtil.ROLE_SUBMASTER);
 	}
 
 	void SetMainChar() {

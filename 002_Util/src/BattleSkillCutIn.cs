@@ -64,9 +64,9 @@ public class BattleSkillCutIn : BaseBehaviour {
 		
 		// A card found for this skill means it is a character skill, which uses that card's cutin
 		// image. Otherwise the skill thumbnail is used.
-		var isCharacterSkill = infoManager.infoCardMapByISSN[infoSkill.sn];
-		var cutInImage = isCharacterSkill ? 
-			string.Format("cutin_{0}.png", isCharacterSkill.icsn) : infoSkill.thumbnail;
+		var skillCard = infoManager.infoCardMapByISSN[infoSkill.sn];
+		var cutInImage = skillCard ? 
+			string.Format("cutin_{0}.png", skillCard.icsn) : infoSkill.thumbnail;
 		// The image stays hidden until loading succeeds, so a failed load shows no texture.
 		resourceManager.SetImage(m_cutInImage, cutInImage, OnSetImage);
 

@@ -149,9 +149,9 @@ public class BattleStartAni : BaseBehaviour {
 		if (!go) return 0;
 		// Width comes from the 3D BoxCollider's size.x. It is 0 when there is no object or no
 		// BoxCollider.
-		var boxCollider2D = go.collider as BoxCollider;
-		if (!boxCollider2D) return 0;
-		return boxCollider2D.size.x;
+		var boxCollider = go.collider as BoxCollider;
+		if (!boxCollider) return 0;
+		return boxCollider.size.x;
 	}
 
 	private void OnSet() {

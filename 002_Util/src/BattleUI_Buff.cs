@@ -102,13 +102,13 @@ public class BattleUI_Buff : BaseBehaviour
             }
 
             var infoSkill = skillEffectData.infoSkill;
-            var isSn = infoSkill.sn;
+            var issn = infoSkill.sn;
             UISprite buffIcon = null;
             UILabel buffTurn = null;
 
             // The guild buff uses its own icon and never takes a numbered slot or shows a turn
             // count.
-            bool isGuildBuff = isExistGuildBuffSkillData && isSn == guildBuffSkillSn;
+            bool isGuildBuff = isExistGuildBuffSkillData && issn == guildBuffSkillSn;
             if (isGuildBuff)
             {
                 buffIcon = m_guildBuffIcon;
@@ -126,7 +126,7 @@ public class BattleUI_Buff : BaseBehaviour
                 // so a stacked buff shows once.
                 foreach (var buff in buffDatas)
                 {
-                    skip = buff.issn == isSn && buff.thumbnail == thumbnail;
+                    skip = buff.issn == issn && buff.thumbnail == thumbnail;
                     if (skip)
                     {
                         break;
@@ -142,7 +142,7 @@ public class BattleUI_Buff : BaseBehaviour
                 buffTurn = m_buffTurn.ElementAtOrDefault(buffIndex);
                 isExistBuff = true;
 
-                buffDatas[buffIndex].issn = isSn;
+                buffDatas[buffIndex].issn = issn;
                 buffDatas[buffIndex].thumbnail = thumbnail;
                 buffIndex++;
             }

@@ -1042,15 +1042,15 @@ public class CardSlotPopup : PopupObject
             
             // 슬롯에 맞는 카드
             bool isCheckMatchAttrType = attType != AttrType.None && infoCard.attrtype == attType;
-            float isHPMatch = isCheckMatchAttrType ? 1f + ( (float)ihcs.slot_attr_addhp_ratio / 100 ) : 1f;
-            float isAtkMatch = isCheckMatchAttrType ? 1f + ( (float)ihcs.slot_attr_addatk_ratio / 100 ) : 1f;
+            float hpMatchRatio = isCheckMatchAttrType ? 1f + ( (float)ihcs.slot_attr_addhp_ratio / 100 ) : 1f;
+            float atkMatchRatio = isCheckMatchAttrType ? 1f + ( (float)ihcs.slot_attr_addatk_ratio / 100 ) : 1f;
             
             // sameCard == 0 makes the first eligible card the starting best. Ties keep the earlier
             // card in dictionary order. Example: hp 600 and atk 250 with a matching 20% atk ratio
             // scores 600 + 300 = 900.
-            if( sameCard == 0 || max < Mathf.FloorToInt( card.hp * isHPMatch ) + Mathf.FloorToInt (card.atk * isAtkMatch ) )
+            if( sameCard == 0 || max < Mathf.FloorToInt( card.hp * hpMatchRatio ) + Mathf.FloorToInt (card.atk * atkMatchRatio ) )
             {
-                max = Mathf.FloorToInt(card.hp * isHPMatch) + Mathf.FloorToInt(card.atk * isAtkMatch);
+                max = Mathf.FloorToInt(card.hp * hpMatchRatio) + Mathf.FloorToInt(card.atk * atkMatchRatio);
                 sameCard = card.ucsn;
             }
         }

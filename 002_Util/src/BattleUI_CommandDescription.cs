@@ -61,8 +61,8 @@ public class BattleUI_CommandDescription : BaseBehaviour
         var skill = skillDataEnable ? skillData.infoSkill : null;
         // Without skill info, the command name serves as both the localisation key and the
         // fallback text.
-        var sourceKey = (NullCheck)skill ? skill.GetSource_name() : command.ToString();
-        var skillName = (NullCheck)skill ? Util.SkillUtil.GetSkillName(skillData) : FormatScript(sourceKey);
+        var sourceKey = skill ? skill.GetSource_name() : command.ToString();
+        var skillName = skill ? Util.SkillUtil.GetSkillName(skillData) : FormatScript(sourceKey);
         if (!string.IsNullOrEmpty(skillName))
         {
             SetLabelText_new(m_skillNameLabel, skillName, sourceKey);
@@ -224,7 +224,6 @@ public class BattleUI_CommandDescription : BaseBehaviour
 
     private string GetAtkText(Range range, Script atkScript, Script atkRangeScript)
     {
-        string atkText = string.Format(range.min == range.max ? GetScript(atkScript) : GetScript(atkRangeScript), range.min, range.max);
-        return atkText;
+        return string.Format(range.min == range.max ? GetScript(atkScript) : GetScript(atkRangeScript), range.min, range.max);
     }
 }

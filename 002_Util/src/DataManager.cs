@@ -330,8 +330,7 @@ public class DataManager : NetworkManager<DataManager>
 	{
 		get
 		{
-			var baseUrl = PlayerPrefs.GetString(SavedBaseUrlKey, string.Empty);
-			return baseUrl;
+			return PlayerPrefs.GetString(SavedBaseUrlKey, string.Empty);
 		}
 		set
 		{
@@ -366,7 +365,7 @@ public class DataManager : NetworkManager<DataManager>
 		{
 			return myCardMap;
 		}
-		else if (friendHomeCardMap.Values.FirstOrDefault() is Card && (friendHomeCardMap.Values.First() as Card).usn == usn)
+		else if (friendHomeCardMap.Values.FirstOrDefault() is Card && friendHomeCardMap.Values.First().usn == usn)
 		{
 			return friendHomeCardMap;
 		}
@@ -375,8 +374,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public Card GetCard(int ucsn)
 	{
-		var card = myCardMap[ucsn] ?? friendHomeCardMap[ucsn] ?? otherUserCardMap[ucsn];
-		return card;
+		return myCardMap[ucsn] ?? friendHomeCardMap[ucsn] ?? otherUserCardMap[ucsn];
 	}
 
 	public CharacterMap GetCharacterMap(int usn)
@@ -385,7 +383,7 @@ public class DataManager : NetworkManager<DataManager>
 		{
 			return myCharacterMap;
 		}
-		else if (friendHomeCharacterMap.Values.FirstOrDefault() is Character && (friendHomeCharacterMap.Values.First() as Character).usn == usn)
+		else if (friendHomeCharacterMap.Values.FirstOrDefault() is Character && friendHomeCharacterMap.Values.First().usn == usn)
 		{
 			return friendHomeCharacterMap;
 		}
@@ -394,8 +392,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public Character GetCharacter(int uhsn)
 	{
-		var character = myCharacterMap[uhsn] ?? friendHomeCharacterMap[uhsn] ?? otherUserCharacterMap[uhsn];
-		return character;
+		return myCharacterMap[uhsn] ?? friendHomeCharacterMap[uhsn] ?? otherUserCharacterMap[uhsn];
 	}
 
 	public CharCardSlotMap GetCharCardSlotMap(int usn)
@@ -410,8 +407,7 @@ public class DataManager : NetworkManager<DataManager>
 
 	public CharCardSlot GetCharCardSlot(int uhsn)
 	{
-		var charCardSlot = myCharCardSlotMap[uhsn] ?? friendHomeCharCardSlotMap[uhsn] ?? otherUserCharCardSlotMap[uhsn];
-		return charCardSlot;
+		return myCharCardSlotMap[uhsn] ?? friendHomeCharCardSlotMap[uhsn] ?? otherUserCharCardSlotMap[uhsn];
 	}
 
 	public GuildUser myGuildUser

@@ -129,7 +129,7 @@ namespace Battle
                 DailyMissionUtil.UpdateDailyMission(msgAns.idmsn, msgAns.idmsn_cnt, msgAns.idmsn_is_clear == "Y");
 
                 if (msgAns.d_stamina > 0)
-                    UserUtil.ResetStamina((int)msgAns.c_stamina);
+                    UserUtil.ResetStamina(msgAns.c_stamina);
 
                 CHPlugin.GetInstance().SaveGPSData(msgAns.AchievementType, msgAns.AchievementID, msgAns.AchievementVal);
 
@@ -145,7 +145,7 @@ namespace Battle
                 MailUtil.OnAddMailData(msgAns.mDataMap);
 
                 if (msgAns.d_gold > 0)
-                    UserUtil.updateGold((int)msgAns.c_gold);
+                    UserUtil.updateGold(msgAns.c_gold);
 
                 uiManager.headerUI.Refresh();
                 popupManager.Show(PopupManager.Popup.Battle_BattleResult, (popup, popupGO) =>

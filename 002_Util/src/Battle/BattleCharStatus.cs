@@ -2319,7 +2319,7 @@ namespace Battle
 
             if (isCriticalHit)
             {
-                float criticalDamageBonusRate = (float)BaseBehaviour.infoManager.infoBattle.criticalDamageRate;
+                float criticalDamageBonusRate = BaseBehaviour.infoManager.infoBattle.criticalDamageRate;
                 // Hero buffs are looked up for the side this fighter is on: enemy when the owning
                 // user is not the local user. The buff is a percentage added on top of the base
                 // critical multiplier.

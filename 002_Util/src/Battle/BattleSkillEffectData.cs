@@ -154,7 +154,7 @@ namespace Battle
                     // are added. For example, ttl 3 with a rate sum of 0.5 and a value sum of 1
                     // gives (int)(1.5*3)+1 = 5. The fraction is cut off before the flat part is
                     // added.
-                    m_ttl = (int)(((float)1.0f + effectRateSum) * (int)m_ttl) + effectValueSum;
+                    m_ttl = (int)((1.0f + effectRateSum) * (int)m_ttl) + effectValueSum;
                 }
             }
 

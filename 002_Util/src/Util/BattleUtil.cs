@@ -137,7 +137,7 @@ public abstract class BattleUtil : UtilBase
 	public static bool CheckMissed(BattleCharCtrl attacker, InfoSkill infoSkill, BattleCharCtrl target)
 	{
 		// Cash skills never miss, whatever the levels or rates.
-		if ((NullCheck)infoSkill && infoSkill.skillType == SkillType.Spell)
+		if (infoSkill && infoSkill.skillType == SkillType.Spell)
 		{
 			return false;
 		}
@@ -169,7 +169,7 @@ public abstract class BattleUtil : UtilBase
 
 	public static bool CheckDodged(BattleCharCtrl attacker, InfoSkill infoSkill, BattleCharCtrl target)
 	{
-		if ((NullCheck)infoSkill && infoSkill.skillType == SkillType.Spell)
+		if (infoSkill && infoSkill.skillType == SkillType.Spell)
 		{
 			return false;
 		}
@@ -296,13 +296,13 @@ public abstract class BattleUtil : UtilBase
 
 	public static Range GetSkillAtkValueRange(InfoSkill infoSkill)
 	{
-		Range retRange = ((NullCheck)infoSkill) ? new Range(infoSkill.minDamageValue, infoSkill.maxDamageValue) : new Range();
+		Range retRange = infoSkill ? new Range(infoSkill.minDamageValue, infoSkill.maxDamageValue) : new Range();
 		return retRange;
 	}
 
 	public static Range GetSkillAtkRateRange(InfoSkill infoSkill)
 	{
-		Range retRange = ((NullCheck)infoSkill) ? new Range(infoSkill.minDamageRate, infoSkill.maxDamageRate) : new Range(1f, 1f);
+		Range retRange = infoSkill ? new Range(infoSkill.minDamageRate, infoSkill.maxDamageRate) : new Range(1f, 1f);
 		return retRange;
 	}
 
@@ -413,7 +413,7 @@ public abstract class BattleUtil : UtilBase
 
 	public static AttrRangeSet GetEffectAtk(AttrValueSet baseAtk, InfoSkillEffect infoSkillEffect, int skillLevel)
 	{
-		if ((NullCheck)infoSkillEffect && infoSkillEffect.applyType == EffectApplyType.IMMEDIATE && (infoSkillEffect.skillEffect == SkillEffectType.DIRECT_HIT || infoSkillEffect.skillEffect == SkillEffectType.DIRECT_HIT_DEFLATION))
+		if (infoSkillEffect && infoSkillEffect.applyType == EffectApplyType.IMMEDIATE && (infoSkillEffect.skillEffect == SkillEffectType.DIRECT_HIT || infoSkillEffect.skillEffect == SkillEffectType.DIRECT_HIT_DEFLATION))
 		{
 			// The ratio growth is stored as a percent, so 20 at this level becomes a 0.2
 			// multiplier on base attack.
@@ -466,7 +466,7 @@ public abstract class BattleUtil : UtilBase
 	public static Info.InfoSkill GetInfoItemSkill()
 	{
 		Info.InfoItem infoItem = GetInfoItem();
-		if ((NullCheck)infoItem == false) return null;
+		if (infoItem == false) return null;
 		// The item's effect value is used as the skill key.
 		Info.InfoSkill item = infoManager.infoSkillMap[(int)infoItem.itemeffect_val];
 		return item;

@@ -1642,7 +1642,7 @@ namespace Util
                 return;
             }
 
-            string msg = FormatScript("CARD_EXCEED_EXPAND_MSG2", (int)dataManager.myUser.card_maxcnt, (int)(dataManager.myUser.card_maxcnt + ieInfo.add_amt), (int)infoManager.infoGame.cardLimitCnt);
+            string msg = FormatScript("CARD_EXCEED_EXPAND_MSG2", dataManager.myUser.card_maxcnt, dataManager.myUser.card_maxcnt + ieInfo.add_amt, infoManager.infoGame.cardLimitCnt);
             CommonChargePopup.Show(title, msg, ieInfo.d_gold, ieInfo.d_cash, GetScript("COMMON_EXPAND"), () =>
             {
                 // Gold is tried first. The request carries only the current capacity, and the

@@ -105,7 +105,7 @@ namespace Util
             // If the current level has no entry, this falls back to the last value in the level
             // map. That value is the top level only if the map enumerates in ascending level
             // order.
-            Info.InfoCharacterLevel info = (Info.InfoCharacterLevel)infoManager.infoCharacterLevelMap[chData.level] ??
+            Info.InfoCharacterLevel info = infoManager.infoCharacterLevelMap[chData.level] ??
                 //레벨정보가 없으면 마지막 레벨로
                 infoManager.infoCharacterLevelMap.Values.LastOrDefault();
 
@@ -117,7 +117,7 @@ namespace Util
         {
             // Unlike the Character overload, this one has no fallback. A missing level yields
             // whatever the map indexer returns.
-            Info.InfoCharacterLevel info = (Info.InfoCharacterLevel)infoManager.infoCharacterLevelMap[level];
+            Info.InfoCharacterLevel info = infoManager.infoCharacterLevelMap[level];
 
             return info;
         }
@@ -341,14 +341,14 @@ namespace Util
         /// </summary>
         public static bool IsUltimateSkillUnlocked(Data.Character chData)
         {
-            if ((bool)!chData)
+            if (!chData)
                 return false;
 
             // Despite its name, GetSlotCardNum(Character, SkillType) returns the equipped card's
             // ucsn, not a slot number. That ucsn is then used as the slot key below.
             var slotNum = CharacterUtil.GetSlotCardNum(chData, Battle.SkillType.Ultimate);
             var slot = infoManager.infoHeroCardSlotMap[chData.ihsn][slotNum];
-            if ((bool)!slot)
+            if (!slot)
                 return false;
 
             return true;
@@ -1710,7 +1710,7 @@ namespace Util
 
         public static string GetWeaponEffectName(Data.Character chData, AttrType attrType)
         {
-            if ((bool)!chData)
+            if (!chData)
                 return string.Empty;
 
             // Low effect quality disables weapon effects entirely.
@@ -1734,7 +1734,7 @@ namespace Util
             // The effect is keyed by hero and deck rank. The attribute picks a variant, and any
             // other attribute falls back to the generic effect.
             var charWeaponEffectInfo = infoManager.infoCharWeaponEffectMap[ihsn][deckRank];
-            if((bool)!charWeaponEffectInfo)
+            if(!charWeaponEffectInfo)
             {
                 return string.Empty;
             }

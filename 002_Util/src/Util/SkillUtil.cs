@@ -135,21 +135,21 @@ namespace Util
         {
             // Relies on the map and the static getter tolerating an unset or null skill, since no
             // null check is made here.
-            var key = (int) InfoSkill.Get_skillEffectSN1(infoSkill);
+            var key = InfoSkill.Get_skillEffectSN1(infoSkill);
             var infoSkillEffect = infoManager.infoSkillEffectMap[key];
             return infoSkillEffect;
         }
 
         public static InfoSkillEffect GetInfoSkillEffect2(InfoSkill infoSkill)
         {
-            var key = (int)InfoSkill.Get_skillEffectSN2(infoSkill);
+            var key = InfoSkill.Get_skillEffectSN2(infoSkill);
             var infoSkillEffect = infoManager.infoSkillEffectMap[key];
             return infoSkillEffect;
         }
 
         public static InfoSkillEffect GetInfoSkillEffect3(InfoSkill infoSkill)
         {
-            var key = (int)InfoSkill.Get_skillEffectSN3(infoSkill);
+            var key = InfoSkill.Get_skillEffectSN3(infoSkill);
             var infoSkillEffect = infoManager.infoSkillEffectMap[key];
             return infoSkillEffect;
         }

@@ -78,7 +78,7 @@ public class IDungeonRankingRewardPopup : PopupObject {
         // The phase value is the stored phase minus one, and only counts when the stored dungeon
         // is the current season; otherwise it is 0. No rate is passed, so ratio-based rows never
         // match here.
-        SetGrid(m_phaseTabGrid, Enum.RewardCategory.Join, (dataManager.myIDungeon.iidsn == Util.DungeonUtil.GetInfiniteDungeon().iidsn ? (int)dataManager.myIDungeon.iidsn2_phase - 1 : 0), 0);
+        SetGrid(m_phaseTabGrid, Enum.RewardCategory.Join, (dataManager.myIDungeon.iidsn == Util.DungeonUtil.GetInfiniteDungeon().iidsn ? dataManager.myIDungeon.iidsn2_phase - 1 : 0), 0);
     }
 
     private void SetAllTab() {

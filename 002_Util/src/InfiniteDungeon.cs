@@ -214,7 +214,7 @@ public class InfiniteDungeon : BaseBehaviour {
     private void SetGrade() {
         // Same rule as the reward popup: the grade comes from the phase only for the current
         // season and is otherwise 0. Like SetScore, no active season counts as another season.
-        int grade = (m_iid != null && dataManager.myIDungeon.iidsn == m_iid.iidsn ? (int)dataManager.myIDungeon.iidsn2_phase - 1 : 0);
+        int grade = (m_iid != null && dataManager.myIDungeon.iidsn == m_iid.iidsn ? dataManager.myIDungeon.iidsn2_phase - 1 : 0);
         IDungeonGrade idungeonGrade = PrefabManager.LoadPrefab(m_gradePosition, PrefabManager.Prefab.Dungeon_InfiniteDungeonGrade).GetComponent<IDungeonGrade>();
         idungeonGrade.ShowGrade(infoManager.infoInfiniteDungeonMap[dataManager.myIDungeon.iidsn], grade);
     }

@@ -718,7 +718,7 @@ public class InfoManager : ManagerBase<InfoManager>
             {
                 continue;
             }
-            infoCharWeaponEffectMap[infoCharWeaponEffect.icsn][(int)infoCharWeaponEffect.deck_rank] = infoCharWeaponEffect;
+            infoCharWeaponEffectMap[infoCharWeaponEffect.icsn][infoCharWeaponEffect.deck_rank] = infoCharWeaponEffect;
         }
 
 		foreach( var infoMission in m_infoMissionMap.Values ) {
@@ -762,7 +762,7 @@ public class InfoManager : ManagerBase<InfoManager>
 		foreach( var infoSkillEffectRes in m_infoSkillEffectResMap.Values ) {
 			// The resist ratio is stored truncated to int, keyed by character and then skill
 			// effect.
-			infoSkillEffectResMap[infoSkillEffectRes.icsn][infoSkillEffectRes.isesn] = (int)infoSkillEffectRes.resist_ratio;
+			infoSkillEffectResMap[infoSkillEffectRes.icsn][infoSkillEffectRes.isesn] = infoSkillEffectRes.resist_ratio;
 		}
 
 		{

@@ -481,7 +481,7 @@ public class OptionPopup : PopupObject
             }
         }
 
-        if ((NullCheck)currZone)
+        if (currZone)
         {
             SetLabelText(m_currentServerLabel, currZone.title);
         }

@@ -322,10 +322,10 @@ public class PartyPopup : PopupObject
 		m_partySize = 5;
 		m_cost = m_idr.d_stamina;
 		m_party = Util.PartyUtil.dungeonParty;
-		m_myCharacterLimit = (infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2).party_cnt;
+		m_myCharacterLimit = infoManager.infoDungeon2Map[m_idr.idsn].party_cnt;
 		m_saveMyParty = Util.PartyUtil.SaveDungeonParty;
 		m_friendCharParty = Util.PartyUtil.dungeonFriendParty;
-		m_friendLimit = (infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2).party_friend_cnt;
+		m_friendLimit = infoManager.infoDungeon2Map[m_idr.idsn].party_friend_cnt;
 		m_saveFriendParty = Util.PartyUtil.SaveDungeonFriendParty;
 		m_friendCharParty.Clear(m_partySize);
 		m_saveFriendParty();
@@ -511,7 +511,7 @@ public class PartyPopup : PopupObject
 		}
 		else if (m_battleType == BattleType.Dungeon)
 		{
-			m_titleLabel.text = (infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2).title + (string.IsNullOrEmpty(m_idr.title) ? string.Empty : " - " + m_idr.title);
+			m_titleLabel.text = infoManager.infoDungeon2Map[m_idr.idsn].title + (string.IsNullOrEmpty(m_idr.title) ? string.Empty : " - " + m_idr.title);
 		}
 		else if (m_battleType == BattleType.Guild)
 		{
@@ -1250,7 +1250,7 @@ public class PartyPopup : PopupObject
 				return;
 			}
 
-			if (m_battleType == BattleType.Dungeon && Util.DungeonUtil.IsDungeonOpen(infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2) == false)
+			if (m_battleType == BattleType.Dungeon && Util.DungeonUtil.IsDungeonOpen(infoManager.infoDungeon2Map[m_idr.idsn]) == false)
 			{
 				Util.DungeonUtil.TimeOver();
 				return;

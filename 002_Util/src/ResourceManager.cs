@@ -1281,7 +1281,7 @@ public class ResourceManager : NetworkManager<ResourceManager>
 		}
 
 		referrerList.Add(referrer);
-		if (referrer as GameObject != null)
+		if (referrer != null)
 		{
 			LifeCycleEventListener.Get(referrer).onDestroy += OnDestroyAssetBundleReferrer;
 		}

@@ -15,7 +15,7 @@ public class SliderIncreaseCtrl : MonoBehaviour
 
 	void Start()
 	{
-		slider = ((UISlider)this.gameObject.GetComponent<UISlider>()).gameObject;
+		slider = this.gameObject.GetComponent<UISlider>().gameObject;
 	}
 	
 	// Update is called once per frame
@@ -40,7 +40,7 @@ public class SliderIncreaseCtrl : MonoBehaviour
 
 		if (slider == null)
 		{
-			slider = ((UISlider)this.gameObject.GetComponent<UISlider>()).gameObject;
+			slider = this.gameObject.GetComponent<UISlider>().gameObject;
 		}
 
 		slider.GetComponent<UISlider>().sliderValue = startVal;

@@ -1113,7 +1113,7 @@ public class UILabel : UIWidget
 		float maxX = 0f;
 		// Half of the scale is used as the glyph's vertical centre. It takes scaleX, relying on x
 		// and y being equal.
-		float halfHeight = (float)(scaleX * 0.5f);
+		float halfHeight = scaleX * 0.5f;
 		int length = text.Length;
 		int size = verts.size;
 		char c = '\0';

@@ -280,7 +280,7 @@ public class UIManager : BaseBehaviour
 			m_uibgName = uibgName;
 		}
 		
-		SetActive((Component)m_uiBG, !string.IsNullOrEmpty(uibgName));
+		SetActive(m_uiBG, !string.IsNullOrEmpty(uibgName));
         m_uiBG.uvRect = new Rect(0f, 0f, 1f, 1f);
     }
 

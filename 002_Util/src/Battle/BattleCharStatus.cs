@@ -761,8 +761,7 @@ namespace Battle
             if (m_dmgReflectionChanged)
                 OnDmgReflectionChanged();
 
-            int reflectionAmount = (int)(m_dmgReflectionRate * damage) + m_dmgReflectionValue;
-            return reflectionAmount;
+            return (int)(m_dmgReflectionRate * damage) + m_dmgReflectionValue;
         }
 
         void OnDmgReflectionChanged()
@@ -839,9 +838,7 @@ namespace Battle
             // atk includes damageBonusRatio, so lifesteal by attack grows with the battle bonus.
             int healedAmountByAtk = (int)(atk.sum * m_bloodSuckingByAtkRate) + m_bloodSuckingByAtkValue;
             int healedAmountByDamage = (int)((float)damage * m_bloodSuckingByDamageRate) + m_bloodSuckingByDamageValue;
-            int healedAmount = healedAmountByAtk + healedAmountByDamage;
-
-            return healedAmount;
+            return healedAmountByAtk + healedAmountByDamage;
         }
         #endregion BloodSucking
 
@@ -1485,46 +1482,31 @@ namespace Battle
         public BattleSkillEffectData[] GetAllSkillEffectData()
         {
             BattleSkillEffectData[] components = gameObject.GetComponents<BattleSkillEffectData>();
-            BattleSkillEffectData[] skillEffectDatas =
-                components.Where(data => (data && data.isSetup)).OrderBy(data => data.uid).ToArray();
-            
-            return skillEffectDatas;
+            return components.Where(data => (data && data.isSetup)).OrderBy(data => data.uid).ToArray();
         }
 
         public BattleSkillEffectData[] GetAllSkillEffectData(SkillEffectType skillEffect)
         {
             BattleSkillEffectData[] components = gameObject.GetComponents<BattleSkillEffectData>();
-            BattleSkillEffectData[] skillEffectDatas =
-                components.Where(data => (data && data.isSetup && data.skillEffect == skillEffect)).OrderBy(data => data.uid).ToArray();
-            
-            return skillEffectDatas;
+            return components.Where(data => (data && data.isSetup && data.skillEffect == skillEffect)).OrderBy(data => data.uid).ToArray();
         }
 
         public BattleSkillEffectData[] GetAllActiveSkillEffectData()
         {
             BattleSkillEffectData[] components = gameObject.GetComponents<BattleSkillEffectData>();
-            BattleSkillEffectData[] skillEffectDatas =
-                components.Where(data => (data && data.isSetup && data.isActive)).OrderBy(data => data.uid).ToArray();
-
-            return skillEffectDatas;
+            return components.Where(data => (data && data.isSetup && data.isActive)).OrderBy(data => data.uid).ToArray();
         }
 
         public BattleSkillEffectData GetActiveSkillEffectData(SkillEffectType skillEffect)
         {
             BattleSkillEffectData[] components = gameObject.GetComponents<BattleSkillEffectData>();
-            BattleSkillEffectData skillEffectData =
-                components.Where(data => (data && data.isSetup && data.skillEffect == skillEffect && data.isActive)).OrderBy(data => data.uid).FirstOrDefault();
-
-            return skillEffectData;
+            return components.Where(data => (data && data.isSetup && data.skillEffect == skillEffect && data.isActive)).OrderBy(data => data.uid).FirstOrDefault();
         }
 
         public BattleSkillEffectData[] GetAllActiveSkillEffectData(SkillEffectType skillEffect)
         {
             BattleSkillEffectData[] components = gameObject.GetComponents<BattleSkillEffectData>();
-            BattleSkillEffectData[] skillEffectDatas =
-                components.Where(data => (data && data.isSetup && data.skillEffect == skillEffect && data.isActive)).OrderBy(data => data.uid).ToArray();
-
-            return skillEffectDatas;
+            return components.Where(data => (data && data.isSetup && data.skillEffect == skillEffect && data.isActive)).OrderBy(data => data.uid).ToArray();
         }
 
         /// <summary>
@@ -1558,8 +1540,7 @@ namespace Battle
 
             // The skill-map lookup only checks that the skill exists. The first component from
             // that skill is returned, whichever of its effects it carries.
-            BattleSkillEffectData data = GetComponents<BattleSkillEffectData>().FirstOrDefault(x => x.infoSkill && x.infoSkill.sn == issn);
-            return data;
+            return GetComponents<BattleSkillEffectData>().FirstOrDefault(x => x.infoSkill && x.infoSkill.sn == issn);
         }
 
         /// <summary>
@@ -2445,14 +2426,14 @@ namespace Battle
             hp = Mathf.Min(hp, maxHp);
         }
 
-        public int GetSN() { int retValue = Character.Get_uhsn ( m_character ) ; return retValue; }
+        public int GetSN() { return Character.Get_uhsn ( m_character ) ; }
         
         /// <summary>기본 캐릭터 아이디.</summary>
-        public int GetInfoSN() { int retValue = InfoCharacter.Get_sn ( m_infoCharacter ) ; return retValue; }
+        public int GetInfoSN() { return InfoCharacter.Get_sn ( m_infoCharacter ) ; }
         /// <summary>캐릭터의 유저키(UserID)</summary>
-        public int GetUserSN() { int retValue = Character.Get_usn ( m_character ) ; return retValue; }
+        public int GetUserSN() { return Character.Get_usn ( m_character ) ; }
         /// <summary>캐릭터의 캐릭터명(Name)</summary>
-        public string GetCharacterName() { string retValue = InfoCharacter.Get_name ( m_infoCharacter ) ; return retValue; }
+        public string GetCharacterName() { return InfoCharacter.Get_name ( m_infoCharacter ) ; }
 
         /// <summary>
         /// Snapshot of derived stats and all set-up effect components. Reading each getter first
@@ -2568,8 +2549,7 @@ namespace Battle
         public string Store()
         {
             JObject jObject = ToJObject();
-            string json = jObject.ToString(Formatting.None);
-            return json;
+            return jObject.ToString(Formatting.None);
         }
         #endregion Data
     }

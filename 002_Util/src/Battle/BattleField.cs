@@ -425,8 +425,7 @@ namespace Battle
 				}
 			}
 			
-			Transform dummy = m_dummyMap[dummyName];
-			return dummy;
+			return m_dummyMap[dummyName];
 		}
 
 		/// <summary>

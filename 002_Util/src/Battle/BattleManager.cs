@@ -205,16 +205,14 @@ namespace Battle {
 		/// The accelerator item that is currently in use, if any.
 		/// </summary>
 		private Data.Item GetBattleAccelerator() {
-			Data.Item item = ItemShopUtil.GetUsingItem(ItemSubType.BattleAccelerator);
-			return item;
+			return ItemShopUtil.GetUsingItem(ItemSubType.BattleAccelerator);
 		}
 
 		private Info.InfoItem GetInfoBattleAccelerator() {
 			Data.Item item = GetBattleAccelerator();
 			if (!item) return null;
 			// Looked up by the item's info id.
-			InfoItem infoItem = infoManager.infoItemMap[item.iisn];
-			return infoItem;
+			return infoManager.infoItemMap[item.iisn];
 		}
 
 		public virtual bool canFastMode { get { return true; } }
@@ -1167,8 +1165,7 @@ namespace Battle {
 			if (!currentCharacter || !currentCharacter.isSetup) return null;
 			if (command == Command.None) return null;
 			InfoSkill infoSkill = currentCharacter.GetInfoSkill(command);
-			BattleCharCtrl battleCharCtrl = SelectRandomTarget(currentCharacter, infoSkill);
-			return battleCharCtrl;
+			return SelectRandomTarget(currentCharacter, infoSkill);
 		}
 
 		/// <summary>
@@ -1328,8 +1325,7 @@ namespace Battle {
 		/// </summary>
 		private BattleCharCtrl GetProvocateur(IEnumerable<BattleCharCtrl> battleCharCtrls) {
 			// Provocation 1st priority.
-			BattleCharCtrl bossPack = battleCharCtrls.FirstOrDefault(bcc => bcc.status.GetSkillEffectData(SkillEffectType.Provocation));	// 도발 1순위
-			return bossPack;
+			return battleCharCtrls.FirstOrDefault(bcc => bcc.status.GetSkillEffectData(SkillEffectType.Provocation));	// 도발 1순위
 		}
 
 		private int SortCadidates_damage(BattleCharCtrl x, BattleCharCtrl y) {
@@ -1364,8 +1360,7 @@ namespace Battle {
 
 		protected virtual bool IsEnemyPartyAlive() {
 			// Any living enemy control keeps the battle going.
-			bool isEnemyPartyAlive = m_enemyCharCtrls.Any(enemyChar => enemyChar && enemyChar.status.isAlive);
-			return isEnemyPartyAlive;
+			return m_enemyCharCtrls.Any(enemyChar => enemyChar && enemyChar.status.isAlive);
 		}
 
 		/// <summary>
@@ -1374,8 +1369,7 @@ namespace Battle {
 		/// </summary>
 		protected virtual bool IsPlayerPartyAlive() {
 			int myUserSN = dataManager.usn;
-			bool isPlayerPartyAlive = m_playerCharCtrls.Any(playerChar => playerChar && playerChar.userSN == myUserSN && playerChar.status.isAlive);
-			return isPlayerPartyAlive;
+			return m_playerCharCtrls.Any(playerChar => playerChar && playerChar.userSN == myUserSN && playerChar.status.isAlive);
 		}
 
 		protected virtual void RefreshBattleUI(BattleCharCtrl currentCharacter) {
@@ -1515,8 +1509,7 @@ namespace Battle {
 		protected virtual BattleContinuePopup OpenBattleContinuePopup() {
 			// Subclasses can show a different continue popup.
 			GameObject popupGO = popupManager.Show(PopupManager.Popup.Battle_Continue);
-			BattleContinuePopup popup = popupGO.GetComponent<BattleContinuePopup>();
-			return popup;
+			return popupGO.GetComponent<BattleContinuePopup>();
 		}
 
 		private void OnYesContinue() {
@@ -1955,8 +1948,7 @@ namespace Battle {
 			} else if (target.status.isRevived) {
 				extraWaitTime += 1.5f;
 			}
-			float totalTime = totalFrameTime + extraWaitTime;
-			return totalTime;
+			return totalFrameTime + extraWaitTime;
 		}
 
 		private void CheckHit(BattleCharCtrl attacker, InfoSkill infoSkill, List<BattleCharCtrl> skillTargets) {
@@ -3094,8 +3086,7 @@ namespace Battle {
 
 		public BattleCharCtrl GetCharCtrl(bool isPlayer, int position) {
 			// Returns null outside 0..4.
-			BattleCharCtrl result = (isPlayer ? m_playerCharCtrls : m_enemyCharCtrls).ElementAtOrDefault(position);
-			return result;
+			return (isPlayer ? m_playerCharCtrls : m_enemyCharCtrls).ElementAtOrDefault(position);
 		}
 
 		/// <summary>

@@ -415,8 +415,7 @@ namespace Battle
         public string Store()
         {
             JObject jo = ToJObject();
-            string json = jo.ToString(Formatting.None);
-            return json;
+            return jo.ToString(Formatting.None);
         }
     }
 }

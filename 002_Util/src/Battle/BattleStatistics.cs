@@ -101,8 +101,7 @@ namespace Battle
 
         public int Get(Type statistics)
         {
-            int value = m_statistics[statistics];
-            return value;
+            return m_statistics[statistics];
         }
         public int Sum(params Type[] statistics)
         {
@@ -115,8 +114,7 @@ namespace Battle
         }
         public int Get(Type statistics, int condition)
         {
-            int value = m_statistics2[statistics][condition];
-            return value;
+            return m_statistics2[statistics][condition];
         }
 
         public void Set(Type statistics, int value)

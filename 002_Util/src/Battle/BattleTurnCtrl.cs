@@ -253,9 +253,7 @@ namespace Battle
 			}
 
 			// Returns null for an index past the end instead of throwing.
-			TurnData turnData = m_turnDataArray.ElementAtOrDefault(index);
-
-			return turnData;
+			return m_turnDataArray.ElementAtOrDefault(index);
 		}
 
 		public void Clear()

@@ -268,8 +268,7 @@ namespace Battle
         protected override BattleContinuePopup OpenBattleContinuePopup()
         {
             GameObject popupObj             = popupManager.Show(PopupManager.Popup.Battle_ContinueGuildBattle);
-            BattleContinuePopup continuePopup = popupObj.GetComponent<BattleContinuePopup>();
-            return continuePopup;
+            return popupObj.GetComponent<BattleContinuePopup>();
         }
 
 

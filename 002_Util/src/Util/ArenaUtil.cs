@@ -32,8 +32,7 @@ namespace Util
         {
             var info = GetInfoCurrentSeason();
             // Info is null between seasons, so Get_sn must accept null.
-            var season = Info.InfoArena.Get_sn(info);
-            return season;
+            return Info.InfoArena.Get_sn(info);
         }
 
         public static Info.InfoArenaGrade GetRankingGrade(Data.Arena.ArenaRecord arenaRecord)

@@ -274,8 +274,7 @@ public abstract class BattleUtil : UtilBase
 
 	public static AttrValueSet UnionAttributionValueSet(AttrValueSet value)
 	{
-		AttrValueSet retValue = new AttrValueSet(value.maxAttribution, value.sum);
-		return retValue;
+		return new AttrValueSet(value.maxAttribution, value.sum);
 	}
 
 	public static AttrValueSet GetAttributionBonus(AttrType attrtype)
@@ -296,14 +295,12 @@ public abstract class BattleUtil : UtilBase
 
 	public static Range GetSkillAtkValueRange(InfoSkill infoSkill)
 	{
-		Range retRange = infoSkill ? new Range(infoSkill.minDamageValue, infoSkill.maxDamageValue) : new Range();
-		return retRange;
+		return infoSkill ? new Range(infoSkill.minDamageValue, infoSkill.maxDamageValue) : new Range();
 	}
 
 	public static Range GetSkillAtkRateRange(InfoSkill infoSkill)
 	{
-		Range retRange = infoSkill ? new Range(infoSkill.minDamageRate, infoSkill.maxDamageRate) : new Range(1f, 1f);
-		return retRange;
+		return infoSkill ? new Range(infoSkill.minDamageRate, infoSkill.maxDamageRate) : new Range(1f, 1f);
 	}
 
 	// 원속성이 대상의 상성 속성보다 높은 경우
@@ -338,8 +335,7 @@ public abstract class BattleUtil : UtilBase
 	public static EffectDummyType ParseEffectDummyType(string effectDummyName)
 	{
 		// Enum.Parse throws on an unknown name rather than falling back.
-		var effectDummyType = (EffectDummyType)System.Enum.Parse(typeof(EffectDummyType), effectDummyName);
-		return effectDummyType;
+		return (EffectDummyType)System.Enum.Parse(typeof(EffectDummyType), effectDummyName);
 	}
 
 	public static AnimationType GetAnimationType(InfoSkill infoSkill, AnimationType defaultAnimationType)
@@ -369,8 +365,7 @@ public abstract class BattleUtil : UtilBase
 			// The key includes the user number so each account on a device keeps its own setting;
 			// a missing key means shown.
 			int prefValue = PlayerPrefs.GetInt("BattleOption_showAttrGuide_" + dataManager.GetUSN(), 1); // default is 1.
-			bool value = (prefValue != 0);
-			return value;
+			return prefValue != 0;
 		}
 		set
 		{
@@ -384,8 +379,7 @@ public abstract class BattleUtil : UtilBase
 		get
 		{
 			int prefValue = PlayerPrefs.GetInt("BattleOption_showSkillProduction_" + dataManager.GetUSN(), 1); // default is 1.
-			bool value = (prefValue != 0);
-			return value;
+			return prefValue != 0;
 		}
 		set
 		{
@@ -396,8 +390,7 @@ public abstract class BattleUtil : UtilBase
 
 	public static string GetTargetHint(SkillTargetType skillTargetType)
 	{
-		string script = BaseBehaviour.GetScript(string.Format("HINT_SKILL_TARGET_TYPE_{0}", skillTargetType));
-		return script;
+		return BaseBehaviour.GetScript(string.Format("HINT_SKILL_TARGET_TYPE_{0}", skillTargetType));
 	}
 
 	public static bool IsEnemyTarget(InfoSkill infoSkill)
@@ -452,15 +445,13 @@ public abstract class BattleUtil : UtilBase
 	public static Data.Item GetItem()
 	{
 		int iisn = dataManager.myUser.iisn;
-		Data.Item item = dataManager.itemMap[iisn];
-		return item;
+		return dataManager.itemMap[iisn];
 	}
 
 	public static Info.InfoItem GetInfoItem()
 	{
 		int iisn = dataManager.myUser.iisn;
-		Info.InfoItem item = infoManager.infoItemMap[iisn];
-		return item;
+		return infoManager.infoItemMap[iisn];
 	}
 
 	public static Info.InfoSkill GetInfoItemSkill()
@@ -468,14 +459,12 @@ public abstract class BattleUtil : UtilBase
 		Info.InfoItem infoItem = GetInfoItem();
 		if (infoItem == false) return null;
 		// The item's effect value is used as the skill key.
-		Info.InfoSkill item = infoManager.infoSkillMap[(int)infoItem.itemeffect_val];
-		return item;
+		return infoManager.infoSkillMap[(int)infoItem.itemeffect_val];
 	}
 
 	public static bool GetAutoMode(BattleType battleType)
 	{
-		bool isAuto = LocalCache.GetBool(string.Format("AutoMode_{0}", battleType));
-		return isAuto;
+		return LocalCache.GetBool(string.Format("AutoMode_{0}", battleType));
 	}
 
 	public static void SetAutoMode(BattleType battleType, bool value)
@@ -491,8 +480,7 @@ public abstract class BattleUtil : UtilBase
 
 	public static bool GetFastMode(BattleType battleType)
 	{
-		bool isFast = LocalCache.GetBool(string.Format("FastMode_{0}", battleType));
-		return isFast;
+		return LocalCache.GetBool(string.Format("FastMode_{0}", battleType));
 	}
 
 	public static void SetFastMode(BattleType battleType, bool value)

@@ -54,8 +54,7 @@ namespace Util
 
         public static Info.InfoCard GetInfo(Data.Card cData)
         {
-            Info.InfoCard info = infoManager.infoCardMap[cData.icsn];
-            return info;
+            return infoManager.infoCardMap[cData.icsn];
         }
         
         /// <summary>
@@ -1385,8 +1384,7 @@ namespace Util
 
         public static int CompInfoSNLowCardCollection(Data.Card x, Data.Card y)
         {
-            int com = x.icsn.CompareTo(y.icsn);
-            return com;
+            return x.icsn.CompareTo(y.icsn);
         }
 
         public static int CompCardGetReverseTime(Data.Card x, Data.Card y)
@@ -1510,8 +1508,7 @@ namespace Util
         {
             // Example: "card_x.png" becomes "cardthumb_x.jpg". Every "card_" in the name is
             // replaced, not only a prefix.
-            string imgName = Path.ChangeExtension(filename.Replace("card_", "cardthumb_"), ".jpg");
-            return imgName;
+            return Path.ChangeExtension(filename.Replace("card_", "cardthumb_"), ".jpg");
         }
         
 
@@ -1567,8 +1564,7 @@ namespace Util
 
         public static Info.InfoSkill GetInfoSkill(Data.Card card)
         {
-            Info.InfoSkill infoSkill = infoManager.infoSkillMap[Data.Card.Get_issn(card)];
-            return infoSkill;
+            return infoManager.infoSkillMap[Data.Card.Get_issn(card)];
         }
 
         public static Enum.CardSkillCategory GetSkillType(Data.Card card)

@@ -105,21 +105,16 @@ namespace Util
             // If the current level has no entry, this falls back to the last value in the level
             // map. That value is the top level only if the map enumerates in ascending level
             // order.
-            Info.InfoCharacterLevel info = infoManager.infoCharacterLevelMap[chData.level] ??
+            return infoManager.infoCharacterLevelMap[chData.level] ??
                 //레벨정보가 없으면 마지막 레벨로
                 infoManager.infoCharacterLevelMap.Values.LastOrDefault();
-
-
-            return info;
         }
 
         public static Info.InfoCharacterLevel GetInfoLevel(int level)
         {
             // Unlike the Character overload, this one has no fallback. A missing level yields
             // whatever the map indexer returns.
-            Info.InfoCharacterLevel info = infoManager.infoCharacterLevelMap[level];
-
-            return info;
+            return infoManager.infoCharacterLevelMap[level];
         }
 
         /// <summary>
@@ -150,9 +145,7 @@ namespace Util
 
             // The slot map is chosen by the owner's usn and keyed by uhsn, so other users' heroes
             // resolve against their own slot map.
-            var charCardSlot = dataManager.GetCharCardSlotMap(chData.usn)[chData.uhsn];
-
-            return charCardSlot;
+            return dataManager.GetCharCardSlotMap(chData.usn)[chData.uhsn];
         }
 
         public static Data.Card GetSlotCard(Data.Character chData, Battle.SkillType skillType)
@@ -244,9 +237,7 @@ namespace Util
 
             // A cardSN of -1 or 0 is still used as a key here, so what comes back for an empty
             // slot depends on the card map's indexer.
-            var card = dataManager.GetCardMap(usn)[cardSN];
-
-            return card;
+            return dataManager.GetCardMap(usn)[cardSN];
         }
 
         public static Info.InfoSkill GetInfoAttackSkill(Data.Character chData)
@@ -258,9 +249,7 @@ namespace Util
             if (infoChar == null)
                 return null;
 
-            var infoSkill = infoManager.infoSkillMap[infoChar.attack_issn];
-
-            return infoSkill;
+            return infoManager.infoSkillMap[infoChar.attack_issn];
         }
 
         public static Info.InfoSkill GetInfoSmashSkill(Data.Character chData)
@@ -288,9 +277,7 @@ namespace Util
                 return null;
             }
 
-            var infoSkill = infoManager.infoSkillMap[issn.issn];
-
-            return infoSkill;
+            return infoManager.infoSkillMap[issn.issn];
         }
 
         public static Info.InfoSkill GetInfoSpellSkill(Data.Character chData)
@@ -317,9 +304,7 @@ namespace Util
                 return null;
             }
 
-            var infoSkill = infoManager.infoSkillMap[issn.issn];
-
-            return infoSkill;
+            return infoManager.infoSkillMap[issn.issn];
         }
 
         public static Info.InfoSkill GetInfoUltimateSkill(Data.Character chData)
@@ -331,9 +316,7 @@ namespace Util
             if (infoChar == null)
                 return null;
 
-            var infoSkill = infoManager.infoSkillMap[infoChar.ultimate_issn];
-
-            return infoSkill;
+            return infoManager.infoSkillMap[infoChar.ultimate_issn];
         }
 
         /// <summary>
@@ -412,9 +395,7 @@ namespace Util
             // The slot number from the config is turned into the equipped card's ucsn, which is
             // then looked up in the player's own card map only.
             var slotNum = GetSlotCardNum(inforHeroCardSlot.slot_num, charCardSlot);
-            var card = dataManager.myCardMap[slotNum];
-
-            return card;
+            return dataManager.myCardMap[slotNum];
         }
 
         /// <summary>
@@ -469,8 +450,7 @@ namespace Util
             var infoCharacterSN = infoCharacter.sn;
 
             // Linear scan over hero infos, matching by ihsn against the character info's sn.
-            var heroInfo = infoManager.infoHeroMap.Values.FirstOrDefault(info => info.ihsn == infoCharacterSN);
-            return heroInfo;
+            return infoManager.infoHeroMap.Values.FirstOrDefault(info => info.ihsn == infoCharacterSN);
         }
 
         /// <summary>
@@ -527,8 +507,7 @@ namespace Util
 
             // Exp earned inside the current level, measured from that level's accumulated
             // threshold.
-            var currentStatExp = chData.exp - infoLevel.accReqExp;
-            return currentStatExp;
+            return chData.exp - infoLevel.accReqExp;
         }
 
         public static int GetNextExp(Data.Character chData)
@@ -542,8 +521,7 @@ namespace Util
 
             // Span of the current level. It is clamped at 0 so that a final level with
             // nextAccReqExp equal to or below accReqExp gives 0.
-            var currentStatExp = Mathf.Max(0, infoLevel.nextAccReqExp - infoLevel.accReqExp);
-            return currentStatExp;
+            return Mathf.Max(0, infoLevel.nextAccReqExp - infoLevel.accReqExp);
         }
 
         /// <summary>
@@ -687,8 +665,7 @@ namespace Util
             
             int additionalHp = GetCardsHp(chData);
 
-            int totalHp = baseHp + additionalHp;
-            return totalHp;
+            return baseHp + additionalHp;
         }
 
         /// <summary>
@@ -778,8 +755,7 @@ namespace Util
         /// </summary>
         public static int GetCardsHp(Data.Character chData)
         {    
-            int hp = GetCardsHp(chData, 0, 0);
-            return hp;
+            return GetCardsHp(chData, 0, 0);
         }
 
         /// <summary>
@@ -903,8 +879,7 @@ namespace Util
             if (infoSkill == null)
                 return 0;
 
-            int hp = GetSkillHp(chData, infoSkill, card.skill_lv);
-            return hp;
+            return GetSkillHp(chData, infoSkill, card.skill_lv);
         }
 
         public static int GetSkillHp(Data.Character chData, Info.InfoSkill infoSkill, int skillLevel)
@@ -923,8 +898,7 @@ namespace Util
             int secondHp = GetSkillEffectHp(chData, infoSecond, skillLevel);
             int thirdHp = GetSkillEffectHp(chData, infoThird, skillLevel);
 
-            int resHp = firstHp + secondHp + thirdHp;
-            return resHp;
+            return firstHp + secondHp + thirdHp;
         }
 
         public static int GetSkillEffectHp(Data.Character chData, Info.InfoSkillEffect infoSkillEffect, int skillLevel)
@@ -946,8 +920,7 @@ namespace Util
 
             float effRatio = 0.01f * infoSkillEffect.effect_ratio_growth.GetAt(skillLevel);
             int effValue = infoSkillEffect.effect_value_growth.GetAt(skillLevel);
-            int resHp = (int)(totalHp * effRatio) + effValue;
-            return resHp;
+            return (int)(totalHp * effRatio) + effValue;
         }
 
         /// <summary>
@@ -964,8 +937,7 @@ namespace Util
 
             var additionalAtk = GetCardsAtk(chData);
 
-            var totalAtk = baseAtk + additionalAtk;
-            return totalAtk;
+            return baseAtk + additionalAtk;
         }
 
         /// <summary>
@@ -975,19 +947,16 @@ namespace Util
         {
             var baseAtk = GetBaseAtk(chData);
             var additionalAtk = GetCardsAtk(chData, exceptionCard, exceptionCard2);
-            var totalAtk = baseAtk + additionalAtk;
-            return totalAtk;
+            return baseAtk + additionalAtk;
         }
 
         public static AttrValueSet GetBaseAtk(Data.Character chData)
         {
-            AttrValueSet attrValue = new AttrValueSet(
+            return new AttrValueSet(
                 (float)chData.atk_earth,
                 (float)chData.atk_fire,
                 (float)chData.atk_air,
                 (float)chData.atk_water);
-
-            return attrValue;
         }
 
         public static AttrValueSet GetBaseAtk(Info.InfoCharacter infoCharacter, int level)
@@ -997,13 +966,11 @@ namespace Util
             int atkAir = GetBaseAtk(AttrType.Air, infoCharacter, level);
             int atkWater = GetBaseAtk(AttrType.Water, infoCharacter, level);
 
-            AttrValueSet attrValue = new AttrValueSet(
+            return new AttrValueSet(
                 (float)atkEarth,
                 (float)atkFire,
                 (float)atkAir,
                 (float)atkWater);
-
-            return attrValue;
         }
 
         public static int GetBaseAtk(AttrType attrtype, Data.Character chData)
@@ -1086,8 +1053,7 @@ namespace Util
                     break;
             }
 
-            int atk = GetValueByGrowthType(level, maxVal, chInfo.growthType) + addVal;
-            return atk;
+            return GetValueByGrowthType(level, maxVal, chInfo.growthType) + addVal;
         }
 
         /// <summary>
@@ -1095,8 +1061,7 @@ namespace Util
         /// </summary>
         public static AttrValueSet GetCardsAtk(Data.Character chData)
         {
-            var atk = GetCardsAtk(chData, 0, 0);
-            return atk;
+            return GetCardsAtk(chData, 0, 0);
         }
 
         /// <summary>
@@ -1567,9 +1532,7 @@ namespace Util
             if (inforHeroCardSlot == null)
                 return -1;
 
-            int slotNum = CharacterUtil.GetSlotCardNum(inforHeroCardSlot.slot_num, charCardSlot);
-
-            return slotNum;
+            return CharacterUtil.GetSlotCardNum(inforHeroCardSlot.slot_num, charCardSlot);
         }
 
         /// <summary>
@@ -1976,9 +1939,7 @@ namespace Util
             Info.InfoHero2 info = infoManager.infoHeroMap[chData.ihsn];
             if (info == null) return null;
 
-            var infoEffect = infoManager.infoHeroSetEffectMap[info.ihsesn];
-
-            return infoEffect;
+            return infoManager.infoHeroSetEffectMap[info.ihsesn];
         }
 
         /// <summary>

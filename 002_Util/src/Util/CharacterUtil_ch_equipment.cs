@@ -113,8 +113,7 @@ namespace Util
         /// </summary>
         public static int GetFightPower(int statSum)
         {
-            var power = UnityEngine.Mathf.FloorToInt((float)statSum / infoManager.infoGame.fighting_power_const);
-            return power;
+            return UnityEngine.Mathf.FloorToInt((float)statSum / infoManager.infoGame.fighting_power_const);
         }
     }
 }

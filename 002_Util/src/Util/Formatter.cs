@@ -109,8 +109,7 @@ namespace Util
         {
             // ElementAtOrDefault returns null for a negative index or one above 10, so any value
             // outside 1..10 is shown with ToString, e.g. 11 gives "11" and -1 gives "-1".
-            var roman = RomanNumerals.ElementAtOrDefault(i) ?? i.ToString();
-            return roman;
+            return RomanNumerals.ElementAtOrDefault(i) ?? i.ToString();
         }
 
         /// <summary>

@@ -428,9 +428,7 @@ namespace Util
 		public static string GetRemainTimeString(Data.GuardianBattle gb)
 		{
 			if (gb == null) return string.Empty;
-			string retStr = string.Empty;
-			
-			return retStr;
+			return string.Empty;
 		}
 
 		public static string GetNextBattleTimeString(Info.InfoGuildBattle igb)
@@ -610,8 +608,7 @@ namespace Util
 		{
 			int grade = GetGuardianGrade();
 			
-			Info.InfoGuardianBattle igb = infoManager.infoGuardianBattleMap[grade];
-			return igb;
+			return infoManager.infoGuardianBattleMap[grade];
 		}
 
 		/// <summary>
@@ -686,9 +683,7 @@ namespace Util
 		{
 			DateTime time = TimeUtil.GetServerNowDateTime();
 			// Builds a yyyyMM key from server time, zero-padding months below 10.
-			string cur_month = string.Empty + time.Year + (time.Month >= 10 ? string.Empty + time.Month : "0" + time.Month);
-
-			return cur_month;
+			return string.Empty + time.Year + (time.Month >= 10 ? string.Empty + time.Month : "0" + time.Month);
 		}
 
 		public static string GetWinRate(int win, int lose)
@@ -721,9 +716,7 @@ namespace Util
 				return null;
 			
 			Info.InfoGuildGuardian guild_char = infoManager.infoGuildGuardianMap[icsn];
-			Info.InfoSkill skill = infoManager.infoSkillMap[guild_char.default_buff_issn];
-
-			return skill;
+			return infoManager.infoSkillMap[guild_char.default_buff_issn];
 		}
 
 		public static string SetAttributeString(AttrType attrtype)
@@ -1426,8 +1419,7 @@ namespace Util
 			Info.InfoGuildGuardianLevel info = GetInfoLevel(chData.level);
 			if (info == null) return 0;
 			
-			int retExp = chData.exp - info.accreq_exp;
-			return retExp;
+			return chData.exp - info.accreq_exp;
 		}
 		
 		public static int GetNextExp(Data.Character chData)
@@ -1439,8 +1431,7 @@ namespace Util
 			
 			// Floors at zero so a level whose next accumulated requirement is below its own never
 			// shows negative exp.
-			int retExp = Mathf.Max(0, (GetNextAccReqExp(info) - info.accreq_exp));
-			return retExp;
+			return Mathf.Max(0, (GetNextAccReqExp(info) - info.accreq_exp));
 		}
 		
 		/// <summary>

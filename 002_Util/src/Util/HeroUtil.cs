@@ -118,15 +118,13 @@ namespace Util
 		
 		public static bool CanUnlockByCash(InfoHero2 infoHero)
 		{
-			bool result = HeroUtil.CanUnlock(infoHero.soulstone_unlock_type, infoHero.soulstone_unlock_value, infoHero.ihgsn);
-			return result;
+			return HeroUtil.CanUnlock(infoHero.soulstone_unlock_type, infoHero.soulstone_unlock_value, infoHero.ihgsn);
 		}
 
 		
 		public static bool CanUnlockByGold(InfoHero2 infoHero)
 		{
-			bool result = HeroUtil.CanUnlock(infoHero.gold_unlock_type, infoHero.gold_unlock_value, infoHero.ihgsn);
-			return result;
+			return HeroUtil.CanUnlock(infoHero.gold_unlock_type, infoHero.gold_unlock_value, infoHero.ihgsn);
 		}
 
 		
@@ -195,8 +193,7 @@ namespace Util
 		public static int GetIHGSN(int ihsn)
 		{
 			InfoHero2 infoHero = infoManager.infoHeroMap[ihsn];
-			int result = InfoHero2.Get_ihgsn(infoHero);
-			return result;
+			return InfoHero2.Get_ihgsn(infoHero);
 		}
 
 		
@@ -369,8 +366,7 @@ namespace Util
 			{
 				return 0;
 			}
-			int gold_price = infoHero.gold_price;
-			return gold_price;
+			return infoHero.gold_price;
 		}
 
 		

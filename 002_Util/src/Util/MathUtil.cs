@@ -36,9 +36,7 @@ namespace Util {
 			level = Mathf.Clamp(level, minLevel, maxLevel);
 			
 			float progress = minLevel < maxLevel ? (float)(level - minLevel) / (maxLevel - minLevel) : 1f;
-			int value = (int) Mathf.Lerp(min, max, progress);
-			
-			return value;
+			return (int) Mathf.Lerp(min, max, progress);
 		}
 		
 		public static float LerpRandom(float from, float to) {
@@ -52,8 +50,7 @@ namespace Util {
 		}
 		
 		public static string ToRangeString(float min, float max) {
-			string str = string.Format(min == max ? "{0}" : "{0}~{1}", min, max);
-			return str;
+			return string.Format(min == max ? "{0}" : "{0}~{1}", min, max);
 		}
 		
 		/// <summary>
@@ -61,8 +58,7 @@ namespace Util {
 		/// "5%".
 		/// </summary>
 		public static string ToRateRangeString(float min, float max) {
-			string str = string.Format(min == max ? "{0}%" : "{0}~{1}%", min * 100, max * 100);
-			return str;
+			return string.Format(min == max ? "{0}%" : "{0}~{1}%", min * 100, max * 100);
 		}
 	}
 }

@@ -146,14 +146,12 @@ namespace Util
 
 		public static InfoMission2 GetInfoMissionByInfoSN(int imsn)
 		{
-			InfoMission2 info = infoManager.infoMission2Map.CastValues().FirstOrDefault(info1 => info1.imsn == imsn);
-			return info;
+			return infoManager.infoMission2Map.CastValues().FirstOrDefault(info1 => info1.imsn == imsn);
 		}
 
 		public static InfoMissionDetail GetInfoMissionDetailByInfoSN(int imdsn)
 		{
-			InfoMissionDetail info = infoManager.infoMissionDetailMap.CastValues().FirstOrDefault(info1 => info1.imdsn == imdsn);
-			return info;
+			return infoManager.infoMissionDetailMap.CastValues().FirstOrDefault(info1 => info1.imdsn == imdsn);
 		}
 		#endregion
 

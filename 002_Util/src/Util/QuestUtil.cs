@@ -53,8 +53,7 @@ namespace Util
         {
             // Returns null if the quest group or the order is missing, for example once every step
             // of a group is cleared and order goes past the last quest.
-            InfoMissionQuest imq = infoManager.infoMissionQuestMap[InfoMissionDetail.Get_imqgsn(imd)][order];
-            return imq;
+            return infoManager.infoMissionQuestMap[InfoMissionDetail.Get_imqgsn(imd)][order];
         }
 
         /// <summary>

@@ -136,22 +136,19 @@ namespace Util
             // Relies on the map and the static getter tolerating an unset or null skill, since no
             // null check is made here.
             var key = InfoSkill.Get_skillEffectSN1(infoSkill);
-            var infoSkillEffect = infoManager.infoSkillEffectMap[key];
-            return infoSkillEffect;
+            return infoManager.infoSkillEffectMap[key];
         }
 
         public static InfoSkillEffect GetInfoSkillEffect2(InfoSkill infoSkill)
         {
             var key = InfoSkill.Get_skillEffectSN2(infoSkill);
-            var infoSkillEffect = infoManager.infoSkillEffectMap[key];
-            return infoSkillEffect;
+            return infoManager.infoSkillEffectMap[key];
         }
 
         public static InfoSkillEffect GetInfoSkillEffect3(InfoSkill infoSkill)
         {
             var key = InfoSkill.Get_skillEffectSN3(infoSkill);
-            var infoSkillEffect = infoManager.infoSkillEffectMap[key];
-            return infoSkillEffect;
+            return infoManager.infoSkillEffectMap[key];
         }
 
         // 스킬이 데미지를 주는가?
@@ -228,8 +225,7 @@ namespace Util
                 rate += infoSkillEffect.effect_ratio_growth.GetAt(skillLevel);
             }
             // Ratios are stored as whole percents; two effects at 20 and 15 give 0.35.
-            float finalRate = 0.01f * rate;
-            return finalRate;
+            return 0.01f * rate;
         }
 
         public static int GetEffectValue(InfoSkill infoSkill, int skillLevel)
@@ -274,8 +270,7 @@ namespace Util
             {
                 return string.Empty;
             }
-            var name = ReplaceReserved(infoSkill.name, infoSkill, skillLevel);
-            return name;
+            return ReplaceReserved(infoSkill.name, infoSkill, skillLevel);
         }
 
         public static string GetSkillDescription(BattleSkillData battleSkillData)
@@ -298,8 +293,7 @@ namespace Util
             {
                 return string.Empty;
             }
-            var description = ReplaceReserved(infoSkill.description, infoSkill, skillLevel);
-            return description;
+            return ReplaceReserved(infoSkill.description, infoSkill, skillLevel);
         }
 
         private static string ReplaceReserved(string source, InfoSkill infoSkill, int skillLevel)
@@ -558,8 +552,7 @@ namespace Util
             // Scans every card for the one linked by issn; a null skill returns null without
             // scanning.
             int key = infoSkill ? infoSkill.sn : 0;
-            var infoCard = infoSkill ? infoManager.infoCardMap.Values.FirstOrDefault(i => i.issn == key) : null;
-            return infoCard;
+            return infoSkill ? infoManager.infoCardMap.Values.FirstOrDefault(i => i.issn == key) : null;
         }
 
         // 사용할 fx 그룹을 받아 길이를 구함

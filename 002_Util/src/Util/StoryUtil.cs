@@ -246,8 +246,7 @@ namespace Util
             // For the group with issn 3, temporary characters are left in place and no delay is
             // returned.
             if (isg.issn == 3) return 0.0f;
-            float delay = missionBattleManager.ClearAllTempCharacters(false);
-            return delay;
+            return missionBattleManager.ClearAllTempCharacters(false);
         }
 
         /// <summary>

@@ -53,8 +53,7 @@ namespace Util
             {
                 TimeSpan ts = DateTime.UtcNow - s_unixStartTime;
                 // Seconds fit in an int until the 2038 limit of 32-bit timestamps.
-                int nowTime = (int)ts.TotalSeconds + s_serverTimeGap;
-                return nowTime;
+                return (int)ts.TotalSeconds + s_serverTimeGap;
             }
         }
 
@@ -112,8 +111,7 @@ namespace Util
 
         public static string To_yyyyMMdd(DateTime dateTime)
         {
-            string result = dateTime.ToString("yyyy.MM.dd");
-            return result;
+            return dateTime.ToString("yyyy.MM.dd");
         }
 
         public static string To_yyyyMMddHHmmss(long timeStamp)
@@ -123,8 +121,7 @@ namespace Util
 
         public static string To_yyyyMMddHHmmss(DateTime dateTime)
         {
-            string result = dateTime.ToString("yyyy.MM.dd HH:mm:ss");
-            return result;
+            return dateTime.ToString("yyyy.MM.dd HH:mm:ss");
         }
 
         public static string To_MMddHHmm(long timeStamp)
@@ -134,8 +131,7 @@ namespace Util
 
         public static string To_MMddHHmm(DateTime dateTime)
         {
-            string result = dateTime.ToString("MM.dd HH:mm");
-            return result;
+            return dateTime.ToString("MM.dd HH:mm");
         }
 
         public static string GetLastLoginTimeString(int lastLoginTime)
@@ -182,8 +178,7 @@ namespace Util
             // Reads the clock three times, so a second rolling over between reads can throw the
             // result off by up to a minute.
             gap -= GetNowDateTime(DateTimeKind.Server).Hour * 3600 + GetNowDateTime(DateTimeKind.Server).Minute * 60 + GetNowDateTime(DateTimeKind.Server).Second;
-            int resetTime = gap + 1; //1초의 간격을 둔다
-            return resetTime;
+            return gap + 1; //1초의 간격을 둔다
         }
 
         public static bool IsDailyFirst(int timeStamp)
@@ -197,16 +192,14 @@ namespace Util
         {
             int now = TimeUtil.now;
             // Half-open range: start is included, end is not.
-            bool result = start <= now && now < end;
-            return result;
+            return start <= now && now < end;
         }
 
         public static TimeSpan GetPostTime(int timeStamp)
         {
             int now = TimeUtil.now;
             int diff = now - timeStamp;
-            var ts = TimeSpan.FromSeconds(diff);
-            return ts;
+            return TimeSpan.FromSeconds(diff);
         }
 
         public static string GetPostTimeText(int timeStamp)
@@ -219,8 +212,7 @@ namespace Util
         {
             int now = TimeUtil.now;
             int diff = timeStamp - now;
-            var ts = TimeSpan.FromSeconds(diff);
-            return ts;
+            return TimeSpan.FromSeconds(diff);
         }
 
         public static string GetRemainingTimeText(int timeStamp)

@@ -28,8 +28,7 @@ namespace Util
 		/// </summary>
 		public static Vector3 GetRelativePosition( Transform root, Transform child )
 		{
-			Vector3 local = root.InverseTransformPoint( child.position );
-			return local;
+			return root.InverseTransformPoint( child.position );
 		}
 		
 		/// <summary>

@@ -90,8 +90,7 @@ namespace Util
             }
             int min = Mathf.FloorToInt((infoManager.infoGame.staminaRegenTime - time) / 60);
             int sec = (infoManager.infoGame.staminaRegenTime - time) % 60;
-            string nextStaminaTime = min.ToString() + ":" + sec.ToString("D2");
-            return nextStaminaTime;
+            return min.ToString() + ":" + sec.ToString("D2");
         }
 
         public static int GetTimeToMaxStamina()
@@ -107,8 +106,7 @@ namespace Util
             float remain = dataManager.myUser.stamina_max - finalstamina;
 
             if (remain < 0.0f) return 0;
-            int remainTime = Mathf.CeilToInt(remain * infoManager.infoGame.staminaRegenTime);
-            return remainTime;
+            return Mathf.CeilToInt(remain * infoManager.infoGame.staminaRegenTime);
         }
 
         public static void RegisterMaxStaminaPush()

@@ -528,8 +528,7 @@ namespace Util {
         /// </summary>
         public static string GetItemCountString(int amount)
         {
-            string countString = UtilBase.FormatScript("COMMON_ITEM_AMOUNT", amount);
-            return countString;
+            return UtilBase.FormatScript("COMMON_ITEM_AMOUNT", amount);
         }
 		#endregion
 		#region 할인 세일 기능에 관련한 로직

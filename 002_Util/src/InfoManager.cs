@@ -422,8 +422,7 @@ public class InfoManager : ManagerBase<InfoManager>
 	public string GetLangPath(string lang, string infoName)
 	{
 		infoName = infoName.ToBase64String();
-		string langPath = string.Format( "lang/{0}/{1}", lang, infoName );
-		return langPath;
+		return string.Format( "lang/{0}/{1}", lang, infoName );
 	}
 
 	public void OnLoadLangData(string lang, string str, int version)

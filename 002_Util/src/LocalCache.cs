@@ -169,8 +169,6 @@ public class LocalCache : ManagerBase<LocalCache>
         // Files are scoped by the current USN, so each player keeps a separate set; a USN change
         // switches which files are read, but entries already in memCache stay keyed without the
         // USN.
-        var filePath = string.Format("LocalCache/{0}/{1}", dataManager.GetUSN(), key);
-
-        return filePath;
+        return string.Format("LocalCache/{0}/{1}", dataManager.GetUSN(), key);
     }
 }

@@ -264,8 +264,7 @@ public class PopupManager : BaseBehaviour
     public int GetPopupCount(Popup exceptPopup)
     {
         // Popup.None means "exclude nothing", so it cannot be used to exclude a real popup type.
-        int popupCount = m_popupList.Count(popupObject => popupObject.popup != Popup.Popup_Barrier && popupObject.popup != Popup.Popup_Cover && (exceptPopup == Popup.None || popupObject.popup != exceptPopup));
-        return popupCount;
+        return m_popupList.Count(popupObject => popupObject.popup != Popup.Popup_Barrier && popupObject.popup != Popup.Popup_Cover && (exceptPopup == Popup.None || popupObject.popup != exceptPopup));
     }
 
     Dictionary<string, GameObject> m_popupPool = new Dictionary<string, GameObject>();

@@ -384,7 +384,6 @@ public class PrefabManager : BaseBehaviour
 
         // The extra 0.1 seconds gives the last frame a margin before destruction, and it also
         // keeps the result above zero.
-        float returnValue = duration + 0.1f;
-        return returnValue;
+        return duration + 0.1f;
     }
 }

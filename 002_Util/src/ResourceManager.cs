@@ -83,8 +83,7 @@ public class ResourceManager : NetworkManager<ResourceManager>
 	public static string SavedBaseUrl
 	{
 		get {
-			var url = PlayerPrefs.GetString(SavedBaseUrlKey, string.Empty);
-			return url;
+			return PlayerPrefs.GetString(SavedBaseUrlKey, string.Empty);
 		}
 		set {
 			PlayerPrefs.SetString(SavedBaseUrlKey, value);
@@ -152,8 +151,7 @@ public class ResourceManager : NetworkManager<ResourceManager>
 
 	public static string SavedGvsBaseUrl {
 		get {
-			var url = PlayerPrefs.GetString(SavedGvsBaseUrlKey, string.Empty);
-			return url;
+			return PlayerPrefs.GetString(SavedGvsBaseUrlKey, string.Empty);
 		}
 		set {
 			PlayerPrefs.SetString(SavedGvsBaseUrlKey, value);
@@ -189,8 +187,7 @@ public class ResourceManager : NetworkManager<ResourceManager>
 	{
 		get {
 			if (string.IsNullOrEmpty( gvsBaseUrl )) return string.Empty;
-			var url = string.Format("{0}{1}", gvsBaseUrl, gvsPath);
-			return url;
+			return string.Format("{0}{1}", gvsBaseUrl, gvsPath);
 		}
 	}
 
@@ -285,8 +282,7 @@ public class ResourceManager : NetworkManager<ResourceManager>
 		{
 			idx = name.IndexOf('_', idx + 1);
 		}
-		var sharedAssetBundleName = (idx > 0) ? name.Substring(0, idx) : name;
-		return sharedAssetBundleName;
+		return (idx > 0) ? name.Substring(0, idx) : name;
 	}
 
 	/// <summary>
@@ -303,8 +299,7 @@ public class ResourceManager : NetworkManager<ResourceManager>
 		{
 			idx = name.IndexOf('_', idx + 1);
 		}
-		var sharedAssetBundleName = (idx > 0) ? name.Substring(0, idx) : name;
-		return sharedAssetBundleName;
+		return (idx > 0) ? name.Substring(0, idx) : name;
 	}
 
 	/// <summary>

@@ -689,9 +689,7 @@ public class RuntimeDebugger : BaseBehaviour
 
 	public static string GetLogIndexPath()
 	{
-		var logIndexPath = Path.Combine(logDir, "index.html");
-
-		return logIndexPath;
+		return Path.Combine(logDir, "index.html");
 	}
 
 	public static string GetLogFilename()

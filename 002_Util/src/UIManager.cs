@@ -1028,8 +1028,7 @@ public class UIManager : BaseBehaviour
             return null;
         }
 
-        T ui = BaseBehaviourBase.GetComponentInChildren<T>(uiPanel.cachedGameObject);
-        return ui;
+        return BaseBehaviourBase.GetComponentInChildren<T>(uiPanel.cachedGameObject);
     }
 	
 	public UIFont GetFont()

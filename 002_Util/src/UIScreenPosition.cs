@@ -108,8 +108,7 @@ public class UIScreenPosition : MonoBehaviour
 
 	public static UIScreenPosition Find(GameObject gameObject)
 	{
-		UIScreenPosition	sp = gameObject.GetComponent<UIScreenPosition>();
-		return sp;
+		return gameObject.GetComponent<UIScreenPosition>();
 	}
 
 	public static UIScreenPosition Find(Component component)

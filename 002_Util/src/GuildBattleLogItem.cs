@@ -52,7 +52,7 @@ public class GuildBattleLogItem : BaseBehaviour {
 			if (ans.msgCode > 0) {
 				GameObject	go2	= popupManager.Show(PopupManager.Popup.Guild_GuildBattleMemberRank);
 				go2.GetComponent<GuildBattleMemberRankPopup>().ShowUI(ans.gbrDataMap, m_gbh.title, m_gbh.is_win == "Y");
-			} else if (ans.msgCode == -1905) {
+			} else if (ans.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER) {
 				GuildUtil.NoGuildError(ans.msgStr);
 			} else {
 				CommonOkPopup.Show(GetScript("COMMON_ERROR"), ans.msgStr);

@@ -70,7 +70,7 @@ public class GuildBuffItem : BaseBehaviour {
 			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), string.Format(GetScript("GUILD_INFO_BUFF_BUY_OK"), m_igs.title), null);
 			m_parent.GetComponent<GuildBuffBuyPopup>().OnBuyBuff();
 		}
-		else if(ans.msgCode == -1905) {
+		else if(ans.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER) {
 			Util.GuildUtil.NoGuildError(ans.msgStr);
 		}
 		else {

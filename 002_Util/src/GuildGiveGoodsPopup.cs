@@ -159,7 +159,7 @@ public class GuildGiveGoodsPopup : PopupObject
 		else
 		{
 			// -1905 is routed to the no-guild handler instead of the generic error popup.
-			if(msgAns.msgCode == -1905)
+			if(msgAns.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER)
 			{		
 				Util.GuildUtil.NoGuildError(msgAns.msgStr);
 				
@@ -282,7 +282,7 @@ public class GuildGiveGoodsPopup : PopupObject
 		}
 		else
 		{
-			if(msgAns.msgCode == -1905)
+			if(msgAns.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER)
 			{		
 				Util.GuildUtil.NoGuildError(msgAns.msgStr);
 				
@@ -360,7 +360,7 @@ public class GuildGiveGoodsPopup : PopupObject
 		}
 		else
 		{			
-			if(msgAns.msgCode == -1905)
+			if(msgAns.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER)
 			{		
 				Util.GuildUtil.NoGuildError(msgAns.msgStr);
 				

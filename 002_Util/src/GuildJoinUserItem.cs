@@ -101,7 +101,7 @@ public class GuildJoinUserItem : BaseBehaviour
             dataManager.myGuildJoinUserMap.Remove(ans.guData.usn);
             m_parent.GetComponent<Guild_AdminUI>().DeleteAndUpdateList(gameObject, false);
         }
-        else if (ans.msgCode == -1905)
+        else if (ans.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER)
         {
             Util.GuildUtil.NoGuildError(ans.msgStr);
         }
@@ -127,7 +127,7 @@ public class GuildJoinUserItem : BaseBehaviour
             dataManager.myGuildJoinUserMap.Remove(requestData.usn, "N");
             m_parent.GetComponent<Guild_AdminUI>().DeleteAndUpdateList(gameObject, false);
         }
-        else if (ans.msgCode == -1905)
+        else if (ans.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER)
         {
             Util.GuildUtil.NoGuildError(ans.msgStr);
         }
@@ -152,7 +152,7 @@ public class GuildJoinUserItem : BaseBehaviour
             // True marks the removed row as an invite, unlike accept and reject, which pass false.
             m_parent.GetComponent<Guild_AdminUI>().DeleteAndUpdateList(gameObject, true);
         }
-        else if (ans.msgCode == -1905)
+        else if (ans.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER)
         {
             Util.GuildUtil.NoGuildError(ans.msgStr);
         }

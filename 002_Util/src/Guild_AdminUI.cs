@@ -210,7 +210,7 @@ public class Guild_AdminUI : BaseBehaviour
 			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CHANGE_NOTICE"), null);
 			base.gameObject.transform.parent.GetComponent<GuildMainUI>().ShowNotice();
 		}
-		else if (ansChangeNoticeGuild.msgCode == -1905)
+		else if (ansChangeNoticeGuild.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansChangeNoticeGuild.msgStr);
 		}
@@ -251,7 +251,7 @@ public class Guild_AdminUI : BaseBehaviour
 			this.m_introduceInput.useLabelTextAtStart = !string.IsNullOrEmpty(dataManager.myGuild.introduce);
 			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CHANGE_INTRODUCE"), null);
 		}
-		else if (ansChangeIntroduceGuild.msgCode == -1905)
+		else if (ansChangeIntroduceGuild.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansChangeIntroduceGuild.msgStr);
 		}
@@ -330,7 +330,7 @@ public class Guild_AdminUI : BaseBehaviour
 			}
 			CommonOkPopup.Show(GetScript("COMMON_CONFIRM"), GetScript("GUILD_ADMIN_CHANGE_GUARDIAN_NAME"), null);
 		}
-		else if (ansChangeGuardianName.msgCode == -1905)
+		else if (ansChangeGuardianName.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansChangeGuardianName.msgStr);
 		}
@@ -365,7 +365,7 @@ public class Guild_AdminUI : BaseBehaviour
 			// same exit path runs as when the guild is gone.
 			GuildUtil.NoGuildError(GetScript("GUILD_ADMIN_DELETE_GUILD_SUCCESS"));
 		}
-		else if (ansDisbandGuild.msgCode == -1905)
+		else if (ansDisbandGuild.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansDisbandGuild.msgStr);
 		}
@@ -411,7 +411,7 @@ public class Guild_AdminUI : BaseBehaviour
 				requestData.nick
 			}), null);
 		}
-		else if (ansInviteUserGuild.msgCode == -1905)
+		else if (ansInviteUserGuild.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansInviteUserGuild.msgStr);
 		}
@@ -473,7 +473,7 @@ public class Guild_AdminUI : BaseBehaviour
 					popupManager.DestroyPopup(emblemPopup);
 				});
 			}
-			else if (ansSetGuildEmblem.msgCode == -1905)
+			else if (ansSetGuildEmblem.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 			{
 				GuildUtil.NoGuildError(ansSetGuildEmblem.msgStr);
 			}

@@ -133,7 +133,7 @@ public class Guild_BoardUI : BaseBehaviour
 				dataManager.myUser.nick
 			});
 		}
-		else if (ansWriteBoardGuild.msgCode == -1905)
+		else if (ansWriteBoardGuild.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansWriteBoardGuild.msgStr);
 		}
@@ -170,7 +170,7 @@ public class Guild_BoardUI : BaseBehaviour
 				dataManager.myUser.nick
 			});
 		}
-		else if (ansDeleteBoardGuild.msgCode == -1905)
+		else if (ansDeleteBoardGuild.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ansDeleteBoardGuild.msgStr);
 		}

@@ -470,7 +470,7 @@ public class Guild_GuardianBattleUI : BaseBehaviour
 			SetTicket();
 			SetButton();
 		}
-		else if(ans.msgCode == -1905)
+		else if(ans.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
 		{
 			GuildUtil.NoGuildError(ans.msgStr);
 		}

@@ -872,7 +872,7 @@ public class Guild_GuardianNormalUI : BaseBehaviour
             m_applyBattleBtn.SetActive(!GuildUtil.IsBattleApplied());
             m_waitObj.SetActive(GuildUtil.IsBattleApplied());
         }
-        else if (ansMsg.msgCode == -1905)
+        else if (ansMsg.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
         {
             GuildUtil.NoGuildError(ansMsg.msgStr);
         }

@@ -365,7 +365,7 @@ public class Guild_InfoUI : BaseBehaviour
 				uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage( 24 , true , 2 , dataManager.myUser.usn.ToString() , dataManager.myUser.nick );
 			}
 		}
-		else if( ansLeaveGuild.msgCode == -1905 )
+		else if( ansLeaveGuild.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER )
 		{
 			Util.GuildUtil.NoGuildError( ansLeaveGuild.msgStr );
 		}
@@ -523,11 +523,11 @@ public class Guild_InfoUI : BaseBehaviour
 				SetMemberData();
 			}
 		}
-		else if( ansSetGradeGuild.msgCode == -1905 )
+		else if( ansSetGradeGuild.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER )
 		{
 			Util.GuildUtil.NoGuildError( ansSetGradeGuild.msgStr );
 		}
-		else if( ansSetGradeGuild.msgCode == -1927 )
+		else if( ansSetGradeGuild.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER2 )
 		{
 			CommonOkPopup.Show( GetScript( "COMMON_ERROR" ) , ansSetGradeGuild.msgStr );
 			dataManager.myGuildUserMap.Remove( requestData.usn );
@@ -567,7 +567,7 @@ public class Guild_InfoUI : BaseBehaviour
 				uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage( 28 , true , 2 , dataManager.myUser.usn.ToString() , dataManager.myUser.nick , requestData.usn.ToString() );
 			}
 		}
-		else if( ansExpelUserGuild.msgCode == -1905 )
+		else if( ansExpelUserGuild.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER )
 		{
 			Util.GuildUtil.NoGuildError( ansExpelUserGuild.msgStr );
 		}

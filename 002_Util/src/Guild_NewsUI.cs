@@ -49,7 +49,7 @@ public class Guild_NewsUI : BaseBehaviour
 			SetGuildNews();
 			SetGuardianNews();
 		}
-		else if (AnsData.msgCode == -1905) 
+		else if (AnsData.msgCode == Util.GuildUtil.MSGCODE_GUILD_NOTUSER) 
 		{
 			// Zeroing gsn plus clearing the guild and member caches leaves the user as having no
 			// guild.

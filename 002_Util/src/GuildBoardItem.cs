@@ -70,12 +70,12 @@ public class GuildBoardItem : BaseBehaviour {
 			isActive = true;
 		}
 		else if(myGuildUser != null) {
-			if(myGuildUser.role == 3) {	// 길드장은 무조건 활성화
+			if(myGuildUser.role == Util.GuildUtil.ROLE_MASTER) {	// 길드장은 무조건 활성화
 				isActive = true;
 			}
-			else if(myGuildUser.role == 2) {	// 부길드장은 길드장 메시지 제외
+			else if(myGuildUser.role == Util.GuildUtil.ROLE_SUBMASTER) {	// 부길드장은 길드장 메시지 제외
 				// A poster no longer in the member map counts as an ordinary member here.
-				if(guildUser == null || (guildUser.role != 3 && guildUser.role != 2)) {
+				if(guildUser == null || (guildUser.role != Util.GuildUtil.ROLE_MASTER && guildUser.role != Util.GuildUtil.ROLE_SUBMASTER)) {
 					isActive = true;
 				}
 			}

@@ -142,9 +142,9 @@ public class GuildMainUI : BaseBehaviour
         {
             return;
         }
-        // Only roles 2 and 3 see the admin tab. If myGuildUser is null, the tab keeps its previous
-        // visibility.
-        m_adminTab.gameObject.SetActive(gu.role == 3 || gu.role == 2);
+        // Only the master and the submaster see the admin tab. If myGuildUser is null, the tab
+        // keeps its previous visibility.
+        m_adminTab.gameObject.SetActive(gu.role == Util.GuildUtil.ROLE_MASTER || gu.role == Util.GuildUtil.ROLE_SUBMASTER);
     }
     public void InitMode()
     {
@@ -205,8 +205,8 @@ public class GuildMainUI : BaseBehaviour
     
     public void SetBadge()
     {
-        // Role 1 never sees the badge, matching the admin tab being hidden for that role.
-        if (dataManager.myGuildUser.role == 1)
+        // An ordinary member never sees the badge, matching the admin tab being hidden for that role.
+        if (dataManager.myGuildUser.role == Util.GuildUtil.ROLE_NORMAL)
         {
             m_adminBadge.SetActive(false);
             return;

@@ -816,8 +816,8 @@ public class Guild_GuardianNormalUI : BaseBehaviour
             return;
         }            
 
-        // Role 1 may not sign up for battles.
-        if (dataManager.myGuildUser.role == 1)
+        // An ordinary member may not sign up for battles.
+        if (dataManager.myGuildUser.role == GuildUtil.ROLE_NORMAL)
         {
             CommonOkPopup.Show(GetScript("GUILD_BATTLE_ERROR_APPLY_NO_RIGHT"));
             return;

@@ -292,8 +292,8 @@ public class MainUI : BaseBehaviour
 		}
 		else
         {
-			// The application count is hidden when the guild role is 1.
-			if (guildApplyCnt > 0 && dataManager.myGuildUser.role != 1)
+			// The application count is hidden for an ordinary guild member.
+			if (guildApplyCnt > 0 && dataManager.myGuildUser.role != Util.GuildUtil.ROLE_NORMAL)
 			{
 				m_guildBtn.SetBadge(true, guildApplyCnt.ToString(), string.Empty);
 				return;

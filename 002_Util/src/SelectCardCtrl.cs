@@ -226,7 +226,7 @@ public class SelectCardCtrl : BaseBehaviour {
 			}
 			if ( m_bTradable )
 			{
-				if (infoCard.tradetype == 0)
+				if (infoCard.tradetype == Util.CardUtil.TRADETYPE_DISABLE_GET)
 					continue;
 				// A tradable card that is equipped on a character is still excluded.
 				if (Util.CardUtil.GetEquipmentCardChar(card.ucsn) > 0)

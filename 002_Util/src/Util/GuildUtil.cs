@@ -851,7 +851,7 @@ namespace Util
 		{
 			foreach (KeyValuePair<int, Info.InfoCharacter> iter in infoManager.infoCharacterMap)
 			{
-				if (iter.Value.growthType == 3 &&
+				if (iter.Value.growthType == CharacterUtil.GROWTHTYPE_GDG &&
 				    iter.Value.minLv == 1)
 				{
 					if (iter.Value.attribution == AttrType.Earth)

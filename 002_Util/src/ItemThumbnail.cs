@@ -89,19 +89,19 @@ public class ItemThumbnail : BaseBehaviour
 		
 		// Maps the fixed currency item ids to their money type; any other id is shown as a plain
 		// item.
-		if (m_ii.iisn == 93) 
+		if (m_ii.iisn == Util.ItemShopUtil.IISN_GOLD) 
 		{
 			m_type = Util.ItemShopUtil.ItemMoneyType.Gold;
 		} 
-		else if (m_ii.iisn == 92)
+		else if (m_ii.iisn == Util.ItemShopUtil.IISN_SOULSTONE)
 		{
 			m_type = Util.ItemShopUtil.ItemMoneyType.SoulStone;
 		}
-		else if (m_ii.iisn == 94)
+		else if (m_ii.iisn == Util.ItemShopUtil.IISN_FP)
 		{
 			m_type = Util.ItemShopUtil.ItemMoneyType.FP;
 		}
-		else if (m_ii.iisn == 96)
+		else if (m_ii.iisn == Util.ItemShopUtil.IISN_ELUNEMARK)
 		{
 			m_type = Util.ItemShopUtil.ItemMoneyType.EluneMark;
 		}

@@ -75,19 +75,19 @@ public class LoginBonusItem : BaseBehaviour
 
 			// These item numbers are shown as currency thumbnails, and every other item uses its
 			// own thumbnail.
-			if(m_ilbd.iisn == 93)
+			if(m_ilbd.iisn == Util.ItemShopUtil.IISN_GOLD)
 			{
 				moneyType = Util.ItemShopUtil.ItemMoneyType.Gold;
 			}
-			else if(m_ilbd.iisn == 92)
+			else if(m_ilbd.iisn == Util.ItemShopUtil.IISN_SOULSTONE)
 			{
 				moneyType = Util.ItemShopUtil.ItemMoneyType.SoulStone;
 			}
-			else if(m_ilbd.iisn == 94)
+			else if(m_ilbd.iisn == Util.ItemShopUtil.IISN_FP)
 			{
 				moneyType = Util.ItemShopUtil.ItemMoneyType.FP;
 			}
-			else if(m_ilbd.iisn == 96)
+			else if(m_ilbd.iisn == Util.ItemShopUtil.IISN_ELUNEMARK)
 			{
 				moneyType = Util.ItemShopUtil.ItemMoneyType.EluneMark;
 			}

@@ -114,7 +114,7 @@ public class MailItem : BaseBehaviour
             {
                 m_buttonText = GetScript("COMMON_ACCEPT");
             }
-            else if (m_mInfo.reward_cat == 0)
+            else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_NULL)
             {
                 m_buttonText = GetScript("COMMON_CONFIRM");
             }
@@ -489,7 +489,7 @@ public class MailItem : BaseBehaviour
 
             content = FormatScript("MAIL_CONTENTS_GUILD_INVITE", m_umData.rstr);
         }
-        else if (m_mInfo.reward_cat == 0)   // 수령할 보상이 없는 경우
+        else if (m_mInfo.reward_cat == MailUtil.REWARDCAT_NULL)   // 수령할 보상이 없는 경우
         {
             OnClickDelete(go);
             return;

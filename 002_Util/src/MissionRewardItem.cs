@@ -20,7 +20,7 @@ public class MissionRewardItem : BaseBehaviour
 		{
 			// Only the first entry with SN 92 is shown, through the soul stone money type rather
 			// than the item table; later duplicates are skipped.
-			if (item.iisn == 92)
+			if (item.iisn == Util.ItemShopUtil.IISN_SOULSTONE)
 			{
 				ItemThumbnail itemThumbnail = PrefabManager.LoadPrefab(m_rewardGrid.gameObject, PrefabManager.Prefab.Common_ItemThumbnail).GetComponent<ItemThumbnail>();
 				itemThumbnail.InitUI(this.gameObject, itemThumbnail.LongClickThumbnail, showCnt, true);
@@ -40,7 +40,7 @@ public class MissionRewardItem : BaseBehaviour
 
 		foreach (Data.Item item in itemList)
 		{
-			if (item.iisn != 92)
+			if (item.iisn != Util.ItemShopUtil.IISN_SOULSTONE)
 			{
 				ItemThumbnail itemThumbnail = PrefabManager.LoadPrefab(m_rewardGrid.gameObject, PrefabManager.Prefab.Common_ItemThumbnail).GetComponent<ItemThumbnail>();
 				itemThumbnail.InitUI(this.gameObject, itemThumbnail.LongClickThumbnail, showCnt, true);

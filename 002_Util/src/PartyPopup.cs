@@ -1958,10 +1958,10 @@ public class PartyPopup : PopupObject
 		{
 			Util.CharacterUtil.Load(msgAns.chDataMap);
 
-			Data.GuildUser myGuillUser = dataManager.myGuildUserMap[dataManager.GetUSN()];
-			myGuillUser.gticket = msgAns.c_gticket;
-			myGuillUser.gticket_extra = msgAns.c_gticket_extra;
-			++myGuillUser.battle_cnt;
+			Data.GuildUser myGuildUser = dataManager.myGuildUserMap[dataManager.GetUSN()];
+			myGuildUser.gticket = msgAns.c_gticket;
+			myGuildUser.gticket_extra = msgAns.c_gticket_extra;
+			++myGuildUser.battle_cnt;
 			uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(40, true, 2, dataManager.myUser.usn.ToString(), dataManager.myUser.nick, msgAns.gbattle_usn_str, msgAns.total_battle_cnt.ToString("N0"));
 
 			// The guild battle starts one frame and then 0.35 seconds later, after the system chat

@@ -816,8 +816,8 @@ public class Guild_GuardianNormalUI : BaseBehaviour
             return;
         }            
 
-        // Role 1 may not sign up for battles.
-        if (dataManager.myGuildUser.role == 1)
+        // An ordinary member may not sign up for battles.
+        if (dataManager.myGuildUser.role == GuildUtil.ROLE_NORMAL)
         {
             CommonOkPopup.Show(GetScript("GUILD_BATTLE_ERROR_APPLY_NO_RIGHT"));
             return;
@@ -872,7 +872,7 @@ public class Guild_GuardianNormalUI : BaseBehaviour
             m_applyBattleBtn.SetActive(!GuildUtil.IsBattleApplied());
             m_waitObj.SetActive(GuildUtil.IsBattleApplied());
         }
-        else if (ansMsg.msgCode == -1905)
+        else if (ansMsg.msgCode == GuildUtil.MSGCODE_GUILD_NOTUSER)
         {
             GuildUtil.NoGuildError(ansMsg.msgStr);
         }

@@ -422,8 +422,7 @@ public class InfoManager : ManagerBase<InfoManager>
 	public string GetLangPath(string lang, string infoName)
 	{
 		infoName = infoName.ToBase64String();
-		string langPath = string.Format( "lang/{0}/{1}", lang, infoName );
-		return langPath;
+		return string.Format( "lang/{0}/{1}", lang, infoName );
 	}
 
 	public void OnLoadLangData(string lang, string str, int version)
@@ -718,7 +717,7 @@ public class InfoManager : ManagerBase<InfoManager>
             {
                 continue;
             }
-            infoCharWeaponEffectMap[infoCharWeaponEffect.icsn][(int)infoCharWeaponEffect.deck_rank] = infoCharWeaponEffect;
+            infoCharWeaponEffectMap[infoCharWeaponEffect.icsn][infoCharWeaponEffect.deck_rank] = infoCharWeaponEffect;
         }
 
 		foreach( var infoMission in m_infoMissionMap.Values ) {
@@ -762,7 +761,7 @@ public class InfoManager : ManagerBase<InfoManager>
 		foreach( var infoSkillEffectRes in m_infoSkillEffectResMap.Values ) {
 			// The resist ratio is stored truncated to int, keyed by character and then skill
 			// effect.
-			infoSkillEffectResMap[infoSkillEffectRes.icsn][infoSkillEffectRes.isesn] = (int)infoSkillEffectRes.resist_ratio;
+			infoSkillEffectResMap[infoSkillEffectRes.icsn][infoSkillEffectRes.isesn] = infoSkillEffectRes.resist_ratio;
 		}
 
 		{

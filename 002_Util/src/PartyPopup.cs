@@ -322,10 +322,10 @@ public class PartyPopup : PopupObject
 		m_partySize = 5;
 		m_cost = m_idr.d_stamina;
 		m_party = Util.PartyUtil.dungeonParty;
-		m_myCharacterLimit = (infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2).party_cnt;
+		m_myCharacterLimit = infoManager.infoDungeon2Map[m_idr.idsn].party_cnt;
 		m_saveMyParty = Util.PartyUtil.SaveDungeonParty;
 		m_friendCharParty = Util.PartyUtil.dungeonFriendParty;
-		m_friendLimit = (infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2).party_friend_cnt;
+		m_friendLimit = infoManager.infoDungeon2Map[m_idr.idsn].party_friend_cnt;
 		m_saveFriendParty = Util.PartyUtil.SaveDungeonFriendParty;
 		m_friendCharParty.Clear(m_partySize);
 		m_saveFriendParty();
@@ -511,7 +511,7 @@ public class PartyPopup : PopupObject
 		}
 		else if (m_battleType == BattleType.Dungeon)
 		{
-			m_titleLabel.text = (infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2).title + (string.IsNullOrEmpty(m_idr.title) ? string.Empty : " - " + m_idr.title);
+			m_titleLabel.text = infoManager.infoDungeon2Map[m_idr.idsn].title + (string.IsNullOrEmpty(m_idr.title) ? string.Empty : " - " + m_idr.title);
 		}
 		else if (m_battleType == BattleType.Guild)
 		{
@@ -1250,7 +1250,7 @@ public class PartyPopup : PopupObject
 				return;
 			}
 
-			if (m_battleType == BattleType.Dungeon && Util.DungeonUtil.IsDungeonOpen(infoManager.infoDungeon2Map[m_idr.idsn] as Info.InfoDungeon2) == false)
+			if (m_battleType == BattleType.Dungeon && Util.DungeonUtil.IsDungeonOpen(infoManager.infoDungeon2Map[m_idr.idsn]) == false)
 			{
 				Util.DungeonUtil.TimeOver();
 				return;
@@ -1958,10 +1958,10 @@ public class PartyPopup : PopupObject
 		{
 			Util.CharacterUtil.Load(msgAns.chDataMap);
 
-			Data.GuildUser myGuillUser = dataManager.myGuildUserMap[dataManager.GetUSN()];
-			myGuillUser.gticket = msgAns.c_gticket;
-			myGuillUser.gticket_extra = msgAns.c_gticket_extra;
-			++myGuillUser.battle_cnt;
+			Data.GuildUser myGuildUser = dataManager.myGuildUserMap[dataManager.GetUSN()];
+			myGuildUser.gticket = msgAns.c_gticket;
+			myGuildUser.gticket_extra = msgAns.c_gticket_extra;
+			++myGuildUser.battle_cnt;
 			uiManager.headerUI.ChatObj.GetComponent<ChattingMainUI>().SubmitSystemMessage(40, true, 2, dataManager.myUser.usn.ToString(), dataManager.myUser.nick, msgAns.gbattle_usn_str, msgAns.total_battle_cnt.ToString("N0"));
 
 			// The guild battle starts one frame and then 0.35 seconds later, after the system chat

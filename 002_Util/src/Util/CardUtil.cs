@@ -54,8 +54,7 @@ namespace Util
 
         public static Info.InfoCard GetInfo(Data.Card cData)
         {
-            Info.InfoCard info = infoManager.infoCardMap[cData.icsn];
-            return info;
+            return infoManager.infoCardMap[cData.icsn];
         }
         
         /// <summary>
@@ -1385,8 +1384,7 @@ namespace Util
 
         public static int CompInfoSNLowCardCollection(Data.Card x, Data.Card y)
         {
-            int com = x.icsn.CompareTo(y.icsn);
-            return com;
+            return x.icsn.CompareTo(y.icsn);
         }
 
         public static int CompCardGetReverseTime(Data.Card x, Data.Card y)
@@ -1510,8 +1508,7 @@ namespace Util
         {
             // Example: "card_x.png" becomes "cardthumb_x.jpg". Every "card_" in the name is
             // replaced, not only a prefix.
-            string imgName = Path.ChangeExtension(filename.Replace("card_", "cardthumb_"), ".jpg");
-            return imgName;
+            return Path.ChangeExtension(filename.Replace("card_", "cardthumb_"), ".jpg");
         }
         
 
@@ -1567,8 +1564,7 @@ namespace Util
 
         public static Info.InfoSkill GetInfoSkill(Data.Card card)
         {
-            Info.InfoSkill infoSkill = infoManager.infoSkillMap[Data.Card.Get_issn(card)];
-            return infoSkill;
+            return infoManager.infoSkillMap[Data.Card.Get_issn(card)];
         }
 
         public static Enum.CardSkillCategory GetSkillType(Data.Card card)
@@ -1642,7 +1638,7 @@ namespace Util
                 return;
             }
 
-            string msg = FormatScript("CARD_EXCEED_EXPAND_MSG2", (int)dataManager.myUser.card_maxcnt, (int)(dataManager.myUser.card_maxcnt + ieInfo.add_amt), (int)infoManager.infoGame.cardLimitCnt);
+            string msg = FormatScript("CARD_EXCEED_EXPAND_MSG2", dataManager.myUser.card_maxcnt, dataManager.myUser.card_maxcnt + ieInfo.add_amt, infoManager.infoGame.cardLimitCnt);
             CommonChargePopup.Show(title, msg, ieInfo.d_gold, ieInfo.d_cash, GetScript("COMMON_EXPAND"), () =>
             {
                 // Gold is tried first. The request carries only the current capacity, and the

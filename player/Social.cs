@@ -1,4 +1,4 @@
-// The social screens' part of the start (issue: friends, mail and chat), shared by the start program (through Boot)
+// The social screens' part of the start (friends, mail and chat), shared by the start program (through Boot)
 // and the tests: the chat-server stand-in (stubs/ChatServer) started in this process on a free port of 127.0.0.1,
 // with the chat-channel rows of the game-server stand-in's data (info/InfoChatChannel.json, where the game reads its
 // chat servers' addresses) pointed at it before the game asks for them; and the parts of the chat and friend

@@ -64,7 +64,7 @@ namespace Game.Tests
 			Assert.Equal("InfoArenaGrade.title.iagsn=5", map[5].GetSource_title());
 			Assert.False(map.Load("[{"));
 
-			// What the table stores loads back into a table (issue 36).
+			// What the table stores loads back into a table.
 			var copy = new InfoArenaGradeMap();
 			Assert.True(copy.Load(map.Store()));
 			Assert.Equal(2, copy.Count);

@@ -1,171 +1,212 @@
-using System;
+using Enum;
+using Info;
+using System.Collections.Generic;
 using UnityEngine;
+using Util;
 
-/// <summary>
-/// Sell-quantity popup: the player steps a count between 1 and the owned stack and sees resell gold
-/// times count. Selection state is static, so only one instance is meaningful at a time.
-/// </summary>
-public class InventoryItemSellPopup : CommonYesNoPopup
+public class InventoryPopup : PopupObject
 {
-    public UILabel        m_CountLabel     = null;
-    public UILabel        m_GoldLabel      = null;
-    public UIButton       m_PlusButton     = null;
-    public UIButton       m_MinusButton    = null;
-    public UIButton       m_AllButton      = null;
+    public static InventoryPopup instance { get; private set; }
+
+    [SerializeField] UIImageButton m_btnClose;
+
+    [SerializeField] UITabButton m_btnCommon;
+    [SerializeField] GameObject m_ObjCommonBadge;
+
+    [SerializeField] UITabButton m_btnBattle;
+    [SerializeField] GameObject m_ObjBattleBadge;
+
+    [SerializeField] GameObject m_btnShop;
+    [SerializeField] InventoryListPanel m_inventoryListPanel;
+
+    ItemConstValue.TabState m_tabState = ItemConstValue.TabState.NONE;
     /// <summary>
-    /// Static and public, so the chosen count outlives the popup and can be read by the onYes
-    /// callback after it closes.
+    /// The setter ignores repeated values, so choosing the tab that is already active does not
+    /// rebuild the list.
     /// </summary>
-    public static int     m_iCount         = 0;
-    private static int    m_iSelectItemSN  = 0;
-    private static bool   m_bSelectItemUse = false;
-    [SerializeField]
-    private GameObject m_itemThumbPosition = null;
-    public UILabel   itemName            = null; 
-
-    public static void Show(string title, string text, System.Action onYes, System.Action onNo, int selectItem, bool use)
+    private ItemConstValue.TabState tabState
     {
-        GameObject go = popupManager.Show(PopupManager.Popup.Inventory_InvenSell);
-        go.GetComponent<InventoryItemSellPopup>().Setup(title, text, null, null, onYes, onNo, false);
-
-        // Set after Setup but before SetupItem, which reads m_iSelectItemSN; Start runs later
-        // still, so InitUI also sees these values.
-        m_iSelectItemSN  = selectItem;
-        m_bSelectItemUse = use;
-
-        go.GetComponent<InventoryItemSellPopup>().SetupItem();
-    }
-
-    void Start()
-    {
-        InitUI();
-        Refresh();
-    }
-
-    private void SetupItem()
-    {
-        ItemThumbnail itemThumbnail = PrefabManager.LoadPrefab(m_itemThumbPosition, PrefabManager.Prefab.Common_ItemThumbnail).GetComponent<ItemThumbnail>();
-        // Scaled after InitUI so the thumbnail shows slightly larger than list thumbnails.
-        itemThumbnail.InitUI(this.gameObject, itemThumbnail.LongClickThumbnail, false, true);
-        itemThumbnail.transform.localScale = Vector3.one * 1.1f;
-        itemThumbnail.SetData(infoManager.infoItemMap[m_iSelectItemSN], 0);
-
-        itemName.text = infoManager.infoItemMap[m_iSelectItemSN].title;
-    }
-
-    private void InitUI()
-    {
-        GetChild<UILabel>("Label_Title", out m_titleLabel);
-        GetChild<UILabel>("Label_sub", out m_textLabel);
-        GetChild("Btn_Sell", out m_yesButton);
-        GetChild("Btn_Cancel", out m_noButton);
-
-        AddOnClick(m_yesButton,  OnClick_yesButton);
-        AddOnClick(m_noButton,   OnClick_noButton);
-
-        AddOnClick(m_PlusButton, OnPlusBtnClick);
-        AddOnClick(m_MinusButton, OnMinusBtnClick);
-        AddOnClick(m_AllButton, OnAllBtnClick);
-
-        // Both branches start at 1, so the count never begins at zero and the first gold shown is
-        // one unit's resell price.
-        if (m_bSelectItemUse == true)
-            m_iCount = 1;
-        else
-            m_iCount = 1;
-
-        m_CountLabel.text = m_iCount.ToString();
-        // Matches count 1, so no multiplication is needed here; "N0" adds group separators, e.g.
-        // 12500 shows as "12,500".
-        m_GoldLabel.text  = infoManager.infoItemMap[m_iSelectItemSN].resell_gold.ToString("N0");
-    }
-
-    void OnPlusBtnClick(GameObject go)
-    {       
-        // An item in use is capped at a count of 1; Plus and All keep resetting it rather than
-        // growing it.
-        if (m_bSelectItemUse == true)
+        set
         {
-            m_iCount          = 1;
-            m_CountLabel.text = m_iCount.ToString();
-            m_GoldLabel.text  = (infoManager.infoItemMap[m_iSelectItemSN].resell_gold * m_iCount).ToString("N0");
-        }
-        else 
-        {
-            // Stops at the owned stack size, e.g. with cnt 5 the count climbs 1..5 and further
-            // clicks do nothing.
-            if (dataManager.itemMap[dataManager.SearchKeyInventoryItem(m_iSelectItemSN)].cnt > m_iCount)
+            if (m_tabState == value)
             {
-                m_iCount++;
-                m_CountLabel.text = m_iCount.ToString();
-                m_GoldLabel.text  = (infoManager.infoItemMap[m_iSelectItemSN].resell_gold * m_iCount).ToString("N0");
+                return;
+            }
+
+            m_tabState = value;
+
+            if(m_tabState == ItemConstValue.TabState.COMMON)
+            {
+                m_inventoryListPanel.SetCommonItemList();
+            }
+            else if (m_tabState == ItemConstValue.TabState.BATTLE)
+            {
+                m_inventoryListPanel.SetBattleItemList();
             }
         }
-    }
 
-    void OnMinusBtnClick(GameObject go)
-    {
-        // Keeps the floor at 1 so a sale is never for zero items.
-        if (m_iCount > 1)
+        get
         {
-            m_iCount--;
-            m_CountLabel.text = m_iCount.ToString();
-            m_GoldLabel.text  = (infoManager.infoItemMap[m_iSelectItemSN].resell_gold * m_iCount).ToString("N0");
+            return m_tabState;
         }
     }
 
-    void OnAllBtnClick(GameObject go)
+    private void Awake()
     {
-        if (m_bSelectItemUse == true)
-            m_iCount = 1;
+        instance = this;
+        
+        SetActive(m_ObjCommonBadge, false);
+        SetActive(m_ObjBattleBadge, false);
+
+        AddOnClick(m_btnCommon, OnClick_commonTabButton);
+        AddOnClick(m_btnBattle, OnClick_battleTabButton);
+        AddOnClick(m_btnShop, OnClick_btnShop);
+        AddOnClick(m_btnClose, OnCloseBtnClick);
+
+        ShowCommonBadge();
+        ShowBattleBadge();
+    }
+
+    private void Start()
+    {
+        ShowPopup();
+    }
+
+    void OnOpened()
+    {
+        audioManager.PlaySE(AudioManager.SE_SOUND.ui_inventory);
+
+        if (tabState == ItemConstValue.TabState.NONE)
+        {
+            tabState = ItemConstValue.TabState.COMMON;
+        }
+    }
+
+    public void ShowGoShopBtn(bool bShow)
+    {
+        SetActive(m_btnShop, bShow);
+    }
+
+    /// <summary>
+    /// The handler acts only once the tab button reports it is selected.
+    /// </summary>
+    void OnClick_commonTabButton(GameObject go)
+    {
+        if (m_btnCommon.isSelected != true)
+        {
+            return;
+        }
+
+        tabState = ItemConstValue.TabState.COMMON;
+    }
+
+    void OnClick_battleTabButton(GameObject go)
+    {
+        if (m_btnBattle.isSelected != true)
+        {
+            return;
+        }
+
+        tabState = ItemConstValue.TabState.BATTLE;
+    }
+
+    public void UpdateItemList()
+    {
+        if (m_tabState == ItemConstValue.TabState.COMMON)
+        {
+            m_inventoryListPanel.SetCommonItemList();
+        }
         else
-            m_iCount = dataManager.itemMap[dataManager.SearchKeyInventoryItem(m_iSelectItemSN)].cnt;
-
-        m_CountLabel.text = m_iCount.ToString();
-        m_GoldLabel.text  = (infoManager.infoItemMap[m_iSelectItemSN].resell_gold * m_iCount).ToString("N0");
+        {
+            m_inventoryListPanel.SetBattleItemList();
+        }
     }
 
-    void Update()
+    void OnClick_btnShop(GameObject go)
     {
+        ShopMainPopup shopMainPopup = ShopMainPopup.Show(ShopCategory.Normal);
+        if (shopMainPopup)
+        {
+            // Remove then add, so the inventory reopens exactly once when the shop closes, even if
+            // this runs more than once.
+            LifeCycleEventListener.Get(shopMainPopup.gameObject).onDestroy -= popupManager.ShowInventory;
+            LifeCycleEventListener.Get(shopMainPopup.gameObject).onDestroy += popupManager.ShowInventory;
 
-    }
-}
-
-/// <summary>
-/// Plain confirm popup for using an item; it only maps its own child names onto the shared yes/no
-/// fields.
-/// </summary>
-public class InventoryItemUsePopup : CommonYesNoPopup
-{
-    public static void Show(string title, string text, System.Action onYes, System.Action onNo)
-    {
-        GameObject go = popupManager.Show(PopupManager.Popup.Inventory_InvenUse);
-        go.GetComponent<InventoryItemUsePopup>().Setup(title, text, null, null, onYes, onNo, false);
-
+            // Unhook any pending reopen of the shop, so this window's own close does not bounce
+            // back to it.
+            LifeCycleEventListener.Get(this.gameObject).onDestroy -= popupManager.ShowShop;
+            popupManager.DestroyPopup(this.gameObject);
+        }
     }
 
-    void Start()
+    void OnCloseBtnClick(GameObject go)
     {
-        InitUI();
-        Refresh();
+        popupManager.DestroyPopup(this.gameObject);
     }
 
-    private void InitUI()
+    public void ShowCommonBadge()
     {
-        // Child names differ from the sell popup, so each popup binds its own labels and buttons
-        // before Refresh.
-        GetChild<UILabel>("Label_PopupMessage1",  out m_titleLabel);
-        GetChild<UILabel>("Label_PopupMessage2",  out m_textLabel);
-        GetChild("Btn_Confirmation", out m_yesButton);
-        GetChild("Btn_Cancel", out m_noButton);
+        List<int> newItemList = ItemShopUtil.GetNewItemList();
+        bool find = false;
+        foreach (int iisn in newItemList)
+        {
+            var itemtype = infoManager.infoItemMap[iisn].itemtype;
 
-        AddOnClick(m_yesButton, OnClick_yesButton);
-        AddOnClick(m_noButton,  OnClick_noButton);
+            if (itemtype == ItemType.Normal || itemtype == ItemType.Material)
+            {
+                find = true;
+                break;
+            }
+        }
 
+        SetActive(m_ObjCommonBadge, find);
     }
 
-    void Update()
+    public void ShowBattleBadge()
     {
+        List<int> newItemList = ItemShopUtil.GetNewItemList();
+        bool find = false;
+        foreach (int iisn in newItemList)
+        {
+            var itemtype = infoManager.infoItemMap[iisn].itemtype;
 
+            if(itemtype == ItemType.Battle)
+            {
+                find = true;
+                break;
+            }
+        }
+
+        SetActive(m_ObjBattleBadge, find);
+    }
+
+    /// <summary>
+    /// Picking is limited to battle items: the common tab is disabled and the battle tab is forced.
+    /// </summary>
+    public void SetInsertItemMode(GameObject parent)
+    {
+        m_btnCommon.isEnabled = false;
+        m_btnCommon.isSelected = false;
+        m_btnBattle.isSelected = true;
+
+        m_inventoryListPanel.SetInsertItemMode(parent);
+        tabState = ItemConstValue.TabState.BATTLE;
+    }
+
+    /// <summary>
+    /// when destroyed obj. clean new item status as real equipment.
+    /// </summary>
+    void OnDestroy()
+    {
+        // Closing clears every new mark, so badges show only once. The main UI then updates its
+        // own new item indicator.
+        instance = null;
+        ItemShopUtil.ClearNewItemList();
+
+        MainUI mainUI = uiManager.uiPanel.GetComponentInChildren<MainUI>();
+        if(mainUI)
+        {
+            mainUI.CheckNewInvenItem();
+        }
     }
 }

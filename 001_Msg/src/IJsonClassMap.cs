@@ -1,9 +1,16 @@
-/// <summary>
-/// Implemented by collections that can return their values as an array.
-/// </summary>
-public interface IJsonClassMap<T>
-{
-	//#### Public Method ####
+using Newtonsoft.Json.Linq;
 
-	T[] ToValueArray();
+/// <summary>
+/// Collection that can load from and save to a JSON array.
+/// </summary>
+public interface IJsonClassMap
+{
+	void Clear();
+
+	bool Load(string jsonText);
+	bool Load(JArray jArray);
+	int Count { get; }
+	string Store();
+
+	JArray ToJArray();
 }

@@ -98,5 +98,26 @@ namespace Game.Tests
 			Assert.Equal(40, copy.enemy_lv4);
 			Assert.Equal(JObject.Parse(log.Store()), copy.ToJObject(), JToken.EqualityComparer);
 		}
+
+		[Fact]
+		public void AnswersAndDataStoredLoadBackWithTheirChildrenAndTheRest()
+		{
+			var members = Msg.Guild.AnsGuildMemberData.Parse("{\"msgCode\":1,\"guDataMap\":[{\"usn\":7,\"nick\":\"kim\"}]}");
+			Assert.Equal("kim", Msg.Guild.AnsGuildMemberData.Parse(members.Store()).guDataMap[7].nick);
+
+			// A child left null (a reply that omits it) is stored as null beside the rest.
+			Assert.Equal(5, Msg.AnsLogin.Parse(Msg.AnsLogin.Parse("{\"msgCode\":1,\"usn\":5}").Store()).usn);
+			Assert.Equal("ok", Msg.Guild.AnsGetGuardianBattleData.Parse(new Msg.Guild.AnsGetGuardianBattleData { msgCode = 1, msgStr = "ok" }.Store()).msgStr);
+			var breakIn = MissionBreakIn.Parse(new MissionBreakIn { chData1 = new Character(), drop_icsn = 9 }.Store());
+			Assert.NotNull(breakIn.chData1);
+			Assert.Null(breakIn.chData2);
+			Assert.Equal(9, breakIn.drop_icsn);
+		}
+
+		[Fact]
+		public void GuildBattleRewardKeepsATotalPastThe32BitRange()
+		{
+			Assert.Equal(37862169460L, GuildBattleReward.Parse("{\"rank\":1,\"total_atk\":37862169460}").total_atk);
+		}
 	}
 }

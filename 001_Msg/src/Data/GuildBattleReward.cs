@@ -34,7 +34,7 @@ namespace Data {
 		public string is_win;
 
 		//총 딜량
-		public int total_atk;
+		public long total_atk;
 
 		//나의 길단전시즌
 		public int igbsn;
@@ -65,7 +65,7 @@ namespace Data {
 			this.Clear();
 		}
 
-		public GuildBattleReward(int rank, string is_win, int total_atk, int igbsn, int igbsn_step, int guardian_d_exp, int guardian_c_exp, int guardian_level, int enemy_gsn, string enemy_title) : this()
+		public GuildBattleReward(int rank, string is_win, long total_atk, int igbsn, int igbsn_step, int guardian_d_exp, int guardian_c_exp, int guardian_level, int enemy_gsn, string enemy_title) : this()
 		{
 			// 랭킹공헌도(유저)
 			this.rank = rank;
@@ -122,7 +122,7 @@ namespace Data {
 		} // Get_is_win()
 
 		//총 딜량
-		public static int Get_total_atk(GuildBattleReward value)
+		public static long Get_total_atk(GuildBattleReward value)
 		{
 			if (value == null) return 0;
 			return value.total_atk;
@@ -270,7 +270,8 @@ namespace Data {
 					this.is_win = JsonClassUtil.ToString(jValue);
 					break;
 				case "total_atk":
-					this.total_atk = JsonClassUtil.ToInteger(jValue);
+					// Totals pass the 32-bit range (see the sample above), so they are read as long.
+					long.TryParse(jValue.ToString(), out this.total_atk);
 					break;
 				case "igbsn":
 					this.igbsn = JsonClassUtil.ToInteger(jValue);

@@ -221,8 +221,8 @@ namespace Data
 		}
 
 		/// <summary>
-		/// Each character goes through Character.ToJObject, so a null slot throws here and the whole
-		/// method returns null; all four slots must be set for serialization to succeed.
+		/// Each character goes through Character.ToJObject; a null slot is written as JSON null,
+		/// which Load reads back as an empty slot.
 		/// </summary>
 		public JObject ToJObject()
 		{
@@ -231,10 +231,10 @@ namespace Data
 			{
 				json				= new JObject();
 				// Stored as a nested object, the form that Load reads.
-				json.Add("chData1", chData1.ToJObject());
-				json.Add("chData2", chData2.ToJObject());
-				json.Add("chData3", chData3.ToJObject());
-				json.Add("chData4", chData4.ToJObject());
+				json.Add("chData1", chData1 != null ? chData1.ToJObject() : null);
+				json.Add("chData2", chData2 != null ? chData2.ToJObject() : null);
+				json.Add("chData3", chData3 != null ? chData3.ToJObject() : null);
+				json.Add("chData4", chData4 != null ? chData4.ToJObject() : null);
 				json.Add("drop_mon_pos", drop_mon_pos);
 				json.Add("drop_icsn", drop_icsn);
 				json.Add("reward_icsn", reward_icsn);

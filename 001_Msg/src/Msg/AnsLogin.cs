@@ -279,8 +279,8 @@ namespace Msg {
 
 		#region IJsonClassFuncMethod
 		/// <summary>
-		/// Resets every field to its default. Reference children become null, which makes ToJObject
-		/// and Store return null until they are set again.
+		/// Resets every field to its default. Reference children become null, which ToJObject
+		/// writes as JSON null until they are set again.
 		/// </summary>
 		public void Clear() {
 			msgCode = default(int);
@@ -518,16 +518,14 @@ namespace Msg {
 		public string Store(Formatting formatting) {
 			string retStr = null;
 			var json = ToJObject();
-			// A null from ToJObject passes through as a null string, so Store returns null
-			// whenever any child is missing.
+			// A null from ToJObject passes through as a null string.
 			if (json != null) { retStr = json.ToString(formatting); }
 			return retStr;
 		}
 
 		/// <summary>
-		/// Calls ToJObject/ToJArray on every child with no null check. If any child is null, the
-		/// exception is caught and the whole result is null, not a partial object. Clear sets the
-		/// children to null, so a freshly constructed instance produces null here until filled.
+		/// Calls ToJObject/ToJArray on every child; a null child is written as JSON null. If building
+		/// otherwise fails, the exception is caught and the whole result is null, not a partial object.
 		/// </summary>
 		public JObject ToJObject() {
 			JObject json = null;
@@ -544,46 +542,46 @@ namespace Msg {
 				json.Add("idmsn_is_clear", idmsn_is_clear); //디폴트임무(튜토리얼) 최종여부
 				// Each child is added as its own ToJObject (a record) or ToJArray (a map), so each
 				// nested object stays a nested object or array in the output.
-				json.Add("uData", uData.ToJObject()); //유저 데이터
-				json.Add("cDataMap", cDataMap.ToJArray()); //캐릭터별 카드 레벨 데이터
-				json.Add("chDataMap", chDataMap.ToJArray()); //유저 캐릭터 데이터
-				json.Add("chSlotDataMap", chSlotDataMap.ToJArray()); //캐릭터별 카드 슬롯 데이터
-				json.Add("chHaveDataMap", chHaveDataMap.ToJArray()); //카드 수집 캐릭터별 소지 카드
-				json.Add("iDataMap", iDataMap.ToJArray()); //유저 보유 아이템 데이터
-				json.Add("mDataMap", mDataMap.ToJArray()); //스테이지별 임무진행 데이터
-				json.Add("dDataMap", dDataMap.ToJArray()); //던전 클리어 데이터
-				json.Add("mqDataMap", mqDataMap.ToJArray()); //마스터/특별임무별 퀘스트 수행자료
-				json.Add("fDataMap", fDataMap.ToJArray()); //친구 닉네임 목록
-				json.Add("frDataMap", frDataMap.ToJArray()); //친구 닉네임 목록 (나를 친구 추가한 사람들)
-				json.Add("fwDataMap", fwDataMap.ToJArray()); //친구 닉네임 목록 (친구 요청 온 사람들)
-				json.Add("udmData", udmData.ToJObject()); //데일리 미션 수행여부
-				json.Add("ccDataMap", ccDataMap.ToJArray()); //카드 수집 데이터
-				json.Add("cccDataMap", cccDataMap.ToJArray()); //카드 수집 보상 데이터
-				json.Add("tcDataMap", tcDataMap.ToJArray()); //PvP 익명 카드 덱
-				json.Add("umDataMap", umDataMap.ToJArray()); //메일 수신함
-				json.Add("uaData", uaData.ToJObject()); //업적진행 데이터
-				json.Add("uacDataMap", uacDataMap.ToJArray()); //레어업적별 달성확인
-				json.Add("utData", utData.ToJObject()); //튜토리얼 데이터
-				json.Add("gData", gData.ToJObject()); //길드
-				json.Add("ugData", ugData.ToJObject()); //미니가챠 주사위 데이터
-				json.Add("ucData", ucData.ToJObject()); //유저 기타 설정 정보
+				json.Add("uData", uData != null ? uData.ToJObject() : null); //유저 데이터
+				json.Add("cDataMap", cDataMap != null ? cDataMap.ToJArray() : null); //캐릭터별 카드 레벨 데이터
+				json.Add("chDataMap", chDataMap != null ? chDataMap.ToJArray() : null); //유저 캐릭터 데이터
+				json.Add("chSlotDataMap", chSlotDataMap != null ? chSlotDataMap.ToJArray() : null); //캐릭터별 카드 슬롯 데이터
+				json.Add("chHaveDataMap", chHaveDataMap != null ? chHaveDataMap.ToJArray() : null); //카드 수집 캐릭터별 소지 카드
+				json.Add("iDataMap", iDataMap != null ? iDataMap.ToJArray() : null); //유저 보유 아이템 데이터
+				json.Add("mDataMap", mDataMap != null ? mDataMap.ToJArray() : null); //스테이지별 임무진행 데이터
+				json.Add("dDataMap", dDataMap != null ? dDataMap.ToJArray() : null); //던전 클리어 데이터
+				json.Add("mqDataMap", mqDataMap != null ? mqDataMap.ToJArray() : null); //마스터/특별임무별 퀘스트 수행자료
+				json.Add("fDataMap", fDataMap != null ? fDataMap.ToJArray() : null); //친구 닉네임 목록
+				json.Add("frDataMap", frDataMap != null ? frDataMap.ToJArray() : null); //친구 닉네임 목록 (나를 친구 추가한 사람들)
+				json.Add("fwDataMap", fwDataMap != null ? fwDataMap.ToJArray() : null); //친구 닉네임 목록 (친구 요청 온 사람들)
+				json.Add("udmData", udmData != null ? udmData.ToJObject() : null); //데일리 미션 수행여부
+				json.Add("ccDataMap", ccDataMap != null ? ccDataMap.ToJArray() : null); //카드 수집 데이터
+				json.Add("cccDataMap", cccDataMap != null ? cccDataMap.ToJArray() : null); //카드 수집 보상 데이터
+				json.Add("tcDataMap", tcDataMap != null ? tcDataMap.ToJArray() : null); //PvP 익명 카드 덱
+				json.Add("umDataMap", umDataMap != null ? umDataMap.ToJArray() : null); //메일 수신함
+				json.Add("uaData", uaData != null ? uaData.ToJObject() : null); //업적진행 데이터
+				json.Add("uacDataMap", uacDataMap != null ? uacDataMap.ToJArray() : null); //레어업적별 달성확인
+				json.Add("utData", utData != null ? utData.ToJObject() : null); //튜토리얼 데이터
+				json.Add("gData", gData != null ? gData.ToJObject() : null); //길드
+				json.Add("ugData", ugData != null ? ugData.ToJObject() : null); //미니가챠 주사위 데이터
+				json.Add("ucData", ucData != null ? ucData.ToJObject() : null); //유저 기타 설정 정보
 				// Booleans go out as "Y"/"N" strings rather than JSON true/false. Keep this
 				// matched to the ToBoolean reads in Load.
 				json.Add("is_coupon", is_coupon ? "Y" : "N"); //쿠폰 발급 가능여부
-				json.Add("apData", apData.ToJObject()); //아레나 상대 파티정보(업데이트 불필요)
-				json.Add("arData", arData.ToJObject());
-				json.Add("uidData", uidData.ToJObject()); //무한의 탑 진행 데이터
-				json.Add("guData", guData.ToJObject()); //길드원 전용데이터(업데이트 불필요)
+				json.Add("apData", apData != null ? apData.ToJObject() : null); //아레나 상대 파티정보(업데이트 불필요)
+				json.Add("arData", arData != null ? arData.ToJObject() : null);
+				json.Add("uidData", uidData != null ? uidData.ToJObject() : null); //무한의 탑 진행 데이터
+				json.Add("guData", guData != null ? guData.ToJObject() : null); //길드원 전용데이터(업데이트 불필요)
 				json.Add("ilbsn", ilbsn);
 				json.Add("login_month_cnt", login_month_cnt); //이달의 출석 횟수
 				json.Add("idgsn", idgsn); // ListGuideScenarioTypeDef.PSIL_GUIDE_SCENARIO_INGAME 진행여부
 				json.Add("idgsn_duetime", idgsn_duetime); // 인게임가이드시나리오 만료일
-				json.Add("gjuDataMap", gjuDataMap.ToJArray()); //길드신청 유저 목록
-				json.Add("upsDataMap", upsDataMap.ToJArray()); //공략집 아이템 구매 데이터
+				json.Add("gjuDataMap", gjuDataMap != null ? gjuDataMap.ToJArray() : null); //길드신청 유저 목록
+				json.Add("upsDataMap", upsDataMap != null ? upsDataMap.ToJArray() : null); //공략집 아이템 구매 데이터
 				json.Add("use_select_server", use_select_server ? "Y" : "N"); //서버 선택 플래그
 				json.Add("use_log_file", use_log_file ? "Y" : "N"); //진단 파일 전송 플래그
-				json.Add("ucmDataMap", ucmDataMap.ToJArray()); //교환 훈장 데이터
-				json.Add("uesDataMap", uesDataMap.ToJArray());
+				json.Add("ucmDataMap", ucmDataMap != null ? ucmDataMap.ToJArray() : null); //교환 훈장 데이터
+				json.Add("uesDataMap", uesDataMap != null ? uesDataMap.ToJArray() : null);
 			}
 			catch { return null; }
 			return json;

@@ -242,9 +242,8 @@ namespace Msg.Guild
         }
 
         /// <summary>
-        /// Any exception while building the object makes this return null instead of a partial
-        /// object. That includes calling ToJObject on a null nested field, so Store() then returns
-        /// null too.
+        /// A null nested field is written as JSON null. Any exception while building the object
+        /// makes this return null instead of a partial object, so Store() then returns null too.
         /// </summary>
         public JObject ToJObject()
         {
@@ -255,13 +254,13 @@ namespace Msg.Guild
 
                 json.Add("msgCode", msgCode);
                 json.Add("msgStr", msgStr);
-                json.Add("enemyGuild", enemyGuild.ToJObject());
-                json.Add("enemyGuildGuardian", enemyGuildGuardian.ToJObject());
-                json.Add("enemyGuardianBattle", enemyGuardianBattle.ToJObject());
-                json.Add("guardianBattle", guardianBattle.ToJObject());
-                json.Add("guardianBattleUser", guardianBattleUser.ToJObject());
-                json.Add("guardianBattleRecord", guardianBattleRecord.ToJObject());
-                json.Add("guardianBattleRecordTotal", guardianBattleRecordTotal.ToJObject());
+                json.Add("enemyGuild", enemyGuild != null ? enemyGuild.ToJObject() : null);
+                json.Add("enemyGuildGuardian", enemyGuildGuardian != null ? enemyGuildGuardian.ToJObject() : null);
+                json.Add("enemyGuardianBattle", enemyGuardianBattle != null ? enemyGuardianBattle.ToJObject() : null);
+                json.Add("guardianBattle", guardianBattle != null ? guardianBattle.ToJObject() : null);
+                json.Add("guardianBattleUser", guardianBattleUser != null ? guardianBattleUser.ToJObject() : null);
+                json.Add("guardianBattleRecord", guardianBattleRecord != null ? guardianBattleRecord.ToJObject() : null);
+                json.Add("guardianBattleRecordTotal", guardianBattleRecordTotal != null ? guardianBattleRecordTotal.ToJObject() : null);
             }
             catch
             {

@@ -91,8 +91,7 @@ namespace Msg.Guild
         {
             msgCode = default(int);
             msgStr = default(string);
-            // Null, not an empty map, so ToJObject on a cleared reply hits the catch and returns
-            // null.
+            // Null, not an empty map; ToJObject writes it as JSON null.
             guDataMap = null;
         }
 
@@ -189,8 +188,7 @@ namespace Msg.Guild
         }
 
         /// <summary>
-        /// Returns null when guDataMap is null or building otherwise fails, since the nested Store
-        /// call throws.
+        /// Returns null only when building fails.
         /// </summary>
         public JObject ToJObject()
         {
@@ -201,9 +199,8 @@ namespace Msg.Guild
                 
                 result.Add(new JProperty("msgCode", msgCode));
                 result.Add(new JProperty("msgStr", msgStr));
-                // The map is stored as the string from its own Store, so it lands in the JSON as a
-                // text value, not a nested object.
-                result.Add(new JProperty("guDataMap", guDataMap.Store()));
+                // The map is stored as a nested array, the form Load reads; a null map as JSON null.
+                result.Add(new JProperty("guDataMap", guDataMap != null ? guDataMap.ToJArray() : null));
 
             }catch {
                 return null;

@@ -327,9 +327,8 @@ namespace Util
             if (!chData)
                 return false;
 
-            // Despite its name, GetSlotCardNum(Character, SkillType) returns the equipped card's
-            // ucsn, not a slot number. That ucsn is then used as the slot key below.
-            var slotNum = CharacterUtil.GetSlotCardNum(chData, Battle.SkillType.Ultimate);
+            // The slot info is keyed by the ultimate slot's number, not by the card equipped in it.
+            var slotNum = CharacterUtil.SlotSkillType2SlotNum(chData.ihsn, CharacterUtil.GetCardSlot(chData), Battle.SkillType.Ultimate);
             var slot = infoManager.infoHeroCardSlotMap[chData.ihsn][slotNum];
             if (!slot)
                 return false;

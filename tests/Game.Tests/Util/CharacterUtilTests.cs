@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// CharacterUtil: the hero's stats with its equipped cards, the guild's HP buff, the equip hint.
+	// CharacterUtil: the hero's stats with its equipped cards, the guild's HP buff, the ultimate's unlock, the equip hint.
 	public class CharacterUtilTests
 	{
 		[Fact]
@@ -43,6 +43,14 @@ namespace Game.Tests
 				// As the card slot screens show the HP with a card taken off: 500 + 40 (Smash) + 10%.
 				Assert.Equal(594, CharacterUtil.GetTotalHp(hero, 1, 0));
 			}
+		}
+
+		[Fact]
+		public void UltimateIsUnlockedByItsSlotNotByTheCardInIt()
+		{
+			GameFixture.LoadTablesAndUser();
+			// The main hero's ultimate slot (slot 4) is configured but holds no card.
+			Assert.True(CharacterUtil.IsUltimateSkillUnlocked(CharacterUtil.GetMainCharacter()));
 		}
 
 		[Fact]

@@ -408,8 +408,7 @@ public class CostumeItem : BaseBehaviour
 		// sale window; outside it the normal cash button is shown.
 		bool bCashDiscount = (m_ih.is_soulstone_sale == "Y" && TimeUtil.InTime (m_ih.sale_start_time, m_ih.sale_end_time));
 
-		// SetButtonState() runs after this and may hide m_buyCashBtn again for event-only
-		// costumes; the discount button is not touched there.
+		// SetButtonState() runs after this and hides both cash buttons for event-only costumes.
 		m_buyCashBtn.SetActive(!bCashDiscount);
 		m_cashDiscountBtn.SetActive(bCashDiscount);
 
@@ -447,7 +446,8 @@ public class CostumeItem : BaseBehaviour
 
 			//	Event only costume. do not buy. you can get only event.
 			m_buyGoldBtn.SetActive(m_ih.gold_unlock_type != UnlockType.Impossible);
-			m_buyCashBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.Impossible);
+			m_buyCashBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.Impossible && !m_cashDiscountBtn.activeSelf);
+			m_cashDiscountBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.Impossible && m_cashDiscountBtn.activeSelf);
 
 			//	update buy button position.
 			CenterPosition (m_buyHeroObj, true, false);

@@ -97,6 +97,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ACostumeOnASoulstoneSaleShowsTheSaleButtonAloneAndAnEventCostumeNoCashButton()
+		{
+			GameFixture.MainScreen();
+			GameFixture.Do("tap MainUI.m_characterBtn");
+			// The royal robes on a soulstone sale now, bought with soulstones by level.
+			Info.InfoHero2 robes = BaseBehaviour.infoManager.infoHeroMap[3];
+			robes.is_soulstone_sale = "Y";
+			robes.sale_start_time = Util.TimeUtil.now - 60;
+			robes.sale_end_time = Util.TimeUtil.now + 3600;
+			robes.soulstone_unlock_type = Enum.UnlockType.Level;
+			using (new TestRows().Undo(() => { robes.is_soulstone_sale = "N"; robes.soulstone_unlock_type = Enum.UnlockType.Impossible; }))
+			{
+				GameFixture.Do("tap CharacterMainUI.m_costumeBtn");
+				CostumeItem item = Player.Actions.Find("CostumeItem#2").GetComponent<CostumeItem>();
+				Assert.False(GameFixture.Field<UnityEngine.GameObject>(item, "m_buyCashBtn").activeSelf);
+				Assert.True(GameFixture.Field<UnityEngine.GameObject>(item, "m_cashDiscountBtn").activeSelf);
+
+				// Only to be had at an event: no soulstone button, the sale's neither.
+				GameFixture.Do("tap CostumePopup.m_closeBtn");
+				robes.soulstone_unlock_type = Enum.UnlockType.Impossible;
+				GameFixture.Do("tap CharacterMainUI.m_costumeBtn");
+				item = Player.Actions.Find("CostumeItem#2").GetComponent<CostumeItem>();
+				Assert.False(GameFixture.Field<UnityEngine.GameObject>(item, "m_buyCashBtn").activeSelf);
+				Assert.False(GameFixture.Field<UnityEngine.GameObject>(item, "m_cashDiscountBtn").activeSelf);
+			}
+		}
+
+		[Fact]
 		public void ACardIsTakenOffAndTheBestFreeCardEquippedUntilNoSlotIsLeft()
 		{
 			GameFixture.MainScreen();

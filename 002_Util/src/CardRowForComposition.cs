@@ -176,7 +176,9 @@ public class CardRowForComposition : CardThumbnailRow {
 			bClickable = bRateMoreThanEvolRate && bHaveCard;
 			if(!bHaveCard) {
 				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NO_CARD);
-			} 
+			} else if(!bRateMoreThanEvolRate) {
+				cardThumb.SetDisable(OnItemClickDisable, Enum.DISABLE_REASON.DISABLE_NOT_SAME_RARITY);
+			}
 			
 		} else if(cCardList.mode == Enum.CSP_MODE.CSP_BASECARD_EVOL) {
 			// Evolution needs the card at max level and max strengthen, hence the negated flags.

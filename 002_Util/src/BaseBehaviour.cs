@@ -857,11 +857,11 @@ public class BaseBehaviour : BaseBehaviourBase
     }
 
     /// <summary>
-    /// The url argument is not used. The target is always the log index file.
+    /// Opens the given address.
     /// </summary>
     public static void OpenURL(string url)
     {
-        string urlContent = "file://" + System.IO.Path.GetFullPath(RuntimeDebugger.GetLogIndexPath());
+        string urlContent = url;
 
         // Because && binds tighter than ||, this means the editor or any platform other than
         // Android and iOS. Those open the system browser. Mobile players show the in-game web view

@@ -993,8 +993,12 @@ public class DataManager : NetworkManager<DataManager>
 
 	public void UpdateMissionQuest(System.Action<bool> onUpdated)
 	{
+		// The login answer fills the map, so it is already current: the caller is told so at once.
 		if (myMissionQuestMap != null)
+		{
+			if (onUpdated != null) onUpdated(true);
 			return;
+		}
 
 		var reqGetMissionQuest = new ReqGetMissionQuest(BaseBehaviour.dataManager.myUser.usn);
 		BaseBehaviour.dataManager.Request(reqGetMissionQuest, (serverFile, requestData, answerData, error) =>

@@ -81,13 +81,14 @@ public class PopupShopContent : BaseBehaviour
 
 	private void GetMaxItemCnt()
 	{
-		// Types 1, 2 and 3 allow 1, 4 and 6 packages; any other type leaves the count at 0, and
-		// one package is still shown, since the loop checks the limit after adding a card.
+		// Types 1, 2, 3 and 4 allow 1, 4, 6 and 4 packages (type 4 is the second four-package
+		// layout); any other type leaves the count at 0, and one package is still shown, since the
+		// loop checks the limit after adding a card.
 		if (this.m_ips.popuptype == 1)
 		{
 			this.m_maxPackageCnt = 1;
 		}
-		else if (this.m_ips.popuptype == 2)
+		else if (this.m_ips.popuptype == 2 || this.m_ips.popuptype == 4)
 		{
 			this.m_maxPackageCnt = 4;
 		}

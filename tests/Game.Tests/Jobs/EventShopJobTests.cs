@@ -62,6 +62,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APopupShopOfTheSecondFourPackageLayoutShowsFourPackages()
+		{
+			GameFixture.MainScreen();
+			InfoManager.instance.infoPopupShopMap[2].popuptype = 4;
+			for (int n = 2; n <= 5; n++) InfoManager.instance.infoPopupShopPackageMap[n] = new Info.InfoPopupShopPackage(n, 2, "Pack " + n, 1, 1);
+			GameFixture.Do("tap MainUI.m_eventBtn");
+
+			Assert.Equal(4, UnityEngine.Object.FindObjectsOfType(typeof(PopupShopPackage)).Length);
+		}
+
+		[Fact]
 		public void TheRouletteOfTheHourSpinsOnceAndSendsItsPrizeByMail()
 		{
 			using (new ServerStartTime(2024, 1, 1, 12, 30))

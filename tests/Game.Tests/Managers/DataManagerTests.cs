@@ -107,6 +107,16 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void TheMissionQuestsTheLoginLoadedReachTheCallerThatAsksForThem()
+		{
+			GameFixture.LoadTablesAndUser();
+			List<bool> updated = new List<bool>();
+			DataManager.instance.UpdateMissionQuest(updated.Add);
+			FrameLoop.Run(300, () => updated.Count > 0);
+			Assert.Equal(new[] { true }, updated);
+		}
+
 		// What reached the caller of a request.
 		class Answered
 		{

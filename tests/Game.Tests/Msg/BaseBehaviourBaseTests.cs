@@ -73,6 +73,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OpenUrlOpensTheAddressGiven()
+		{
+			var opened = new System.Collections.Generic.List<string>();
+			Application.RegisterLogCallback((condition, stackTrace, type) => opened.Add(condition));
+			try
+			{
+				BaseBehaviour.OpenURL("http://support.example/");
+			}
+			finally
+			{
+				Application.RegisterLogCallback(null);
+			}
+			Assert.Contains("Application.OpenURL: http://support.example/", opened);
+		}
+
+		[Fact]
 		public void ChildrenAreFoundByPathAndPrefabCopiesSitCleanUnderTheirParent()
 		{
 			var root = new GameObject("t5 root");

@@ -115,9 +115,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GuildBattleRewardKeepsATotalPastThe32BitRange()
+		public void GuildBattleTotalsKeepPastThe32BitRange()
 		{
 			Assert.Equal(37862169460L, GuildBattleReward.Parse("{\"rank\":1,\"total_atk\":37862169460}").total_atk);
+			Assert.Equal(37862169460L, GuildBattleHistory.Parse("{\"gbsn\":1,\"total_atk\":37862169460}").total_atk);
+			Assert.Equal(37862169460L, GuildBattleRank.Parse("{\"rank\":1,\"total_atk\":37862169460}").total_atk);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Data
         public int master_usn;
         public string master_nick;
         public int start_time;
-        public int total_atk;
+        public long total_atk;
         public int rank;
         public string is_win;
         public int member_cnt;
@@ -44,7 +44,7 @@ namespace Data
         /// </summary>
         public GuildBattleHistory(
             int gbsn, int gsn, string title, int master_usn, string master_nick,
-            int start_time, int total_atk, int rank, string is_win, int member_cnt,
+            int start_time, long total_atk, int rank, string is_win, int member_cnt,
             int igefsn, int igefcsn, int igebsn, int igebcsn,
             int igessn, int igescsn)
         {
@@ -84,7 +84,7 @@ namespace Data
         public static int Get_master_usn(GuildBattleHistory value) { return (value != null ? value.master_usn : default(int)); }
         public static string Get_master_nick(GuildBattleHistory value) { return (value != null ? value.master_nick : default(string)); }
         public static int Get_start_time(GuildBattleHistory value) { return (value != null ? value.start_time : default(int)); }
-        public static int Get_total_atk(GuildBattleHistory value) { return (value != null ? value.total_atk : default(int)); }
+        public static long Get_total_atk(GuildBattleHistory value) { return (value != null ? value.total_atk : default(long)); }
         public static int Get_rank(GuildBattleHistory value) { return (value != null ? value.rank : default(int)); }
         public static string Get_is_win(GuildBattleHistory value) { return (value != null ? value.is_win : default(string)); }
         public static int Get_member_cnt(GuildBattleHistory value) { return (value != null ? value.member_cnt : default(int)); }
@@ -147,7 +147,7 @@ namespace Data
             this.master_usn = default(int);
             this.master_nick = default(string);
             this.start_time = default(int);
-            this.total_atk = default(int);
+            this.total_atk = default(long);
             this.rank = default(int);
             this.is_win = default(string);
             this.member_cnt = default(int);
@@ -226,7 +226,7 @@ namespace Data
                         // start_time goes through ToTimestamp rather than ToInteger, unlike the
                         // other int fields.
                         case "start_time": this.start_time = JsonClassUtil.ToTimestamp(value); break;
-                        case "total_atk": this.total_atk = JsonClassUtil.ToInteger(value); break;
+                        case "total_atk": long.TryParse(value.ToString(), out this.total_atk); break;
                         case "rank": this.rank = JsonClassUtil.ToInteger(value); break;
                         case "is_win": this.is_win = JsonClassUtil.ToString(value); break;
                         case "member_cnt": this.member_cnt = JsonClassUtil.ToInteger(value); break;

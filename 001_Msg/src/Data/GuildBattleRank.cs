@@ -17,7 +17,7 @@ namespace Data
         public int igbsn;
         public int usn;
         public string nick;
-        public int total_atk;
+        public long total_atk;
 
         //=========================================================================
         // Constructor/Destructor
@@ -32,7 +32,7 @@ namespace Data
         /// Assigns the fields as given, with no validation.
         /// </summary>
         public GuildBattleRank(
-            int rank, int igbsn, int usn, string nick, int total_atk)
+            int rank, int igbsn, int usn, string nick, long total_atk)
         {
             this.rank = rank;
             this.igbsn = igbsn;
@@ -57,7 +57,7 @@ namespace Data
         public static int Get_igbsn(GuildBattleRank value) { return (value != null ? value.igbsn : default(int)); }
         public static int Get_usn(GuildBattleRank value) { return (value != null ? value.usn : default(int)); }
         public static string Get_nick(GuildBattleRank value) { return (value != null ? value.nick : default(string)); }
-        public static int Get_total_atk(GuildBattleRank value) { return (value != null ? value.total_atk : default(int)); }
+        public static long Get_total_atk(GuildBattleRank value) { return (value != null ? value.total_atk : default(long)); }
 
         //=========================================================================
         // Parse method
@@ -109,7 +109,7 @@ namespace Data
             this.igbsn = default(int);
             this.usn = default(int);
             this.nick = default(string);
-            this.total_atk = default(int);
+            this.total_atk = default(long);
         }
 
         /**
@@ -175,7 +175,7 @@ namespace Data
                         case "igbsn": this.igbsn = JsonClassUtil.ToInteger(value); break;
                         case "usn": this.usn = JsonClassUtil.ToInteger(value); break;
                         case "nick": this.nick = JsonClassUtil.ToString(value); break;
-                        case "total_atk": this.total_atk = JsonClassUtil.ToInteger(value); break;
+                        case "total_atk": long.TryParse(value.ToString(), out this.total_atk); break;
                     }
                 }
             }

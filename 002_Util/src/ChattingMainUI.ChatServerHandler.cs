@@ -204,7 +204,10 @@ public partial class ChattingMainUI {
                         if (!string.IsNullOrEmpty(msg))
                         {
                             Debug.Log("From Server: " + msg);
-                            m_listChatMsg.Add(msg);
+                            lock (m_listChatMsg)
+                            {
+                                m_listChatMsg.Add(msg);
+                            }
                         }
                     }
                     catch (Exception RecvE)
@@ -214,6 +217,7 @@ public partial class ChattingMainUI {
                             throw RecvE.InnerException;
                         Debug.LogError(RecvE.ToString());
                         Disconnect();
+                        m_changed = true;
                         break;
                     }
                 }
@@ -238,10 +242,13 @@ public partial class ChattingMainUI {
         public string GetMessage()
         {
             string rawMsg = null;
-            if (m_listChatMsg.Count > 0)
+            lock (m_listChatMsg)
             {
-                rawMsg = m_listChatMsg[0];
-                m_listChatMsg.RemoveAt(0);
+                if (m_listChatMsg.Count > 0)
+                {
+                    rawMsg = m_listChatMsg[0];
+                    m_listChatMsg.RemoveAt(0);
+                }
             }
             
             return rawMsg;

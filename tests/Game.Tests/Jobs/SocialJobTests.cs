@@ -41,6 +41,35 @@ namespace Game.Tests
 			RunUntil(() => Lines(chat).Any(l => l.EndsWith(" : on the other server")));
 		}
 
+		// The other server's connection reset, seen first by the receive thread (a read error there, before the
+		// frames' connection check): the chat says it cannot connect and connects again after its retry time.
+		[Fact]
+		public void ChatConnectsAgainAfterAReadError()
+		{
+			ChattingMainUI chat = OpenChat();
+			Info.InfoChatChannel row = InfoManager.instance.infoChatChannelMap[2];
+			int port = row.server_port;
+			System.Net.Sockets.TcpListener server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			server.Start();
+			try
+			{
+				row.server_port = ((System.Net.IPEndPoint)server.LocalEndpoint).Port;
+				ChangeChannel("6000");
+				RunUntil(() => server.Pending());
+				System.Net.Sockets.TcpClient game = server.AcceptTcpClient();
+				System.IO.StreamWriter writer = new System.IO.StreamWriter(game.GetStream());
+				writer.WriteLine(new System.IO.StreamReader(game.GetStream()).ReadLine());
+				writer.Flush();
+				RunUntil(() => Lines(chat).Any(l => l.Contains("You joined channel 6000.")));
+				game.Client.Close(0);
+				System.Threading.Thread.Sleep(500);
+				RunUntil(() => Lines(chat).Any(l => l.Contains("Cannot connect to the chat server.")));
+				FrameLoop.Run(2400, () => server.Pending());
+				Assert.True(server.Pending());
+			}
+			finally { row.server_port = port; server.Stop(); }
+		}
+
 		// A channel out of 1-9999 keeps the popup open with the game's message.
 		[Fact]
 		public void AChannelOutOfRangeIsRefused()

@@ -273,6 +273,21 @@ public static class JsonClassUtil {
 		return result;
 	}
 
+	/// <summary>
+	/// As ToInteger, for values past the 32-bit range.
+	/// </summary>
+	public static long ToLong(this JToken token) {
+		if(token == null) {
+			return 0;
+		}
+
+		string parseString = token.ToString();
+
+		long result;
+		long.TryParse(parseString, out result);
+		return result;
+	}
+
 	public static int ToTimestamp(this JToken token) {
 		if(token == null) {
 			return 0;

@@ -226,7 +226,7 @@ namespace Data
                         // start_time goes through ToTimestamp rather than ToInteger, unlike the
                         // other int fields.
                         case "start_time": this.start_time = JsonClassUtil.ToTimestamp(value); break;
-                        case "total_atk": long.TryParse(value.ToString(), out this.total_atk); break;
+                        case "total_atk": this.total_atk = JsonClassUtil.ToLong(value); break;
                         case "rank": this.rank = JsonClassUtil.ToInteger(value); break;
                         case "is_win": this.is_win = JsonClassUtil.ToString(value); break;
                         case "member_cnt": this.member_cnt = JsonClassUtil.ToInteger(value); break;

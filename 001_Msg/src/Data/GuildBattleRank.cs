@@ -175,7 +175,7 @@ namespace Data
                         case "igbsn": this.igbsn = JsonClassUtil.ToInteger(value); break;
                         case "usn": this.usn = JsonClassUtil.ToInteger(value); break;
                         case "nick": this.nick = JsonClassUtil.ToString(value); break;
-                        case "total_atk": long.TryParse(value.ToString(), out this.total_atk); break;
+                        case "total_atk": this.total_atk = JsonClassUtil.ToLong(value); break;
                     }
                 }
             }

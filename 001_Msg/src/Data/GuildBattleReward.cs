@@ -271,7 +271,7 @@ namespace Data {
 					break;
 				case "total_atk":
 					// Totals pass the 32-bit range (see the sample above), so they are read as long.
-					long.TryParse(jValue.ToString(), out this.total_atk);
+					this.total_atk = JsonClassUtil.ToLong(jValue);
 					break;
 				case "igbsn":
 					this.igbsn = JsonClassUtil.ToInteger(jValue);

@@ -446,8 +446,8 @@ public class CostumeItem : BaseBehaviour
 
 			//	Event only costume. do not buy. you can get only event.
 			m_buyGoldBtn.SetActive(m_ih.gold_unlock_type != UnlockType.Impossible);
-			m_buyCashBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.Impossible && !m_cashDiscountBtn.activeSelf);
-			m_cashDiscountBtn.SetActive(m_ih.soulstone_unlock_type != UnlockType.Impossible && m_cashDiscountBtn.activeSelf);
+			m_buyCashBtn.SetActive(m_buyCashBtn.activeSelf && m_ih.soulstone_unlock_type != UnlockType.Impossible);
+			m_cashDiscountBtn.SetActive(m_cashDiscountBtn.activeSelf && m_ih.soulstone_unlock_type != UnlockType.Impossible);
 
 			//	update buy button position.
 			CenterPosition (m_buyHeroObj, true, false);
